@@ -47,14 +47,14 @@ public class CarIntro : MenuPage
 		// player 1's character.
 		portrait[1] = new SpriteObject(main, "PortraitP1", null, 0, 0, content.transform, "Menu", 2, -1, 1, true);
 		
-		if(main.gameData.player1Character == CharacterSetup.Character.SawJaw)
+		if(main.gameData.player1Character == Character.SawJaw)
 		{
 			car = new SpriteObject(main, "Car", sprites[7], 654, 45, background[5].GetTransform(), "Menu", 4, 1, 1, false);
 			lights = new SpriteObject(main, "CarLight", sprites[10], 642, 252, background[5].GetTransform(), "Menu", 4, 1, 1, false);
 			face = new SpriteObject(main, "Face", sprites[13], 107, 25, car.GetTransform(), "Menu", 5, 1, 1, false);
 			portrait[1].SetSprite(portraitSprites[2]);
 		}
-		else if(main.gameData.player1Character == CharacterSetup.Character.MowMan)
+		else if(main.gameData.player1Character == Character.MowMan)
 		{
 			car = new SpriteObject(main, "Car", sprites[6], 594, 59, background[5].GetTransform(), "Menu", 4, 1, 1, false);
 			lights = new SpriteObject(main, "CarLight", sprites[9], 713, 238, background[5].GetTransform(), "Menu", 0, 1, 1, false);
@@ -75,11 +75,11 @@ public class CarIntro : MenuPage
             portrait[1].SetPosX(-gfx.viewWidth / 2);
 			portrait[2] = new SpriteObject(main, "PortraitP2", null, gfx.viewWidth / 2, 0, content.transform, "Menu", 1, 1, 1, true);
 			
-			if(main.gameData.player2Character == CharacterSetup.Character.SawJaw)
+			if(main.gameData.player2Character == Character.SawJaw)
 			{
 				portrait[2].SetSprite(portraitSprites[2]);
 			}
-			else if(main.gameData.player2Character == CharacterSetup.Character.MowMan)
+			else if(main.gameData.player2Character == Character.MowMan)
 			{
 				portrait[2].SetSprite(portraitSprites[3]);
 			}

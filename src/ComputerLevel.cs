@@ -342,7 +342,7 @@ public class ComputerLevel
 			{
 				doneBrief = false;
 				map.SetPos(briefCamX, briefCamY);
-				computerMap.computerKeys.SetActiveKeys(inCanGoLeft: false, inCanGoRight: true, inCanGoSelect: true, inCanGoCancel: false, inCanGoShoot: false, inCanGoJump: false);
+				computerMap.computerKeys.SetActiveKeys(false, true, true, false, false, false);
 				status = "brief";
 				time = 0;
 				brief.SetActive(inActive: true);
@@ -412,7 +412,7 @@ public class ComputerLevel
 				bounties[m].StartShow();
 			}
 			// The map-level screen does not show the second-player prompt.
-			main.mainMenu.PromptPlayerTwo(inPrompt: false);
+			main.mainMenu.PromptPlayerTwo(false);
 		}
 		else
 		{
@@ -750,7 +750,7 @@ public class ComputerLevel
 			}
 			// Right is offered only when a later bounty exists. Cancel is offered only when the
 			// current stage is not locked.
-			computerMap.computerKeys.SetActiveKeys(inCanGoLeft: true, bountyNr < bountyLength - 1, inCanGoSelect: true, inCanGoCancel);
+			computerMap.computerKeys.SetActiveKeys(true, bountyNr < bountyLength - 1, true, inCanGoCancel);
 			if (bounties[bountyNr].levelState != "locked")
 			{
 				computerMap.interactButtons[2].SetActive(inActive: true);
@@ -957,7 +957,7 @@ public class ComputerLevel
 				}
 				break;
 			case 90:
-				main.gameData.SetAreaShown(inAreaShown: true);
+				main.gameData.SetAreaShown(true);
 				computerMap.StartToBrief();
 				// Stop tears this screen down. The brief is entered through
 				// computerMap.StartToBrief, with AreaShown set so that the next Start skips the
@@ -1015,7 +1015,7 @@ public class ComputerLevel
 		time++;
 		if (time == 1)
 		{
-			computerMap.computerKeys.SetActiveKeys(inCanGoLeft: false, inCanGoRight: true, inCanGoSelect: true, inCanGoCancel: true, inCanGoShoot: false, inCanGoJump: false);
+			computerMap.computerKeys.SetActiveKeys(false, true, true, true, false, false);
 		}
 		shineTime++;
 		if (shineTime > 24)
@@ -1163,7 +1163,7 @@ public class ComputerLevel
 			// makes the next Start show it at once.
 			if (status == "brief")
 			{
-				main.gameData.SetAreaShown(inAreaShown: false);
+				main.gameData.SetAreaShown(false);
 				computerMap.StartToBrief();
 				doneBrief = true;
 				Stop();

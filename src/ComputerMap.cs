@@ -1359,7 +1359,7 @@ public class ComputerMap : MenuPage {
 			textSize = gfx.GetSmallTextSize(hudString, 0);
 		} else {
 			hud = new SpriteObject[7];
-			if (main.gameData.player2Character == Character.AnnaConda) {
+			if (main.gameData.player2Character == Character.Mamba) {
 				icon = mainMenu.hudSprites[54];
 				hudString = "p2 anna conda";
 			} else if (main.gameData.player2Character == Character.SawJaw) {
@@ -1384,7 +1384,7 @@ public class ComputerMap : MenuPage {
 		hud[1] = new SpriteObject(main, "ContinueText", gfx.GetSmallTextSprite(hudString, 0, textSize, true), -textSize[0] - 10, -gfx.screenHeight / (gfx.maxRes * 2) + 10, mainMenu.go.transform, "Menu", 101, 1f, 1f, false);
 		hud[2] = new SpriteObject(main, "ScoreText", (Sprite)null, 0, -gfx.screenHeight / (gfx.maxRes * 2) + 10, mainMenu.go.transform, "Menu", 101, 1f, 1f, false);
 		
-		if (main.gameData.player1Character == Character.AnnaConda) {
+		if (main.gameData.player1Character == Character.Mamba) {
 			icon = mainMenu.hudSprites[54];
 			hudString = "anna conda";
 		} else if (main.gameData.player1Character == Character.SawJaw) {

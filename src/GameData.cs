@@ -317,7 +317,7 @@ public class GameData
 					{
 						this.main.game.PauseGame(true);
 					}
-					this.main.mainMenu.AddSubMenu(new MessageMenu(this.main.gameText.GetString("cheatMenuUnlocked"), null, MessageMenu.Layout.Short), true);
+					this.main.mainMenu.AddSubMenu(new MessageMenu(this.main.gameText.GetString("cheatMenuUnlocked"), null), true);
 					this.CheatAllowed = true;
 				}
 			}

@@ -1586,9 +1586,9 @@ public class GamePad
 
 	private Game game;
 
-	private Player player0;
+	private Rewired.Player player0;
 
-	private Player player1;
+	private Rewired.Player player1;
 
 	private Joystick[] joysticks;
 

@@ -78,28 +78,28 @@ public class GamePadMenu : MenuPage
 		}
 		if (player == 1)
 		{
-			SetButton(0, inMain.gamepad.GetAssignedJumpButton(player: true, ui: false));
-			SetButton(1, inMain.gamepad.GetAssignedFireButton(player: true, ui: false));
-			SetButton(2, inMain.gamepad.GetAssignedActionButton(player: true, ui: false));
-			SetButton(3, inMain.gamepad.GetAssignedThrowButton(player: true, ui: false));
-			SetButton(4, inMain.gamepad.GetAssignedDashButton(player: true, ui: false));
+			SetButton(0, inMain.gamepad.GetAssignedJumpButton(true, false));
+			SetButton(1, inMain.gamepad.GetAssignedFireButton(true, false));
+			SetButton(2, inMain.gamepad.GetAssignedActionButton(true, false));
+			SetButton(3, inMain.gamepad.GetAssignedThrowButton(true, false));
+			SetButton(4, inMain.gamepad.GetAssignedDashButton(true, false));
 			if (additionalButtons)
 			{
-				SetButton(5, inMain.gamepad.GetAssignedStartButton(player: true, ui: false));
-				SetButton(6, inMain.gamepad.GetAssignedBackButton(player: true, ui: false));
+				SetButton(5, inMain.gamepad.GetAssignedStartButton(true, false));
+				SetButton(6, inMain.gamepad.GetAssignedBackButton(true, false));
 			}
 		}
 		else
 		{
-			SetButton(0, inMain.gamepad.GetAssignedJumpButton(player: false, ui: false));
-			SetButton(1, inMain.gamepad.GetAssignedFireButton(player: false, ui: false));
-			SetButton(2, inMain.gamepad.GetAssignedActionButton(player: false, ui: false));
-			SetButton(3, inMain.gamepad.GetAssignedThrowButton(player: false, ui: false));
-			SetButton(4, inMain.gamepad.GetAssignedDashButton(player: false, ui: false));
+			SetButton(0, inMain.gamepad.GetAssignedJumpButton(false, false));
+			SetButton(1, inMain.gamepad.GetAssignedFireButton(false, false));
+			SetButton(2, inMain.gamepad.GetAssignedActionButton(false, false));
+			SetButton(3, inMain.gamepad.GetAssignedThrowButton(false, false));
+			SetButton(4, inMain.gamepad.GetAssignedDashButton(false, false));
 			if (additionalButtons)
 			{
-				SetButton(5, inMain.gamepad.GetAssignedStartButton(player: false, ui: false));
-				SetButton(6, inMain.gamepad.GetAssignedBackButton(player: false, ui: false));
+				SetButton(5, inMain.gamepad.GetAssignedStartButton(false, false));
+				SetButton(6, inMain.gamepad.GetAssignedBackButton(false, false));
 			}
 		}
 		// The fixed entries are centred horizontally and stacked 20 pixels apart, starting below
@@ -184,11 +184,11 @@ public class GamePadMenu : MenuPage
 		{
 			if (player == 1)
 			{
-				mainMenu.AddSubMenu(new ConnectController(addedFromOptions: false), true);
+				mainMenu.AddSubMenu(new ConnectController(false), true);
 			}
 			else
 			{
-				mainMenu.AddSubMenu(new ConnectController2(addedFromOptions: false), true);
+				mainMenu.AddSubMenu(new ConnectController2(false), true);
 			}
 			return true;
 		}
@@ -203,7 +203,7 @@ public class GamePadMenu : MenuPage
 		{
 			if (mainMenu.selectorSkull != null)
 			{
-				mainMenu.selectorSkull.SetActive(value: false);
+				mainMenu.selectorSkull.SetActive(false);
 			}
 			mainMenu.AddSubMenu(new SelectButtonMenu(this, menuEntries[selectedNumber], player), true);
 			return true;

@@ -1,4 +1,4 @@
-using GameText;
+using static GameText;
 using UnityEngine;
 
 public class Hud

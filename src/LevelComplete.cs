@@ -156,7 +156,7 @@ public class LevelComplete : MenuPage
 			// Anna uses sprite 8.
 			if (this.main.gameData.players == 1)
 			{
-				if (player1Character == Character.Anna)
+				if (player1Character == Character.Mamba)
 				{
 					this.cars.SetSprite(this.sprites[3]);
 				}
@@ -169,7 +169,7 @@ public class LevelComplete : MenuPage
 					this.cars.SetSprite(this.sprites[5]);
 				}
 			}
-			else if (player1Character == Character.Anna || player2Character == Character.Anna)
+			else if (player1Character == Character.Mamba || player2Character == Character.Mamba)
 			{
 				if (player1Character == Character.SawJaw || player2Character == Character.SawJaw)
 				{
@@ -185,7 +185,7 @@ public class LevelComplete : MenuPage
 				this.cars.SetSprite(this.sprites[8]);
 			}
 			this.player1 = new SpriteObject(this.main, "Player1Avatar", null, -256, 0, this.background.transform, "Menu", 1, 1f, 1f, true);
-			if (player1Character == Character.Anna)
+			if (player1Character == Character.Mamba)
 			{
 				this.player1.SetSprite(this.sprites[0]);
 			}
@@ -202,7 +202,7 @@ public class LevelComplete : MenuPage
 			this.player2 = new SpriteObject(this.main, "Player2Avatar", null, 256, 0, this.background.transform, "Menu", 1, -1f, 1f, true);
 			if (this.main.gameData.players > 1)
 			{
-				if (player2Character == Character.Anna)
+				if (player2Character == Character.Mamba)
 				{
 					this.player2.SetSprite(this.sprites[0]);
 				}
@@ -261,7 +261,7 @@ public class LevelComplete : MenuPage
 		if (this.showKills)
 		{
 			string text;
-			if (player1Character == Character.Anna)
+			if (player1Character == Character.Mamba)
 			{
 				text = "anna conda:";
 			}
@@ -290,7 +290,7 @@ public class LevelComplete : MenuPage
 				this.gfx.AddSmallText(this.tex, text2, 200 - textSize[0], this.tex.height - 6, 0, "left", null, true);
 				this.borders[5].SetPosX((float)(200 - textSize[0] - 9));
 				int num8 = textSize[0] + 13;
-				if (player2Character == Character.Anna)
+				if (player2Character == Character.Mamba)
 				{
 					text = "anna conda:";
 				}
@@ -619,7 +619,7 @@ public class LevelComplete : MenuPage
 				}
 				// Saved after the level states change so that a single save slot write captures
 				// both.
-				this.main.gameData.SetBestCurrentLevelStats((long)this.timeFrameCount, this.killComplete, this.surviveComplete, this.continueComplete);
+				this.main.gameData.SetBestCurrentLevelStats((int)this.timeFrameCount, this.killComplete, this.surviveComplete, this.continueComplete);
 				this.main.gameData.StartSaveSlot();
 				// State 3 and displayLine 5 end the sequence. ClickStart needs displayLine > 4
 				// before accepting a choice.

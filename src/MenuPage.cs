@@ -33,6 +33,13 @@ public class MenuPage
 	protected string[] fe;					//An array of available selection strings
 	protected int menuLength;				//The length of the above array
 	protected int ff;						//Currently selected option
+	//Other names that some pages use for fe and ff
+	protected string[] actions { get { return fe; } set { fe = value; } }
+	protected string[] menuEntries { get { return fe; } set { fe = value; } }
+	protected string[] selectionStrings { get { return fe; } set { fe = value; } }
+	protected int selection { get { return ff; } set { ff = value; } }
+	protected int selectedNumber { get { return ff; } set { ff = value; } }
+	protected int defaultSelection { get { return ff; } set { ff = value; } }
 	protected SpriteObject[] selectionObjects;//An array of sprite-objects mapped to each menu item
 	protected Sprite[] selectionSprites;	//An array of sprites associated with each objects
 	protected int menuWidth = 1;			//How many items should be rendered in each line?
@@ -348,7 +355,7 @@ public class MenuPage
 	public virtual bool ClickExit(int player) {
 		return ClickBack(player);
 	}
-	public virtual bool ClickStart(int player, int button) {
+	public virtual bool ClickStart(int player, int button = 0) {
 		return false;
 	}
 	public virtual bool ClickUp(int player) {
@@ -413,7 +420,7 @@ public class MenuPage
 	public virtual bool ClickExitRelease(int player) {
 		return ClickBackRelease(player);
 	}
-	public virtual bool ClickStartRelease(int player, int button) {
+	public virtual bool ClickStartRelease(int player, int button = 0) {
 		return false;
 	}
 

@@ -80,7 +80,7 @@ public class PreLoader : MenuPage
     public override void Kill()
     {
         // remove poster
-        Destroy(poster);
+        GameObject.Destroy(poster);
         posterR = null;
 
         base.Kill();

@@ -57,7 +57,7 @@ public class TestGreetingMenu : MenuPage
     // Kill this menu:
     public override void Kill()
     {
-        Destroy(background);
+        GameObject.Destroy(background);
         background = null;
 
         base.Kill();

@@ -441,7 +441,7 @@ public class UnholyGoalie : Enemy2 {
             snd.PlayLevelGameSound("UnholyWallCrash", x - game.GetPlayerCenterX(), 1f);
             game.BounceCam(250, 20);
             StartWallDebris(x < middleX ? 1 : -1);
-            for (i = 0; i < 3; i++) {
+            for (int i = 0; i < 3; i++) {
                 game.effects.AddEffect("smoke3", 4, x + 20 * dir + UnityEngine.Random.Range(-6, 6), y - 30 - i * 20, 0, 0, dir, null, "Effects", 10 - i);
             }
         }
@@ -515,7 +515,7 @@ public class UnholyGoalie : Enemy2 {
         }
     }
     private void DoDashIce() {
-        for (i = 0; i < 2; i++) {
+        for (int i = 0; i < 2; i++) {
             game.flyingObjects.StartDebris(2, x, 400, UnityEngine.Random.Range(0f, 3f) * dir, -UnityEngine.Random.Range(1, 3), 0, 0, 480);
             game.flyingObjects.StartDebris(3, x, 400, UnityEngine.Random.Range(0f, 3f) * dir, -UnityEngine.Random.Range(1, 3), 0, 0, 480);
             game.flyingObjects.StartDebris(3, x, 400, UnityEngine.Random.Range(0f, 3f) * dir, -UnityEngine.Random.Range(1, 4), 0, 0, 480);
@@ -606,7 +606,7 @@ public class UnholyGoalie : Enemy2 {
     }
     private void StartIcePeaks(float inX, bool inHurt = true, int inLength = 5) {
         unholySystem.ice.StartPeak(inX, 0, inHurt);
-        for (i = 0; i < inLength; i++) {
+        for (int i = 0; i < inLength; i++) {
             // Peaks spread 28 units apart on both sides, each ring 8 frames later than the last.
             // For example, a length of 5 reaches 112 units either side with delays from 8 to 40.
             CheckStartIcePeak(inX + i * 28, 8 + i * 8, inHurt);
@@ -1398,12 +1398,12 @@ public class UnholyGoalie : Enemy2 {
         }
     }
     private void StartWallDebris(int inDir) {
-        for (i = 0; i < 2; i++) {
+        for (int i = 0; i < 2; i++) {
             game.flyingObjects.StartLargeDebris(debris1, middleX - UnityEngine.Random.Range(215f, 219f) * inDir, UnityEngine.Random.Range(326, 398), inDir * UnityEngine.Random.Range(3f, 6f), UnityEngine.Random.Range(-3, -1f), inDir, 2, 8, 8, 0.2f).SetAnimation(UnityEngine.Random.Range(2, 5), true, true, true);
             game.flyingObjects.StartLargeDebris(debris2, middleX - UnityEngine.Random.Range(215f, 219f) * inDir, UnityEngine.Random.Range(326, 398), inDir * UnityEngine.Random.Range(3f, 6f), UnityEngine.Random.Range(-3, -1f), inDir, 2, 8, 8, 0.2f).SetAnimation(UnityEngine.Random.Range(2, 5), true, true, true);
             game.flyingObjects.StartLargeDebris(debris3, middleX - UnityEngine.Random.Range(215f, 219f) * inDir, UnityEngine.Random.Range(326, 398), inDir * UnityEngine.Random.Range(3f, 6f), UnityEngine.Random.Range(-3, -1f), inDir, 2, 8, 8, 0.2f).SetAnimation(UnityEngine.Random.Range(2, 5), true, true, true);
         }
-        for (i = 0; i < 8; i++) {
+        for (int i = 0; i < 8; i++) {
             game.flyingObjects.StartDebris(UnityEngine.Random.Range(4, 7), middleX - UnityEngine.Random.Range(215f, 219f) * inDir, UnityEngine.Random.Range(326, 398), inDir * UnityEngine.Random.Range(3f, 6f), -2f - UnityEngine.Random.value * 3, 0, 0, 480);
             game.flyingObjects.StartDebris(UnityEngine.Random.Range(14, 16), middleX - UnityEngine.Random.Range(215f, 219f) * inDir, UnityEngine.Random.Range(326, 398), inDir * UnityEngine.Random.Range(3f, 6f), -2f - UnityEngine.Random.value * 3, 0, 0, 480);
         }

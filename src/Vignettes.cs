@@ -119,7 +119,7 @@ public class Vignettes : MenuPage
             }
 
             // remove source
-            Destroy(videoSource);
+            GameObject.Destroy(videoSource);
             videoSource = null;
         }
 
@@ -143,7 +143,7 @@ public class Vignettes : MenuPage
             videoSource.EnableAudioTrack(0, false);
             videoSource.SetTargetAudioSource(0, null);
 
-            Destroy(videoSource);
+            GameObject.Destroy(videoSource);
             videoSource = null;
         }
 

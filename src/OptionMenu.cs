@@ -1,7 +1,12 @@
 using UnityEngine;
 
-public class OptionsMenu : MenuPage
+public class OptionMenu : MenuPage
 {
+	public OptionMenu(bool inOverlay)
+	{
+		throw new System.NotImplementedException();
+	}
+
 	public override void Init(Main inMain)
 	{
 		this.menuId = "OptionMenu";

@@ -1,0 +1,9 @@
+using System;
+
+public enum AsyncActionCode
+{
+	None,
+	SaveInfo,
+	SaveSlot,
+	DeleteSlot,
+}

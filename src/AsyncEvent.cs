@@ -1,0 +1,11 @@
+using System;
+
+public enum AsyncEvent
+{
+	InitiateStorage,
+	LoadInfo,
+	LoadSlot,
+	SaveInfo,
+	SaveSlot,
+	DeleteSlot,
+}

@@ -1,0 +1,9 @@
+using System;
+
+public enum AsyncReturnCode
+{
+	None,
+	NotFound,
+	CorruptData,
+	NotEnoughSpace,
+}

@@ -1,0 +1,12 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class HoodlumGonnaPay : GeneralObject
+{
+	public HoodlumGonnaPay(Main inMain, int a1, int a2)
+	{
+		throw new NotImplementedException();
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+
+// The state and best results of one level in a save slot.
+public class LevelData
+{
+	public string state;
+	public int time;
+	public bool kills;
+	public bool survive;
+	public bool stash;
+}

@@ -1,0 +1,12 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class SoundOptionsMenu : MenuPage
+{
+	public SoundOptionsMenu()
+	{
+		throw new NotImplementedException();
+	}
+}
