@@ -1,7 +1,7 @@
 using System;
 
 // The state and best results of one level in a save slot.
-public class LevelData
+public struct LevelData
 {
 	public string state;
 	public int time;

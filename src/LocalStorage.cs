@@ -5,9 +5,13 @@ using UnityEngine;
 
 public class LocalStorage
 {
-	public LocalStorage(Main inMain, GameData a1)
+	private Main main;
+	private GameData gameData;
+
+	public LocalStorage(Main inMain, GameData inGameData)
 	{
-		throw new NotImplementedException();
+		main = inMain;
+		gameData = inGameData;
 	}
 
 	public void StartDeleteSlot(int inSlotId)

@@ -3,58 +3,181 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-public class Main
+/// <summary>
+/// The start of everything: the component on the root object of the scene. It builds the
+/// subsystems in the order their constructors need, hands over to the menu system, and passes
+/// mouse and touch input to the active menu page.
+/// </summary>
+public class Main : MonoBehaviour
 {
-	public Camera cam;
-	public DemoSelect demoSelect;
-	public string device;
-	public DevLevelList devLevelList;
-	public string devLevelName;
-	public DevLoader devLoader;
-	public bool devMode;
-	public bool fps30;
-	public Game game;
-	public GameData gameData;
-	public GamePad gamepad;
-	public GameText gameText;
-	public GameValues gameValues;
-	public Gfx gfx;
 	public GameObject go;
-	public float lastInputTime;
-	public int levelNr;
-	public LoadManager loadManager;
-	public MainMenu mainMenu;
-	public Preferences preferences;
-	public Snd snd;
+	public Camera cam;
 
-	public void DestroyGameObject(GameObject build)
+	public Preferences preferences;
+	public Gfx gfx;
+	public Snd snd;
+	public LoadManager loadManager;
+	public GameText gameText;
+	public GamePad gamepad;
+	public GameData gameData;
+	public GameValues gameValues;
+	public MainMenu mainMenu;
+	public Game game;
+
+	public DevLoader devLoader;
+	public DemoSelect demoSelect;
+	public DevLevelList devLevelList;
+
+	public bool fps30;
+	public string device = "desktop";
+	public float lastInputTime;
+	public int levelNr = 1;
+	public bool devMode;
+	public string devLevelName = "";
+
+	private Fade fade;
+	private Blackbars blackbars;
+	private RestartFromCheckpoint restartFromCheckpoint;
+
+	private Vector2 touchStart;
+
+	void Awake()
 	{
-		throw new NotImplementedException();
+		go = gameObject;
+		cam = new GameObject("Camera").AddComponent<Camera>();
+
+		// Preferences first: the pad's key bindings are read in its constructor. Gfx before the
+		// text, whose split tables measure glyphs; sound and the loader before the first page.
+		preferences = new Preferences(this);
+		gfx = new Gfx(this);
+		snd = new Snd(this);
+		loadManager = new LoadManager(this);
+		gameText = new GameText(this);
+		if (preferences.HasKey("Language"))
+		{
+			gameText.Load(preferences.GetString("Language"));
+		}
+		else
+		{
+			gameText.LoadDefaultLanguage();
+		}
+		gamepad = new GamePad(this);
+		// GameData's difficulty setter looks at game, which must still be null here.
+		gameData = new GameData(this);
+		gameValues = new GameValues(this);
+
+		mainMenu = go.AddComponent<MainMenu>();
+		mainMenu.Init(this, false);
+		mainMenu.Load();
+		mainMenu.StartPreloader();
+	}
+
+	void Update()
+	{
+		MenuPage tActive = mainMenu.active;
+		if (tActive == null)
+		{
+			return;
+		}
+		// The pages compare with world positions.
+		Vector3 tMouse = cam.ScreenToWorldPoint(Input.mousePosition);
+		if (Input.GetMouseButtonDown(0))
+		{
+			tActive.ClickPosition(tMouse.x, tMouse.y);
+		}
+		else
+		{
+			tActive.HowerPosition(tMouse.x, tMouse.y);
+		}
+		// A touch that ends is a swipe from where it began.
+		for (int i = 0; i < Input.touchCount; i++)
+		{
+			Touch tTouch = Input.GetTouch(i);
+			if (tTouch.fingerId != 0)
+			{
+				continue;
+			}
+			if (tTouch.phase == TouchPhase.Began)
+			{
+				touchStart = tTouch.position;
+			}
+			else if (tTouch.phase == TouchPhase.Ended)
+			{
+				tActive.Swipe(tTouch.position.x - touchStart.x, tTouch.position.y - touchStart.y);
+			}
+		}
+	}
+
+	/// <summary>
+	/// A killed fade cannot be used again, so a new one is made once the last one has ended.
+	/// </summary>
+	public Fade GetFade()
+	{
+		if (fade == null)
+		{
+			fade = go.AddComponent<Fade>();
+			fade.Init(this);
+		}
+		return fade;
 	}
 
 	public void EndFade()
 	{
-		throw new NotImplementedException();
-	}
-
-	public void EndRestartFromCheckPoint()
-	{
-		throw new NotImplementedException();
+		if (fade != null)
+		{
+			Destroy(fade);
+			fade = null;
+		}
 	}
 
 	public Blackbars GetBlackbars()
 	{
-		throw new NotImplementedException();
-	}
-
-	public Fade GetFade()
-	{
-		throw new NotImplementedException();
+		if (blackbars == null)
+		{
+			blackbars = new Blackbars(this);
+		}
+		return blackbars;
 	}
 
 	public void KillBlackbars()
 	{
-		throw new NotImplementedException();
+		if (blackbars != null)
+		{
+			blackbars.Kill();
+			blackbars = null;
+		}
+	}
+
+	/// <summary>
+	/// Back to the title. A game that is still running is reset first.
+	/// </summary>
+	public void StartMainMenu()
+	{
+		if (game != null && game.IsActive())
+		{
+			game.ResetGame("mainmenu");
+		}
+		mainMenu.Reset();
+	}
+
+	public void StartRestartFromCheckPoint()
+	{
+		restartFromCheckpoint = go.AddComponent<RestartFromCheckpoint>();
+		restartFromCheckpoint.Init(this);
+	}
+
+	public void EndRestartFromCheckPoint()
+	{
+		if (restartFromCheckpoint != null)
+		{
+			Destroy(restartFromCheckpoint);
+			restartFromCheckpoint = null;
+		}
+	}
+
+	public void DestroyGameObject(GameObject build)
+	{
+		Destroy(build);
 	}
 
 	public void StartDevLoader()
@@ -63,16 +186,6 @@ public class Main
 	}
 
 	public void StartGoToBoss()
-	{
-		throw new NotImplementedException();
-	}
-
-	public void StartMainMenu()
-	{
-		throw new NotImplementedException();
-	}
-
-	public void StartRestartFromCheckPoint()
 	{
 		throw new NotImplementedException();
 	}

@@ -1,0 +1,93 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Rewired.StandIn;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Runs the program as the host does: a fresh data folder, the root object with Main, then frames.
+/// </summary>
+public sealed class GameRun : IDisposable
+{
+	public readonly Main main;
+	public readonly List<string> log = new List<string>();
+	public readonly List<string> pages = new List<string>();
+	private readonly string dataDir;
+
+	public GameRun()
+	{
+		dataDir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+		Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
+		Engine.ThrowExceptions = true;
+		Engine.Log = log.Add;
+		Engine.Reset();
+		Pads.Reset();
+		main = new GameObject("Main").AddComponent<Main>();
+		NotePage();
+	}
+
+	public string Page
+	{
+		get { return main.mainMenu.active != null ? main.mainMenu.active.menuId : null; }
+	}
+
+	public void Frames(int inCount)
+	{
+		for (int i = 0; i < inCount && !Engine.QuitRequested; i++)
+		{
+			Pads.Step();
+			Engine.Step();
+			NotePage();
+		}
+	}
+
+	// Steps until the condition holds; fails the test after inMax frames.
+	public void RunUntil(Func<bool> inCondition, int inMax, string inWhat)
+	{
+		for (int i = 0; i < inMax; i++)
+		{
+			if (inCondition())
+			{
+				return;
+			}
+			Frames(1);
+		}
+		Assert.Fail("not reached in " + inMax + " frames: " + inWhat + " (pages: " + string.Join(" > ", pages) + ")");
+	}
+
+	public void WaitForPage(string inPage, int inMax = 3000)
+	{
+		RunUntil(() => Page == inPage, inMax, "page " + inPage);
+	}
+
+	// A key pressed for one frame, then a few frames for the page to act on it.
+	public void Tap(KeyCode inKey)
+	{
+		Engine.Tap(inKey);
+		Frames(3);
+	}
+
+	public void Dispose()
+	{
+		Engine.Reset();
+		Pads.Reset();
+		Engine.Log = Console.WriteLine;
+		if (Directory.Exists(dataDir))
+		{
+			Directory.Delete(dataDir, true);
+		}
+	}
+
+	private void NotePage()
+	{
+		string tPage = Page;
+		if (pages.Count == 0 || pages[pages.Count - 1] != tPage)
+		{
+			pages.Add(tPage);
+		}
+	}
+}

@@ -1,0 +1,90 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+// The boot chain and the start menu's jobs, run through Main and the frame loop.
+public class StartTests
+{
+	// Waits until the title takes keys and presses one: the start menu opens.
+	private static void BootToStartMenu(GameRun run)
+	{
+		run.WaitForPage("LogoMenu", 4000);
+		run.Frames(200);
+		run.Tap(KeyCode.Return);
+		run.WaitForPage("StartMenu", 200);
+		run.Frames(30);
+	}
+
+	private static void Choose(GameRun run, int inRow)
+	{
+		for (int i = 0; i < inRow; i++)
+		{
+			run.Tap(KeyCode.DownArrow);
+		}
+		run.Tap(KeyCode.Return);
+	}
+
+	[Fact]
+	public void BootShowsSplashVideosIntroThenTitle()
+	{
+		using (GameRun run = new GameRun())
+		{
+			Assert.Equal("PreLoader", run.Page);
+			run.WaitForPage("Vignettes", 400);
+			// A key skips the first video once it has played for a moment; the second one plays on.
+			run.Frames(60);
+			run.Tap(KeyCode.Space);
+			run.Frames(30);
+			Assert.Equal("Vignettes", run.Page);
+			run.WaitForPage("Intro", 260);
+			run.WaitForPage("LogoMenu", 600);
+			Assert.Equal(new[] { "PreLoader", "Vignettes", "Intro", "LogoMenu" }, run.pages);
+		}
+	}
+
+	[Fact]
+	public void AnyKeyOnTheTitleOpensTheStartMenu()
+	{
+		using (GameRun run = new GameRun())
+		{
+			BootToStartMenu(run);
+			Assert.Equal("StartMenu", run.Page);
+		}
+	}
+
+	[Fact]
+	public void CreditsRollAndReturnToTheTitle()
+	{
+		using (GameRun run = new GameRun())
+		{
+			BootToStartMenu(run);
+			Choose(run, 3);
+			run.WaitForPage("Credits", 120);
+			run.WaitForPage("LogoMenu", 3000);
+		}
+	}
+
+	[Fact]
+	public void QuitEndsTheProgram()
+	{
+		using (GameRun run = new GameRun())
+		{
+			BootToStartMenu(run);
+			Choose(run, 4);
+			Assert.True(Engine.QuitRequested);
+		}
+	}
+
+	[Fact]
+	public void BackFromTheStartMenuShowsTheIntroAgain()
+	{
+		using (GameRun run = new GameRun())
+		{
+			BootToStartMenu(run);
+			run.Tap(KeyCode.Backspace);
+			Assert.Equal("Intro", run.Page);
+			run.WaitForPage("LogoMenu", 600);
+		}
+	}
+}
