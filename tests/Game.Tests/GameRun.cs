@@ -13,10 +13,11 @@ using Xunit;
 /// </summary>
 public sealed class GameRun : IDisposable
 {
-	public readonly Main main;
 	public readonly List<string> log = new List<string>();
 	public readonly List<string> pages = new List<string>();
 	private readonly string dataDir;
+
+	public Main main;
 
 	public GameRun()
 	{
@@ -24,6 +25,18 @@ public sealed class GameRun : IDisposable
 		Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
 		Engine.ThrowExceptions = true;
 		Engine.Log = log.Add;
+		Start();
+	}
+
+	// The program started again on the same data folder.
+	public void Restart()
+	{
+		pages.Clear();
+		Start();
+	}
+
+	private void Start()
+	{
 		Engine.Reset();
 		Pads.Reset();
 		main = new GameObject("Main").AddComponent<Main>();
@@ -62,6 +75,26 @@ public sealed class GameRun : IDisposable
 	public void WaitForPage(string inPage, int inMax = 3000)
 	{
 		RunUntil(() => Page == inPage, inMax, "page " + inPage);
+	}
+
+	// Waits until the title takes keys and presses one: the start menu opens.
+	public void BootToStartMenu()
+	{
+		WaitForPage("LogoMenu", 4000);
+		Frames(200);
+		Tap(KeyCode.Return);
+		WaitForPage("StartMenu", 200);
+		Frames(30);
+	}
+
+	// Moves the cursor down inRow rows and confirms.
+	public void Choose(int inRow)
+	{
+		for (int i = 0; i < inRow; i++)
+		{
+			Tap(KeyCode.DownArrow);
+		}
+		Tap(KeyCode.Return);
 	}
 
 	// A key pressed for one frame, then a few frames for the page to act on it.

@@ -6,25 +6,6 @@ using Xunit;
 // The boot chain and the start menu's jobs, run through Main and the frame loop.
 public class StartTests
 {
-	// Waits until the title takes keys and presses one: the start menu opens.
-	private static void BootToStartMenu(GameRun run)
-	{
-		run.WaitForPage("LogoMenu", 4000);
-		run.Frames(200);
-		run.Tap(KeyCode.Return);
-		run.WaitForPage("StartMenu", 200);
-		run.Frames(30);
-	}
-
-	private static void Choose(GameRun run, int inRow)
-	{
-		for (int i = 0; i < inRow; i++)
-		{
-			run.Tap(KeyCode.DownArrow);
-		}
-		run.Tap(KeyCode.Return);
-	}
-
 	[Fact]
 	public void BootShowsSplashVideosIntroThenTitle()
 	{
@@ -48,7 +29,7 @@ public class StartTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			BootToStartMenu(run);
+			run.BootToStartMenu();
 			Assert.Equal("StartMenu", run.Page);
 		}
 	}
@@ -58,8 +39,8 @@ public class StartTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			BootToStartMenu(run);
-			Choose(run, 3);
+			run.BootToStartMenu();
+			run.Choose(3);
 			run.WaitForPage("Credits", 120);
 			run.WaitForPage("LogoMenu", 3000);
 		}
@@ -70,8 +51,8 @@ public class StartTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			BootToStartMenu(run);
-			Choose(run, 4);
+			run.BootToStartMenu();
+			run.Choose(4);
 			Assert.True(Engine.QuitRequested);
 		}
 	}
@@ -81,7 +62,7 @@ public class StartTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			BootToStartMenu(run);
+			run.BootToStartMenu();
 			run.Tap(KeyCode.Backspace);
 			Assert.Equal("Intro", run.Page);
 			run.WaitForPage("LogoMenu", 600);
