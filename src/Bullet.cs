@@ -1,10 +1,19 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
+// One bullet, pooled by Gfx.GetBullet. Game moves it and tests it against tiles and targets
+// (Game.GoBullets, Game.CheckGotShot); End hands it back. bulletVer is the kind, which is also its
+// sprite in the bullet sheet: 2, 13 rockets and 3 grenades explode, 19 goes through targets, 14, 17
+// and 18 are the green and blue energy shots. owner is the player who fired, null for the level.
 public class Bullet
 {
+	private Main main;
+	private Gfx gfx;
+	private GameObject sprite;
+	private SpriteRenderer renderer;
+	private Sprite[] frames;
+	private Vector3 pos = new Vector3(0f, 0f, 0f);
+	private Sprite changeSprite;
+
 	public bool bulletAlt;
 	public int bulletVer;
 	public int changeTime;
@@ -26,43 +35,102 @@ public class Bullet
 	public float x;
 	public float y;
 
-	public void ChangeToSprite()
+	public Bullet(Main inMain)
 	{
-		throw new NotImplementedException();
+		main = inMain;
+		gfx = main.gfx;
+		frames = gfx.GetGameGfx("Bullets");
+		sprite = new GameObject("Bullet");
+		renderer = sprite.AddComponent<SpriteRenderer>();
+		renderer.sortingLayerName = "Effects";
+		sprite.transform.parent = gfx.levelSprite.transform;
+		sprite.transform.localScale = gfx.resetVector;
+		sprite.SetActive(false);
 	}
 
+	// inDuck 1: shot while ducking (reaches targets at once). inChangeTime: the age at which the bullet
+	// turns to its second sprite (inChangeVer). inAlt 1 flickers between the sprite and its alternate.
+	public void Start(int inBulletId, float inX, float inY, float inSpeedX, float inSpeedY, int inDir, int inDuck, int inHurt, Player inOwner, int inWeaponId, int inMaxTime, int inHitMaterialVersion, int inChangeTime, int inAlt, bool inShow)
+	{
+		bulletVer = inBulletId;
+		x = inX;
+		y = inY;
+		startY = inY;
+		speedX = inSpeedX;
+		speedY = inSpeedY;
+		direction = inDir;
+		duckShoot = inDuck == 1;
+		damage = inHurt;
+		owner = inOwner;
+		weaponId = inWeaponId;
+		maxTime = inMaxTime;
+		hitMaterialVersion = inHitMaterialVersion;
+		changeTime = inChangeTime;
+		changeSprite = (inChangeTime > 0) ? GetFrame(inBulletId + 1) : null;
+		bulletAlt = inAlt == 1;
+		time = 0;
+		overCrate = 0;
+		skipWall = false;
+		hitWall = false;
+		liveOffScreen = false;
+		SetBullet(inBulletId);
+		gfx.SetDirX(sprite, inDir);
+		UpdatePos();
+		sprite.SetActive(inShow);
+	}
+
+	// Back to the pool.
 	public void End()
 	{
-		throw new NotImplementedException();
-	}
-
-	public void SetBullet(int bulletVer)
-	{
-		throw new NotImplementedException();
-	}
-
-	public void SetBulletAlt(int bulletVer)
-	{
-		throw new NotImplementedException();
-	}
-
-	public void SetLiveOffScreen()
-	{
-		throw new NotImplementedException();
-	}
-
-	public void SetSprite(Sprite sprite)
-	{
-		throw new NotImplementedException();
-	}
-
-	public void Start(int inBulletId, float inX, float inY, float inSpeedX, float inSpeedY, int inDir, int a6, int inHurt, Player inOwner, int inWeaponId, int a10, int inHitMaterialVersion, int a12, int a13, bool inShow)
-	{
-		throw new NotImplementedException();
+		sprite.SetActive(false);
+		owner = null;
+		gfx.ReturnBullet(this);
 	}
 
 	public void UpdatePos()
 	{
-		throw new NotImplementedException();
+		pos.x = x;
+		pos.y = -y;
+		sprite.transform.localPosition = pos;
+	}
+
+	public void SetBullet(int inVer)
+	{
+		renderer.sprite = GetFrame(inVer);
+	}
+
+	// The alternate sprite of a kind lies 20 frames further on.
+	public void SetBulletAlt(int inVer)
+	{
+		renderer.sprite = GetFrame(inVer + 20);
+	}
+
+	public void SetSprite(Sprite inSprite)
+	{
+		renderer.sprite = inSprite;
+	}
+
+	public void ChangeToSprite()
+	{
+		changeTime = 0;
+		if (changeSprite != null)
+		{
+			renderer.sprite = changeSprite;
+		}
+	}
+
+	// Lives on until it leaves the screen on its way out.
+	public void SetLiveOffScreen()
+	{
+		liveOffScreen = true;
+	}
+
+	private Sprite GetFrame(int inNr)
+	{
+		if (inNr < 0 || inNr >= frames.Length)
+		{
+			return null;
+		}
+		return frames[inNr];
 	}
 }

@@ -1,8 +1,8 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
 
+// The box a Hurtable is shot in, around its x and y, and what it does with a hit: reactionAction gets
+// the hit record of Game.CheckGotShot. crate marks bullets that fly over it (cover), minDistance is the
+// bullet age below which the box is not hit.
 public class BulletCollider
 {
 	public bool crate;
@@ -11,9 +11,5 @@ public class BulletCollider
 	public float hitRight;
 	public int hitTop;
 	public int minDistance;
-
-	public void reactionAction(int[] array)
-	{
-		throw new NotImplementedException();
-	}
+	public Action<int[]> reactionAction;
 }

@@ -244,7 +244,7 @@ public class DifficultyMenu : MenuPage {
         }
         if (fadeSource != null) {
             snd.ReturnMenuLoop(fadeSource);
-            source = null;
+            fadeSource = null;
         }
         if (overlay != null) {
             overlay.Kill();

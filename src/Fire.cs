@@ -220,19 +220,19 @@ public class Fire : PlayObject
 	{
 		if (time == 1)
 		{
-			SetFrame(221);
+			SetFrame(frames[framePos + 14]);
 		}
 		else if (time == 8)
 		{
-			SetFrame(222);
+			SetFrame(frames[framePos + 15]);
 		}
 		else if (time == 15)
 		{
-			SetFrame(223);
+			SetFrame(frames[framePos + 16]);
 		}
 		else if (time == 22)
 		{
-			SetFrame(224);
+			SetFrame(frames[framePos + 17]);
 		}
 		else if (time == 29)
 		{

@@ -197,7 +197,7 @@ public class Flames
 						f.speedX += playerMoveX[num];
 					}
 				}
-				else if (f.playerNr == 2 && !game.shootKeyB && game.shootHold == 0)
+				else if (f.playerNr == 2 && !game.shootKeyB && game.shootHoldB == 0)
 				{
 					f.playerNr = 0;
 					f.speedX += playerMoveX[num];

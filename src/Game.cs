@@ -1720,7 +1720,7 @@ public class Game : MonoBehaviour
                 playerB.throwManualShot = true;
             }
             if (tShootOkB && (shootKeyB == true || shootHoldB > 0)) {
-                playerB.Shoot(goDuck);
+                playerB.Shoot(goDuckB);
             } else {
                 playerB.ReleaseShootKey();
             }
@@ -2634,11 +2634,11 @@ public class Game : MonoBehaviour
             tDir = -1 * inBullet.direction;
         }
         if (tVer == 13) {
-            StartBigExplosion (new Hurt.Bomb (inBullet.x, inBullet.y - 10, 200, inBullet.owner != null ? player.playerNr : 3, 0, inBullet.owner != null ? 65 : 50, false), 1, 0, 0, tLayer, true, (tDir > 0) ? 90 : -90);
+            StartBigExplosion (new Hurt.Bomb (inBullet.x, inBullet.y - 10, 200, inBullet.owner != null ? inBullet.owner.playerNr : 3, 0, inBullet.owner != null ? 65 : 50, false), 1, 0, 0, tLayer, true, (tDir > 0) ? 90 : -90);
             return;
         }
         if (tVer == 2) {
-            StartBigExplosion (new Hurt.Bomb (inBullet.x, inBullet.y - 10, 180, inBullet.owner != null ? player.playerNr : 3, 0, inBullet.owner != null ? 65 : 50, false), 1, 0, 0, tLayer, true, (tDir > 0) ? 90 : -90);
+            StartBigExplosion (new Hurt.Bomb (inBullet.x, inBullet.y - 10, 180, inBullet.owner != null ? inBullet.owner.playerNr : 3, 0, inBullet.owner != null ? 65 : 50, false), 1, 0, 0, tLayer, true, (tDir > 0) ? 90 : -90);
             return;
         }
         if(tVer == 3) {
@@ -2651,7 +2651,7 @@ public class Game : MonoBehaviour
             } else if (tDir < 0) {
 				tRot = 90;
             }
-			StartBigExplosion (new Hurt.Bomb (inBullet.x, inBullet.y - 10, 120, inBullet.owner != null ? player.playerNr : 3, 0, inBullet.owner != null ? 50 : 40, false), 2, tDir*0.4f, (tDir==0) ? -0.2f : 0, tLayer, false, tRot);
+			StartBigExplosion (new Hurt.Bomb (inBullet.x, inBullet.y - 10, 120, inBullet.owner != null ? inBullet.owner.playerNr : 3, 0, inBullet.owner != null ? 50 : 40, false), 2, tDir*0.4f, (tDir==0) ? -0.2f : 0, tLayer, false, tRot);
             snd.PlayLevelGameSound("Thumper_explosion", (inBullet.x - GetPlayerCenterX()) / 2);
         }
     }
@@ -4553,14 +4553,14 @@ public class Game : MonoBehaviour
 			if (inPlayer.swapWeaponAmmo > 0 && inPlayer.swapWeaponId > 0) {
                 string tVal = gameValues.GetWeaponName(inPlayer.swapWeaponId);
                 SetWeapon (inPlayer, tVal, inPlayer.swapWeaponAmmo,false);
-				snd.PlayClaimGun (inPlayer.swapWeaponId, player.character.ToString ());
+				snd.PlayClaimGun (inPlayer.swapWeaponId, inPlayer.character.ToString ());
 				EndSwapWeapon (inPlayer);
             }
 		} else {
 			if (inPlayer.weaponAmmo <= 0) { return; }
             SetSwapWeapon (inPlayer, inPlayer.weaponId, inPlayer.weaponAmmo);
 			SetWeapon (inPlayer, "maingun", -1, false);
-			snd.PlayClaimGun (0, player.character.ToString ());	
+			snd.PlayClaimGun (0, inPlayer.character.ToString ());	
 		}
 	}
 
@@ -4603,7 +4603,7 @@ public class Game : MonoBehaviour
                 inPlayer.SetReloading(0);
             }
             SetWeapon(inPlayer, "maingun", -1);
-            snd.PlayClaimGun(0, player.character.ToString());
+            snd.PlayClaimGun(0, inPlayer.character.ToString());
 		}
 	}
 
@@ -4887,7 +4887,7 @@ public class Game : MonoBehaviour
 				return false;
 			}
 		}
-		if (inAllowHiding && player.hideVal==3) {
+		if (inAllowHiding && inP.hideVal==3) {
 			return false;
         }
 		return true;

@@ -874,7 +874,7 @@ public class GameData
 
 	public LocalStorage storage;
 
-	private Achievements achievements;
+	private Achievements achievements = new Achievements();
 
 	public List<SaveSlot> saveSlots;
 

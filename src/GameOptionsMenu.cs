@@ -1,12 +1,96 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// Game settings: subtitles (gameText.subtitles) and gore (gfx.gore: 0 no blood, 1 blood, 2 blood
+/// and flying gore). Left/right change a row, confirm steps it round; the values are also written
+/// to the preferences "Subtitles" and "Gore".
+/// </summary>
 public class GameOptionsMenu : MenuPage
 {
-	public GameOptionsMenu()
+	private static readonly string[] goreKeys = { "off", "goreSome", "goreFull" };
+
+	public override void Init(Main inMain)
 	{
-		throw new NotImplementedException();
+		menuId = "GameOptionsMenu";
+		headlineString = inMain.gameText.GetString("gameOptions");
+		outlineEnabled = true;
+		fe = new string[3];
+		fe[0] = SubtitlesLabel(inMain);
+		fe[1] = GoreLabel(inMain);
+		fe[2] = inMain.gameText.GetString("back");
+		base.Init(inMain);
+	}
+
+	private static string SubtitlesLabel(Main inMain)
+	{
+		return inMain.gameText.GetString("subtitles") + ": " + inMain.gameText.GetString(inMain.gameText.subtitles ? "on" : "off");
+	}
+
+	private static string GoreLabel(Main inMain)
+	{
+		return inMain.gameText.GetString("gore") + ": " + inMain.gameText.GetString(goreKeys[Mathf.Clamp(inMain.gfx.gore, 0, 2)]);
+	}
+
+	//inStep -1/1 moves the gore level within 0-2, 0 steps it round; subtitles flip either way.
+	private bool Change(int inPlayer, int inStep)
+	{
+		if (InputDenied(inPlayer) || ff > 1)
+		{
+			return false;
+		}
+		if (ff == 0)
+		{
+			main.gameText.subtitles = !main.gameText.subtitles;
+			preferences.SetInt("Subtitles", main.gameText.subtitles ? 1 : 0);
+			fe[0] = SubtitlesLabel(main);
+		}
+		else
+		{
+			int tGore = inStep == 0 ? (gfx.gore + 1) % 3 : Mathf.Clamp(gfx.gore + inStep, 0, 2);
+			if (tGore == gfx.gore)
+			{
+				return false;
+			}
+			gfx.gore = tGore;
+			preferences.SetInt("Gore", tGore);
+			fe[1] = GoreLabel(main);
+		}
+		UpdateSelection(ff);
+		snd.PlayMenuSound(mainMenu.selectSound);
+		return true;
+	}
+
+	public override bool ClickLeft(int player)
+	{
+		return Change(player, -1);
+	}
+
+	public override bool ClickRight(int player)
+	{
+		return Change(player, 1);
+	}
+
+	public override bool ClickStart(int player, int button)
+	{
+		if (InputDenied(player) || button != 0)
+		{
+			return false;
+		}
+		if (ff == fe.Length - 1)
+		{
+			Resume();
+			return true;
+		}
+		return Change(player, 0);
+	}
+
+	public override bool ClickBack(int player)
+	{
+		if (InputDenied(player))
+		{
+			return false;
+		}
+		Resume();
+		return true;
 	}
 }

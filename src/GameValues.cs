@@ -120,13 +120,15 @@ public class GameValues
     public bool introPlayed = false;
 
     /// <summary>
-    /// Indexed as [area][level]; five levels per area. The last row is all zero.
+    /// Indexed as [area][level]; five levels per area. The last two rows (area 5 and the dev test
+    /// levels, area 6) are all zero.
     /// </summary>
     public readonly int[][] levelKills = new int[][] {
         new int[]{ 30, 50, 45, 55, 60 },
         new int[]{ 40, 80, 30, 70, 60 },
         new int[]{ 45, 50, 65, 42, 80 },
         new int[]{ 48, 32, 82, 50, 99 },
+        new int[]{ 00, 00, 00, 00, 00 },
         new int[]{ 00, 00, 00, 00, 00 }
     };
 
@@ -142,6 +144,7 @@ public class GameValues
     };
 
     public readonly int[][] reverbDefault = new int[][] {
+        new int[]{ 1, 1, 1, 1, 1 },
         new int[]{ 1, 1, 1, 1, 1 },
         new int[]{ 1, 1, 1, 1, 1 },
         new int[]{ 1, 1, 1, 1, 1 },

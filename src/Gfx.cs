@@ -29,6 +29,7 @@ public class Gfx
 	public int maxRes;
 	public int midLevelAddY;
 	public GameObject midSprite;
+	public GameObject bgSprite;
 	public int myRes;
 	public Vector3 myResVector;
 	public Vector3 resetVector;
@@ -741,9 +742,10 @@ public class Gfx
 
 	#region Level and game graphics
 
+	//Player two joined: signs that show a player's keys are drawn again.
 	public void AddPlayerTwoSigns()
 	{
-		throw new NotImplementedException();
+		ReGenerateSigns();
 	}
 
 	public void AddTouchButtons()
@@ -751,99 +753,177 @@ public class Gfx
 		throw new NotImplementedException();
 	}
 
+	//Bullets and pickups are pooled: Get hands out a free one (or makes one), Return takes it back.
+	//A pickup handed back still sits in the game's object lists until its next frame, so only those
+	//out of them are handed out again.
+	private List<Bullet> bulletPool = new List<Bullet>();
+	private List<Pickup> pickupPool = new List<Pickup>();
+	private List<PickupInactive> pickupInactivePool = new List<PickupInactive>();
+
 	public Bullet GetBullet()
 	{
-		throw new NotImplementedException();
+		if (bulletPool.Count > 0) {
+			Bullet tBullet = bulletPool[bulletPool.Count - 1];
+			bulletPool.RemoveAt(bulletPool.Count - 1);
+			return tBullet;
+		}
+		return new Bullet(main);
 	}
 
+	public void ReturnBullet(Bullet inBullet)
+	{
+		if (!bulletPool.Contains(inBullet)) {
+			bulletPool.Add(inBullet);
+		}
+	}
+
+	//Effect frames: the sheets "Effects/Effects" and "Effects/Effects2".
 	public Sprite[] GetEffect2Frames(int[] frames)
 	{
-		throw new NotImplementedException();
+		return GetSpriteFrames(GetLevelGfx("Effects/Effects2"), frames);
 	}
 
 	public Sprite GetEffectFrame(int i)
 	{
-		throw new NotImplementedException();
+		return GetLevelGfx("Effects/Effects")[i];
 	}
 
 	public Sprite[] GetEffectFrames(int[] a0)
 	{
-		throw new NotImplementedException();
+		return GetSpriteFrames(GetLevelGfx("Effects/Effects"), a0);
 	}
 
+	//Game sheets (pickups, numbers, signs) live under "Game/".
 	public Sprite[] GetGameGfx(string a0)
 	{
-		throw new NotImplementedException();
+		return GetLevelGfx("Game/" + a0);
 	}
 
 	public Sprite GetGameGfxFrame(string a0, int a1)
 	{
-		throw new NotImplementedException();
+		return GetGameGfx(a0)[a1];
 	}
 
+	//The frames of a sheet by its path, loaded once; a missing sheet gives none (reported once).
 	public Sprite[] GetLevelGfx(string a0)
 	{
-		throw new NotImplementedException();
+		Sprite[] frames;
+		if (!levelGfx.TryGetValue(a0, out frames)) {
+			frames = Resources.LoadAll<Sprite>(a0);
+			if (frames.Length == 0) {
+				Debug.LogWarning("Gfx: no sheet " + a0);
+			}
+			levelGfx[a0] = frames;
+		}
+		return frames;
 	}
+	private Dictionary<string, Sprite[]> levelGfx = new Dictionary<string, Sprite[]>();
 
 	public Sprite GetLevelGfxFrame(string a0, int inFrame)
 	{
-		throw new NotImplementedException();
+		return GetLevelGfx(a0)[inFrame];
 	}
 
 	public Sprite[] GetLevelGfxFrames(string inLevelName, int[] inFrames)
 	{
-		throw new NotImplementedException();
+		return GetSpriteFrames(GetLevelGfx(inLevelName), inFrames);
 	}
 
-	public void GetPickup(string tVer, float locX, float locY, int pickupScore, string pickupStatus, int weaponAmmo, int pickupDir, float a7 = default)
+	//inThrowPart scales the throw of a dropped pickup (see Pickup.Start).
+	public void GetPickup(string tVer, float locX, float locY, int pickupScore, string pickupStatus, int weaponAmmo, int pickupDir, float inThrowPart = 1f)
 	{
-		throw new NotImplementedException();
+		Pickup tPickup = null;
+		foreach (Pickup tFree in pickupPool) {
+			if (!main.game.objectArray.Contains(tFree)) {
+				tPickup = tFree;
+				break;
+			}
+		}
+		if (tPickup != null) {
+			pickupPool.Remove(tPickup);
+		} else {
+			tPickup = new Pickup(main);
+		}
+		tPickup.Start(tVer, locX, locY, pickupScore, pickupStatus, weaponAmmo, pickupDir, inThrowPart);
 	}
 
 	public void GetPickupInactive(string version, float x, float y, int score, string pickupStatus, int ammo, int direction)
 	{
-		throw new NotImplementedException();
+		PickupInactive tPickup = null;
+		foreach (PickupInactive tFree in pickupInactivePool) {
+			if (!main.game.idleObjectArray.Contains(tFree)) {
+				tPickup = tFree;
+				break;
+			}
+		}
+		if (tPickup != null) {
+			pickupInactivePool.Remove(tPickup);
+		} else {
+			tPickup = new PickupInactive(main);
+		}
+		tPickup.Start(version, x, y, score, pickupStatus, ammo, direction);
 	}
 
+	//A score popup ("score1000"): the number in small text.
 	public Sprite GetScoreGfx(string a0)
 	{
-		throw new NotImplementedException();
+		return GetSmallTextSprite(a0.Substring("score".Length), 1);
 	}
 
+	//The camera moves the layers, in screen pixels: the level and the back layer take y up, the mid
+	//layer y down.
 	public void MoveBg(float a0, float a1)
 	{
-		throw new NotImplementedException();
+		if (bgSprite != null) {
+			bgSprite.transform.localPosition = new Vector3(a0, a1, 0f);
+		}
 	}
 
 	public void MoveLevel(float a0, float a1)
 	{
-		throw new NotImplementedException();
+		if (levelSprite != null) {
+			levelSprite.transform.localPosition = new Vector3(a0, a1, 0f);
+		}
 	}
 
 	public void MoveMid(float a0, float a1)
 	{
-		throw new NotImplementedException();
+		if (midSprite != null) {
+			SetPos(midSprite, a0, a1);
+		}
 	}
 
-	public void ReturnPickup(Pickup a0)
+	public void ReturnPickup(Pickup inPickup)
 	{
-		throw new NotImplementedException();
+		inPickup.Clear();
+		if (!pickupPool.Contains(inPickup)) {
+			pickupPool.Add(inPickup);
+		}
 	}
 
-	public void ReturnPickupInactive(PickupInactive a0)
+	public void ReturnPickupInactive(PickupInactive inPickup)
 	{
-		throw new NotImplementedException();
+		if (!pickupInactivePool.Contains(inPickup)) {
+			pickupInactivePool.Add(inPickup);
+		}
 	}
 
+	//The electric flash of a hit: white (inVer 0) or yellow.
 	public void SetBzzColor(SpriteRenderer renderer, int inVer)
 	{
-		throw new NotImplementedException();
+		renderer.sharedMaterial = (inVer == 0) ? whiteMaterial : pickupMaterial;
 	}
 
-	public void SetThrowButtonVal(int a0)
+	//Whether player one has a throwable: the touch throw button shows and takes touches.
+	public void SetThrowButtonVal(int inVal)
 	{
-		throw new NotImplementedException();
+		if (main.game != null) {
+			main.game.throwOn = inVal != 0;
+		}
+		SpriteRenderer r;
+		if (touchButtons.TryGetValue("throw", out r)) {
+			r.gameObject.SetActive(inVal != 0);
+		}
 	}
 
 	#endregion

@@ -102,7 +102,7 @@ public class HotkeysMenu : MenuPage
 
 	public override bool ClickStart(int inPayer, int button)
 	{
-		if (this.InputDenied(this.player) || button != 0)
+		if (this.InputDenied(inPayer) || button != 0)
 		{
 			return false;
 		}
@@ -158,7 +158,7 @@ public class HotkeysMenu : MenuPage
 
 	public override bool ClickBack(int inPayer)
 	{
-		if (this.InputDenied(this.player))
+		if (this.InputDenied(inPayer))
 		{
 			return false;
 		}

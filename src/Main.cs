@@ -52,15 +52,8 @@ public class Main : MonoBehaviour
 		gfx = new Gfx(this);
 		snd = new Snd(this);
 		loadManager = new LoadManager(this);
+		// Its language is loaded with the other settings, in MainMenu.Init.
 		gameText = new GameText(this);
-		if (preferences.HasKey("Language"))
-		{
-			gameText.Load(preferences.GetString("Language"));
-		}
-		else
-		{
-			gameText.LoadDefaultLanguage();
-		}
 		gamepad = new GamePad(this);
 		// GameData's difficulty setter looks at game, which must still be null here.
 		gameData = new GameData(this);
@@ -180,13 +173,24 @@ public class Main : MonoBehaviour
 		Destroy(build);
 	}
 
+	/// <summary>
+	/// A new loader for the objects of the level data. It reads no more than the level has loaded,
+	/// so a restart waiting for it goes on at once.
+	/// </summary>
 	public void StartDevLoader()
 	{
-		throw new NotImplementedException();
+		devLoader = new DevLoader(this);
+		if (restartFromCheckpoint != null)
+		{
+			restartFromCheckpoint.ContinueFromDevLoader();
+		}
 	}
 
+	/// <summary>
+	/// Loads the boss part of the level (x-5 to x-5a or x-5b), named by the boss version set before.
+	/// </summary>
 	public void StartGoToBoss()
 	{
-		throw new NotImplementedException();
+		mainMenu.StartLoadLevel(gameValues.GetBossLevel());
 	}
 }

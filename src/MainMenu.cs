@@ -198,37 +198,30 @@ public class MainMenu : MonoBehaviour {
             // start time covers all events, so a new event restarts the timeout for the older
             // ones.
             if(saveIcon.isActive && Time.time > asyncStart + 15.0f) {
-                for(int i = 0; i < asyncEvents.Count; ++i) {
-                    switch(asyncEvents[i]) {
+                // Each Complete call below reaches this menu's own handler, which removes the
+                // event and shows the failure message, so the loop walks a copy of the list.
+                foreach(AsyncEvent tEvent in asyncEvents.ToArray()) {
+                    switch(tEvent) {
                         case AsyncEvent.LoadInfo:
                             main.gameData.CompleteLoadInfo(false, AsyncReturnCode.None);
-                            AddSubMenu(new MessageMenu(main.gameText.GetString("failedLoadInfo")));
                             break;
                         case AsyncEvent.LoadSlot:
                             main.gameData.CompleteLoadSlot(false, AsyncReturnCode.None);
-                            AddSubMenu(new MessageMenu(main.gameText.GetString("failedLoadSlot")));
                             break;
                         case AsyncEvent.SaveInfo:
                             main.gameData.CompleteSaveInfo(false, AsyncReturnCode.None);
-                            AddSubMenu(new MessageMenu(main.gameText.GetString("failedSaveInfo")));
                             break;
                         case AsyncEvent.SaveSlot:
                             main.gameData.CompleteSaveSlot(false, AsyncReturnCode.None);
-							AddSubMenu(new MessageMenu(main.gameText.GetString("failedSaveSlot")));
 							break;
                         case AsyncEvent.DeleteSlot:
                             main.gameData.CompleteDeleteSlot(false, -1, AsyncReturnCode.None);
-                            AddSubMenu(new MessageMenu(main.gameText.GetString("failedDeleteSlot")));
                             break;
 						default:
-							AddSubMenu(new MessageMenu("error: asynchronous event timeout: " + asyncEvents[i]));
+							SetAsyncEventInactive(tEvent);
+							AddSubMenu(new MessageMenu("error: asynchronous event timeout: " + tEvent));
 							break;
                     }
-
-                    // This removes the event from asyncEvents while the loop is walking it, so the
-                    // next event moves into the current index and is skipped. Once the list is
-                    // empty, the save icon is removed.
-                    SetAsyncEventInactive(asyncEvents[i]);
                 }
             }
         }
@@ -307,7 +300,7 @@ public class MainMenu : MonoBehaviour {
 				} else if(main.gameData.players == 2) { // If 2 players are active...
 					if(!gamepad.GetPlayerHasController(1)) { // If player 2 doesn't have controller detected to the player, search controller reassigned to p2
 						if(gamepad.SearchForPlayerController(1)) {
-							gamepad.SetUsesIconography(1, true);
+							gamepad.SetUsesIconography(2, true);
 						}
 					}
 					

@@ -2,9 +2,10 @@ using UnityEngine;
 
 public class OptionMenu : MenuPage
 {
+	// inOverlay draws the page in its outline frame, over the background or the page beneath.
 	public OptionMenu(bool inOverlay)
 	{
-		throw new System.NotImplementedException();
+		this.outlineEnabled = inOverlay;
 	}
 
 	public override void Init(Main inMain)
@@ -15,7 +16,6 @@ public class OptionMenu : MenuPage
 		{
 			inMain.gameText.GetString("chooseand")
 		};
-		this.outlineEnabled = true;
 		this.menuWidth = 2;
 		this.menuSeperationWidth = 130;
 		this.menuSubSeperation = 16;
@@ -47,8 +47,7 @@ public class OptionMenu : MenuPage
 		switch (this.selection)
 		{
 		case 0:
-			this.Resume();
-			return true;
+			return this.ClickBack(player);
 		case 1:
 			this.mainMenu.AddSubMenu(new GameOptionsMenu(), true);
 			return true;
@@ -85,7 +84,8 @@ public class OptionMenu : MenuPage
 		{
 			return false;
 		}
-		this.Resume();
+		// As the root page there is no page beneath to resume (SubOptionMenu closes its overlay).
+		this.mainMenu.StartStartMenu();
 		return true;
 	}
 }

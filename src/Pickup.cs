@@ -534,7 +534,7 @@ public class Pickup : GeneralObject
         // Same weapon in hand: melee already at max ammo is only offered through the action
         // button; otherwise ammo merges into the pickup and it replaces the held weapon.
         if(weaponId == inPlayer.weaponId && inPlayer.weaponAmmo > 0 && game.okMove) {
-			if(game.gameValues.GetWeaponIsMelee(version) && version != "monokatana" && inPlayer.weaponAmmo >= main.gameValues.GetWeaponAmmo(version)) {
+			if(game.gameValues.GetWeaponIsMelee(version) && version != "katanamono" && inPlayer.weaponAmmo >= main.gameValues.GetWeaponAmmo(version)) {
 				GetPickupClosestPlayer();
 			} else {
 				ammo = Mathf.Clamp(ammo + inPlayer.weaponAmmo, 0, 999);
@@ -546,7 +546,7 @@ public class Pickup : GeneralObject
 				DoPickup(inPlayer);
             }
     	} else if(weaponId == inPlayer.swapWeaponId && game.okMove) {
-			if(game.gameValues.GetWeaponIsMelee(version) && version != "monokatana" && inPlayer.swapWeaponAmmo >= main.gameValues.GetWeaponAmmo(version)) {
+			if(game.gameValues.GetWeaponIsMelee(version) && version != "katanamono" && inPlayer.swapWeaponAmmo >= main.gameValues.GetWeaponAmmo(version)) {
 				GetPickupClosestPlayer();
 			} else {
 				// Swap slot ammo is capped at the weapon's normal ammo rather than 999, and is

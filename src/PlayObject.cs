@@ -3,24 +3,27 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// A light object that runs every step while in Game's play list (ActivatePlayObject); FrameEvent
+/// returning false takes it off. Objects that push players register with AddMovePlayObject.
+/// </summary>
 public class PlayObject
 {
-	public bool isOK;
+	public bool isOK = true;
 	public Main main;
 
-	public void CheckMoveObject(float inTempX, float inTempY, float inLocX, float inLocY, Player inPlayer)
+	public virtual void CheckMoveObject(float inTempX, float inTempY, float inLocX, float inLocY, Player inPlayer)
 	{
-		throw new NotImplementedException();
 	}
 
-	public bool EventCall(string inVer, float[] inVal)
+	public virtual bool EventCall(string inVer, params float[] inVal)
 	{
-		throw new NotImplementedException();
+		return false;
 	}
 
 	public virtual bool FrameEvent()
 	{
-		throw new NotImplementedException();
+		return isOK;
 	}
 
 	public bool IsPlaying()
@@ -30,6 +33,6 @@ public class PlayObject
 
 	public virtual void Kill()
 	{
-		throw new NotImplementedException();
+		isOK = false;
 	}
 }

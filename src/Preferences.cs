@@ -107,6 +107,8 @@ public class Preferences
 		tPad.SetRumble(1, GetInt("rumble1", 100));
 		tPad.SetRumble(2, GetInt("rumble2", 100));
 
+		main.gameText.subtitles = GetInt("Subtitles", 1) == 1;
+		main.gfx.gore = GetInt("Gore", main.gfx.gore);
 		crtOn = GetInt("CRT") == 1;
 		prefrencesInitialized = true;
 	}

@@ -3,10 +3,51 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
+// Tells that a save failed and offers to run it again: "retry" starts the same save, "cancel" closes.
 public class RetryMessageMenu : MenuPage
 {
-	public RetryMessageMenu(AsyncActionCode a0, string a1)
+	private AsyncActionCode action;
+
+	public RetryMessageMenu(AsyncActionCode inAction, string inMessage)
 	{
-		throw new NotImplementedException();
+		action = inAction;
+		headlineString = inMessage;
+	}
+
+	public override void Init(Main inMain)
+	{
+		menuId = "RetryMessageMenu";
+		outlineEnabled = true;
+		headlineVer = 2;
+		fe = new string[] { inMain.gameText.GetString("retry"), inMain.gameText.GetString("cancel") };
+		base.Init(inMain);
+	}
+
+	public override bool ClickStart(int player, int button)
+	{
+		if (InputDenied(player)) {
+			return false;
+		}
+		if (ff == 1) {
+			return ClickBack(player);
+		}
+		// Resume kills this page and clears main, so a copy is kept to start the save.
+		GameData tGameData = main.gameData;
+		Resume();
+		if (action == AsyncActionCode.SaveInfo) {
+			tGameData.StartSaveInfo();
+		} else if (action == AsyncActionCode.SaveSlot) {
+			tGameData.StartSaveSlot();
+		}
+		return true;
+	}
+
+	public override bool ClickBack(int player)
+	{
+		if (InputDenied(player)) {
+			return false;
+		}
+		Resume();
+		return true;
 	}
 }

@@ -3,6 +3,10 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// A fallen partner waiting to be revived (co-op): playerNr and deadPlayer while isOK, the steps
+/// left in reviveTime, the body at x, y. Reset ends any revive; Pause holds it during cutscenes.
+/// </summary>
 public class RevivePlayer
 {
 	public Player deadPlayer;
@@ -11,20 +15,23 @@ public class RevivePlayer
 	public int reviveTime;
 	public float x;
 	public float y;
+	public bool paused;
+	private Main main;
 
 	public RevivePlayer(Main inMain)
 	{
-		throw new NotImplementedException();
+		main = inMain;
+		Reset();
 	}
 
 	public void Kill()
 	{
-		throw new NotImplementedException();
+		Reset();
 	}
 
 	public void Pause()
 	{
-		throw new NotImplementedException();
+		paused = true;
 	}
 
 	public void ReGenerateText()
@@ -34,7 +41,11 @@ public class RevivePlayer
 
 	public void Reset()
 	{
-		throw new NotImplementedException();
+		isOK = false;
+		playerNr = 0;
+		deadPlayer = null;
+		reviveTime = 0;
+		paused = false;
 	}
 
 	public void Start(Player playerB)
@@ -44,6 +55,6 @@ public class RevivePlayer
 
 	public void Unpause()
 	{
-		throw new NotImplementedException();
+		paused = false;
 	}
 }

@@ -30,6 +30,13 @@ public class Snd
 	private float musicFade = 1f;			//SetMusicVolume
 	private float gameMusicFade = 1f;		//SetGameMusicVolume, back to 1 with each new track
 	private bool musicPaused;
+	private AudioClip levelMusic;			//The track of the level's area (InitGameSound)
+	private int reverb = 1;					//SetReverb
+	private int reverbFade;
+	public int commentTime;					//Game steps since the last player comment
+	public bool effectsMuted;				//SetMuteEffects: game sounds are silent in the pause menu
+	public AudioSource jetSource;			//Loops that StopJetSound and StopTrapSound end
+	public AudioSource trapSource;
 
 	public Snd(Main inMain)
 	{
@@ -68,19 +75,100 @@ public class Snd
 		pendingLevelClips[inKey] = inPath;
 	}
 
+	// Game sounds: one-shots on gameSource, the players' weapons on weaponSource (StopWeaponLoops
+	// cuts them), voices on voiceSource. Their clips are loaded once by path.
+	private AudioSource gameSource;
+	private AudioSource weaponSource;
+	private AudioSource voiceSource;
+	private Dictionary<string, AudioClip> gameClips = new Dictionary<string, AudioClip>();
+
+	private AudioSource MakeSource(ref AudioSource inSource)
+	{
+		if (inSource == null)
+		{
+			inSource = main.go.AddComponent<AudioSource>();
+			inSource.playOnAwake = false;
+		}
+		return inSource;
+	}
+
+	private AudioClip GetGameClip(string inPath)
+	{
+		AudioClip tClip;
+		if (!gameClips.TryGetValue(inPath, out tClip))
+		{
+			tClip = Resources.Load<AudioClip>(inPath);
+			if (tClip == null)
+			{
+				Missing(inPath);
+			}
+			gameClips[inPath] = tClip;
+		}
+		return tClip;
+	}
+
+	// A level clip by key; a queued one is loaded now.
+	private AudioClip GetLevelClip(string inKey)
+	{
+		AudioClip tClip;
+		if (levelClips.TryGetValue(inKey, out tClip))
+		{
+			return tClip;
+		}
+		string tPath;
+		if (pendingLevelClips.TryGetValue(inKey, out tPath))
+		{
+			pendingLevelClips.Remove(inKey);
+			tClip = GetGameClip(tPath);
+			if (tClip != null)
+			{
+				levelClips[inKey] = tClip;
+			}
+			return tClip;
+		}
+		Missing(inKey);
+		return null;
+	}
+
+	// inPan is the distance from the players: sounds far off the screen are quieter.
+	private void PlayEffect(AudioSource inSource, AudioClip inClip, float inPan = 0f, float inVolume = 1f)
+	{
+		if (inClip == null || effectsMuted)
+		{
+			return;
+		}
+		float tDistance = Mathf.Clamp01(1f - Mathf.Abs(inPan) / 600f);
+		inSource.PlayOneShot(inClip, inVolume * tDistance * effectsVolume);
+	}
+
+	private void PlayEffect(string inPath, float inPan = 0f, float inVolume = 1f)
+	{
+		PlayEffect(MakeSource(ref gameSource), GetGameClip(inPath), inPan, inVolume);
+	}
+
+	// Queues the sound of a weapon or throwable that may come into play ("Audio/Weapons/<name>").
 	public void AddLevelClipsFromId(string weapon)
 	{
-		throw new NotImplementedException();
+		if (weapon != null)
+		{
+			AddLevelClip(weapon, "Audio/Weapons/" + weapon);
+		}
 	}
 
-	public bool CheckWeaponCommentTime(int a0)
+	// A weapon comment may come when no player has spoken for inFrames game steps.
+	public bool CheckWeaponCommentTime(int inFrames)
 	{
-		throw new NotImplementedException();
+		return commentTime >= inFrames;
 	}
 
+	/// <summary>
+	/// Stops the music and drops the track, so the next level starts its own from the beginning.
+	/// </summary>
 	public void ClearMusic()
 	{
-		throw new NotImplementedException();
+		StopMusic();
+		musicSource.clip = null;
+		playingBountyMusic = false;
 	}
 
 	/// <summary>
@@ -121,9 +209,16 @@ public class Snd
 		throw new NotImplementedException();
 	}
 
+	/// <summary>
+	/// Per game step: counts the frames since the last player comment and fades between reverbs.
+	/// </summary>
 	public void FrameEvent()
 	{
-		throw new NotImplementedException();
+		commentTime++;
+		if (reverbFade > 0)
+		{
+			reverbFade--;
+		}
 	}
 
 	public float GetBaseMusicVolume()
@@ -168,24 +263,74 @@ public class Snd
 		return musicSource.time;
 	}
 
+	/// <summary>
+	/// Puts the level's track back on the music source, stopped (ContinueMusic plays it), unless it
+	/// is on already. A boss track is dropped.
+	/// </summary>
 	public void GotoLevelMusic()
 	{
-		throw new NotImplementedException();
+		playingBountyMusic = false;
+		if (levelMusic == null || musicSource.clip == levelMusic)
+		{
+			return;
+		}
+		StopMusic();
+		musicSource.clip = levelMusic;
+		musicSource.loop = true;
+		musicFade = 1f;
+		gameMusicFade = 1f;
+		UpdateMusicVolume();
 	}
 
+	/// <summary>
+	/// The players' voice clips: every clip under "Audio/Player/<character>/Comments/Game", kept in
+	/// levelClips as "P1_<name>" and "P2_<name>".
+	/// </summary>
 	public void InitCharacterSound()
 	{
-		throw new NotImplementedException();
+		AddPlayerClips("P1_", main.gameData.player1Character);
+		if (main.gameData.players == 2)
+		{
+			AddPlayerClips("P2_", main.gameData.player2Character);
+		}
 	}
 
-	public void InitGameSound(bool a0)
+	private void AddPlayerClips(string inPrefix, Character inCharacter)
 	{
-		throw new NotImplementedException();
+		foreach (AudioClip tClip in Resources.LoadAll<AudioClip>("Audio/Player/" + inCharacter + "/Comments/Game"))
+		{
+			levelClips[inPrefix + tClip.name] = tClip;
+		}
 	}
 
+	/// <summary>
+	/// The sounds of a level: the track of its area ("Audio/Music/Area<n>"), the players' voices, no
+	/// comment or reverb carried over. inMusic puts the track on (ContinueMusic plays it).
+	/// </summary>
+	public void InitGameSound(bool inMusic)
+	{
+		string tPath = "Audio/Music/Area" + (main.gameData.areaNr + 1);
+		levelMusic = Resources.Load<AudioClip>(tPath);
+		if (levelMusic == null)
+		{
+			Missing(tPath);
+		}
+		InitCharacterSound();
+		ResetCommentTime();
+		SetReverbInstant(1);
+		SetMuteEffects(false);
+		if (inMusic)
+		{
+			GotoLevelMusic();
+		}
+	}
+
+	/// <summary>
+	/// A second player joined: their voices are loaded again for the character now chosen.
+	/// </summary>
 	public void InitTwoPlayerSound()
 	{
-		throw new NotImplementedException();
+		ClearPlayerLevelClips("P2_");
 	}
 
 	public bool IsMusicPlaying()
@@ -210,69 +355,86 @@ public class Snd
 		}
 	}
 
-	public void PlayAudioNoDuck(string a0, float a1)
+	// A game sound that leaves the music as it is.
+	public void PlayAudioNoDuck(string inName, float inVolume)
 	{
-		throw new NotImplementedException();
+		PlayEffect("Audio/Effects/Game/" + inName, 0f, inVolume);
 	}
 
-	public void PlayClaimGun(int swapWeaponId, string a1)
+	// Taking a weapon: the hunter's own call for the main gun (inCharacter), else the weapon's click.
+	public void PlayClaimGun(int swapWeaponId, string inCharacter)
 	{
-		throw new NotImplementedException();
+		AudioClip tClip;
+		if (swapWeaponId == 0 && audioClips.TryGetValue("Main" + inCharacter, out tClip))
+		{
+			PlayEffect(MakeSource(ref gameSource), tClip);
+			return;
+		}
+		PlayEffect("Audio/Effects/Game/ClaimGun");
 	}
 
-	public void PlayClaimThrowable(int a0)
+	public void PlayClaimThrowable(int inThrowId)
 	{
-		throw new NotImplementedException();
+		PlayEffect("Audio/Effects/Game/ClaimThrowable");
 	}
 
+	// Whole seconds left of the player's voice line.
 	public int PlayerTalkTimeLeft()
 	{
-		throw new NotImplementedException();
+		if (!PlayerVoiceIsPlaying())
+		{
+			return 0;
+		}
+		return Mathf.CeilToInt(voiceSource.clip.length - voiceSource.time);
 	}
 
 	public bool PlayerVoiceIsPlaying()
 	{
-		throw new NotImplementedException();
+		return voiceSource != null && voiceSource.isPlaying;
 	}
 
-	public void PlayGameSound(string a0, float a1 = default, float a2 = default)
+	// A game sound by name ("Audio/Effects/Game/<name>"), inPan from the players.
+	public void PlayGameSound(string inName, float inPan = 0f, float inVolume = 1f)
 	{
-		throw new NotImplementedException();
+		PlayEffect("Audio/Effects/Game/" + inName, inPan, inVolume);
 	}
 
-	public void PlayGoreExplode(float a0)
+	public void PlayGoreExplode(float inPan)
 	{
-		throw new NotImplementedException();
+		PlayEffect("Audio/Effects/Hits/GoreExplode", inPan);
 	}
 
-	public void PlayHitConcrete(float a0)
+	public void PlayHitConcrete(float inPan)
 	{
-		throw new NotImplementedException();
+		PlayEffect("Audio/Effects/Hits/Concrete", inPan);
 	}
 
-	public void PlayHitGlass(float a0)
+	public void PlayHitGlass(float inPan)
 	{
-		throw new NotImplementedException();
+		PlayEffect("Audio/Effects/Hits/Glass", inPan);
 	}
 
-	public void PlayHitMetal(float a0)
+	public void PlayHitMetal(float inPan)
 	{
-		throw new NotImplementedException();
+		PlayEffect("Audio/Effects/Hits/Metal", inPan);
 	}
 
-	public void PlayHitWood(float a0)
+	public void PlayHitWood(float inPan)
 	{
-		throw new NotImplementedException();
+		PlayEffect("Audio/Effects/Hits/Wood", inPan);
 	}
 
 	public void PlayKick()
 	{
-		throw new NotImplementedException();
+		PlayEffect("Audio/Effects/Hits/Kick");
 	}
 
-	public void PlayLevelGameSound(string inVer, float a1 = default, float a2 = default)
+	// A level clip by its key (AddLevelClip); the players' weapons ("P1_Shot", "P2_Shot", set by
+	// SetWeapon) sound on the weapon source.
+	public void PlayLevelGameSound(string inVer, float inPan = 0f, float inVolume = 1f)
 	{
-		throw new NotImplementedException();
+		AudioSource tSource = inVer.EndsWith("_Shot") ? MakeSource(ref weaponSource) : MakeSource(ref gameSource);
+		PlayEffect(tSource, GetLevelClip(inVer), inPan, inVolume);
 	}
 
 	/// <summary>
@@ -302,24 +464,50 @@ public class Snd
 		throw new NotImplementedException();
 	}
 
-	public void PlayPickup(string a0)
+	// The sound of a score item ("bronze", "silver", "gold").
+	public void PlayPickup(string inName)
 	{
-		throw new NotImplementedException();
+		PlayEffect("Audio/Effects/Pickups/" + inName);
 	}
 
-	public void PlayPlayerLevelClip(Player inP, string a1, bool a2 = default, bool a3 = default, bool a4 = default, string a5 = default, GameText.Subtitle[] a6 = default)
+	// A player's voice line: the level clip "P<nr>_<name>" (inClip, else inName). It waits for no
+	// line that is playing unless inForce; inPortrait shows the speaker with inSubtitle on the HUD;
+	// inComment counts it as a comment (CheckWeaponCommentTime).
+	public void PlayPlayerLevelClip(Player inP, string inName, bool inForce = false, bool inPortrait = false, bool inComment = false, string inClip = null, GameText.Subtitle[] inSubtitle = null)
 	{
-		throw new NotImplementedException();
+		if (inP == null || (!inForce && PlayerVoiceIsPlaying()))
+		{
+			return;
+		}
+		AudioClip tClip = GetLevelClip("P" + inP.playerNr + "_" + (inClip ?? inName));
+		if (tClip == null || effectsMuted)
+		{
+			return;
+		}
+		MakeSource(ref voiceSource);
+		voiceSource.Stop();
+		voiceSource.clip = tClip;
+		voiceSource.volume = effectsVolume;
+		voiceSource.loop = false;
+		voiceSource.Play();
+		if (inPortrait && main.game != null)
+		{
+			main.game.hud.ShowPortrait(inP.playerNr, inP.character.ToString(), (int)(tClip.length * 60f), inSubtitle);
+		}
+		if (inComment || inForce)
+		{
+			commentTime = 0;
+		}
 	}
 
 	public void PlayPunch()
 	{
-		throw new NotImplementedException();
+		PlayEffect("Audio/Effects/Hits/Punch");
 	}
 
-	public void PlayRicochet(float a0)
+	public void PlayRicochet(float inPan)
 	{
-		throw new NotImplementedException();
+		PlayEffect("Audio/Effects/Hits/Ricochet", inPan);
 	}
 
 	/// <summary>
@@ -350,14 +538,15 @@ public class Snd
 		PlayMenuSound(tClip, inVolume);
 	}
 
-	public void PlaySoundfx(string a0, int a1)
+	// A sound of the effects folder ("Medkitfull"); inDelay frames are not waited for.
+	public void PlaySoundfx(string inName, int inDelay)
 	{
-		throw new NotImplementedException();
+		PlayEffect("Audio/Effects/Soundfx/" + inName);
 	}
 
-	public void PlaySpark(float a0)
+	public void PlaySpark(float inPan)
 	{
-		throw new NotImplementedException();
+		PlayEffect("Audio/Effects/Hits/Spark", inPan);
 	}
 
 	public void PreloadBountyMusic(int inVer)
@@ -367,7 +556,7 @@ public class Snd
 
 	public void ResetCommentTime()
 	{
-		throw new NotImplementedException();
+		commentTime = 0;
 	}
 
 	public void ResumeMusic()
@@ -434,9 +623,41 @@ public class Snd
 		UpdateMusicVolume();
 	}
 
+	/// <summary>
+	/// The music and effects volume settings, 0-10. Set applies them at once (effects from the next
+	/// sound on) and keeps them in the preferences "MusicVolume" and "EffectsVolume".
+	/// </summary>
+	public int GetMusicSetting()
+	{
+		return Mathf.RoundToInt(musicVolume * 10f);
+	}
+
+	public int GetEffectsSetting()
+	{
+		return Mathf.RoundToInt(effectsVolume * 10f);
+	}
+
+	public void SetMusicSetting(int inValue)
+	{
+		inValue = Mathf.Clamp(inValue, 0, 10);
+		musicVolume = inValue / 10f;
+		main.preferences.SetInt("MusicVolume", inValue);
+		UpdateMusicVolume();
+	}
+
+	public void SetEffectsSetting(int inValue)
+	{
+		inValue = Mathf.Clamp(inValue, 0, 10);
+		effectsVolume = inValue / 10f;
+		main.preferences.SetInt("EffectsVolume", inValue);
+	}
+
+	/// <summary>
+	/// The pause menu mutes the game's sounds (effectsMuted; menu sounds play on).
+	/// </summary>
 	public void SetMuteEffects(bool a0)
 	{
-		throw new NotImplementedException();
+		effectsMuted = a0;
 	}
 
 	public void SetMuteMusic(bool inMute)
@@ -444,24 +665,48 @@ public class Snd
 		musicSource.mute = inMute;
 	}
 
+	/// <summary>
+	/// The reverb of the room the players are in (Game's reverb zones, GameValues.reverbDefault);
+	/// SetReverb fades to it over 30 steps.
+	/// </summary>
 	public void SetReverb(int reverbId)
 	{
-		throw new NotImplementedException();
+		if (reverbId != reverb)
+		{
+			reverb = reverbId;
+			reverbFade = 30;
+		}
 	}
 
 	public void SetReverbInstant(int reverbIdDefault)
 	{
-		throw new NotImplementedException();
+		reverb = reverbIdDefault;
+		reverbFade = 0;
 	}
 
+	// The shot of the weapon a player holds ("P<nr>_Shot"): the main gun's is the hunter's own.
 	public void SetWeapon(int tWeaponId, int tPlayerNr)
 	{
-		throw new NotImplementedException();
+		string tName = main.gameValues.GetWeaponName(tWeaponId);
+		if (tWeaponId == 0)
+		{
+			tName = "Main" + ((tPlayerNr == 1) ? main.gameData.player1Character : main.gameData.player2Character);
+		}
+		if (tName != null)
+		{
+			AddLevelClip("P" + tPlayerNr + "_Shot", "Audio/Weapons/" + tName, true);
+			levelClips.Remove("P" + tPlayerNr + "_Shot");
+		}
+		// The grenades of these two go off with their own bang (Game.CheckBulletExplosion).
+		if (tName == "thumper" || tName == "grenadelauncher")
+		{
+			AddLevelClip("Thumper_explosion", "Audio/Weapons/Thumper_explosion");
+		}
 	}
 
 	public void SetWeaponCommentTime()
 	{
-		throw new NotImplementedException();
+		commentTime = 0;
 	}
 
 	public void StartBountyMusic(bool a0, int a1)
@@ -474,9 +719,18 @@ public class Snd
 		throw new NotImplementedException();
 	}
 
-	public void StartGameMusicFromAddress(string a0, float a1 = default, bool a2 = default, bool a3 = default, float a4 = default)
+	/// <summary>
+	/// Plays a game track (a boss or cutscene track) at volume a1 from a4 seconds, looped if a2. The
+	/// track already playing goes on unless a3 (restart).
+	/// </summary>
+	public void StartGameMusicFromAddress(string a0, float a1 = 1f, bool a2 = true, bool a3 = false, float a4 = 0f)
 	{
-		throw new NotImplementedException();
+		if (!a3 && musicSource.isPlaying && musicSource.clip != null && musicSource.clip.name == a0.Substring(a0.LastIndexOf('/') + 1))
+		{
+			return;
+		}
+		StartMusic(a0, a1, a2);
+		musicSource.time = a4;
 	}
 
 	/// <summary>
@@ -513,9 +767,19 @@ public class Snd
 		throw new NotImplementedException();
 	}
 
+	// The jet and trap loops run on enemy loop sources; a reset stops them.
 	public void StopJetSound()
 	{
-		throw new NotImplementedException();
+		StopLoop(ref jetSource);
+	}
+
+	private void StopLoop(ref AudioSource inSource)
+	{
+		if (inSource != null)
+		{
+			inSource.Stop();
+			inSource = null;
+		}
 	}
 
 	public void StopMusic()
@@ -526,11 +790,15 @@ public class Snd
 
 	public void StopTrapSound()
 	{
-		throw new NotImplementedException();
+		StopLoop(ref trapSource);
 	}
 
+	// Cuts the weapons still sounding (pause, level done).
 	public void StopWeaponLoops()
 	{
-		throw new NotImplementedException();
+		if (weaponSource != null)
+		{
+			weaponSource.Stop();
+		}
 	}
 }

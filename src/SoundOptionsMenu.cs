@@ -1,12 +1,78 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// Music and effects volume, 0-10 each, changed with left/right. Snd applies a change at once and
+/// keeps it in the preferences "MusicVolume" and "EffectsVolume".
+/// </summary>
 public class SoundOptionsMenu : MenuPage
 {
-	public SoundOptionsMenu()
+	public override void Init(Main inMain)
 	{
-		throw new NotImplementedException();
+		menuId = "SoundOptionsMenu";
+		headlineString = inMain.gameText.GetString("soundOptions");
+		outlineEnabled = true;
+		fe = new string[3];
+		fe[0] = Label(inMain, "musicVolume", inMain.snd.GetMusicSetting());
+		fe[1] = Label(inMain, "effectsVolume", inMain.snd.GetEffectsSetting());
+		fe[2] = inMain.gameText.GetString("back");
+		base.Init(inMain);
+	}
+
+	//"music volume: 70%", or "off" at 0
+	private static string Label(Main inMain, string inKey, int inValue)
+	{
+		return inMain.gameText.GetString(inKey) + ": " + (inValue == 0 ? inMain.gameText.GetString("off") : inValue * 10 + "%");
+	}
+
+	private bool Change(int inPlayer, int inStep)
+	{
+		if (InputDenied(inPlayer) || ff > 1)
+		{
+			return false;
+		}
+		if (ff == 0)
+		{
+			snd.SetMusicSetting(snd.GetMusicSetting() + inStep);
+			fe[0] = Label(main, "musicVolume", snd.GetMusicSetting());
+		}
+		else
+		{
+			snd.SetEffectsSetting(snd.GetEffectsSetting() + inStep);
+			fe[1] = Label(main, "effectsVolume", snd.GetEffectsSetting());
+		}
+		UpdateSelection(ff);
+		//Played at the new effects volume, so the change is heard
+		snd.PlayMenuSound(mainMenu.selectSound);
+		return true;
+	}
+
+	public override bool ClickLeft(int player)
+	{
+		return Change(player, -1);
+	}
+
+	public override bool ClickRight(int player)
+	{
+		return Change(player, 1);
+	}
+
+	public override bool ClickStart(int player, int button)
+	{
+		if (InputDenied(player) || button != 0 || ff != fe.Length - 1)
+		{
+			return false;
+		}
+		Resume();
+		return true;
+	}
+
+	public override bool ClickBack(int player)
+	{
+		if (InputDenied(player))
+		{
+			return false;
+		}
+		Resume();
+		return true;
 	}
 }

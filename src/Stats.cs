@@ -1,17 +1,18 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// Small values the menus keep between visits, such as the cursor of the options page
+/// ("OptionSelection"). Kept in PlayerPrefs with the settings, so they reach the disk with them.
+/// </summary>
 public static class Stats
 {
 	public static int GetInt(string key)
 	{
-		throw new NotImplementedException();
+		return PlayerPrefs.GetInt(key);
 	}
 
 	public static void SetInt(string key, int value)
 	{
-		throw new NotImplementedException();
+		PlayerPrefs.SetInt(key, value);
 	}
 }

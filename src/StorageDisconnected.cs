@@ -1,12 +1,14 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
-public class StorageDisconnected : MenuPage
+// Stands in for the platform's page shown when the save storage goes away: a plain message, ok closes it.
+public class StorageDisconnected : MessageMenu
 {
-	public StorageDisconnected()
+	public StorageDisconnected() : base("")
 	{
-		throw new NotImplementedException();
+	}
+
+	public override void Init(Main inMain)
+	{
+		headlineString = inMain.gameText.GetString("storageDisconnected");
+		base.Init(inMain);
+		menuId = "StorageDisconnected";
 	}
 }

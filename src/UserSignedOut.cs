@@ -1,12 +1,14 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
-public class UserSignedOut : MenuPage
+// Stands in for the platform's page shown when the signed-in user signs out: a plain message, ok closes it.
+public class UserSignedOut : MessageMenu
 {
-	public UserSignedOut()
+	public UserSignedOut() : base("")
 	{
-		throw new NotImplementedException();
+	}
+
+	public override void Init(Main inMain)
+	{
+		headlineString = inMain.gameText.GetString("userSignedOut");
+		base.Init(inMain);
+		menuId = "UserSignedOut";
 	}
 }

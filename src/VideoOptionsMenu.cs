@@ -1,12 +1,89 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// Display settings: the CRT post-effect (preference "CRT", switched through Preferences) and full
+/// screen (the engine's own setting). Left/right or confirm flips a row.
+/// </summary>
 public class VideoOptionsMenu : MenuPage
 {
-	public VideoOptionsMenu()
+	public override void Init(Main inMain)
 	{
-		throw new NotImplementedException();
+		menuId = "VideoOptionsMenu";
+		headlineString = inMain.gameText.GetString("graphicOptions");
+		outlineEnabled = true;
+		fe = new string[3];
+		fe[0] = Label(inMain, "crtEffect", inMain.preferences.GetInt("CRT") == 1);
+		fe[1] = Label(inMain, "fullscreen", Screen.fullScreen);
+		fe[2] = inMain.gameText.GetString("back");
+		base.Init(inMain);
+	}
+
+	private static string Label(Main inMain, string inKey, bool inOn)
+	{
+		return inMain.gameText.GetString(inKey) + ": " + inMain.gameText.GetString(inOn ? "on" : "off");
+	}
+
+	private bool Flip(int inPlayer)
+	{
+		if (InputDenied(inPlayer) || ff > 1)
+		{
+			return false;
+		}
+		if (ff == 0)
+		{
+			bool tOn = preferences.GetInt("CRT") != 1;
+			preferences.SetInt("CRT", tOn ? 1 : 0);
+			if (tOn)
+			{
+				preferences.ReActivateCRTifEnabled();
+			}
+			else
+			{
+				preferences.InactivateCRTifEnabled();
+			}
+			fe[0] = Label(main, "crtEffect", tOn);
+		}
+		else
+		{
+			Screen.fullScreen = !Screen.fullScreen;
+			fe[1] = Label(main, "fullscreen", Screen.fullScreen);
+		}
+		UpdateSelection(ff);
+		snd.PlayMenuSound(mainMenu.selectSound);
+		return true;
+	}
+
+	public override bool ClickLeft(int player)
+	{
+		return Flip(player);
+	}
+
+	public override bool ClickRight(int player)
+	{
+		return Flip(player);
+	}
+
+	public override bool ClickStart(int player, int button)
+	{
+		if (InputDenied(player) || button != 0)
+		{
+			return false;
+		}
+		if (ff == fe.Length - 1)
+		{
+			Resume();
+			return true;
+		}
+		return Flip(player);
+	}
+
+	public override bool ClickBack(int player)
+	{
+		if (InputDenied(player))
+		{
+			return false;
+		}
+		Resume();
+		return true;
 	}
 }

@@ -1,0 +1,237 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+using Xunit.Abstractions;
+
+// Loading and starting levels (LoadLevel, Level and its data, the dev loader, camera and HUD), as
+// the map starts them: MainMenu.StartLoadLevel with one player (Mamba, normal). A level whose set
+// pieces or enemies belong to a class of a later issue that still throws NotImplementedException
+// stops there: that is written to the test output, not failed.
+public class LevelTests
+{
+	// Every level that LevelObjects and Game name.
+	private static readonly string[] Levels = {
+		"1-1_hoodlum", "1-2_hoodlum", "1-3_hoodlum", "1-4_hoodlum", "1-5_hoodlum", "1-5a_hoodlum",
+		"2-1_misconducts", "2-2_misconducts", "2-3_misconducts", "2-4_misconducts", "2-5_misconducts", "2-5a_misconducts",
+		"3-1_heatseekers", "3-2_heatseekers", "3-3_heatseekers", "3-4_heatseekers", "3-5_heatseekers", "3-5a_heatseekers",
+		"4-1_no1_suspects", "4-2_no1_suspects", "4-3_no1_suspects", "4-4_no1_suspects", "4-5_no1_suspects", "4-5a_no1_suspects", "4-5b_no1_suspects",
+		"6-1_test", "alpha_test1", "bravo_test1", "charlie_test1", "charlie_test2", "dev_test1" };
+
+	// This issue's classes, and its members of shared ones: they may not throw NotImplementedException.
+	private static readonly string[] Mine = {
+		"LoadLevel", "Level", "DevLoader", "GeneralObject", "StillObjects", "Checkpoint", "CamPoi", "PlayerHud",
+		"ShowMessage", "LevelIntro", "SkipButton", "DevLevelList", "DemoSelect", "SurgeryVehicle", "Main",
+		"PlayObject.FrameEvent", "PlayObject.Kill", "PlayObject.EventCall", "RevivePlayer..ctor", "RevivePlayer.Reset",
+		"Gfx.MoveLevel", "Gfx.MoveMid", "Gfx.MoveBg", "Gfx.GetLevelGfx", "Gfx.GetLevelGfxFrame", "Gfx.GetLevelGfxFrames",
+		"Gfx.GetGameGfx", "Gfx.GetGameGfxFrame", "Gfx.GetEffectFrame", "Gfx.GetEffectFrames", "Gfx.GetEffect2Frames",
+		"Snd.InitGameSound", "Snd.InitCharacterSound", "Snd.GotoLevelMusic", "Snd.ClearMusic", "Snd.FrameEvent",
+		"Snd.SetReverb", "Snd.SetReverbInstant", "Snd.ResetCommentTime", "Snd.StopTrapSound", "Snd.StopJetSound",
+		"Snd.SetMuteEffects", "Snd.StartGameMusicFromAddress" };
+
+	private readonly ITestOutputHelper output;
+
+	public LevelTests(ITestOutputHelper inOutput)
+	{
+		output = inOutput;
+	}
+
+	private static GameRun NewRun()
+	{
+		GameRun run = new GameRun();
+		GameData tData = run.main.gameData;
+		tData.players = 1;
+		tData.player1Character = Character.Mamba;
+		tData.Difficulty = 1;
+		return run;
+	}
+
+	private static void WaitForPlay(GameRun run)
+	{
+		run.RunUntil(() => run.Page == null && run.main.game != null && run.main.game.gameStatus == "play", 900, "play");
+	}
+
+	// Runs inLoad; null when it went through, else the later issue's member that is not written yet.
+	private string Blocked(string inWhat, Action inLoad)
+	{
+		try
+		{
+			inLoad();
+			return null;
+		}
+		catch (NotImplementedException e)
+		{
+			string tType = e.TargetSite.DeclaringType.Name;
+			string tWhere = tType + "." + e.TargetSite.Name;
+			Assert.False(Array.IndexOf(Mine, tType) >= 0 || Array.IndexOf(Mine, tWhere) >= 0, inWhat + ": not written: " + tWhere);
+			output.WriteLine(inWhat + ": blocked by " + tWhere);
+			return tWhere;
+		}
+	}
+
+	private static void AssertAtStart(Game inGame)
+	{
+		Assert.Equal(inGame.level.startX, inGame.player.locX, 0);
+		Assert.Equal(inGame.level.startY, inGame.player.locY, 0);
+	}
+
+	private static string Sprite(string inName)
+	{
+		GameObject tObj = GameObject.Find(inName);
+		return tObj == null ? null : tObj.GetComponent<SpriteRenderer>().sprite.name;
+	}
+
+	[Fact]
+	public void Level11StartsAtItsStartWithHealthAndKillsShown()
+	{
+		using (GameRun run = NewRun())
+		{
+			if (Blocked("1-1", () => { run.main.mainMenu.StartLoadLevel(0, 0); WaitForPlay(run); }) != null)
+			{
+				return;
+			}
+			Game tGame = run.main.game;
+			Assert.Equal("1-1_hoodlum", run.main.devLevelName);
+			Assert.Contains("LoadLevel", run.pages);
+			AssertAtStart(tGame);
+			// The level layer follows the camera.
+			Assert.Equal(-tGame.camX, run.main.gfx.levelSprite.transform.localPosition.x, 0);
+			// Normal: five health pieces, all full; no kills yet; no second player's corner.
+			for (int i = 0; i < 5; i++)
+			{
+				Assert.Equal("Hud_67", Sprite("Hud1Health" + i));
+			}
+			Assert.Null(Sprite("Hud1Health5"));
+			Assert.Equal("Hud_0", Sprite("Hud1Kills0"));
+			Assert.Equal("Hud_0", Sprite("Hud1Kills1"));
+			Assert.Null(Sprite("Hud2Health0"));
+		}
+	}
+
+	[Fact]
+	public void EveryLevelLoadsAndStartsAtItsStart()
+	{
+		List<string> tBlocked = new List<string>();
+		foreach (string tLevel in Levels)
+		{
+			using (GameRun run = NewRun())
+			{
+				if (Blocked(tLevel, () => { run.main.mainMenu.StartLoadLevel(tLevel); WaitForPlay(run); }) != null)
+				{
+					tBlocked.Add(tLevel);
+					continue;
+				}
+				Assert.Equal(tLevel, run.main.devLevelName);
+				AssertAtStart(run.main.game);
+			}
+		}
+		output.WriteLine(tBlocked.Count + " of " + Levels.Length + " levels wait for later issues");
+	}
+
+	[Fact]
+	public void DevLevelListLoadsTheChosenLevel()
+	{
+		using (GameRun run = NewRun())
+		{
+			run.main.devLevelList = new DevLevelList(run.main);
+			run.main.GetFade().FadeIn("DevLevelListStart", 10);
+			run.WaitForPage("DevLevelList", 60);
+			// Three names a row, sorted: alpha_test1 is the 27th (row 9, column 3).
+			for (int i = 0; i < 8; i++)
+			{
+				run.Tap(KeyCode.DownArrow);
+			}
+			run.Tap(KeyCode.RightArrow);
+			run.Tap(KeyCode.RightArrow);
+			if (Blocked("alpha_test1", () => { run.Tap(KeyCode.Return); WaitForPlay(run); }) != null)
+			{
+				return;
+			}
+			Assert.Equal("alpha_test1", run.main.devLevelName);
+			Assert.Equal(120, run.main.game.level.tileLengthX);
+			AssertAtStart(run.main.game);
+		}
+	}
+
+	[Fact]
+	public void RestartFromThePauseMenuLoadsTheLevelAgainFromItsStart()
+	{
+		using (GameRun run = NewRun())
+		{
+			if (Blocked("1-1", () => { run.main.mainMenu.StartLoadLevel(0, 0); WaitForPlay(run); }) != null)
+			{
+				return;
+			}
+			Game tGame = run.main.game;
+			Engine.Press(KeyCode.RightArrow);
+			run.Frames(60);
+			Engine.Release(KeyCode.RightArrow);
+			Assert.True(tGame.player.locX > tGame.level.startX + 32);
+			run.Tap(KeyCode.Escape);
+			Assert.Equal("PauseMenu", run.Page);
+			run.Choose(4);
+			Assert.Equal("QuestionMenu", run.Page);
+			run.pages.Clear();
+			if (Blocked("1-1 again", () => { run.Choose(0); WaitForPlay(run); }) != null)
+			{
+				return;
+			}
+			Assert.Equal(new[] { null, "LoadLevel", null }, run.pages.ToArray());
+			Assert.Same(tGame, run.main.game);
+			AssertAtStart(tGame);
+		}
+	}
+
+	[Fact]
+	public void GoingToTheBossLoadsTheBossPartOfTheLevel()
+	{
+		using (GameRun run = NewRun())
+		{
+			if (Blocked("alpha_test1", () => { run.main.mainMenu.StartLoadLevel("alpha_test1"); WaitForPlay(run); }) != null)
+			{
+				return;
+			}
+			run.main.gameValues.SetBossVersion("UnholyGoalie");
+			if (Blocked("2-5a", () => { run.main.game.GoToBoss(); WaitForPlay(run); }) != null)
+			{
+				return;
+			}
+			Assert.Equal("2-5a_misconducts", run.main.devLevelName);
+			Assert.True(run.main.gameValues.GetIsBossLevel());
+			Assert.Equal(40, run.main.game.level.tileLengthX);
+		}
+	}
+
+	[Fact]
+	public void PassingACheckpointMakesItTheRestartPoint()
+	{
+		using (GameRun run = NewRun())
+		{
+			if (Blocked("alpha_test1", () => { run.main.mainMenu.StartLoadLevel("alpha_test1"); WaitForPlay(run); }) != null)
+			{
+				return;
+			}
+			Game tGame = run.main.game;
+			Assert.Equal(-1, tGame.checkpointId);
+			// alpha_test1's checkpoint stands at x 250, between the start and the first crate.
+			Engine.Press(KeyCode.RightArrow);
+			run.RunUntil(() => tGame.player.locX > 262, 300, "past the checkpoint");
+			Engine.Release(KeyCode.RightArrow);
+			run.Frames(2);
+			Assert.IsType<Checkpoint>(tGame.checkpointList[tGame.checkpointId]);
+			Assert.Equal(250, tGame.checkpointList[tGame.checkpointId].GetX());
+		}
+	}
+
+	[Fact]
+	public void ALevelWithoutDataStopsTheLoadNamingIt()
+	{
+		using (GameRun run = NewRun())
+		{
+			run.main.mainMenu.StartLoadLevel("9-9_nowhere");
+			ArgumentException e = Assert.Throws<ArgumentException>(() => run.Frames(30));
+			Assert.Contains("Levels/9-9_nowhere", e.Message);
+		}
+	}
+}

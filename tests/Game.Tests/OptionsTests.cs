@@ -1,0 +1,276 @@
+using Rewired;
+using Rewired.StandIn;
+using UnityEngine;
+using Xunit;
+
+// The options pages, run from the start menu through keys and virtual pads.
+public class OptionsTests
+{
+	// Start menu row 2; the options page starts on its back row (0).
+	private static void OpenOptions(GameRun run)
+	{
+		run.BootToStartMenu();
+		run.Choose(2);
+		Assert.Equal("OptionMenu", run.Page);
+	}
+
+	// The pad button is pressed, held a frame and let go.
+	private static void PadTap(GameRun run, Joystick inPad, string inButton)
+	{
+		Pads.Press(inPad, inButton);
+		run.Frames(2);
+		Pads.Release(inPad, inButton);
+		run.Frames(3);
+	}
+
+	[Fact]
+	public void OptionsOpenFromTheStartMenuAndTheirBackRowLeadsThere()
+	{
+		using (GameRun run = new GameRun())
+		{
+			OpenOptions(run);
+			run.Tap(KeyCode.DownArrow);
+			run.Tap(KeyCode.RightArrow);
+			run.Tap(KeyCode.UpArrow);
+			run.Tap(KeyCode.LeftArrow);
+			run.Tap(KeyCode.Return);
+			Assert.Equal("StartMenu", run.Page);
+		}
+	}
+
+	[Fact]
+	public void AnotherLanguageRebuildsThePagesAndStaysAfterARestart()
+	{
+		using (GameRun run = new GameRun())
+		{
+			OpenOptions(run);
+			run.Choose(2);
+			Assert.Equal("LanguageMenu", run.Page);
+			MenuPage tOld = run.main.mainMenu.paused[0];
+			run.Choose(1);
+			Assert.Equal("french", run.main.gameText.language);
+			Assert.Equal("LanguageMenu", run.Page);
+			Assert.NotSame(tOld, run.main.mainMenu.paused[0]);
+			run.Tap(KeyCode.Backspace);
+			Assert.Equal("OptionMenu", run.Page);
+
+			run.Restart();
+			run.BootToStartMenu();
+			Assert.Equal("french", run.main.gameText.language);
+		}
+	}
+
+	[Fact]
+	public void KeysRebindForBothPlayersRefuseEscapeResetAndStayAfterARestart()
+	{
+		using (GameRun run = new GameRun())
+		{
+			GamePad tPad = run.main.gamepad;
+			OpenOptions(run);
+			run.Tap(KeyCode.DownArrow);
+			run.Tap(KeyCode.DownArrow);
+			run.Tap(KeyCode.RightArrow);
+			run.Tap(KeyCode.Return);
+			Assert.Equal("HotkeysMenu", run.Page);
+			// Row 7 is jump: right, then down three rows of two.
+			run.Tap(KeyCode.RightArrow);
+			for (int i = 0; i < 3; i++)
+			{
+				run.Tap(KeyCode.DownArrow);
+			}
+			run.Tap(KeyCode.Return);
+			Assert.Equal("SelectKeyMenu", run.Page);
+			run.Tap(KeyCode.Space);
+			Assert.Equal("HotkeysMenu", run.Page);
+			Assert.Equal(KeyCode.Space, tPad.JumpKey_p0);
+			run.Tap(KeyCode.Return);
+			run.Tap(KeyCode.Escape);
+			Assert.Equal("HotkeysMenu", run.Page);
+			Assert.Equal(KeyCode.Space, tPad.JumpKey_p0);
+			// Down to "back" (rows 8, 9, 10); the new jump key confirms it.
+			for (int i = 0; i < 3; i++)
+			{
+				run.Tap(KeyCode.DownArrow);
+			}
+			run.Tap(KeyCode.Space);
+			Assert.Equal("OptionMenu", run.Page);
+
+			// Row 6: player 2's keys; row 0 is left.
+			run.Tap(KeyCode.LeftArrow);
+			run.Tap(KeyCode.DownArrow);
+			run.Tap(KeyCode.Return);
+			run.Tap(KeyCode.Return);
+			run.Tap(KeyCode.M);
+			Assert.Equal(KeyCode.M, tPad.LeftKey_p1);
+			run.Tap(KeyCode.Backspace);
+			Assert.Equal("OptionMenu", run.Page);
+
+			run.Restart();
+			tPad = run.main.gamepad;
+			Assert.Equal(KeyCode.Space, tPad.JumpKey_p0);
+			Assert.Equal(KeyCode.M, tPad.LeftKey_p1);
+			// The options page comes back on player 2's row; "set to default" is row 9.
+			OpenOptions(run);
+			run.Tap(KeyCode.Return);
+			for (int i = 0; i < 4; i++)
+			{
+				run.Tap(KeyCode.DownArrow);
+			}
+			run.Tap(KeyCode.Return);
+			Assert.Equal(KeyCode.J, tPad.LeftKey_p1);
+			Assert.Equal(KeyCode.Space, tPad.JumpKey_p0);
+		}
+	}
+
+	[Fact]
+	public void PadButtonsRemapVibrateResetAndPadsAssignToBothPlayers()
+	{
+		using (GameRun run = new GameRun())
+		{
+			Joystick tPadA = Pads.Plug();
+			Joystick tPadB = Pads.Plug();
+			GamePad tPad = run.main.gamepad;
+			OpenOptions(run);
+			run.Tap(KeyCode.UpArrow);
+			run.Tap(KeyCode.RightArrow);
+			run.Tap(KeyCode.Return);
+			Assert.Equal("InputOptionsMenu", run.Page);
+			run.Tap(KeyCode.Return);
+			Assert.Equal("GamePadMenu", run.Page);
+			// Row 0 is jump; the pad's B8 becomes it.
+			run.Tap(KeyCode.Return);
+			Assert.Equal("SelectButtonMenu", run.Page);
+			PadTap(run, tPadA, "B8");
+			Assert.Equal("GamePadMenu", run.Page);
+			Assert.Equal("B8", tPad.GetAssignedJumpButton(true));
+			Assert.Same(tPadA, ReInput.players.GetPlayer(0).controllers.Joysticks[0]);
+			// Seven button rows on an unknown pad, then vibration (7), default (8), assign (9).
+			for (int i = 0; i < 4; i++)
+			{
+				run.Tap(KeyCode.DownArrow);
+			}
+			run.Tap(KeyCode.RightArrow);
+			Assert.Equal(110, tPad.GetRumble(1));
+			run.Tap(KeyCode.DownArrow);
+			run.Tap(KeyCode.Return);
+			Assert.Equal(100, tPad.GetRumble(1));
+			Assert.Equal("Jump", tPad.GetAssignedJumpButton(true));
+			run.Tap(KeyCode.DownArrow);
+			run.Tap(KeyCode.Return);
+			Assert.Equal("ConnectController", run.Page);
+			PadTap(run, tPadB, "B10");
+			Assert.Equal("GamePadMenu", run.Page);
+			Assert.Same(tPadB, ReInput.players.GetPlayer(0).controllers.Joysticks[0]);
+
+			run.Tap(KeyCode.Backspace);
+			run.Tap(KeyCode.DownArrow);
+			run.Tap(KeyCode.Return);
+			Assert.Equal("GamePadMenu", run.Page);
+			for (int i = 0; i < 6; i++)
+			{
+				run.Tap(KeyCode.DownArrow);
+			}
+			run.Tap(KeyCode.Return);
+			Assert.Equal("ConnectController2", run.Page);
+			PadTap(run, tPadA, "B10");
+			Assert.Equal("GamePadMenu", run.Page);
+			Assert.Same(tPadA, ReInput.players.GetPlayer(1).controllers.Joysticks[0]);
+		}
+	}
+
+	[Fact]
+	public void VolumesChangeLiveAndStayAfterARestart()
+	{
+		using (GameRun run = new GameRun())
+		{
+			OpenOptions(run);
+			run.Choose(1);
+			Assert.Equal("SoundOptionsMenu", run.Page);
+			for (int i = 0; i < 3; i++)
+			{
+				run.Tap(KeyCode.LeftArrow);
+			}
+			run.Tap(KeyCode.DownArrow);
+			for (int i = 0; i < 5; i++)
+			{
+				run.Tap(KeyCode.LeftArrow);
+			}
+			// The music source is the first on the root object; the menu music plays at full fade.
+			Assert.Equal(0.7f, run.main.go.GetComponent<AudioSource>().volume, 3);
+			Assert.Equal(5, run.main.snd.GetEffectsSetting());
+			run.Tap(KeyCode.Backspace);
+
+			run.Restart();
+			Assert.Equal(7, run.main.snd.GetMusicSetting());
+			Assert.Equal(5, run.main.snd.GetEffectsSetting());
+		}
+	}
+
+	[Fact]
+	public void GameAndVideoOptionsChangeTheirSettings()
+	{
+		using (GameRun run = new GameRun())
+		{
+			OpenOptions(run);
+			run.Tap(KeyCode.RightArrow);
+			run.Tap(KeyCode.Return);
+			Assert.Equal("GameOptionsMenu", run.Page);
+			run.Tap(KeyCode.Return);
+			Assert.False(run.main.gameText.subtitles);
+			run.Tap(KeyCode.DownArrow);
+			run.Tap(KeyCode.RightArrow);
+			run.Tap(KeyCode.RightArrow);
+			Assert.Equal(2, run.main.gfx.gore);
+			run.Tap(KeyCode.Backspace);
+
+			run.Choose(1);
+			Assert.Equal("VideoOptionsMenu", run.Page);
+			run.Tap(KeyCode.Return);
+			Assert.Equal(1, run.main.preferences.GetInt("CRT"));
+			Assert.Contains("CRT effect on", run.log);
+			run.Tap(KeyCode.DownArrow);
+			run.Tap(KeyCode.Return);
+			Assert.False(Screen.fullScreen);
+		}
+	}
+
+	[Fact]
+	public void PlayerTwosKeysDoNotWorkPlayerOnesKeyPage()
+	{
+		using (GameRun run = new GameRun())
+		{
+			OpenOptions(run);
+			run.Tap(KeyCode.DownArrow);
+			run.Tap(KeyCode.DownArrow);
+			run.Tap(KeyCode.RightArrow);
+			run.Tap(KeyCode.Return);
+			Assert.Equal("HotkeysMenu", run.Page);
+			run.Tap(run.main.gamepad.JumpKey_p1);
+			Assert.Equal("HotkeysMenu", run.Page);
+			run.Tap(run.main.gamepad.ActionKey_p1);
+			Assert.Equal("HotkeysMenu", run.Page);
+		}
+	}
+
+	[Fact]
+	public void ThePadPressThatOpensButtonCaptureIsNotTakenAsTheButton()
+	{
+		using (GameRun run = new GameRun())
+		{
+			Joystick tPadA = Pads.Plug();
+			OpenOptions(run);
+			PadTap(run, tPadA, "B10");
+			run.Tap(KeyCode.UpArrow);
+			run.Tap(KeyCode.RightArrow);
+			run.Tap(KeyCode.Return);
+			run.Tap(KeyCode.Return);
+			Assert.Equal("GamePadMenu", run.Page);
+			// The pad's jump confirms row 0 (jump) and is let go while the capture waits.
+			PadTap(run, tPadA, "Jump");
+			Assert.Equal("SelectButtonMenu", run.Page);
+			PadTap(run, tPadA, "Dash");
+			Assert.Equal("GamePadMenu", run.Page);
+			Assert.Equal("Dash", run.main.gamepad.GetAssignedJumpButton(true));
+		}
+	}
+}
