@@ -79,11 +79,11 @@ public class Bullet
 		sprite.SetActive(inShow);
 	}
 
-	// Back to the pool.
+	// Back to the pool. Its values stay readable until the next Start (Game.CheckGotShot reads
+	// them after End).
 	public void End()
 	{
 		sprite.SetActive(false);
-		owner = null;
 		gfx.ReturnBullet(this);
 	}
 

@@ -53,6 +53,7 @@ public class Gfx
 	private Material hitMaterial;
 	private Material pickupMaterial;
 	private List<string> missing = new List<string>();	//Sheets already reported missing
+	private Dictionary<string, Sprite[]> levelGfx = new Dictionary<string, Sprite[]>();	//Level and game sheets by path
 
 	//A font size: the glyphs by character, each with the sheet it is cut from.
 	private class Font
@@ -817,7 +818,6 @@ public class Gfx
 		}
 		return frames;
 	}
-	private Dictionary<string, Sprite[]> levelGfx = new Dictionary<string, Sprite[]>();
 
 	public Sprite GetLevelGfxFrame(string a0, int inFrame)
 	{

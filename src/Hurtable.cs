@@ -340,7 +340,7 @@ public class Hurtable : GeneralObject, IObjectInteract
 	public override int GetAim(int inDir, float inX, float inY, bool inNotClose = false)
 	{
 		float tX = x - xOffset;
-		if ((inDir == 1 && inX > tX) || (inDir == -1 && inX < tX))
+		if ((inDir == 1 && inX > tX + hitRight) || (inDir == -1 && inX < tX - hitLeft))
 		{
 			return 0;
 		}

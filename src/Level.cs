@@ -42,8 +42,9 @@ public class Level
 	}
 
 	/// <summary>
-	/// One object of the level data. type: "enemy" (EnemyStand: ver, dir, name = weapon, val),
-	/// "crate" (Crate: ver, val = damage), "wall" (DestructableWall: name = version),
+	/// One object of the level data, x and y in world units. type: "enemy" (EnemyStand, given ver,
+	/// dir, name = weapon and val in the order of its parameters), "crate" (Crate: ver, val =
+	/// damage), "wall" (DestructableWall: name = version),
 	/// "pickup" (name = pickup, ver = score, val = ammo or stash number, dir), "checkpoint" (dir).
 	/// </summary>
 	[Serializable]

@@ -9,8 +9,8 @@ using UnityEngine;
 public class Player
 {
 	private const float WalkSpeed = 2f;
-	private const float JumpSpeed = -6.5f;
-	private const float Gravity = 0.35f;
+	private const float JumpSpeed = -8.5f;
+	private const float Gravity = 0.4f;
 	private const float MaxFall = 8f;
 	private const float DashSpeed = 5f;
 	private const int DashFrames = 14;
