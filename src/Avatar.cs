@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// The picture of a player in the level: the body from the sheet "Players/<character>" (frames
+// The picture of a player in the level: the body from the sheet "Players/<character>/Body" (frames
 // 64x64, standing on their bottom centre), the weapon in hand and the stored weapon on the back.
 // Game.InitPlayer loads the tiles one step a frame (InitTiles) until initiated.
 public class Avatar
@@ -71,7 +71,7 @@ public class Avatar
 	{
 		if (i == 0)
 		{
-			frames = gfx.GetLevelGfx("Players/" + player.character);
+			frames = gfx.GetLevelGfx("Players/" + player.character + "/Body");
 		}
 		else
 		{
@@ -121,6 +121,11 @@ public class Avatar
 
 	public void Animate(string inAnim)
 	{
+		// A player taken out of the game (Kill) may still end the step it was taken out in.
+		if (body == null)
+		{
+			return;
+		}
 		if (inAnim != anim)
 		{
 			anim = inAnim;
@@ -145,6 +150,10 @@ public class Avatar
 
 	public void UpdatePos()
 	{
+		if (body == null)
+		{
+			return;
+		}
 		pos.x = player.locX;
 		pos.y = -player.locY;
 		body.transform.localPosition = pos;

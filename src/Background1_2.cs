@@ -1,12 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-public class Background1_2 : PlayObject
+// 1-2, 1-3 and 1-4: the rooftops of the suburbs, at three tenths of the camera's speed.
+public class Background1_2 : BackgroundLayer
 {
-	public Background1_2(Main inMain)
+	public Background1_2(Main inMain) : base(inMain, "Background1_2", 0, 0.3f, 0, -220, true)
 	{
-		throw new NotImplementedException();
 	}
 }

@@ -1,12 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-public class Background2_2 : PlayObject
+// 2-3 and 2-4: the pipes and walls behind the sewers and tunnels, at half the camera's speed.
+public class Background2_2 : BackgroundLayer
 {
-	public Background2_2(Main inMain)
+	public Background2_2(Main inMain) : base(inMain, "Background2_2", 0, 0.5f, 0, -200, true)
 	{
-		throw new NotImplementedException();
 	}
 }

@@ -1,37 +1,71 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
+// The name of a bounty on the screen: StartMessage fades it in during the boss intro (FrameEvent
+// each step), StartMessageInstant shows it at once (a restart at the boss). SetBossPos(true) puts it
+// in the middle of the screen for the cutscene, false above the boss bar for the fight.
 public class BountyName
 {
-	public BountyName(Main inMain, string a1, int a2, int a3)
-	{
-		throw new NotImplementedException();
-	}
+	private const int FadeFrames = 30;
 
-	public void FrameEvent()
-	{
-		throw new NotImplementedException();
-	}
+	private Main main;
+	private Gfx gfx;
+	private GameObject text;
+	private SpriteRenderer textR;
+	private int width;
+	private bool bossPos;
+	private int time;
 
-	public void Kill()
+	public BountyName(Main inMain, string inName, int inX, int inY)
 	{
-		throw new NotImplementedException();
-	}
-
-	public void SetBossPos(bool a0)
-	{
-		throw new NotImplementedException();
+		main = inMain;
+		gfx = main.gfx;
+		int[] tSize = gfx.GetTextSize(inName);
+		width = tSize[0];
+		text = main.game.hud.MakeHud("bountyname", 0, 0, "BountyName");
+		textR = text.GetComponent<SpriteRenderer>();
+		textR.sprite = gfx.GetTextSprite(inName, 0, tSize);
+		text.SetActive(false);
+		SetBossPos(true);
 	}
 
 	public void StartMessage()
 	{
-		throw new NotImplementedException();
+		time = 0;
+		text.SetActive(true);
+		gfx.SetAlpha(textR, 0f);
 	}
 
 	public void StartMessageInstant()
 	{
-		throw new NotImplementedException();
+		time = FadeFrames;
+		text.SetActive(true);
+		gfx.SetAlpha(textR, 1f);
+	}
+
+	public void FrameEvent()
+	{
+		if (text == null || time >= FadeFrames)
+		{
+			return;
+		}
+		time++;
+		gfx.SetAlpha(textR, (float)time / FadeFrames);
+	}
+
+	public void SetBossPos(bool inVal)
+	{
+		bossPos = inVal;
+		int tX = gfx.screenWidth / 2 - width * gfx.myRes / 2;
+		int tY = bossPos ? gfx.screenHeight / 2 + 40 * gfx.myRes : gfx.screenHeight - 26 * gfx.myRes;
+		text.transform.localPosition = new Vector3(tX, -tY, 0f);
+	}
+
+	public void Kill()
+	{
+		if (text != null)
+		{
+			Object.Destroy(text);
+			text = null;
+		}
 	}
 }

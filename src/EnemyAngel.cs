@@ -1,12 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-public class EnemyAngel : GeneralObject
+// The bounty of level 1-1 ("sweet angel", GameValues "Angel"): the plain fight of Enemy2 at the end of
+// the level, with an uzi.
+public class EnemyAngel : Enemy2
 {
 	public EnemyAngel(Main inMain)
 	{
-		throw new NotImplementedException();
+		SetBounty(inMain, 1, 1, 6400, 432, "EnemyAngel", "uzi");
 	}
 }

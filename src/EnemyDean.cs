@@ -1,12 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-public class EnemyDean : GeneralObject
+// The bounty of level 3-1 ("dean dandy", GameValues "Dean"): the plain fight of Enemy2 at the end of
+// the level, with dual pistols.
+public class EnemyDean : Enemy2
 {
 	public EnemyDean(Main inMain)
 	{
-		throw new NotImplementedException();
+		SetBounty(inMain, 3, 1, 5460, 304, "EnemyDean", "dualpistol");
 	}
 }

@@ -1,12 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-public class EnemyNatasha : GeneralObject
+// The bounty of level 2-2 ("nadja drago", GameValues "Natasha"): the plain fight of Enemy2 at the end
+// of the level, with an aug.
+public class EnemyNatasha : Enemy2
 {
 	public EnemyNatasha(Main inMain)
 	{
-		throw new NotImplementedException();
+		SetBounty(inMain, 2, 2, 6100, 416, "EnemyNatasha", "aug");
 	}
 }

@@ -1,12 +1,12 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-public class EnemySlaveV8 : GeneralObject
+// The bounty of level 3-3 ("the overseer"; GameValues has no SlaveV8, it takes "TheCenturion"): the
+// plain fight of Enemy2 on the ground below inX, inY with a kg9, inRate steps between bursts.
+public class EnemySlaveV8 : Enemy2
 {
-	public EnemySlaveV8(Main inMain, int a1, int a2, int a3)
+	public EnemySlaveV8(Main inMain, int inX, int inY, int inRate)
 	{
-		throw new NotImplementedException();
+		SetBounty(inMain, 3, 3, inX, inY, "EnemySlaveV8", "kg9", "TheCenturion");
+		fireRate = inRate;
 	}
 }

@@ -1,12 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-public class EnemyTbird : GeneralObject
+// The bounty of level 3-2 ("suki the sniper", GameValues "Tbird"): the plain fight of Enemy2 at the
+// end of the level, with an m82.
+public class EnemyTbird : Enemy2
 {
 	public EnemyTbird(Main inMain)
 	{
-		throw new NotImplementedException();
+		SetBounty(inMain, 3, 2, 3860, 448, "EnemyTbird", "m82");
 	}
 }

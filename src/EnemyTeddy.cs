@@ -1,12 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-public class EnemyTeddy : GeneralObject
+// The bounty of level 2-4 ("teddy taxman", GameValues "Teddy"): the plain fight of Enemy2 at the end
+// of the level, with a sawed-off.
+public class EnemyTeddy : Enemy2
 {
 	public EnemyTeddy(Main inMain)
 	{
-		throw new NotImplementedException();
+		SetBounty(inMain, 2, 4, 6100, 432, "EnemyTeddy", "sawedoff_1");
 	}
 }

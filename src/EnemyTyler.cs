@@ -1,12 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-public class EnemyTyler : GeneralObject
+// The bounty of level 4-2 ("marlo the mutant", GameValues "Tyler"; PoliceHeli hovers in his level): the
+// plain fight of Enemy2 at the end of the level, with an automag.
+public class EnemyTyler : Enemy2
 {
 	public EnemyTyler(Main inMain)
 	{
-		throw new NotImplementedException();
+		SetBounty(inMain, 4, 2, 7860, 432, "EnemyTyler", "automag");
 	}
 }

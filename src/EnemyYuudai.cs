@@ -1,12 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-public class EnemyYuudai : GeneralObject
+// The bounty of level 4-3 ("grandmaster yuudai", GameValues "Yuudai"): the plain fight of Enemy2 at the
+// end of the level, throwing shuriken.
+public class EnemyYuudai : Enemy2
 {
 	public EnemyYuudai(Main inMain)
 	{
-		throw new NotImplementedException();
+		SetBounty(inMain, 4, 3, 5140, 432, "EnemyYuudai", "shuriken");
 	}
 }

@@ -220,7 +220,7 @@ public class Fire : PlayObject
 	{
 		if (time == 1)
 		{
-			SetFrame(frames[framePos + 14]);
+			SetFrame(221);
 		}
 		else if (time == 8)
 		{

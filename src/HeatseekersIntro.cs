@@ -1,12 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-public class HeatseekersIntro : GeneralObject
+// 3-1, fresh start: the camera runs along the road ahead, then the player's line on the
+// Heatseekers.
+public class HeatseekersIntro : AreaIntro
 {
-	public HeatseekersIntro(Main inMain)
+	public HeatseekersIntro(Main inMain) : base(inMain, 480, "IntroHeatseekers")
 	{
-		throw new NotImplementedException();
 	}
 }

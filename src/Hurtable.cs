@@ -15,7 +15,7 @@ public class Hurtable : GeneralObject, IObjectInteract
 	public float hitBottom;
 	public float hitLeft;
 	public float hitRight;
-	public float hitTop;
+	public int hitTop;
 	public int killSource = 3;
 	public bool neutralMeleeHitable;
 	public float xOffset;
@@ -24,7 +24,7 @@ public class Hurtable : GeneralObject, IObjectInteract
 	private int burnTime;
 
 	// inBullets also makes the box the one bullets hit, with DoHurtShot as the reaction.
-	public void SetHitSize(int inLeft, int inRight, int inTop, int inBottom, bool inBullets)
+	public void SetHitSize(int inLeft, int inRight, int inTop, int inBottom = 0, bool inBullets = true)
 	{
 		hitLeft = inLeft;
 		hitRight = inRight;
@@ -103,11 +103,6 @@ public class Hurtable : GeneralObject, IObjectInteract
 	public override bool CheckBeHurt(Hurt.Standard inHurt)
 	{
 		if (!CheckIfHurtable())
-		{
-			return false;
-		}
-		// The level's own hurts pass hostile objects unless they always hurt.
-		if (isHostile && inHurt.source == 3 && !inHurt.alwaysHurt)
 		{
 			return false;
 		}

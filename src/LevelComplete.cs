@@ -874,6 +874,21 @@ public class LevelComplete : MenuPage
 				{
 					this.glimmer[l].SetActive(false);
 				}
+				this.main.GetFade().FadeIn(null, 40);
+			}
+			// The first completion announces the new difficulty; later ones go to the map, which
+			// plays the game-complete brief and the credits.
+			if (this.time == 71)
+			{
+				if (this.main.gameData.promptUnlockedDifficulty)
+				{
+					this.main.gameData.promptUnlockedDifficulty = false;
+					this.mainMenu.StartDifficultyUnlocked();
+				}
+				else
+				{
+					this.mainMenu.StartComputerMap(true);
+				}
 			}
 		}
 		else

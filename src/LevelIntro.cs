@@ -53,6 +53,7 @@ public class LevelIntro : PlayObject
 		if (time >= ShowTime)
 		{
 			game.timerActive = true;
+			main.mainMenu.canChangePlayers = true;
 			Kill();
 			return false;
 		}

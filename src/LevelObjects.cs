@@ -748,8 +748,7 @@ public class LevelObjects : MonoBehaviour
             }
             else if (main.devLevelName == "4-3_no1_suspects")
             {
-                // The flag checked here, "HateBruce", differs from the clip name "HateBruceLee".
-                if (!game.levelPersistentFlags.Contains("HateBruce"))
+                if (!game.levelPersistentFlags.Contains("HateBruceLee"))
                 {
                     game.AddLevelObject(new Trigger(main, new Trigger.Element[] {
                         Trigger.PlayerEnter(50 * 32, (11.5f * 32), 4 * 32, 65f),

@@ -477,7 +477,8 @@ public class MainMenu : MonoBehaviour {
 		if(main.gameData.players == 1) {
 			if(Input.GetKeyDown(gamepad.JumpKey_p1) || (gamepad.GetPlayerHasController(1) && gamepad.DoStart(false))) {
 				if(canChangePlayers && main.game.gameStatus == "play" && main.game.PauseGame(false)) {
-					active.SetSelection(1);
+					// Row 2 of PauseMenu is the join row, as in the branch above.
+					active.SetSelection(2);
 					active.ClickStart(1);
 				}
 			}

@@ -1,12 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-public class MisconductsIntro : GeneralObject
+// 2-1, fresh start: the camera runs along the platform ahead, then the player's line on the
+// Misconducts.
+public class MisconductsIntro : AreaIntro
 {
-	public MisconductsIntro(Main inMain)
+	public MisconductsIntro(Main inMain) : base(inMain, 480, "IntroMisconducts")
 	{
-		throw new NotImplementedException();
 	}
 }

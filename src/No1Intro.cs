@@ -1,12 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-public class No1Intro : GeneralObject
+// 4-1, fresh start: the camera runs along the rainy street ahead, then the player's line on the
+// No. 1 Suspects.
+public class No1Intro : AreaIntro
 {
-	public No1Intro(Main inMain)
+	public No1Intro(Main inMain) : base(inMain, 480, "IntroNo1Suspects")
 	{
-		throw new NotImplementedException();
 	}
 }

@@ -26,9 +26,10 @@ public class PlayObject
 		return isOK;
 	}
 
+	// Still running in the game's play list (a voice mark shows while its line plays).
 	public bool IsPlaying()
 	{
-		throw new NotImplementedException();
+		return main != null && main.game != null && main.game.IsPlayObjectActive(this);
 	}
 
 	public virtual void Kill()

@@ -192,7 +192,11 @@ public class Player
 		if (gameStatus == "dead")
 		{
 			GoDead();
-			AnimPlayer();
+			// GoDead may end the game over for this player, which removes and kills it.
+			if (playerNr == 1 ? game.playerOnA : game.playerOnB)
+			{
+				AnimPlayer();
+			}
 			return;
 		}
 		if (gameStatus == "explosion" || gameStatus == "getbackup")
@@ -201,12 +205,19 @@ public class Player
 			AnimPlayer();
 			return;
 		}
+		if (autoControl)
+		{
+			// Runs to the right on its own, jumping what stops it and firing (a developer's test run).
+			goX = 1;
+			goJump = (Mathf.Abs(speedX) < 0.1f || speedY < 0f) ? 1 : 0;
+			goShoot = true;
+		}
 		bool tJumpPress = goJump == 1 && !jumpHeld;
 		jumpHeld = goJump == 1;
 		bool tDashPress = goDash && !dashHeld;
 		dashHeld = goDash;
 		int tMove = (inLimitX != 0 && goX == inLimitX) ? 0 : goX;
-		if (hitTime > 0 || kickOnly || victory || autoControl)
+		if (hitTime > 0 || kickOnly || victory)
 		{
 			tMove = 0;
 			tJumpPress = false;
@@ -623,7 +634,8 @@ public class Player
 		playerDir = inDir;
 		speedX = 0f;
 		speedY = 0f;
-		onGround = IsTileGround(inX, inY);
+		// The first step lands the player on the ground below (the tiles may not be in place yet).
+		onGround = false;
 		camGroundY = inY;
 		camDirVal = inDir * 32 * main.gfx.myRes;
 		AnimPlayer();
@@ -1037,7 +1049,7 @@ public class Player
 	// goes low.
 	public void Shoot(int inDuck)
 	{
-		if (gameStatus != "play" || hitTime > 0 || dashTime > 0 || slideTime > 0 || victory || autoControl)
+		if (gameStatus != "play" || hitTime > 0 || dashTime > 0 || slideTime > 0 || victory)
 		{
 			return;
 		}
@@ -1099,7 +1111,7 @@ public class Player
 	// Throw is held: one throw per press. A C4 out in the level goes off on the next press.
 	public bool Throw()
 	{
-		if (!throwManualShot || !InPlay() || hitTime > 0 || victory || autoControl)
+		if (!throwManualShot || !InPlay() || hitTime > 0 || victory)
 		{
 			return false;
 		}

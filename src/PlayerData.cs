@@ -1,9 +1,10 @@
 using System;
 
 // What one player carries from a level into a checkpoint restart or the next level.
+// A health of 100 stands for the player's start health.
 public class PlayerData
 {
-	public int health;
+	public int health = 100;
 	public string weapon;
 	public int ammo;
 	public string throwable;
@@ -15,7 +16,7 @@ public class PlayerData
 
 	public void ClearStoredLevelData()
 	{
-		health = 0;
+		health = 100;
 		weapon = null;
 		ammo = 0;
 		throwable = null;

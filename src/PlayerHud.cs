@@ -252,7 +252,7 @@ public class PlayerHud
 	public void ResetHud(bool inAvatar = true)
 	{
 		StopFlash();
-		visible = inAvatar;
+		visible = inAvatar && !main.gameData.HideHud;
 		foreach (GameObject tObj in parts)
 		{
 			tObj.SetActive(visible && tObj != portrait && tObj != critical);

@@ -231,10 +231,31 @@ public class Snd
 		throw new NotImplementedException();
 	}
 
+	/// <summary>
+	/// Lends a free enemy source (voices, loops), stopped and empty, at the effects volume. Give it
+	/// back with ReturnEnemyLoop.
+	/// </summary>
 	public AudioSource GetEnemyAudioSource()
 	{
-		throw new NotImplementedException();
+		AudioSource tSource;
+		if (freeEnemySources.Count > 0)
+		{
+			tSource = freeEnemySources[freeEnemySources.Count - 1];
+			freeEnemySources.RemoveAt(freeEnemySources.Count - 1);
+		}
+		else
+		{
+			tSource = main.go.AddComponent<AudioSource>();
+			tSource.playOnAwake = false;
+		}
+		tSource.loop = false;
+		tSource.time = 0f;
+		tSource.panStereo = 0f;
+		tSource.volume = effectsMuted ? 0f : effectsVolume;
+		return tSource;
 	}
+
+	private List<AudioSource> freeEnemySources = new List<AudioSource>();
 
 	/// <summary>
 	/// Lends a free menu source, stopped and empty, at the effects volume. Give it back with
@@ -568,9 +589,22 @@ public class Snd
 		}
 	}
 
+	/// <summary>
+	/// Takes back a source from GetEnemyAudioSource or StartEnemyLoop and stops it (a1: at once; there
+	/// is no fade). null is ignored.
+	/// </summary>
 	public void ReturnEnemyLoop(AudioSource audiosource, bool a1 = default)
 	{
-		throw new NotImplementedException();
+		if (audiosource == null)
+		{
+			return;
+		}
+		audiosource.Stop();
+		audiosource.clip = null;
+		if (!freeEnemySources.Contains(audiosource))
+		{
+			freeEnemySources.Add(audiosource);
+		}
 	}
 
 	/// <summary>
@@ -714,9 +748,22 @@ public class Snd
 		throw new NotImplementedException();
 	}
 
+	/// <summary>
+	/// A looping enemy sound on a lent source at volume, from a3 seconds: a2 "level" takes the level
+	/// clip with the key path, anything else the clip at path. a4 is not used.
+	/// </summary>
 	public AudioSource StartEnemyLoop(string path, float volume, string a2, float a3, object a4)
 	{
-		throw new NotImplementedException();
+		AudioSource tSource = GetEnemyAudioSource();
+		tSource.clip = (a2 == "level") ? GetLevelClip(path) : GetGameClip(path);
+		tSource.loop = true;
+		tSource.volume *= volume;
+		if (tSource.clip != null)
+		{
+			tSource.Play();
+			tSource.time = a3;
+		}
+		return tSource;
 	}
 
 	/// <summary>
@@ -764,7 +811,7 @@ public class Snd
 
 	public void StopEnemyLoopInstant(AudioSource loopSource)
 	{
-		throw new NotImplementedException();
+		ReturnEnemyLoop(loopSource, true);
 	}
 
 	// The jet and trap loops run on enemy loop sources; a reset stops them.

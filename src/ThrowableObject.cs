@@ -203,14 +203,17 @@ public class ThrowableObject : PlayObject
 		if (speedY > 0f && (game.IsLocGround((int)x, (int)tY) || game.GetMoveObjectRect(x, tY) != game.nullRect))
 		{
 			int tGround = (int)(tY / game.tileSize) * game.tileSize;
+			// The ground tile it breaks on: on an object, the one the object stands on.
+			float tFireY = tGround + 1;
 			Rect tRect = game.GetMoveObjectRect(x, tY);
 			if (tRect != game.nullRect)
 			{
 				tGround = (int)tRect.y;
+				tFireY = tRect.yMax - 1f;
 			}
 			if (throwId == 5)
 			{
-				game.StartMolotovFire(x, tGround + 1, owner.playerNr, (speedX > 0f) ? 1 : -1);
+				game.StartMolotovFire(x, tFireY, owner.playerNr, (speedX > 0f) ? 1 : -1);
 				main.snd.PlayHitGlass(x - game.GetPlayerCenterX());
 				End();
 				return;

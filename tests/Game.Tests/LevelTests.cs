@@ -28,7 +28,13 @@ public class LevelTests
 		"Gfx.GetGameGfx", "Gfx.GetGameGfxFrame", "Gfx.GetEffectFrame", "Gfx.GetEffectFrames", "Gfx.GetEffect2Frames",
 		"Snd.InitGameSound", "Snd.InitCharacterSound", "Snd.GotoLevelMusic", "Snd.ClearMusic", "Snd.FrameEvent",
 		"Snd.SetReverb", "Snd.SetReverbInstant", "Snd.ResetCommentTime", "Snd.StopTrapSound", "Snd.StopJetSound",
-		"Snd.SetMuteEffects", "Snd.StartGameMusicFromAddress" };
+		"Snd.SetMuteEffects", "Snd.StartGameMusicFromAddress",
+		// issue 11: scripted scenes and scenery
+		"TutorialIntro", "CoverTutorial", "TutorialJumpDown", "StashIntro1_2", "DogIntro1_3", "MisconductsIntro",
+		"MisconductsWatchOut", "HeatseekersIntro", "No1Intro", "DroneIntro", "CrabIntro", "ShogunIntro", "AreaIntro",
+		"BackgroundLayer", "Background1_1", "Background1_2", "Background2_1", "Background2_1intro", "Background2_2",
+		"Background3_1", "Background3_2", "Background4_1", "Background4_3", "Background4_Drones", "Clouds", "Thunder",
+		"Plane1_4", "CyraLimo", "CyraBike" };
 
 	private readonly ITestOutputHelper output;
 
@@ -124,6 +130,11 @@ public class LevelTests
 				}
 				Assert.Equal(tLevel, run.main.devLevelName);
 				AssertAtStart(run.main.game);
+				// Three seconds of play: the level's scenes and scenery run.
+				if (Blocked(tLevel + " play", () => run.Frames(180)) != null)
+				{
+					tBlocked.Add(tLevel);
+				}
 			}
 		}
 		output.WriteLine(tBlocked.Count + " of " + Levels.Length + " levels wait for later issues");

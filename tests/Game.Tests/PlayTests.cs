@@ -1,172 +1,516 @@
 using System;
-using System.Linq;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
-using Xunit.Abstractions;
 
+// The player and the fight in a level: moving, shooting, kicking, weapons and throwables, pickups,
+// crates, barrels and walls. Each test starts level 1-1 as the map does (MainMenu.StartLoadLevel,
+// Mamba, normal), takes its enemies out (their issue) and plays with the keyboard: arrows, V jump,
+// C shoot, Z throw, X action, B dash. What a job needs near the start is placed through the game's
+// own calls (Game.AddLevelObject, Gfx.GetPickup).
 public class PlayTests
 {
-	private readonly ITestOutputHelper output;
+	private GameRun run;
+	private Game game;
+	private Player player;
 
-	public PlayTests(ITestOutputHelper inOutput)
+	private GameRun StartLevel(int inPlayers = 1)
 	{
-		output = inOutput;
-	}
-
-	private static GameRun StartLevel(string inLevel)
-	{
-		GameRun run = new GameRun();
+		run = new GameRun();
 		GameData tData = run.main.gameData;
-		tData.players = 1;
+		tData.players = inPlayers;
 		tData.player1Character = Character.Mamba;
+		tData.player2Character = Character.SawJaw;
 		tData.Difficulty = 1;
-		run.main.mainMenu.StartLoadLevel(inLevel);
+		run.main.mainMenu.StartLoadLevel(0, 0);
 		run.RunUntil(() => run.Page == null && run.main.game != null && run.main.game.gameStatus == "play", 900, "play");
+		game = run.main.game;
+		player = game.player;
+		RemoveEnemies();
+		run.Frames(5);
 		return run;
 	}
 
-	void P(GameRun run, string s)
+	private void RemoveEnemies()
 	{
-		Player p = run.main.game.player;
-		output.WriteLine(s + ": " + p.locX + "," + p.locY + " st=" + p.gameStatus + " anim=" + p.animCurrent + " hp=" + p.health + " w=" + p.weaponId + "/" + p.weaponAmmo + " sw=" + p.swapWeaponId + "/" + p.swapWeaponAmmo + " t=" + p.throwId + "/" + p.throwAmmo + " bullets=" + run.main.game.bulletLength);
-	}
-
-	void Hold(GameRun run, KeyCode k, int n) { Engine.Press(k); run.Frames(n); Engine.Release(k); run.Frames(1); }
-	void WalkTo(GameRun run, float x) {
-		Player p = run.main.game.player;
-		KeyCode k = x > p.locX ? KeyCode.RightArrow : KeyCode.LeftArrow;
-		Engine.Press(k);
-		run.RunUntil(() => Math.Abs(p.locX - x) < 3, 600, "walk to " + x);
-		Engine.Release(k); run.Frames(8);
-	}
-
-	[Fact]
-	public void Scratch4()
-	{
-		using (GameRun run = StartLevel("alpha_test1"))
+		foreach (List<GeneralObject> tList in new[] { game.objectArray, game.idleObjectArray })
 		{
-			Game g = run.main.game;
-			Main m = run.main;
-			Player p = g.player;
-			string[] ws = "shotgun uzi m60 ak47 m2 sawedoff law flamer thumper baseball crowbar hockeystick minigun aug pounder howitzer grenadelauncher blaster gatlinglaser wrench autoshotgun stratocaster katana katanamono wallgun mac".Split(' ');
-			foreach (string w in ws) {
-				g.SetWeapon(p, w, 20);
-				Engine.Press(KeyCode.C); run.Frames(60); Engine.Release(KeyCode.C); run.Frames(40);
-				output.WriteLine(w + " ammo " + p.weaponAmmo + " w " + p.weaponId + " flames " + g.flamesOn);
+			for (int i = tList.Count - 1; i >= 0; i--)
+			{
+				GeneralObject tObj = tList[i];
+				if (tObj.GetType().Name.Contains("Enemy"))
+				{
+					tObj.Kill();
+					game.RemoveCanBeHurt(tObj);
+					game.RemoveAimObject(tObj);
+					game.RemoveMoveObject(tObj);
+					tList.RemoveAt(i);
+				}
 			}
-			string[] ts = "grenade shuriken sentrygun c4 boomerang knife tomahawk cluster molotov".Split(' ');
-			foreach (string t in ts) {
-				g.SetThrowable(p, t, 3);
-				Hold(run, KeyCode.Z, 2); run.Frames(100);
-				if (t == "c4") { P(run, "c4 placed " + p.holdRemote); Hold(run, KeyCode.Z, 2); run.Frames(10); P(run, "c4 off " + p.holdRemote); }
-				output.WriteLine(t + " ammo " + p.throwAmmo + " id " + p.throwId);
+		}
+		game.objectLength = game.objectArray.Count;
+		game.idleObjectLength = game.idleObjectArray.Count;
+	}
+
+	private float StartX
+	{
+		get { return game.level.startX; }
+	}
+
+	private float StartY
+	{
+		get { return game.level.startY; }
+	}
+
+	private T Place<T>(T inObj) where T : GeneralObject
+	{
+		game.AddLevelObject(inObj);
+		run.Frames(3);
+		return inObj;
+	}
+
+	private void Hold(KeyCode inKey, int inFrames)
+	{
+		Engine.Press(inKey);
+		run.Frames(inFrames);
+		Engine.Release(inKey);
+		run.Frames(1);
+	}
+
+	// Walks until the player is within 2 units of inX or stops.
+	private void WalkTo(float inX)
+	{
+		KeyCode tKey = (inX > player.locX) ? KeyCode.RightArrow : KeyCode.LeftArrow;
+		Engine.Press(tKey);
+		float tLast = float.NaN;
+		for (int i = 0; i < 400 && Mathf.Abs(player.locX - inX) > 2f && player.locX != tLast; i++)
+		{
+			tLast = player.locX;
+			run.Frames(2);
+		}
+		Engine.Release(tKey);
+		run.Frames(10);
+	}
+
+	// One shot a press (the main gun fires again once the key is up and the gun ready).
+	private void ShootUntil(Func<bool> inDone, bool inDuck, int inMaxShots, KeyCode inKey = KeyCode.C)
+	{
+		if (inDuck)
+		{
+			Engine.Press(KeyCode.DownArrow);
+		}
+		for (int i = 0; i < inMaxShots && !inDone(); i++)
+		{
+			Hold(inKey, 2);
+			run.Frames(30);
+		}
+		Engine.Release(KeyCode.DownArrow);
+		run.Frames(2);
+		Assert.True(inDone(), "not reached in " + inMaxShots + " shots");
+	}
+
+	// The sprite of a placed crate (the child of the level named after its kind, at its place).
+	private string CrateSprite(Crate inCrate, int inVer)
+	{
+		Transform tLevel = run.main.gfx.levelSprite.transform;
+		for (int i = 0; i < tLevel.childCount; i++)
+		{
+			Transform tChild = tLevel.GetChild(i);
+			if (tChild.gameObject.name == "Crate" + inVer && tChild.localPosition.x == inCrate.x)
+			{
+				return tChild.GetComponent<SpriteRenderer>().sprite.name;
 			}
-			run.Frames(400);
-			P(run, "end");
-			foreach (var l in run.log.Distinct()) output.WriteLine("LOG " + l);
 		}
+		return null;
+	}
+
+	private static bool Broken(Crate inCrate)
+	{
+		return inCrate.GetAim(1, inCrate.x - 100f, inCrate.y) == 0;
+	}
+
+	private Pickup PlacePickup(string inVer, float inX, int inScore = 0, int inAmmo = 0)
+	{
+		run.main.gfx.GetPickup(inVer, inX, StartY, inScore, "", inAmmo, 1);
+		run.Frames(20);
+		return FindPickup(inVer);
+	}
+
+	private Pickup FindPickup(string inVer)
+	{
+		foreach (GeneralObject tObj in game.objectArray)
+		{
+			if (tObj is Pickup && tObj.isOK && ((Pickup)tObj).version == inVer)
+			{
+				return (Pickup)tObj;
+			}
+		}
+		return null;
 	}
 
 	[Fact]
-	public void Scratch3()
+	public void MovesJumpsDucksDashesTakesCoverAndFallsToDeath()
 	{
-		using (GameRun run = StartLevel("alpha_test1"))
+		using (StartLevel())
 		{
-			Game g = run.main.game;
-			Main m = run.main;
-			Player p = g.player;
-			DestructableWall w = new DestructableWall(m, 200, 416, DestructableWall.Version.WoodenPassage);
-			g.AddLevelObject(w); run.Frames(5);
-			Engine.Press(KeyCode.RightArrow); run.Frames(60); Engine.Release(KeyCode.RightArrow); run.Frames(5);
-			P(run, "at passage"); output.WriteLine("action interact " + g.actionButton.interactOn + " hp " + w.health);
-			Hold(run, KeyCode.X, 3); run.Frames(30);
-			P(run, "kicked"); output.WriteLine("hp " + w.health);
-			Engine.Press(KeyCode.RightArrow); run.Frames(40); Engine.Release(KeyCode.RightArrow); run.Frames(5);
-			P(run, "through");
-			foreach (var l in run.log.Distinct()) output.WriteLine("LOG " + l);
-		}
-	}
-
-	[Fact]
-	public void Scratch2()
-	{
-		using (GameRun run = StartLevel("alpha_test1"))
-		{
-			Game g = run.main.game;
-			Main m = run.main;
-			Player p = g.player;
-			// knife throw at crate 320
-			Hold(run, KeyCode.Z, 2); run.Frames(40); P(run, "knife");
-			output.WriteLine("hurt " + typeof(Crate).GetField("hurt", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance).GetValue(g.objectArray.First(o => o is Crate)));
-			Hold(run, KeyCode.Z, 2); run.Frames(40); P(run, "knife again (cooldown)");
-			run.Frames(150);
-			Hold(run, KeyCode.Z, 2); run.Frames(40); P(run, "knife 3");
-			output.WriteLine("hurt " + typeof(Crate).GetField("hurt", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance).GetValue(g.objectArray.First(o => o is Crate)));
-			// grenade pickup next to player
-			m.gfx.GetPickup("grenade", p.locX + 20, p.locY, 0, "", 2, 1); run.Frames(5);
-			WalkTo(run, p.locX + 20); run.Frames(5);
-			Hold(run, KeyCode.X, 2); run.Frames(5); P(run, "grenade taken");
-			Hold(run, KeyCode.Z, 2); run.Frames(120); P(run, "grenade thrown");
-			output.WriteLine("hurt " + typeof(Crate).GetField("hurt", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance).GetValue(g.objectArray.First(o => o is Crate)));
-			m.gfx.GetPickup("molotov", p.locX + 20, p.locY, 0, "", 1, 1); run.Frames(5);
-			WalkTo(run, p.locX + 20); run.Frames(5);
-			Hold(run, KeyCode.X, 2); run.Frames(5); P(run, "molotov taken");
-			Hold(run, KeyCode.Z, 2); run.Frames(40); P(run, "molotov thrown");
-			output.WriteLine("hurt " + typeof(Crate).GetField("hurt", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance).GetValue(g.objectArray.First(o => o is Crate)));
-			run.Frames(200);
-			output.WriteLine("hurt " + typeof(Crate).GetField("hurt", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance).GetValue(g.objectArray.First(o => o is Crate)));
-			// medkit and score and stash
-			p.SetHealth(2);
-			m.gfx.GetPickup("medkitfull", p.locX - 30, p.locY, 0, "", 0, 1); run.Frames(5);
-			WalkTo(run, p.locX - 30); run.Frames(5); P(run, "medkit");
-			m.gfx.GetPickup("score", p.locX - 30, p.locY, 3, "", 0, 1); run.Frames(5);
-			WalkTo(run, p.locX - 30); run.Frames(5); output.WriteLine("score " + g.player1Score);
-			m.gfx.GetPickup("stash", p.locX + 30, p.locY, 0, "", 2, 1); run.Frames(5);
-			WalkTo(run, p.locX + 30); run.Frames(5); output.WriteLine("continues " + g.continues + " stash " + g.stashTaken[1]);
-			// pit
-			int pit = Array.IndexOf(g.level.levelMaterial, 99) % g.level.tileLengthX;
-			p.MoveToPoint(pit * 16 - 40, p.locY, 1); run.Frames(5);
-			Engine.Press(KeyCode.RightArrow); run.Frames(40); Engine.Release(KeyCode.RightArrow);
-			P(run, "pit");
-			run.Frames(60); output.WriteLine("game " + g.gameStatus);
-			run.Frames(400); output.WriteLine("game " + g.gameStatus); P(run, "restart");
-			foreach (var l in run.log.Distinct()) output.WriteLine("LOG " + l);
-		}
-	}
-
-	[Fact]
-	public void Scratch()
-	{
-		using (GameRun run = StartLevel("alpha_test1"))
-		{
-			Game g = run.main.game;
+			Hold(KeyCode.RightArrow, 30);
+			Assert.True(player.locX > StartX + 40f);
+			float tX = player.locX;
+			Engine.Press(KeyCode.V);
+			float tTop = player.locY;
+			for (int i = 0; i < 30; i++)
+			{
+				run.Frames(1);
+				tTop = Mathf.Min(tTop, player.locY);
+			}
+			Engine.Release(KeyCode.V);
+			run.Frames(40);
+			Assert.True(tTop < StartY - 70f, "jump height " + (StartY - tTop));
+			Assert.Equal(StartY, player.locY);
 			Engine.Press(KeyCode.DownArrow);
-			for (int i = 0; i < 20; i++) { Hold(run, KeyCode.C, 2); run.Frames(30); }
+			run.Frames(3);
+			Assert.True(player.IsDucking());
 			Engine.Release(KeyCode.DownArrow);
-			P(run, "shot crate");
-			foreach (var o in g.objectArray) output.WriteLine("active " + o.GetType().Name + " " + o.x + "," + o.y + " hp=" + o.health);
-			WalkTo(run, 360);
-			P(run, "at barrel");
-			Engine.Press(KeyCode.DownArrow);
-			for (int i = 0; i < 10; i++) { Hold(run, KeyCode.C, 2); run.Frames(30); }
-			Engine.Release(KeyCode.DownArrow);
-			P(run, "shot barrel");
-			foreach (var o in g.objectArray) output.WriteLine("active " + o.GetType().Name + " " + o.x + "," + o.y + " hp=" + o.health);
-			run.Frames(100); P(run, "after");
-			// platform pickup
-			WalkTo(run, 470);
-			Engine.Press(KeyCode.RightArrow); Engine.Press(KeyCode.V); run.Frames(30); Engine.Release(KeyCode.V); Engine.Release(KeyCode.RightArrow); run.Frames(30);
-			P(run, "on platform?");
-			WalkTo(run, 520);
-			Hold(run, KeyCode.X, 2); run.Frames(10);
-			P(run, "took?");
-			Hold(run, KeyCode.X, 2); run.Frames(10); P(run, "swap");
-			Hold(run, KeyCode.X, 2); run.Frames(10); P(run, "swap back");
-			for (int i = 0; i < 30; i++) { Hold(run, KeyCode.C, 2); run.Frames(66); }
-			P(run, "emptied");
-			foreach (var o in g.objectArray) output.WriteLine("active " + o.GetType().Name + " " + o.x + "," + o.y + " hp=" + o.health);
-			foreach (var l in run.log.Distinct()) output.WriteLine("LOG " + l);
+			run.Frames(3);
+			Assert.False(player.IsDucking());
+			// A dash goes five units a step, more than twice the walk.
+			tX = player.locX;
+			Engine.Press(KeyCode.B);
+			run.Frames(2);
+			Assert.True(player.IsDashing(false));
+			run.Frames(12);
+			Engine.Release(KeyCode.B);
+			Assert.True(player.locX - tX > 55f, "dash " + (player.locX - tX));
+			run.Frames(20);
+
+			// Cover: up held at the side of a crate.
+			Crate tCrate = Place(new Crate(run.main, (int)player.locX + 60, (int)StartY, 1));
+			WalkTo(tCrate.x);
+			Assert.True(player.locX < tCrate.x - 20f, "the crate stops the player");
+			Engine.Press(KeyCode.UpArrow);
+			run.Frames(3);
+			Assert.True(player.PlayerInCover());
+			Assert.Equal(3, player.hideVal);
+			Assert.Equal("cover", player.animCurrent);
+			Engine.Release(KeyCode.UpArrow);
+			run.Frames(3);
+			Assert.False(player.PlayerInCover());
+
+			// A fall tile: walked into, the player dies and the game is over.
+			int tPit = Array.IndexOf(game.level.levelMaterial, 99) % game.level.tileLengthX;
+			player.MoveToPoint(tPit * game.tileSize - 40f, StartY, 1);
+			Engine.Press(KeyCode.RightArrow);
+			run.RunUntil(() => player.gameStatus == "dead", 200, "dead in the pit");
+			Engine.Release(KeyCode.RightArrow);
+			run.RunUntil(() => game.gameStatus == "gameover", 100, "game over");
+			Assert.Equal(0, player.health);
 		}
+	}
+
+	[Fact]
+	public void MainGunShotsStopAtWallsBreakACrateAndABarrelBlowsUp()
+	{
+		using (StartLevel())
+		{
+			// Turned to the level's left wall: the bullet ends at the wall, on screen.
+			Hold(KeyCode.LeftArrow, 1);
+			run.Frames(10);
+			Hold(KeyCode.C, 2);
+			Bullet tBullet = game.bulletArray.Find(b => b.owner == player);
+			Assert.NotNull(tBullet);
+			float tLastX = tBullet.x;
+			while (game.bulletArray.Contains(tBullet))
+			{
+				tLastX = tBullet.x;
+				run.Frames(1);
+			}
+			Assert.InRange(tLastX, 0f, 40f);
+
+			Hold(KeyCode.RightArrow, 1);
+			run.Frames(10);
+			Crate tCrate = Place(new Crate(run.main, (int)StartX + 100, (int)StartY, 1));
+			Crate tBarrel = Place(new Crate(run.main, (int)StartX + 160, (int)StartY, 4));
+			Crate tNext = Place(new Crate(run.main, (int)StartX + 200, (int)StartY, 1));
+			// Standing shots pass over a crate; shots from a duck hit it.
+			Hold(KeyCode.C, 2);
+			run.Frames(30);
+			Assert.EndsWith("_0", CrateSprite(tCrate, 1));
+			ShootUntil(() => CrateSprite(tCrate, 1).EndsWith("_1"), true, 10);
+			ShootUntil(() => Broken(tCrate), true, 20);
+			Assert.EndsWith("_8", CrateSprite(tCrate, 1));
+			// The barrel goes off and its blast breaks the crate beside it.
+			ShootUntil(() => Broken(tBarrel), true, 12);
+			run.Frames(5);
+			Assert.True(Broken(tNext));
+			Assert.Equal(player.playerNr, tNext.killSource);
+		}
+	}
+
+	[Fact]
+	public void KickAndAMeleeWeaponHitAWall()
+	{
+		using (StartLevel())
+		{
+			PlacePickup("baseball", StartX + 30f, 0, 4);
+			DestructableWall tWall = Place(new DestructableWall(run.main, (int)StartX + 90, (int)StartY, DestructableWall.Version.HiddenWall));
+			WalkTo(StartX + 30f);
+			Hold(KeyCode.X, 2);
+			Assert.Equal("baseball", game.gameValues.GetWeaponName(player.weaponId));
+			Assert.Equal(4, player.weaponAmmo);
+			WalkTo(StartX + 60f);
+			// A swing: the bat's power off the wall and one use off the bat.
+			Hold(KeyCode.C, 2);
+			run.Frames(30);
+			Assert.Equal(160 - 40, tWall.health);
+			Assert.Equal(3, player.weaponAmmo);
+			// Action held drops the bat; then the gun kicks what is right in front.
+			Hold(KeyCode.X, 45);
+			Assert.Equal(0, player.weaponId);
+			Engine.Press(KeyCode.C);
+			run.Frames(2);
+			Assert.True(player.kickOnly);
+			Assert.Equal("kick", player.animCurrent);
+			Engine.Release(KeyCode.C);
+			run.Frames(30);
+			Assert.Equal(120 - 30, tWall.health);
+			Assert.False(player.kickOnly);
+		}
+	}
+
+	[Fact]
+	public void AWeaponIsTakenSwappedShotEmptyAndAnotherDropped()
+	{
+		using (StartLevel())
+		{
+			Pickup tUzi = PlacePickup("uzi", StartX + 40f, 0, 10);
+			WalkTo(StartX + 40f);
+			Assert.True(tUzi.isOK, "a new weapon waits for the action key");
+			Hold(KeyCode.X, 2);
+			Assert.Equal(2, player.weaponId);
+			Assert.Equal(10, player.weaponAmmo);
+			Assert.False(tUzi.isOK);
+			// A tap of action swaps it for the main gun and back.
+			Hold(KeyCode.X, 2);
+			Assert.Equal(0, player.weaponId);
+			Assert.Equal(2, player.swapWeaponId);
+			Hold(KeyCode.X, 2);
+			Assert.Equal(2, player.weaponId);
+			Assert.Equal(0, player.swapWeaponId);
+			// Held fire empties it; the empty gun is thrown away for the main gun.
+			Engine.Press(KeyCode.C);
+			run.RunUntil(() => player.weaponId == 0, 120, "the uzi empty");
+			Engine.Release(KeyCode.C);
+			Assert.Equal(-1, player.weaponAmmo);
+
+			PlacePickup("shotgun", player.locX + 30f, 0, 6);
+			WalkTo(player.locX + 30f);
+			Hold(KeyCode.X, 2);
+			Assert.Equal(1, player.weaponId);
+			// Action held drops it, ammo and all.
+			Hold(KeyCode.X, 45);
+			Assert.Equal(0, player.weaponId);
+			run.Frames(60);
+			Pickup tDropped = FindPickup("shotgun");
+			Assert.NotNull(tDropped);
+		}
+	}
+
+	[Fact]
+	public void AMolotovStartsAFireThatHurtsAndAGrenadeExplodes()
+	{
+		using (StartLevel())
+		{
+			// The hunter's own throwable comes first: a knife, without a count.
+			Assert.Equal(7, player.throwId);
+			Assert.Equal(-1, player.throwAmmo);
+			PlacePickup("molotov", StartX + 30f, 0, 1);
+			WalkTo(StartX + 30f);
+			Hold(KeyCode.X, 2);
+			Assert.Equal(5, player.throwId);
+			Assert.Equal(1, player.throwAmmo);
+			Crate tCrate = Place(new Crate(run.main, (int)player.locX + 125, (int)StartY, 1));
+			Hold(KeyCode.Z, 2);
+			// The last one gone, the knife is back.
+			Assert.Equal(7, player.throwId);
+			run.RunUntil(() => !CrateSprite(tCrate, 1).EndsWith("_0"), 300, "the fire hurting the crate");
+			Assert.False(Broken(tCrate));
+
+			PlacePickup("grenade", player.locX - 30f, 0, 2);
+			WalkTo(player.locX - 30f);
+			Hold(KeyCode.X, 2);
+			Assert.Equal(1, player.throwId);
+			Hold(KeyCode.RightArrow, 1);
+			run.Frames(20);
+			Hold(KeyCode.Z, 2);
+			Assert.Equal(1, player.throwAmmo);
+			run.RunUntil(() => Broken(tCrate), 150, "the grenade's blast");
+			Assert.Equal(player.startHealth, player.health);
+		}
+	}
+
+	[Fact]
+	public void AMedkitHealsAScoreItemCountsAndAStashGivesAContinue()
+	{
+		using (StartLevel())
+		{
+			// A medkit stays while the player is well, and heals the hurt.
+			Pickup tMedkit = PlacePickup("medkitfull", StartX + 40f);
+			player.SetHealth(2);
+			WalkTo(StartX + 40f);
+			run.Frames(5);
+			Assert.Equal(player.startHealth, player.health);
+			Assert.False(tMedkit.isOK);
+
+			PlacePickup("score", player.locX + 40f, 3);
+			WalkTo(player.locX + 40f);
+			run.Frames(5);
+			Assert.Equal(500, game.player1Score);
+
+			int tContinues = game.continues;
+			PlacePickup("stash", player.locX + 40f, 0, 9);
+			WalkTo(player.locX + 40f);
+			run.Frames(5);
+			Assert.Equal(tContinues + 1, game.continues);
+		}
+	}
+
+	[Fact]
+	public void WallsBreakAndAPassageIsKickedOpenAtItsSign()
+	{
+		using (StartLevel())
+		{
+			DestructableWall tPassage = Place(new DestructableWall(run.main, (int)StartX + 40, (int)StartY, DestructableWall.Version.WoodenPassage));
+			DestructableWall tCrateWall = Place(new DestructableWall(run.main, (int)StartX + 110, (int)StartY, DestructableWall.Version.CrateWall));
+			DestructableWall tHidden = Place(new DestructableWall(run.main, (int)StartX + 160, (int)StartY, DestructableWall.Version.HiddenWall));
+			// The passage stops the player and shows its sign; action kicks it open.
+			Hold(KeyCode.RightArrow, 40);
+			Assert.True(player.locX <= tPassage.x + 6f);
+			Assert.True(game.actionButton.interactOn);
+			Assert.True(GameObject.Find("InteractionSign") != null);
+			Hold(KeyCode.X, 3);
+			run.Frames(30);
+			Assert.True(tPassage.health <= 0);
+			Hold(KeyCode.RightArrow, 20);
+			Assert.True(player.locX > tPassage.x + 10f, "through the passage");
+
+			// The crate wall is a wall of tiles until it breaks; shots break it, then the hidden wall.
+			Assert.True(game.IsLocWall(tCrateWall.x + 20f, StartY - 20f));
+			game.SetWeapon(player, "m2", 40);
+			ShootUntil(() => tCrateWall.health <= 0, false, 15);
+			Assert.False(game.IsLocWall(tCrateWall.x + 20f, StartY - 20f));
+			ShootUntil(() => tHidden.health <= 0, false, 10);
+		}
+	}
+
+	// Two players: player two's duck and cover are its own (Game.GoHandleInput, CheckPointCollidePlayer).
+	[Fact]
+	public void PlayerTwoShootsLowAndHidesOnItsOwnKeys()
+	{
+		using (StartLevel(2))
+		{
+			Player tB = game.playerB;
+			Assert.NotNull(tB);
+			Engine.Press(KeyCode.K);
+			run.Frames(3);
+			Hold(KeyCode.E, 2);
+			Bullet tBullet = game.bulletArray.Find(b => b.owner == tB);
+			Assert.NotNull(tBullet);
+			Assert.Equal(tB.locY - 13f, tBullet.startY);
+			Engine.Release(KeyCode.K);
+			run.Frames(40);
+
+			Crate tCrate = Place(new Crate(run.main, (int)tB.locX + 50, (int)StartY, 1));
+			Engine.Press(KeyCode.L);
+			run.RunUntil(() => tB.locX > tCrate.x - 30f, 100, "player two at the crate");
+			run.Frames(20);
+			Engine.Release(KeyCode.L);
+			Engine.Press(KeyCode.I);
+			run.Frames(3);
+			Assert.True(tB.PlayerInCover());
+			Assert.False(player.PlayerInCover());
+			// Shots that spare hidden players pass player two in cover, not player one.
+			Assert.False(game.CheckPointCollidePlayer(tB, tB.locX, tB.locY - 10f, true));
+			Assert.True(game.CheckPointCollidePlayer(player, player.locX, player.locY - 10f, true));
+			Engine.Release(KeyCode.I);
+		}
+	}
+
+	// The blast of a rocket is credited to the player who fired it (Game.CheckBulletExplosion).
+	[Fact]
+	public void PlayerTwosRocketBlastIsCreditedToPlayerTwo()
+	{
+		using (StartLevel(2))
+		{
+			Player tB = game.playerB;
+			Crate tFront = Place(new Crate(run.main, (int)tB.locX + 120, (int)StartY, 2));
+			Crate tBehind = Place(new Crate(run.main, (int)tB.locX + 170, (int)StartY, 5));
+			game.SetWeapon(tB, "law", 3);
+			Engine.Press(KeyCode.K);
+			run.Frames(3);
+			Hold(KeyCode.E, 2);
+			Engine.Release(KeyCode.K);
+			run.RunUntil(() => tBehind.killSource != 3, 90, "the blast");
+			Assert.Equal(2, tBehind.killSource);
+		}
+	}
+
+	// The players' own blasts spare them, a barrel's does not.
+	[Fact]
+	public void AnOwnGrenadeSparesThePlayerButABarrelHurts()
+	{
+		using (StartLevel())
+		{
+			game.SetThrowable(player, "grenade", 2);
+			Engine.Press(KeyCode.DownArrow);
+			run.Frames(2);
+			Hold(KeyCode.Z, 2);
+			Engine.Release(KeyCode.DownArrow);
+			run.Frames(120);
+			Assert.Equal(player.startHealth, player.health);
+
+			Crate tBarrel = Place(new Crate(run.main, (int)player.locX + 45, (int)StartY, 4));
+			ShootUntil(() => Broken(tBarrel), true, 12);
+			run.Frames(5);
+			Assert.Equal(player.startHealth - 1, player.health);
+			Assert.True(player.gameStatus == "explosion" || player.gameStatus == "getbackup");
+		}
+	}
+
+	// A fire at the end of a line fades out with its own frames (Fire, version above 0).
+	[Fact]
+	public void ALineEndFireFadesWithItsOwnFrames()
+	{
+		using (StartLevel())
+		{
+			game.effects.GetFire((int)StartX + 200, (int)StartY, 3, 0, 0, false, 30, 1);
+			GameObject tFire = null;
+			run.RunUntil(() => (tFire = FindActive("fire")) != null, 5, "the fire");
+			List<string> tSeen = new List<string>();
+			for (int i = 0; i < 120 && tFire.activeSelf; i++)
+			{
+				run.Frames(1);
+				string tName = tFire.GetComponent<SpriteRenderer>().sprite.name;
+				if (!tSeen.Contains(tName))
+				{
+					tSeen.Add(tName);
+				}
+			}
+			Assert.Equal(new[] { "Effects_670", "Effects_671", "Effects_672", "Effects_673" }, tSeen.GetRange(tSeen.Count - 4, 4).ToArray());
+		}
+	}
+
+	private GameObject FindActive(string inName)
+	{
+		Transform tLevel = run.main.gfx.levelSprite.transform;
+		for (int i = 0; i < tLevel.childCount; i++)
+		{
+			GameObject tChild = tLevel.GetChild(i).gameObject;
+			if (tChild.name == inName && tChild.activeSelf)
+			{
+				return tChild;
+			}
+		}
+		return null;
 	}
 }
