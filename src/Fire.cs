@@ -220,7 +220,7 @@ public class Fire : PlayObject
 	{
 		if (time == 1)
 		{
-			SetFrame(221);
+			SetFrame(frames[framePos + 14]);
 		}
 		else if (time == 8)
 		{

@@ -1720,7 +1720,7 @@ public class Game : MonoBehaviour
                 playerB.throwManualShot = true;
             }
             if (tShootOkB && (shootKeyB == true || shootHoldB > 0)) {
-                playerB.Shoot(goDuck);
+                playerB.Shoot(goDuckB);
             } else {
                 playerB.ReleaseShootKey();
             }
@@ -2634,11 +2634,11 @@ public class Game : MonoBehaviour
             tDir = -1 * inBullet.direction;
         }
         if (tVer == 13) {
-            StartBigExplosion (new Hurt.Bomb (inBullet.x, inBullet.y - 10, 200, inBullet.owner != null ? player.playerNr : 3, 0, inBullet.owner != null ? 65 : 50, false), 1, 0, 0, tLayer, true, (tDir > 0) ? 90 : -90);
+            StartBigExplosion (new Hurt.Bomb (inBullet.x, inBullet.y - 10, 200, inBullet.owner != null ? inBullet.owner.playerNr : 3, 0, inBullet.owner != null ? 65 : 50, false), 1, 0, 0, tLayer, true, (tDir > 0) ? 90 : -90);
             return;
         }
         if (tVer == 2) {
-            StartBigExplosion (new Hurt.Bomb (inBullet.x, inBullet.y - 10, 180, inBullet.owner != null ? player.playerNr : 3, 0, inBullet.owner != null ? 65 : 50, false), 1, 0, 0, tLayer, true, (tDir > 0) ? 90 : -90);
+            StartBigExplosion (new Hurt.Bomb (inBullet.x, inBullet.y - 10, 180, inBullet.owner != null ? inBullet.owner.playerNr : 3, 0, inBullet.owner != null ? 65 : 50, false), 1, 0, 0, tLayer, true, (tDir > 0) ? 90 : -90);
             return;
         }
         if(tVer == 3) {
@@ -2651,7 +2651,7 @@ public class Game : MonoBehaviour
             } else if (tDir < 0) {
 				tRot = 90;
             }
-			StartBigExplosion (new Hurt.Bomb (inBullet.x, inBullet.y - 10, 120, inBullet.owner != null ? player.playerNr : 3, 0, inBullet.owner != null ? 50 : 40, false), 2, tDir*0.4f, (tDir==0) ? -0.2f : 0, tLayer, false, tRot);
+			StartBigExplosion (new Hurt.Bomb (inBullet.x, inBullet.y - 10, 120, inBullet.owner != null ? inBullet.owner.playerNr : 3, 0, inBullet.owner != null ? 50 : 40, false), 2, tDir*0.4f, (tDir==0) ? -0.2f : 0, tLayer, false, tRot);
             snd.PlayLevelGameSound("Thumper_explosion", (inBullet.x - GetPlayerCenterX()) / 2);
         }
     }
