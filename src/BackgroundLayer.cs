@@ -3,9 +3,10 @@ using UnityEngine;
 /// <summary>
 /// Scenery far behind a level (Background1_1 and the others): one frame of a sheet under
 /// "LevelObjects/Backgrounds/", drawn behind the level's tiles. It moves with the camera at a part
-/// of its speed (parallax 0.25: a quarter), so it seems far off (parallaxY likewise up and down): the point anchorX, anchorY sits in
-/// place when the camera's centre is on it. inY is taken from the ground where the level starts
-/// (negative is up). A repeated strip is laid side by side across the screen; speedX lets it drift.
+/// of its speed (parallax 0.25: a quarter; parallaxY up and down), so it seems far off: its top left
+/// is at anchorX, anchorY in the level while the camera's centre is there, and lags behind as the
+/// camera moves off. inY is taken from the ground where the level starts (negative is up). A
+/// repeated strip is laid side by side across the screen; speedX lets it drift.
 /// </summary>
 public class BackgroundLayer : PlayObject
 {

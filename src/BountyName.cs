@@ -12,9 +12,9 @@ public class BountyName
 	private GameObject text;
 	private SpriteRenderer textR;
 	private int width;
-	private bool bossPos;
 	private int time;
 
+	// inX, inY (the place over the boss) are not used: the name stands on the screen.
 	public BountyName(Main inMain, string inName, int inX, int inY)
 	{
 		main = inMain;
@@ -54,9 +54,12 @@ public class BountyName
 
 	public void SetBossPos(bool inVal)
 	{
-		bossPos = inVal;
+		if (text == null)
+		{
+			return;
+		}
 		int tX = gfx.screenWidth / 2 - width * gfx.myRes / 2;
-		int tY = bossPos ? gfx.screenHeight / 2 + 40 * gfx.myRes : gfx.screenHeight - 26 * gfx.myRes;
+		int tY = inVal ? gfx.screenHeight / 2 + 40 * gfx.myRes : gfx.screenHeight - 26 * gfx.myRes;
 		text.transform.localPosition = new Vector3(tX, -tY, 0f);
 	}
 

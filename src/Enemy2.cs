@@ -66,6 +66,7 @@ public class Enemy2 : Hurtable
 	protected Vector2 playerStart;
 	protected bool noKill;
 	protected string nextBoss;
+	protected int fireTime;
 
 	private float healthModifier = 1f;
 	private float hurtControl;
@@ -76,7 +77,6 @@ public class Enemy2 : Hurtable
 	private bool markHidden;
 	private int shownFrame = -1;
 	private bool animParked;
-	protected int fireTime;
 	private int fireCount;
 	private bool rewardGiven;
 	private string subtitleKey;

@@ -47,6 +47,9 @@ public class Snd
 		musicSource.playOnAwake = false;
 		menuSource = main.go.AddComponent<AudioSource>();
 		menuSource.playOnAwake = false;
+		musicGroup = new UnityEngine.Audio.AudioMixerGroup("Music");
+		effectsGroup = new UnityEngine.Audio.AudioMixerGroup("Effects");
+		musicSource.outputAudioMixerGroup = musicGroup;
 	}
 
 	private void Missing(string inWhat)
@@ -59,7 +62,7 @@ public class Snd
 
 	private void UpdateMusicVolume()
 	{
-		musicSource.volume = musicVolume * musicFade * gameMusicFade;
+		musicSource.volume = musicVolume * musicFade * gameMusicFade * ((duckTime > 0) ? DuckVolume : 1f);
 	}
 
 	/// <summary>
@@ -204,10 +207,16 @@ public class Snd
 		}
 	}
 
-	public void DuckMusic(int a0)
+	// The music goes down to DuckVolume for inFrames game steps (under a voice line).
+	public void DuckMusic(int inFrames)
 	{
-		throw new NotImplementedException();
+		duckTime = Mathf.Max(duckTime, inFrames);
+		UpdateMusicVolume();
 	}
+
+	private const float DuckVolume = 0.5f;
+	private int duckTime;
+	private string bountyMusic;
 
 	/// <summary>
 	/// Per game step: counts the frames since the last player comment and fades between reverbs.
@@ -215,20 +224,26 @@ public class Snd
 	public void FrameEvent()
 	{
 		commentTime++;
+		if (duckTime > 0 && --duckTime == 0)
+		{
+			UpdateMusicVolume();
+		}
 		if (reverbFade > 0)
 		{
 			reverbFade--;
 		}
 	}
 
+	// The music volume setting, 0-1.
 	public float GetBaseMusicVolume()
 	{
-		throw new NotImplementedException();
+		return musicVolume;
 	}
 
-	public float GetDistanceVolume(float num, float a1, float a2, float a3)
+	// A sound inDistance away: inNear at the players, down to inFar at inRange and beyond.
+	public float GetDistanceVolume(float inDistance, float inRange, float inNear, float inFar)
 	{
-		throw new NotImplementedException();
+		return Mathf.Lerp(inNear, inFar, Mathf.Abs(inDistance) / inRange) * effectsVolume;
 	}
 
 	/// <summary>
@@ -291,7 +306,8 @@ public class Snd
 	public void GotoLevelMusic()
 	{
 		playingBountyMusic = false;
-		if (levelMusic == null || musicSource.clip == levelMusic)
+		// A cutscene track on the effects group goes on into the next part (UnholyToElevator).
+		if (levelMusic == null || musicSource.clip == levelMusic || (musicSource.outputAudioMixerGroup == effectsGroup && musicSource.isPlaying))
 		{
 			return;
 		}
@@ -480,9 +496,13 @@ public class Snd
 		}
 	}
 
+	// A clip played once on the music source, over whatever it holds.
 	public void PlayOneShotOnMusic(AudioClip introClip)
 	{
-		throw new NotImplementedException();
+		if (introClip != null)
+		{
+			musicSource.PlayOneShot(introClip, musicVolume);
+		}
 	}
 
 	// The sound of a score item ("bronze", "silver", "gold").
@@ -570,9 +590,10 @@ public class Snd
 		PlayEffect("Audio/Effects/Hits/Spark", inPan);
 	}
 
+	// The loop StartBountyMusic plays: the bounty track of area inVer.
 	public void PreloadBountyMusic(int inVer)
 	{
-		throw new NotImplementedException();
+		bountyMusic = "Audio/Music/BountyArea" + inVer + "/BountyLoop";
 	}
 
 	public void ResetCommentTime()
@@ -635,12 +656,12 @@ public class Snd
 
 	public void SetMusicMixerGroup(UnityEngine.Audio.AudioMixerGroup musicGroup)
 	{
-		throw new NotImplementedException();
+		musicSource.outputAudioMixerGroup = musicGroup;
 	}
 
 	public void SetMusicSpeed(float a0)
 	{
-		throw new NotImplementedException();
+		musicSource.pitch = a0;
 	}
 
 	public void SetMusicTime(float inTime)
@@ -743,9 +764,11 @@ public class Snd
 		commentTime = 0;
 	}
 
+	// The bounty loop (PreloadBountyMusic, else the area's) at volume a1, from the start if a0.
 	public void StartBountyMusic(bool a0, int a1)
 	{
-		throw new NotImplementedException();
+		StartGameMusicFromAddress(bountyMusic ?? "Audio/Music/BountyArea" + (main.gameData.areaNr + 1) + "/BountyLoop", a1, true, a0);
+		playingBountyMusic = true;
 	}
 
 	/// <summary>

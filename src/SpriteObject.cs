@@ -201,8 +201,22 @@ public class SpriteObject
 		isActive = false;
 	}
 
-	public void Start(int inX, int inY, float a2, float a3, int a4, string inLayerName, int a6, int a7, int a8, int a9, bool a10, float a11, float a12, int a13)
+	//Sets the sprite up again in one call: place, speed, version, layer and order, animation state,
+	//active state, scale and width. inFrameTime is not kept: nothing animates the sprite itself.
+	public void Start(int inX, int inY, float inSpeedX, float inSpeedY, int inVersion, string inLayerName, int inOrder, int inAnimNr, int inTime, int inFrameTime, bool inActive, float inScaleX, float inScaleY, int inWidth)
 	{
-		throw new NotImplementedException();
+		speedX = inSpeedX;
+		speedY = inSpeedY;
+		version = inVersion;
+		animNr = inAnimNr;
+		time = inTime;
+		width = inWidth;
+		renderer.sortingLayerName = inLayerName;
+		renderer.sortingOrder = inOrder;
+		scaleX = inScaleX;
+		scaleY = inScaleY;
+		ApplyScale();
+		SetPos(inX, inY);
+		SetActive(inActive);
 	}
 }

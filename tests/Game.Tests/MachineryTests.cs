@@ -6,8 +6,9 @@ using Xunit;
 using Xunit.Abstractions;
 
 // The level machinery (issue 11): triggers, elevators, trains, doors, water, gas, wind, secrets and
-// hidden rooms. They are built as LevelObjects builds them, on the open test level alpha_test1 (flat
-// ground at y 416, nothing in the way past x 700), where the player is put at x 700.
+// hidden rooms. The hate trigger runs in its level (4-3); the others are built as LevelObjects builds
+// them, moved onto the open test level alpha_test1 (flat ground at y 416, nothing in the way past
+// x 700), where the player is put at x 700.
 public class MachineryTests
 {
 	private readonly ITestOutputHelper output;

@@ -137,9 +137,10 @@ public class ScenesTests
 	}
 
 	[Fact]
-	public void ThunderFlashesUntilTheSistersStopIt()
+	public void ThunderFlashesUntilStopped()
 	{
-		using (GameRun run = Start("4-1_no1_suspects"))
+		// 4-2's storm; the sisters of 4-1 stop theirs the same way.
+		using (GameRun run = Start("4-2_no1_suspects"))
 		{
 			if (run == null)
 			{

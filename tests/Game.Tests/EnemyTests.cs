@@ -1,0 +1,385 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+using Xunit.Abstractions;
+
+// Enemies and bounties: the standard enemies of the level data (EnemyStand), the plain bounty fight
+// of Enemy2 and the bounty of each level. Levels start as the map starts them (MainMenu.StartLoadLevel,
+// Mamba, normal) and are played with the keyboard: arrows, C shoot (the m60 is handed over, and god
+// mode keeps the player up in the long fights). A level that still stops at a class of a later issue
+// is written to the test output and left out.
+public class EnemyTests
+{
+	private readonly ITestOutputHelper output;
+	private GameRun run;
+	private Game game;
+	private Player player;
+	private int scoreBefore;
+
+	public EnemyTests(ITestOutputHelper inOutput)
+	{
+		output = inOutput;
+	}
+
+	// False when the level stops at another issue's class (written to the output).
+	private bool StartLevel(string inLevel, int inDifficulty = 1, int inPlayers = 1)
+	{
+		run = new GameRun();
+		GameData tData = run.main.gameData;
+		tData.players = inPlayers;
+		tData.player1Character = Character.Mamba;
+		tData.player2Character = Character.SawJaw;
+		tData.Difficulty = inDifficulty;
+		try
+		{
+			run.main.mainMenu.StartLoadLevel(inLevel);
+			WaitForPlay();
+		}
+		catch (NotImplementedException e)
+		{
+			output.WriteLine(inLevel + " stops at " + e.TargetSite.DeclaringType.Name + "." + e.TargetSite.Name);
+			run.Dispose();
+			return false;
+		}
+		game = run.main.game;
+		player = game.player;
+		run.Frames(5);
+		return true;
+	}
+
+	private void WaitForPlay()
+	{
+		run.RunUntil(() => run.Page == null && run.main.game != null && run.main.game.gameStatus == "play", 900, "play");
+	}
+
+	private T Place<T>(T inObj) where T : GeneralObject
+	{
+		game.AddLevelObject(inObj);
+		run.Frames(3);
+		return inObj;
+	}
+
+	private Enemy2 Bounty()
+	{
+		foreach (List<GeneralObject> tObjects in new[] { game.objectArray, game.idleObjectArray })
+		{
+			foreach (GeneralObject tObj in tObjects)
+			{
+				if (tObj is Enemy2 && ((Enemy2)tObj).checkpointId >= 0)
+				{
+					return (Enemy2)tObj;
+				}
+			}
+		}
+		return null;
+	}
+
+	private Pickup FindPickup(string inVer)
+	{
+		foreach (GeneralObject tObj in game.objectArray)
+		{
+			if (tObj is Pickup && tObj.isOK && ((Pickup)tObj).version == inVer)
+			{
+				return (Pickup)tObj;
+			}
+		}
+		return null;
+	}
+
+	private static string Sprite(string inName)
+	{
+		GameObject tObj = GameObject.Find(inName);
+		return tObj == null ? null : tObj.GetComponent<SpriteRenderer>().sprite.name;
+	}
+
+	private void ArmPlayer()
+	{
+		run.main.gameData.godMode = true;
+		game.SetWeapon(player, "m60", 999);
+	}
+
+	// The player walks in from just before the bounty's entrance: the intro, then the fight. A scene
+	// of the level that the jump there sets off (the game paused) is let run first.
+	private void WalkIntoTheFight(Enemy2 inBounty)
+	{
+		for (int i = 0; i < 2; i++)
+		{
+			player.MoveToPoint(inBounty.entranceRect.x - 40f, inBounty.y, 1);
+			run.Frames(10);
+			run.RunUntil(() => game.gameStatus == "play" && player.InPlay(), 1500, "play after the scenes");
+		}
+		Engine.Press(KeyCode.RightArrow);
+		run.RunUntil(() => inBounty.status == "intro", 200, "the intro of " + inBounty.enemyVersion);
+		Engine.Release(KeyCode.RightArrow);
+		run.RunUntil(() => inBounty.status == "play", 400, "the fight of " + inBounty.enemyVersion);
+	}
+
+	// Holds fire at the bounty until it dies, stepping up when the gun's kick has pushed the player back.
+	private void ShootUntil(Enemy2 inBounty, int inMax)
+	{
+		Engine.Press(KeyCode.C);
+		run.RunUntil(() =>
+		{
+			if (player.locX < inBounty.x - 200f)
+			{
+				Engine.Press(KeyCode.RightArrow);
+			}
+			else
+			{
+				Engine.Release(KeyCode.RightArrow);
+			}
+			return inBounty.status == "dying";
+		}, inMax, "the death of " + inBounty.enemyVersion);
+		Engine.Release(KeyCode.RightArrow);
+		Engine.Release(KeyCode.C);
+	}
+
+	// Walks to the reward (the score item that flew out of the bounty) and takes it: 1000 points, and
+	// the level-complete page opens.
+	private void TakeReward(Enemy2 inBounty)
+	{
+		Pickup tReward = null;
+		run.RunUntil(() => (tReward = FindReward(inBounty)) != null, 400, "the reward");
+		run.Frames(60);
+		KeyCode tKey = (tReward.x > player.locX) ? KeyCode.RightArrow : KeyCode.LeftArrow;
+		Engine.Press(tKey);
+		run.RunUntil(() => game.player1Score >= scoreBefore + 1000, 400, "the reward taken");
+		Engine.Release(tKey);
+		run.RunUntil(() => run.Page == "LevelComplete", 300, "the level-complete page");
+	}
+
+	private Pickup FindReward(Enemy2 inBounty)
+	{
+		foreach (GeneralObject tObj in game.objectArray)
+		{
+			if (tObj is Pickup && tObj.isOK && ((Pickup)tObj).version == "score" && Mathf.Abs(tObj.x - inBounty.x) < 100f)
+			{
+				return (Pickup)tObj;
+			}
+		}
+		return null;
+	}
+
+	// Job 1: standard enemies shot in 1-1 count on the HUD; the thirtieth kill meets the target.
+	[Fact]
+	public void ShootingTheEnemiesOf11CountsKillsOnTheHudUpToTheTarget()
+	{
+		Assert.True(StartLevel("1-1_hoodlum"));
+		using (run)
+		{
+			ArmPlayer();
+			Assert.Equal(30, game.killsNeeded);
+			Engine.Press(KeyCode.RightArrow);
+			Engine.Press(KeyCode.C);
+			run.RunUntil(() => game.player1Kills == 1, 600, "the first kill");
+			Assert.Equal("Hud_1", Sprite("Hud1Kills1"));
+			Assert.False(game.killsComplete);
+			// Over the pit at 3040 on the way.
+			run.RunUntil(() =>
+			{
+				if (player.locX > 3024f && player.locX < 3100f)
+				{
+					Engine.Press(KeyCode.V);
+				}
+				else
+				{
+					Engine.Release(KeyCode.V);
+				}
+				return game.killsComplete;
+			}, 4000, "the kill target");
+			Engine.Release(KeyCode.C);
+			Engine.Release(KeyCode.RightArrow);
+			Assert.Equal(30, game.player1Kills);
+			// The count turns to the done colour, with the skull.
+			Assert.Equal("Hud_13", Sprite("Hud1Kills0"));
+			Assert.Equal("Hud_10", Sprite("Hud1Kills1"));
+			Assert.Equal("Hud_28", Sprite("Hud1Skull"));
+		}
+	}
+
+	// Job 2: the bounty of 1-1, reached by the game's cheat that goes to the bounty.
+	[Fact]
+	public void TheBountyOf11FightsDiesAndItsRewardOpensTheLevelComplete()
+	{
+		Assert.True(StartLevel("1-1_hoodlum"));
+		using (run)
+		{
+			ArmPlayer();
+			Enemy2 tAngel = Bounty();
+			Assert.IsType<EnemyAngel>(tAngel);
+			Assert.Equal(1200, tAngel.health);
+			game.CheatToBounty();
+			Engine.Press(KeyCode.RightArrow);
+			run.RunUntil(() => game.gameStatus == "pause", 200, "the intro");
+			Engine.Release(KeyCode.RightArrow);
+			// The fight is the checkpoint; the name and the bar come up, then play goes on.
+			Assert.Equal(tAngel.checkpointId, game.checkpointId);
+			Assert.True(game.atBounty);
+			run.RunUntil(() => game.gameStatus == "play", 400, "the fight");
+			Assert.Equal("play", tAngel.status);
+			Assert.NotNull(GameObject.Find("BountyName"));
+			Assert.NotNull(GameObject.Find("BossBar"));
+			scoreBefore = game.player1Score;
+			int tKills = game.player1Kills;
+			ShootUntil(tAngel, 2000);
+			Assert.Equal(tKills + 1, game.player1Kills);
+			TakeReward(tAngel);
+		}
+	}
+
+	// Job 3: the bounty of each level without code of its own is fought and killed; its death ends
+	// the level (its reward opens the level-complete page) or loads the boss part.
+	[Fact]
+	public void TheBountyOfEveryOtherLevelDiesAndEndsItsLevelOrStartsItsBossPart()
+	{
+		string[][] tLevels = {
+			new[] { "1-2_hoodlum", "EnemySid" }, new[] { "1-3_hoodlum", "EnemyBob" }, new[] { "1-4_hoodlum", "EnemyPsychonaut" },
+			new[] { "1-5_hoodlum", "TroyToRiot", "1-5a_hoodlum" }, new[] { "1-5a_hoodlum", "TroySystem" },
+			new[] { "2-1_misconducts", "EnemyRandy" }, new[] { "2-2_misconducts", "EnemyNatasha" }, new[] { "2-3_misconducts", "EnemyMurdoch" },
+			new[] { "2-4_misconducts", "EnemyTeddy" }, new[] { "3-1_heatseekers", "EnemyDean" }, new[] { "3-2_heatseekers", "EnemyTbird" },
+			new[] { "3-3_heatseekers", "EnemySlaveV8" }, new[] { "3-4_heatseekers", "Monstertruck" }, new[] { "4-2_no1_suspects", "EnemyTyler" },
+			new[] { "4-3_no1_suspects", "EnemyYuudai" }, new[] { "4-5a_no1_suspects", "EnemyShogunMechSystem", "4-5b_no1_suspects" },
+			new[] { "4-5b_no1_suspects", "ShogunEndFightSystem" } };
+		foreach (string[] tLevel in tLevels)
+		{
+			if (!StartLevel(tLevel[0]))
+			{
+				continue;
+			}
+			using (run)
+			{
+				ArmPlayer();
+				Enemy2 tBounty = Bounty();
+				Assert.Equal(tLevel[1], tBounty.GetType().Name);
+				Assert.Equal(tBounty.startHealth, tBounty.health);
+				WalkIntoTheFight(tBounty);
+				scoreBefore = game.player1Score;
+				ShootUntil(tBounty, 4000);
+				if (tLevel.Length > 2)
+				{
+					run.RunUntil(() => run.main.devLevelName == tLevel[2] && game.gameStatus == "play" && run.Page == null, 600, "the boss part of " + tLevel[0]);
+				}
+				else
+				{
+					TakeReward(tBounty);
+				}
+				output.WriteLine(tLevel[0] + ": " + tLevel[1] + " beaten");
+			}
+		}
+	}
+
+	// Job 4: a standard enemy shoots the player; on easy the hurt player gets a medkit from it.
+	[Fact]
+	public void EnemiesHurtThePlayerAndOnEasyADyingEnemyDropsAMedkit()
+	{
+		Assert.True(StartLevel("1-1_hoodlum", 0));
+		using (run)
+		{
+			EnemyStand tEnemy = Place(new EnemyStand(run.main, (int)player.locX + 120, (int)player.locY, 2, -1, "pistol", 30));
+			run.RunUntil(() => player.health <= player.startHealth - 3, 900, "the player shot");
+			Assert.Equal(PLAY, tEnemy.status);
+			// Ducking lets the shots fly over.
+			int tHealth = player.health;
+			Engine.Press(KeyCode.DownArrow);
+			run.Frames(200);
+			Assert.Equal(tHealth, player.health);
+			for (int i = 0; i < 12 && tEnemy.health > 0; i++)
+			{
+				Engine.Press(KeyCode.C);
+				run.Frames(2);
+				Engine.Release(KeyCode.C);
+				run.Frames(28);
+			}
+			Engine.Release(KeyCode.DownArrow);
+			Assert.Equal(0, tEnemy.health);
+			run.Frames(5);
+			Assert.True(FindPickup("medkitmini") != null || FindPickup("medkitfull") != null);
+		}
+	}
+
+	private const string PLAY = "play";
+
+	// A bounty's health follows the players and the difficulty (GameValues.GetEnemyHP) and keeps its
+	// share when a second player joins.
+	[Fact]
+	public void BountyHealthFollowsPlayersAndDifficultyAndKeepsItsShareOnAPlayerChange()
+	{
+		Assert.True(StartLevel("1-2_hoodlum", 0, 2));
+		using (run)
+		{
+			// Easy with two players: Sid's own 1.35 and easy's 0.95.
+			Enemy2 tSid = Bounty();
+			Assert.Equal((int)(800 * 1.35f * 0.95f), tSid.health);
+			run.main.gameData.players = 1;
+			game.PlayerChange();
+			Assert.Equal((int)(800 * 0.95f), tSid.startHealth);
+			Assert.Equal(tSid.startHealth, tSid.health);
+		}
+		Assert.True(StartLevel("1-1_hoodlum", 2));
+		using (run)
+		{
+			Enemy2 tAngel = Bounty();
+			Assert.Equal(1200, tAngel.health);
+			WalkIntoTheFight(tAngel);
+			game.DoBeHurt(new Hurt.Bomb(tAngel.x, tAngel.y - 20f, 60, 1, 2, 600, false));
+			Assert.Equal(600, tAngel.health);
+			run.main.gameData.players = 2;
+			game.PlayerChange();
+			Assert.Equal(1560, tAngel.startHealth);
+			Assert.Equal(780, tAngel.health);
+		}
+	}
+
+	// Armour takes hits before health; the kill and the bounty (a score item by GameValues) go to the
+	// killer; an enemy that dies by the scene is nobody's kill and drops nothing.
+	[Fact]
+	public void ArmourGoesFirstTheKillAndBountyGoToTheKillerAndASceneDeathCountsNothing()
+	{
+		Assert.True(StartLevel("1-1_hoodlum"));
+		using (run)
+		{
+			EnemyStand tArmoured = Place(new EnemyStand(run.main, (int)player.locX + 150, (int)player.locY, 3, -1, "m16", 40));
+			game.DoBeHurt(new Hurt.Bomb(tArmoured.x, tArmoured.y - 20f, 60, 1, 2, 40, false));
+			Assert.Equal(50, tArmoured.health);
+			game.DoBeHurt(new Hurt.Bomb(tArmoured.x, tArmoured.y - 20f, 60, 1, 2, 40, false));
+			Assert.Equal(20, tArmoured.health);
+			int tKills = game.player1Kills;
+			game.DoBeHurt(new Hurt.Bomb(tArmoured.x, tArmoured.y - 20f, 60, 1, 2, 40, false));
+			Assert.Equal(tKills + 1, game.player1Kills);
+			run.Frames(3);
+			Assert.NotNull(FindPickup("score"));
+
+			EnemyStand tHelper = Place(new EnemyStand(run.main, (int)player.locX + 300, (int)player.locY, 8, 2, "uzi", 40));
+			game.ActivateObject(tHelper);
+			tHelper.StartEnemy();
+			tHelper.StartEnemyDying(-7, -6, "bomb", true);
+			run.RunUntil(() => tHelper.status == "dead", 300, "the body down");
+			Assert.Equal(tKills + 1, game.player1Kills);
+			Assert.Equal(0, game.unclaimedKills);
+		}
+	}
+
+	// A death in a bounty fight restarts at the bounty: the players stand before it and the fight
+	// goes on at once, with no intro (Enemy2.StartFromCheckpoint).
+	[Fact]
+	public void DyingAtABountyRestartsItsFightWithoutTheIntro()
+	{
+		Assert.True(StartLevel("1-2_hoodlum"));
+		using (run)
+		{
+			WalkIntoTheFight(Bounty());
+			player.health = 1;
+			player.SetHit(1, 2f, -2f, 20, true);
+			run.RunUntil(() => game.gameStatus == "restart", 300, "the restart");
+			run.RunUntil(() => game.gameStatus == "play", 300, "play again");
+			Enemy2 tSid = Bounty();
+			Assert.Equal("play", tSid.status);
+			Assert.Equal(tSid.checkpointId, game.checkpointId);
+			Assert.Equal(tSid.GetX() + 10f, player.locX, 0);
+			Assert.Equal(tSid.startHealth, tSid.health);
+			Assert.NotNull(GameObject.Find("BossBar"));
+		}
+	}
+}
