@@ -493,6 +493,7 @@ public class Enemy2 : Hurtable
 	// its reward; other enemies lie dead.
 	protected virtual void DoDying()
 	{
+		CheckHitFlash();
 		UpdateAnim();
 		if (isBoss)
 		{

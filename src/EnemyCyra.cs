@@ -49,6 +49,8 @@ public class EnemyCyra : Enemy2
 		SetCanBeHurt(false);
 		SetAnim("summon", true);
 		snake = new EnemyCyraSnake(main, this);
+		// It has no health of its own (its hits are hers) but takes hits only while it has some.
+		snake.health = 1;
 		snake.StartSnakeSound();
 	}
 

@@ -4051,11 +4051,6 @@ public class Game : MonoBehaviour
                     }
                 }
 			}
-            // The level's bullets hurt the players they pass (from last step's place to this one);
-            // ducking and cover dodge them.
-            if (!tKill && tObj.owner == null && tObj.damage > 0 && CheckHitPlayers(Mathf.Min(tObj.x, tObj.x - tObj.speedX) - 9, Mathf.Max(tObj.x, tObj.x - tObj.speedX) + 9, tObj.y, tObj.y + 36, tObj.direction, 2, 0, tObj.damage, true, true)) {
-                tKill = tObj.bulletVer != 19;
-            }
             tObj.UpdatePos();
 
             if (tObj.time > tObj.maxTime || tKill == true) {

@@ -4,7 +4,8 @@ using UnityEngine;
 // platforms with duck held), duck, slide (duck while running), dash, take cover (up at a hide spot
 // beside a crate), conveyors and water; fall and scream tiles kill. Shoot and Throw take the fire
 // keys (Shoot fires the weapon through Game.GoBullets and Shoot.GoShoot), SetHit and CheckBeHurt
-// take damage. locX, locY is the point between the feet, y pointing down; tiles are 16 units.
+// take damage, CheckShot polls the level's bullets. locX, locY is the point between the feet, y
+// pointing down; tiles are 16 units.
 // gameStatus: "play", "pause", "explosion" (blown through the air), "getbackup", "dead".
 public class Player
 {
@@ -310,6 +311,7 @@ public class Player
 		objectGround = false;
 		game.CheckMoveObjects(tempX, tempY, locX, locY, this);
 		CheckTiles();
+		CheckShot();
 		UpdateCamera();
 		AnimPlayer();
 	}
@@ -416,6 +418,28 @@ public class Player
 		hideVal = 0;
 		animCurrent = "stand";
 		game.checkCoverLocZ(playerNr);
+	}
+
+	// The level's bullets (group 3 of Game.CheckGotShot) hurt the player they reach. The box is the
+	// body, 18 wide and 36 tall (CheckGotShot adds the bullet's travel of one step); ducking, sliding
+	// and reviving lower its top to the feet, and cover and the blink after a hit let shots pass.
+	private void CheckShot()
+	{
+		if (game.gameStatus != "play" || flashing > 0 || PlayerInCover())
+		{
+			return;
+		}
+		float tTop = (IsDucking() || IsSliding() || IsReviving()) ? locY - 4f : locY - 36f;
+		int[] tShot = game.CheckGotShot(3, locX - 9f, locX + 9f, tTop, locY, false);
+		if (tShot == null || tShot[0] <= 0)
+		{
+			return;
+		}
+		if (tShot[7] != 19)
+		{
+			game.KillBullet(tShot[4]);
+		}
+		SetHit(tShot[1], 2f, 0f, tShot[0], false);
 	}
 
 	private bool CanDropThrough()

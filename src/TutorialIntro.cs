@@ -13,6 +13,8 @@ public class TutorialIntro : GeneralObject
 	{
 		SetGeneralVars(inMain, 0, 0);
 		keepActive = true;
+		// Holds a checkpoint slot: a bounty restart of 1-1 adds an empty one in its place.
+		game.AddCheckpoint(this);
 	}
 
 	public override void DoFrameEvent()

@@ -10,6 +10,8 @@ public class TutorialJumpDown : GeneralObject
 	public TutorialJumpDown(Main inMain)
 	{
 		SetGeneralVars(inMain, (Left + Right) / 2, 22 * 16);
+		// Holds a checkpoint slot: a bounty restart of 1-1 adds an empty one in its place.
+		game.AddCheckpoint(this);
 	}
 
 	public override void DoFrameEvent()

@@ -279,7 +279,7 @@ public class EnemyTests
 		{
 			EnemyStand tEnemy = Place(new EnemyStand(run.main, (int)player.locX + 120, (int)player.locY, 2, -1, "pistol", 30));
 			run.RunUntil(() => player.health <= player.startHealth - 3, 900, "the player shot");
-			Assert.Equal(PLAY, tEnemy.status);
+			Assert.Equal("play", tEnemy.status);
 			// Ducking lets the shots fly over.
 			int tHealth = player.health;
 			Engine.Press(KeyCode.DownArrow);
@@ -298,8 +298,6 @@ public class EnemyTests
 			Assert.True(FindPickup("medkitmini") != null || FindPickup("medkitfull") != null);
 		}
 	}
-
-	private const string PLAY = "play";
 
 	// A bounty's health follows the players and the difficulty (GameValues.GetEnemyHP) and keeps its
 	// share when a second player joins.
@@ -333,7 +331,7 @@ public class EnemyTests
 	}
 
 	// Armour takes hits before health; the kill and the bounty (a score item by GameValues) go to the
-	// killer; an enemy that dies by the scene is nobody's kill and drops nothing.
+	// killer, and on normal no medkit drops; an enemy that dies by a scene is nobody's kill.
 	[Fact]
 	public void ArmourGoesFirstTheKillAndBountyGoToTheKillerAndASceneDeathCountsNothing()
 	{
@@ -350,6 +348,9 @@ public class EnemyTests
 			Assert.Equal(tKills + 1, game.player1Kills);
 			run.Frames(3);
 			Assert.NotNull(FindPickup("score"));
+			// Medkits come from enemies on easy only.
+			Assert.Null(FindPickup("medkitmini"));
+			Assert.Null(FindPickup("medkitfull"));
 
 			EnemyStand tHelper = Place(new EnemyStand(run.main, (int)player.locX + 300, (int)player.locY, 8, 2, "uzi", 40));
 			game.ActivateObject(tHelper);
@@ -362,11 +363,11 @@ public class EnemyTests
 	}
 
 	// A death in a bounty fight restarts at the bounty: the players stand before it and the fight
-	// goes on at once, with no intro (Enemy2.StartFromCheckpoint).
+	// goes on at once, with no intro (Enemy2.StartFromCheckpoint). In 1-1 the tutorial holds the checkpoint slots that a bounty restart fills with empty ones.
 	[Fact]
 	public void DyingAtABountyRestartsItsFightWithoutTheIntro()
 	{
-		Assert.True(StartLevel("1-2_hoodlum"));
+		Assert.True(StartLevel("1-1_hoodlum"));
 		using (run)
 		{
 			WalkIntoTheFight(Bounty());
