@@ -628,9 +628,8 @@ public class EnemySisters : GeneralObject {
 
     voiceSource = inSource;
     PanVoice ();
-    // The cast applies to the length before the multiplication, so the duck time is whole seconds
-    // times 60. For example, a 2.7 s clip ducks for 120 frames.
-    snd.DuckMusic((int)voice.clip.length*60);
+    // The music ducks for the clip's length in frames: a 2.7 s clip ducks for 162 frames.
+    snd.DuckMusic((int)(voice.clip.length*60));
     voice.Play();
   }
 
@@ -663,6 +662,8 @@ public class EnemySisters : GeneralObject {
   public override void StartFromCheckpoint () {
     status = "startPlay"; 
     time = 0;
+    // The players start inside, where the start wall keeps the entrance out of range: wake now.
+    keepActive = true;
     AddStartWall();
     enemySister1.ActivateObject();
     enemySister2.ActivateObject();

@@ -749,9 +749,22 @@ public class Gfx
 		ReGenerateSigns();
 	}
 
+	//The on-screen buttons of a touch device, one frame of "GUI/TouchButtons" each, in the order of
+	//their names; SetButton lights them while pressed.
 	public void AddTouchButtons()
 	{
-		throw new NotImplementedException();
+		string[] tNames = { "right", "left", "jump", "shoot", "action", "throw" };
+		Sprite[] tFrames = Resources.LoadAll<Sprite>("GUI/TouchButtons");
+		for (int i = 0; i < tNames.Length && i < tFrames.Length; i++) {
+			if (touchButtons.ContainsKey(tNames[i])) {
+				continue;
+			}
+			GameObject tButton = MakeMenuObject("Touch_" + tNames[i], null, 0, 0, main.go.transform, "GUI", 900);
+			SpriteRenderer r = tButton.GetComponent<SpriteRenderer>();
+			r.sprite = tFrames[i];
+			SetAlpha(r, 0.5f);
+			touchButtons[tNames[i]] = r;
+		}
 	}
 
 	//Bullets and pickups are pooled: Get hands out a free one (or makes one), Return takes it back.

@@ -121,7 +121,6 @@ namespace Rewired
 			this.axesNow = new float[axisNames.Length];
 		}
 
-		public int axisCount { get { return this.axisNames.Length; } }
 
 		public float GetAxis(int index)
 		{
@@ -152,7 +151,6 @@ namespace Rewired
 		{
 		}
 
-		public int vibrationMotorCount { get { return this.vibration.Levels.Count; } }
 
 		internal readonly StandIn.Vibration vibration = new StandIn.Vibration();
 	}

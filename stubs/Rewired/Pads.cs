@@ -113,7 +113,6 @@ namespace Rewired.StandIn
 		private readonly float[] durations = new float[2];
 
 		public IList<float> Levels { get { return Array.AsReadOnly(this.levels); } }
-		public IList<float> Durations { get { return Array.AsReadOnly(this.durations); } }
 
 		/// <summary>How many SetVibration calls reached this pad or player.</summary>
 		public int Calls { get; private set; }

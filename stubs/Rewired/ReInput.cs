@@ -44,7 +44,6 @@ namespace Rewired
 			{
 			}
 
-			public int playerCount { get { return allPlayers.Length; } }
 
 			/// <summary>The player with this id, or null when there is none.</summary>
 			public Player GetPlayer(int playerId)

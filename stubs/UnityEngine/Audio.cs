@@ -10,8 +10,6 @@ namespace UnityEngine
         internal AudioClip(string name, float seconds) { this.name = name; length = Math.Max(0f, seconds); }
         public float length { get; }
         public int frequency { get { return 44100; } }
-        public int channels { get { return 2; } }
-        public int samples { get { return (int)Math.Round(length * frequency); } }
     }
 
     public class AudioListener : Behaviour

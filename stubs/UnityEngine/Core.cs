@@ -421,7 +421,6 @@ namespace UnityEngine
         public float orthographicSize { get; set; } = 5f;
         public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
         public float depth { get; set; }
-        public float aspect { get { return Screen.height == 0 ? 1f : (float)Screen.width / Screen.height; } }
         public static Camera main
         {
             get
@@ -450,12 +449,9 @@ namespace UnityEngine
         internal static double timeD, unscaledD;
         internal const float FrameSeconds = 1f / 60f;
         public static float time { get { return (float)timeD; } }
-        public static float unscaledTime { get { return (float)unscaledD; } }
-        public static float realtimeSinceStartup { get { return (float)unscaledD; } }
         public static float timeScale { get; set; } = 1f;
         public static float deltaTime { get { return FrameSeconds * timeScale; } }
         public static float unscaledDeltaTime { get { return FrameSeconds; } }
-        public static float smoothDeltaTime { get { return deltaTime; } }
         public static int frameCount { get; internal set; }
         internal static void Reset() { timeD = 0; unscaledD = 0; timeScale = 1f; frameCount = 0; }
     }

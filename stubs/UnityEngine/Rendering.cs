@@ -135,7 +135,6 @@ namespace UnityEngine
         public bool enabled { get; set; } = true;
         public string sortingLayerName { get; set; } = "Default";
         public int sortingOrder { get; set; }
-        public bool isVisible { get { return enabled && gameObject != null && gameObject.activeInHierarchy; } }
         // Each renderer gets its own instance on first read, as the engine does.
         public Material material { get { return own ?? (own = new Material(sharedMaterial)); } set { own = value; } }
         public Material sharedMaterial { get { return own ?? shared ?? (shared = new Material()); } set { own = value; } }

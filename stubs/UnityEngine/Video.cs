@@ -28,7 +28,6 @@ namespace UnityEngine.Video
         public VideoAspectRatio aspectRatio { get; set; } = VideoAspectRatio.FitHorizontally;
         public VideoAudioOutputMode audioOutputMode { get; set; } = VideoAudioOutputMode.Direct;
         public bool isPlaying { get { return playing; } }
-        public bool isPaused { get { return paused; } }
         public double time { get { return mTime; } set { mTime = Math.Max(0, value); } }
         public double length { get { return mLength; } }
 

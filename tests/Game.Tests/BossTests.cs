@@ -3,19 +3,18 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
-using Xunit.Abstractions;
 
+// The bosses with their own fight: the Unholy goalie (2-5 lift, 2-5a), Ringo's road rage (3-5 end,
+// 3-5a), the sisters (4-1) and Cyra with her snake (4-4). Levels start as the map starts them
+// (MainMenu.StartLoadLevel, Mamba, normal); the player is put where the developer menu's "to
+// bounty" (Game.CheatToBounty) or the lift's street puts him and plays with the keyboard: arrows,
+// C shoots (the m60 is handed over and god mode keeps him up in the long fights).
 public class BossTests
 {
-	private readonly ITestOutputHelper output;
 	private GameRun run;
 	private Game game;
 	private Player player;
-
-	public BossTests(ITestOutputHelper inOutput)
-	{
-		output = inOutput;
-	}
+	private int scoreBefore;
 
 	private void StartLevel(string inLevel)
 	{
@@ -25,9 +24,20 @@ public class BossTests
 		tData.player1Character = Character.Mamba;
 		tData.Difficulty = 1;
 		run.main.mainMenu.StartLoadLevel(inLevel);
-		run.RunUntil(() => run.Page == null && run.main.game != null && run.main.game.gameStatus == "play", 900, "play");
+		WaitForPlay(inLevel);
+	}
+
+	private void WaitForPlay(string inLevel, int inMax = 900)
+	{
+		run.RunUntil(() => run.Page == null && run.main.devLevelName == inLevel && run.main.game.gameStatus == "play", inMax, "play in " + inLevel);
 		game = run.main.game;
 		player = game.player;
+	}
+
+	private void Arm()
+	{
+		run.main.gameData.godMode = true;
+		game.SetWeapon(player, "m60", 999);
 	}
 
 	private T Find<T>() where T : GeneralObject
@@ -36,7 +46,7 @@ public class BossTests
 		{
 			foreach (GeneralObject tObj in tObjects)
 			{
-				if (tObj is T)
+				if (tObj is T && tObj.isOK)
 				{
 					return (T)tObj;
 				}
@@ -45,86 +55,294 @@ public class BossTests
 		return null;
 	}
 
-	private string Describe()
+	// The game's sound source playing the clip inName, if any.
+	private AudioSource Sound(string inName)
 	{
-		UnholySystem u = Find<UnholySystem>();
-		if (u != null && u.unholyGoalie != null) return "mt" + run.main.snd.GetMusicTime() + " intro " + (u.intro != null) + " goalie " + u.unholyGoalie.health + "/" + u.unholyGoalie.startHealth + " " + u.unholyGoalie.status + "/" + u.unholyGoalie.playStatus + " @" + u.unholyGoalie.x + "," + u.unholyGoalie.y;
-		RingoSystem r = Find<RingoSystem>();
-		if (r != null && r.ringoRoadRage != null) return "ringo " + r.ringoRoadRage.health + "/" + r.ringoRoadRage.startHealth + " " + r.ringoRoadRage.status + "/" + r.ringoRoadRage.playStatus + " @" + r.ringoRoadRage.x;
-		EnemySisters s = Find<EnemySisters>();
-		if (s != null) return "sisters " + s.health + "/" + s.startHealth + " " + s.status + " " + s.time + " @" + s.x + "," + s.y;
-		EnemyCyra c = Find<EnemyCyra>();
-		if (c != null) return "cyra " + c.health + "/" + c.startHealth + " " + c.status + " @" + c.x + "," + c.y;
-		return "";
+		foreach (AudioSource tSource in run.main.go.GetComponents<AudioSource>())
+		{
+			if (tSource.isPlaying && tSource.clip != null && tSource.clip.name == inName)
+			{
+				return tSource;
+			}
+		}
+		return null;
 	}
 
-	// The player turns to the boss (a tap towards it) to shoot it.
-	private void Face()
+	private void ReleaseKeys()
 	{
-		float tX = TargetX();
-		if (float.IsNaN(tX)) tX = player.locX + 1000f;
-		int tDir = (tX < player.locX) ? -1 : 1;
-		KeyCode tKey = tDir < 0 ? KeyCode.LeftArrow : KeyCode.RightArrow;
-		Engine.Release(tDir < 0 ? KeyCode.RightArrow : KeyCode.LeftArrow);
-		if (Mathf.Abs(tX - player.locX) > 140f)
+		Engine.Release(KeyCode.C);
+		Engine.Release(KeyCode.LeftArrow);
+		Engine.Release(KeyCode.RightArrow);
+	}
+
+	// Shoots at the boss at inTargetX() until inDone: walks up to it and turns to it. Every 100 frames
+	// the keys go up for a frame, as cutscenes drop the keys held through them.
+	private void Fight(Func<float> inTargetX, Func<bool> inDone, int inMax, string inWhat)
+	{
+		int tFrame = 0;
+		run.RunUntil(() =>
 		{
-			if (!Input.GetKey(tKey)) Engine.Press(tKey);
+			tFrame++;
+			if (tFrame % 100 == 0)
+			{
+				ReleaseKeys();
+			}
+			else if (tFrame % 10 == 1)
+			{
+				Engine.Press(KeyCode.C);
+				Face(inTargetX());
+			}
+			return inDone();
+		}, inMax, inWhat);
+		ReleaseKeys();
+	}
+
+	// Walks right, shooting the crates in the way, until inDone (the keys are pressed again now and
+	// then: the level's start and cutscenes drop the keys held through them).
+	private void WalkRight(Func<bool> inDone, int inMax, string inWhat)
+	{
+		int tFrame = 0;
+		run.RunUntil(() =>
+		{
+			tFrame++;
+			if (tFrame % 60 == 0)
+			{
+				ReleaseKeys();
+			}
+			else if (tFrame % 60 == 1)
+			{
+				Engine.Press(KeyCode.RightArrow);
+				Engine.Press(KeyCode.C);
+			}
+			return inDone();
+		}, inMax, inWhat);
+		ReleaseKeys();
+	}
+
+	private void Face(float inX)
+	{
+		int tDir = (inX < player.locX) ? -1 : 1;
+		KeyCode tKey = (tDir < 0) ? KeyCode.LeftArrow : KeyCode.RightArrow;
+		Engine.Release((tDir < 0) ? KeyCode.RightArrow : KeyCode.LeftArrow);
+		if (Mathf.Abs(inX - player.locX) > 140f)
+		{
+			Engine.Press(tKey);
 		}
 		else
 		{
 			Engine.Release(tKey);
-			if (tDir != player.playerDir) Engine.Tap(tKey);
+			if (tDir != player.playerDir)
+			{
+				Engine.Tap(tKey);
+			}
 		}
 	}
 
-	private float TargetX()
+	private Pickup FindReward()
 	{
-		UnholySystem u = Find<UnholySystem>();
-		if (u != null && u.unholyGoalie != null) return u.unholyGoalie.x;
-		RingoSystem r = Find<RingoSystem>();
-		if (r != null && r.ringoRoadRage != null) return r.ringoRoadRage.x;
-		EnemyCyra c = Find<EnemyCyra>();
-		if (c != null) return c.x;
-		EnemySisters s = Find<EnemySisters>();
-		if (s != null && s.status == "play") return s.x;
-		return float.NaN;
+		foreach (GeneralObject tObj in game.objectArray)
+		{
+			if (tObj is Pickup && tObj.isOK && ((Pickup)tObj).version == "score")
+			{
+				return (Pickup)tObj;
+			}
+		}
+		return null;
 	}
 
-	[Fact]
-	public void Scratch()
+	// The bounty's 1000 reward: walked to and taken, the level-complete page opens.
+	private void TakeReward()
 	{
-		var sw = System.Diagnostics.Stopwatch.StartNew();
-		StartLevel(Environment.GetEnvironmentVariable("SCRATCH_LEVEL") ?? "2-5a_misconducts");
+		Pickup tReward = null;
+		run.RunUntil(() => (tReward = FindReward()) != null, 400, "the reward");
+		run.Frames(60);
+		Engine.Press((tReward.x > player.locX) ? KeyCode.RightArrow : KeyCode.LeftArrow);
+		run.RunUntil(() => game.player1Score >= scoreBefore + 1000, 400, "the reward taken");
+		ReleaseKeys();
+		run.RunUntil(() => run.Page == "LevelComplete", 300, "the level-complete page");
+	}
+
+	// 2-5: from the street before the arena the player walks onto the lift; the ride starts the
+	// goalie's speech, and 28 s later the arena (2-5a) loads with the speech going on.
+	private UnholySystem RideTheLift()
+	{
+		StartLevel("2-5_misconducts");
+		Arm();
+		player.MoveToPoint(2300f, 960f, 1);
+		WalkRight(() => Sound("UnholySpeech") != null, 2000, "the ride");
+		Assert.False(game.okMove);
+		float tY = player.locY;
+		run.Frames(300);
+		Assert.True(player.locY < tY - 100f);
+		WaitForPlay("2-5a_misconducts", 2400);
+		Assert.True(run.main.snd.GetMusicTime() > 25f);
+		return Find<UnholySystem>();
+	}
+
+	// Job 1: the lift, the goalie's intro watched to its end; the fight starts at his checkpoint.
+	[Fact]
+	public void TheLiftOf25TakesThePlayerToTheGoalieWhoseIntroPlaysOverHisSpeech()
+	{
+		UnholySystem tSystem = RideTheLift();
 		using (run)
 		{
-			output.WriteLine("loaded " + sw.ElapsedMilliseconds);
-			run.main.gameData.godMode = true;
-			game.SetWeapon(player, "m60", 999);
-			string tGo = Environment.GetEnvironmentVariable("SCRATCH_GO");
-			if (tGo != null)
+			UnholyGoalie tGoalie = tSystem.unholyGoalie;
+			Assert.NotNull(tSystem.intro);
+			Assert.True(game.hud.skipButton.GetEnabled());
+			Assert.False(game.okMove);
+			// The goalie's lines come with the speech, then the intro hands over to the fight.
+			run.RunUntil(() => tGoalie.voice.IsPlaying(), 600, "the goalie's first line");
+			run.RunUntil(() => tSystem.intro == null, 6000, "the end of the intro");
+			Assert.Equal(tGoalie.checkpointId, game.checkpointId);
+			Assert.True(game.okMove);
+			Assert.True(game.timerActive);
+			Assert.NotNull(Sound("UnholyLoop"));
+			Assert.NotNull(Sound("UnholyCrowd"));
+			Assert.Equal("play", tGoalie.status);
+		}
+	}
+
+	// Job 1: the intro skipped; the goalie fights (the crowd retreats, the rage), dies, and his
+	// reward ends the level.
+	[Fact]
+	public void TheGoaliesIntroIsSkippedAndHisDeathEndsTheLevel()
+	{
+		UnholySystem tSystem = RideTheLift();
+		using (run)
+		{
+			UnholyGoalie tGoalie = tSystem.unholyGoalie;
+			run.Frames(60);
+			Engine.Tap(KeyCode.Return);
+			run.RunUntil(() => tSystem.intro == null, 300, "the fight after the skip");
+			Assert.Equal(tGoalie.checkpointId, game.checkpointId);
+			scoreBefore = game.player1Score;
+			bool tRage = false;
+			Fight(() => tGoalie.x, () => (tRage |= tGoalie.status == "torage") && tGoalie.status == "dying", 30000, "the goalie down");
+			// The crowd stops chanting as he falls.
+			run.Frames(2);
+			Assert.Null(Sound("UnholyCrowd"));
+			TakeReward();
+		}
+	}
+
+	// Job 2: the end of 3-5 shows Ringo and fades to his fight (3-5a): the intro, his air strike
+	// hurts, the three stages, his death ends the level.
+	[Fact]
+	public void RingosRoadRageFollows35HisMissilesHurtAndHisDeathEndsTheLevel()
+	{
+		StartLevel("3-5_heatseekers");
+		using (run)
+		{
+			Arm();
+			game.CheatToBounty();
+			WalkRight(() => game.gameStatus == "pause", 600, "Ringo's truck on the highway");
+			Assert.NotNull(GameObject.Find("RingoTruck"));
+			WaitForPlay("3-5a_heatseekers");
+			RingoSystem tSystem = Find<RingoSystem>();
+			RingoRoadRage tRingo = tSystem.ringoRoadRage;
+			Assert.False(game.okMove);
+			run.RunUntil(() => game.okMove, 1200, "the end of the intro");
+			Assert.Equal(tRingo.checkpointId, game.checkpointId);
+			// Behind the players the cart has blown up and walled the road.
+			Assert.True(game.IsLocWall(2584f, 240f));
+			// The air strike: a missile falls on the road by the player (the wind pushes him back to it)
+			// and its blast throws him down, one health off.
+			run.main.gameData.godMode = false;
+			int tHealth = player.health;
+			run.RunUntil(() =>
 			{
-				string[] tP = tGo.Split(',');
-				player.MoveToPoint(float.Parse(tP[0]), float.Parse(tP[1]), 1);
-				run.Frames(5);
-				Engine.Press(KeyCode.RightArrow);
-			}
-			Engine.Press(KeyCode.C);
-			int n = int.Parse(Environment.GetEnvironmentVariable("SCRATCH_N") ?? "40");
-			for (int i = 0; i < n; i++)
-			{
-				Engine.Release(KeyCode.C);
-				Engine.Release(KeyCode.LeftArrow);
-				Engine.Release(KeyCode.RightArrow);
-				run.Frames(1);
-				Engine.Press(KeyCode.C);
-				for (int j = 0; j < 10; j++)
+				if (player.gameStatus == "explosion")
 				{
-					Face();
-					run.Frames(10);
+					return true;
 				}
-				output.WriteLine(i + ": " + game.gameStatus + " ok" + game.okMove + " ps " + player.gameStatus + " R" + Input.GetKey(KeyCode.RightArrow) + " p " + player.locX + "," + player.locY + " h" + player.health + " " + Describe() + " " + run.Page + " " + sw.ElapsedMilliseconds);
-			}
-			foreach (string l in run.log) if (!l.Contains("no clip")) output.WriteLine(l);
+				tHealth = player.health;
+				return false;
+			}, 900, "a missile's blast");
+			Assert.Equal(tHealth - 1, player.health);
+			Arm();
+			scoreBefore = game.player1Score;
+			bool tSawIdles = false;
+			Fight(() => tRingo.x, () => (tSawIdles |= Sound("ChainsawIdle") != null) && tRingo.status == "dying", 30000, "Ringo down");
+			TakeReward();
+		}
+	}
+
+	// Job 3: the sisters' intro, both fight; the first to fall leaves the other raging with the
+	// traps awake, the last one's reward ends the level.
+	[Fact]
+	public void TheSistersIntroTheirFightAndTheLastToFallEndsTheLevel()
+	{
+		StartLevel("4-1_no1_suspects");
+		using (run)
+		{
+			Arm();
+			EnemySisters tSisters = Find<EnemySisters>();
+			game.CheatToBounty();
+			WalkRight(() => tSisters.status == "intro", 300, "the sisters' intro");
+			run.RunUntil(() => tSisters.status == "play", 1200, "the sisters' fight");
+			Assert.Equal(tSisters.checkpointId, game.checkpointId);
+			// Their lines duck the bounty music for as long as they last (a hurt line: 0.8 s).
+			AudioSource tMusic = Sound("BountyLoop");
+			float tFull = 1f;
+			run.RunUntil(() => tMusic.volume == tFull, 600, "the music at full");
+			tSisters.PlayVoice(1, "Sister1Hurt1", 1f, false);
+			run.Frames(40);
+			Assert.Equal(tFull / 2f, tMusic.volume, 3);
+			run.Frames(10);
+			Assert.Equal(tFull, tMusic.volume, 3);
+			scoreBefore = game.player1Score;
+			Fight(() => tSisters.x, () => tSisters.lastSister != null, 20000, "the first sister down");
+			Assert.Equal("play", tSisters.lastSister.status);
+			Fight(() => tSisters.lastSister.x, () => tSisters.lastSister.status != "play", 20000, "the last sister down");
+			Assert.Equal(0, tSisters.health);
+			TakeReward();
+		}
+	}
+
+	// Job 4: Cyra's fight: she calls her snake, shots on it hurt her but cannot finish her; when it
+	// has gone she fights on, and her reward ends the level.
+	[Fact]
+	public void CyraCallsHerSnakeWhoseWoundsAreHersAndHerDeathEndsTheLevel()
+	{
+		StartLevel("4-4_no1_suspects");
+		using (run)
+		{
+			Arm();
+			EnemyCyra tCyra = Find<EnemyCyra>();
+			// On the floor lane of her roof, before her entrance.
+			player.MoveToPoint(tCyra.entranceRect.x - 40f, tCyra.y, 1);
+			WalkRight(() => tCyra.status == "intro", 300, "Cyra's intro");
+			run.RunUntil(() => tCyra.status == "play", 400, "Cyra's fight");
+			scoreBefore = game.player1Score;
+			Fight(() => tCyra.x, () => GameObject.Find("snakehead") != null && GameObject.Find("snakehead").activeSelf, 4000, "the snake");
+			// Shot while the snake runs, she loses health through it only.
+			int tHealth = tCyra.health;
+			Fight(() => tCyra.x, () => tCyra.health < tHealth, 2000, "a shot on the snake");
+			Fight(() => tCyra.x, () => GameObject.Find("snakehead") == null, 6000, "the snake gone");
+			Assert.True(tCyra.health > 0);
+			Fight(() => tCyra.x, () => tCyra.status == "dying", 6000, "Cyra down");
+			TakeReward();
+		}
+	}
+
+	// Job 5: a death in the sisters' fight restarts at their checkpoint, straight into the fight.
+	[Fact]
+	public void DyingInTheSistersFightRestartsAtTheirCheckpointWithoutTheIntro()
+	{
+		StartLevel("4-1_no1_suspects");
+		using (run)
+		{
+			EnemySisters tSisters = Find<EnemySisters>();
+			game.CheatToBounty();
+			WalkRight(() => tSisters.status == "play", 1500, "the sisters' fight");
+			player.health = 1;
+			player.SetHit(1, 1f, -2f, 10, true);
+			run.RunUntil(() => game.gameStatus == "gameover", 300, "the death");
+			run.RunUntil(() => game.gameStatus == "play" && Find<EnemySisters>() != tSisters, 600, "the restart");
+			EnemySisters tAgain = Find<EnemySisters>();
+			Assert.Equal(tAgain.checkpointId, game.checkpointId);
+			run.RunUntil(() => tAgain.status == "play", 120, "the fight again");
+			Assert.InRange(game.player.locX, tAgain.GetX(), tAgain.GetX() + 20f);
 		}
 	}
 }

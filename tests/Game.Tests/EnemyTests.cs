@@ -3,28 +3,19 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
-using Xunit.Abstractions;
 
 // Enemies and bounties: the standard enemies of the level data (EnemyStand), the plain bounty fight
 // of Enemy2 and the bounty of each level. Levels start as the map starts them (MainMenu.StartLoadLevel,
 // Mamba, normal) and are played with the keyboard: arrows, C shoot (the m60 is handed over, and god
-// mode keeps the player up in the long fights). A level that still stops at a class of a later issue
-// is written to the test output and left out.
+// mode keeps the player up in the long fights).
 public class EnemyTests
 {
-	private readonly ITestOutputHelper output;
 	private GameRun run;
 	private Game game;
 	private Player player;
 	private int scoreBefore;
 
-	public EnemyTests(ITestOutputHelper inOutput)
-	{
-		output = inOutput;
-	}
-
-	// False when the level stops at another issue's class (written to the output).
-	private bool StartLevel(string inLevel, int inDifficulty = 1, int inPlayers = 1)
+	private void StartLevel(string inLevel, int inDifficulty = 1, int inPlayers = 1)
 	{
 		run = new GameRun();
 		GameData tData = run.main.gameData;
@@ -32,21 +23,11 @@ public class EnemyTests
 		tData.player1Character = Character.Mamba;
 		tData.player2Character = Character.SawJaw;
 		tData.Difficulty = inDifficulty;
-		try
-		{
-			run.main.mainMenu.StartLoadLevel(inLevel);
-			WaitForPlay();
-		}
-		catch (NotImplementedException e)
-		{
-			output.WriteLine(inLevel + " stops at " + e.TargetSite.DeclaringType.Name + "." + e.TargetSite.Name);
-			run.Dispose();
-			return false;
-		}
+		run.main.mainMenu.StartLoadLevel(inLevel);
+		WaitForPlay();
 		game = run.main.game;
 		player = game.player;
 		run.Frames(5);
-		return true;
 	}
 
 	private void WaitForPlay()
@@ -166,7 +147,7 @@ public class EnemyTests
 	[Fact]
 	public void ShootingTheEnemiesOf11CountsKillsOnTheHudUpToTheTarget()
 	{
-		Assert.True(StartLevel("1-1_hoodlum"));
+		StartLevel("1-1_hoodlum");
 		using (run)
 		{
 			ArmPlayer();
@@ -203,7 +184,7 @@ public class EnemyTests
 	[Fact]
 	public void TheBountyOf11FightsDiesAndItsRewardOpensTheLevelComplete()
 	{
-		Assert.True(StartLevel("1-1_hoodlum"));
+		StartLevel("1-1_hoodlum");
 		using (run)
 		{
 			ArmPlayer();
@@ -244,10 +225,7 @@ public class EnemyTests
 			new[] { "4-5b_no1_suspects", "ShogunEndFightSystem" } };
 		foreach (string[] tLevel in tLevels)
 		{
-			if (!StartLevel(tLevel[0]))
-			{
-				continue;
-			}
+			StartLevel(tLevel[0]);
 			using (run)
 			{
 				ArmPlayer();
@@ -265,7 +243,6 @@ public class EnemyTests
 				{
 					TakeReward(tBounty);
 				}
-				output.WriteLine(tLevel[0] + ": " + tLevel[1] + " beaten");
 			}
 		}
 	}
@@ -274,7 +251,7 @@ public class EnemyTests
 	[Fact]
 	public void EnemiesHurtThePlayerAndOnEasyADyingEnemyDropsAMedkit()
 	{
-		Assert.True(StartLevel("1-1_hoodlum", 0));
+		StartLevel("1-1_hoodlum", 0);
 		using (run)
 		{
 			EnemyStand tEnemy = Place(new EnemyStand(run.main, (int)player.locX + 120, (int)player.locY, 2, -1, "pistol", 30));
@@ -304,7 +281,7 @@ public class EnemyTests
 	[Fact]
 	public void BountyHealthFollowsPlayersAndDifficultyAndKeepsItsShareOnAPlayerChange()
 	{
-		Assert.True(StartLevel("1-2_hoodlum", 0, 2));
+		StartLevel("1-2_hoodlum", 0, 2);
 		using (run)
 		{
 			// Easy with two players: Sid's own 1.35 and easy's 0.95.
@@ -315,7 +292,7 @@ public class EnemyTests
 			Assert.Equal((int)(800 * 0.95f), tSid.startHealth);
 			Assert.Equal(tSid.startHealth, tSid.health);
 		}
-		Assert.True(StartLevel("1-1_hoodlum", 2));
+		StartLevel("1-1_hoodlum", 2);
 		using (run)
 		{
 			Enemy2 tAngel = Bounty();
@@ -335,7 +312,7 @@ public class EnemyTests
 	[Fact]
 	public void ArmourGoesFirstTheKillAndBountyGoToTheKillerAndASceneDeathCountsNothing()
 	{
-		Assert.True(StartLevel("1-1_hoodlum"));
+		StartLevel("1-1_hoodlum");
 		using (run)
 		{
 			EnemyStand tArmoured = Place(new EnemyStand(run.main, (int)player.locX + 150, (int)player.locY, 3, -1, "m16", 40));
@@ -367,7 +344,7 @@ public class EnemyTests
 	[Fact]
 	public void DyingAtABountyRestartsItsFightWithoutTheIntro()
 	{
-		Assert.True(StartLevel("1-1_hoodlum"));
+		StartLevel("1-1_hoodlum");
 		using (run)
 		{
 			WalkIntoTheFight(Bounty());

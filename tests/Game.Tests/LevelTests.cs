@@ -1,14 +1,10 @@
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
-using Xunit.Abstractions;
 
 // Loading and starting levels (LoadLevel, Level and its data, the dev loader, camera and HUD), as
-// the map starts them: MainMenu.StartLoadLevel with one player (Mamba, normal). A level whose set
-// pieces or enemies belong to a class of a later issue that still throws NotImplementedException
-// stops there: that is written to the test output, not failed.
+// the map starts them: MainMenu.StartLoadLevel with one player (Mamba, normal).
 public class LevelTests
 {
 	// Every level that LevelObjects and Game name.
@@ -18,30 +14,6 @@ public class LevelTests
 		"3-1_heatseekers", "3-2_heatseekers", "3-3_heatseekers", "3-4_heatseekers", "3-5_heatseekers", "3-5a_heatseekers",
 		"4-1_no1_suspects", "4-2_no1_suspects", "4-3_no1_suspects", "4-4_no1_suspects", "4-5_no1_suspects", "4-5a_no1_suspects", "4-5b_no1_suspects",
 		"6-1_test", "alpha_test1", "bravo_test1", "charlie_test1", "charlie_test2", "dev_test1" };
-
-	// This issue's classes, and its members of shared ones: they may not throw NotImplementedException.
-	private static readonly string[] Mine = {
-		"LoadLevel", "Level", "DevLoader", "GeneralObject", "StillObjects", "Checkpoint", "CamPoi", "PlayerHud",
-		"ShowMessage", "LevelIntro", "SkipButton", "DevLevelList", "DemoSelect", "SurgeryVehicle", "Main",
-		"PlayObject.FrameEvent", "PlayObject.Kill", "PlayObject.EventCall", "RevivePlayer..ctor", "RevivePlayer.Reset",
-		"Gfx.MoveLevel", "Gfx.MoveMid", "Gfx.MoveBg", "Gfx.GetLevelGfx", "Gfx.GetLevelGfxFrame", "Gfx.GetLevelGfxFrames",
-		"Gfx.GetGameGfx", "Gfx.GetGameGfxFrame", "Gfx.GetEffectFrame", "Gfx.GetEffectFrames", "Gfx.GetEffect2Frames",
-		"Snd.InitGameSound", "Snd.InitCharacterSound", "Snd.GotoLevelMusic", "Snd.ClearMusic", "Snd.FrameEvent",
-		"Snd.SetReverb", "Snd.SetReverbInstant", "Snd.ResetCommentTime", "Snd.StopTrapSound", "Snd.StopJetSound",
-		"Snd.SetMuteEffects", "Snd.StartGameMusicFromAddress",
-		// issue 11: scripted scenes and scenery
-		"TutorialIntro", "CoverTutorial", "TutorialJumpDown", "StashIntro1_2", "DogIntro1_3", "MisconductsIntro",
-		"MisconductsWatchOut", "HeatseekersIntro", "No1Intro", "DroneIntro", "CrabIntro", "ShogunIntro", "AreaIntro",
-		"BackgroundLayer", "Background1_1", "Background1_2", "Background2_1", "Background2_1intro", "Background2_2",
-		"Background3_1", "Background3_2", "Background4_1", "Background4_3", "Background4_Drones", "Clouds", "Thunder",
-		"Plane1_4", "CyraLimo", "CyraBike" };
-
-	private readonly ITestOutputHelper output;
-
-	public LevelTests(ITestOutputHelper inOutput)
-	{
-		output = inOutput;
-	}
 
 	private static GameRun NewRun()
 	{
@@ -56,24 +28,6 @@ public class LevelTests
 	private static void WaitForPlay(GameRun run)
 	{
 		run.RunUntil(() => run.Page == null && run.main.game != null && run.main.game.gameStatus == "play", 900, "play");
-	}
-
-	// Runs inLoad; null when it went through, else the later issue's member that is not written yet.
-	private string Blocked(string inWhat, Action inLoad)
-	{
-		try
-		{
-			inLoad();
-			return null;
-		}
-		catch (NotImplementedException e)
-		{
-			string tType = e.TargetSite.DeclaringType.Name;
-			string tWhere = tType + "." + e.TargetSite.Name;
-			Assert.False(Array.IndexOf(Mine, tType) >= 0 || Array.IndexOf(Mine, tWhere) >= 0, inWhat + ": not written: " + tWhere);
-			output.WriteLine(inWhat + ": blocked by " + tWhere);
-			return tWhere;
-		}
 	}
 
 	private static void AssertAtStart(Game inGame)
@@ -93,10 +47,7 @@ public class LevelTests
 	{
 		using (GameRun run = NewRun())
 		{
-			if (Blocked("1-1", () => { run.main.mainMenu.StartLoadLevel(0, 0); WaitForPlay(run); }) != null)
-			{
-				return;
-			}
+			run.main.mainMenu.StartLoadLevel(0, 0); WaitForPlay(run);
 			Game tGame = run.main.game;
 			Assert.Equal("1-1_hoodlum", run.main.devLevelName);
 			Assert.Contains("LoadLevel", run.pages);
@@ -118,26 +69,18 @@ public class LevelTests
 	[Fact]
 	public void EveryLevelLoadsAndStartsAtItsStart()
 	{
-		List<string> tBlocked = new List<string>();
 		foreach (string tLevel in Levels)
 		{
 			using (GameRun run = NewRun())
 			{
-				if (Blocked(tLevel, () => { run.main.mainMenu.StartLoadLevel(tLevel); WaitForPlay(run); }) != null)
-				{
-					tBlocked.Add(tLevel);
-					continue;
-				}
+				run.main.mainMenu.StartLoadLevel(tLevel);
+				WaitForPlay(run);
 				Assert.Equal(tLevel, run.main.devLevelName);
 				AssertAtStart(run.main.game);
 				// Three seconds of play: the level's scenes and scenery run.
-				if (Blocked(tLevel + " play", () => run.Frames(180)) != null)
-				{
-					tBlocked.Add(tLevel);
-				}
+				run.Frames(180);
 			}
 		}
-		output.WriteLine(tBlocked.Count + " of " + Levels.Length + " levels wait for later issues");
 	}
 
 	[Fact]
@@ -155,10 +98,7 @@ public class LevelTests
 			}
 			run.Tap(KeyCode.RightArrow);
 			run.Tap(KeyCode.RightArrow);
-			if (Blocked("alpha_test1", () => { run.Tap(KeyCode.Return); WaitForPlay(run); }) != null)
-			{
-				return;
-			}
+			run.Tap(KeyCode.Return); WaitForPlay(run);
 			Assert.Equal("alpha_test1", run.main.devLevelName);
 			Assert.Equal(120, run.main.game.level.tileLengthX);
 			AssertAtStart(run.main.game);
@@ -170,10 +110,7 @@ public class LevelTests
 	{
 		using (GameRun run = NewRun())
 		{
-			if (Blocked("1-1", () => { run.main.mainMenu.StartLoadLevel(0, 0); WaitForPlay(run); }) != null)
-			{
-				return;
-			}
+			run.main.mainMenu.StartLoadLevel(0, 0); WaitForPlay(run);
 			Game tGame = run.main.game;
 			Engine.Press(KeyCode.RightArrow);
 			run.Frames(60);
@@ -184,10 +121,7 @@ public class LevelTests
 			run.Choose(4);
 			Assert.Equal("QuestionMenu", run.Page);
 			run.pages.Clear();
-			if (Blocked("1-1 again", () => { run.Choose(0); WaitForPlay(run); }) != null)
-			{
-				return;
-			}
+			run.Choose(0); WaitForPlay(run);
 			Assert.Equal(new[] { null, "LoadLevel", null }, run.pages.ToArray());
 			Assert.Same(tGame, run.main.game);
 			AssertAtStart(tGame);
@@ -199,15 +133,9 @@ public class LevelTests
 	{
 		using (GameRun run = NewRun())
 		{
-			if (Blocked("alpha_test1", () => { run.main.mainMenu.StartLoadLevel("alpha_test1"); WaitForPlay(run); }) != null)
-			{
-				return;
-			}
+			run.main.mainMenu.StartLoadLevel("alpha_test1"); WaitForPlay(run);
 			run.main.gameValues.SetBossVersion("UnholyGoalie");
-			if (Blocked("2-5a", () => { run.main.game.GoToBoss(); WaitForPlay(run); }) != null)
-			{
-				return;
-			}
+			run.main.game.GoToBoss(); WaitForPlay(run);
 			Assert.Equal("2-5a_misconducts", run.main.devLevelName);
 			Assert.True(run.main.gameValues.GetIsBossLevel());
 			Assert.Equal(40, run.main.game.level.tileLengthX);
@@ -219,10 +147,7 @@ public class LevelTests
 	{
 		using (GameRun run = NewRun())
 		{
-			if (Blocked("alpha_test1", () => { run.main.mainMenu.StartLoadLevel("alpha_test1"); WaitForPlay(run); }) != null)
-			{
-				return;
-			}
+			run.main.mainMenu.StartLoadLevel("alpha_test1"); WaitForPlay(run);
 			Game tGame = run.main.game;
 			Assert.Equal(-1, tGame.checkpointId);
 			// alpha_test1's checkpoint stands at x 250, between the start and the first crate.

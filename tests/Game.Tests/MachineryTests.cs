@@ -3,7 +3,6 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
-using Xunit.Abstractions;
 
 // The level machinery (issue 11): triggers, elevators, trains, doors, water, gas, wind, secrets and
 // hidden rooms. The hate trigger runs in its level (4-3); the others are built as LevelObjects builds
@@ -11,13 +10,6 @@ using Xunit.Abstractions;
 // x 700), where the player is put at x 700.
 public class MachineryTests
 {
-	private readonly ITestOutputHelper output;
-
-	public MachineryTests(ITestOutputHelper inOutput)
-	{
-		output = inOutput;
-	}
-
 	private static GameRun StartLevel(string inLevel)
 	{
 		GameRun run = new GameRun();
@@ -217,34 +209,18 @@ public class MachineryTests
 	[Fact]
 	public void EveryLevelBuildsItsMachineryAndPlays()
 	{
-		string[] tMine = { "Trigger", "Elevator", "Train", "DoorAuto", "DoorRight", "GasTrap", "Water", "RainArea", "RainGround",
-			"Wind", "SecretFound", "Traffic", "CarCrush", "Museum", "DukesCars", "BladeRunner", "PsychonautEvent",
-			"HoodlumGonnaPay", "PoliceNpc", "PoliceRobot", "PoliceTruck" };
 		foreach (string tLevel in LevelTestsLevels())
 		{
-			try
+			using (GameRun run = StartLevel(tLevel))
 			{
-				using (GameRun run = StartLevel(tLevel))
+				// Through the whole level, a screen at a time, the player unhurt.
+				Game tGame = run.main.game;
+				run.main.gameData.godMode = true;
+				for (float tX = tGame.level.startX; tX < tGame.level.tileLengthX * 16; tX += 480)
 				{
-					// Through the whole level, a screen at a time, the player unhurt.
-					Game tGame = run.main.game;
-					run.main.gameData.godMode = true;
-					for (float tX = tGame.level.startX; tX < tGame.level.tileLengthX * 16; tX += 480)
-					{
-						tGame.player.MoveToPoint(tX, tGame.level.startY, 1);
-						run.Frames(30);
-					}
+					tGame.player.MoveToPoint(tX, tGame.level.startY, 1);
+					run.Frames(30);
 				}
-			}
-			catch (Exception e)
-			{
-				// Thrown in a later issue's class, not in one of these.
-				foreach (System.Diagnostics.StackFrame tFrame in new System.Diagnostics.StackTrace(e).GetFrames())
-				{
-					Type tType = tFrame.GetMethod().DeclaringType;
-					Assert.False(tType != null && Array.IndexOf(tMine, tType.Name) >= 0, tLevel + ": " + e);
-				}
-				output.WriteLine(tLevel + ": stops at " + e.TargetSite.DeclaringType.Name + " (" + e.GetType().Name + ")");
 			}
 		}
 	}

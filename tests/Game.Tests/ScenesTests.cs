@@ -2,29 +2,13 @@ using System;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
-using Xunit.Abstractions;
 
 // Scripted scenes and scenery, as the levels place them (LevelObjects): the tutorial of 1-1, an
 // area's opening, the backgrounds. Each level starts as the map starts it (MainMenu.StartLoadLevel,
-// Mamba, normal). A level that stops at a class of a later issue (still NotImplementedException)
-// is written to the test output, not failed; the scenes of this file may not be what stops it.
+// Mamba, normal).
 public class ScenesTests
 {
-	private static readonly string[] Mine = {
-		"TutorialIntro", "CoverTutorial", "TutorialJumpDown", "StashIntro1_2", "DogIntro1_3", "MisconductsIntro",
-		"MisconductsWatchOut", "HeatseekersIntro", "No1Intro", "DroneIntro", "CrabIntro", "ShogunIntro", "AreaIntro",
-		"BackgroundLayer", "Background1_1", "Background1_2", "Background2_1", "Background2_1intro", "Background2_2",
-		"Background3_1", "Background3_2", "Background4_1", "Background4_3", "Background4_Drones", "Clouds", "Thunder",
-		"Plane1_4", "CyraLimo", "CyraBike" };
-
-	private readonly ITestOutputHelper output;
-
-	public ScenesTests(ITestOutputHelper inOutput)
-	{
-		output = inOutput;
-	}
-
-	// The level started and in play; null when a later issue's class stops it.
+	// The level started and in play.
 	private GameRun Start(string inLevel)
 	{
 		GameRun run = new GameRun();
@@ -32,19 +16,8 @@ public class ScenesTests
 		tData.players = 1;
 		tData.player1Character = Character.Mamba;
 		tData.Difficulty = 1;
-		try
-		{
-			run.main.mainMenu.StartLoadLevel(inLevel);
-			run.RunUntil(() => run.Page == null && run.main.game != null && (run.main.game.gameStatus == "play" || run.main.game.gameStatus == "pause"), 900, "play");
-		}
-		catch (NotImplementedException e)
-		{
-			string tType = e.TargetSite.DeclaringType.Name;
-			Assert.DoesNotContain(tType, Mine);
-			output.WriteLine(inLevel + ": blocked by " + tType + "." + e.TargetSite.Name);
-			run.Dispose();
-			return null;
-		}
+		run.main.mainMenu.StartLoadLevel(inLevel);
+		run.RunUntil(() => run.Page == null && run.main.game != null && (run.main.game.gameStatus == "play" || run.main.game.gameStatus == "pause"), 900, "play");
 		// Out of the enemies' reach: the scenes are what is watched here.
 		run.main.game.player.noHurt = 100000;
 		return run;
@@ -69,10 +42,6 @@ public class ScenesTests
 	{
 		using (GameRun run = Start("1-1_hoodlum"))
 		{
-			if (run == null)
-			{
-				return;
-			}
 			Game tGame = run.main.game;
 			Player tPlayer = tGame.player;
 			Transform tSkyline = GameObject.Find("Background1_1").transform;
@@ -110,10 +79,6 @@ public class ScenesTests
 	{
 		using (GameRun run = Start("2-1_misconducts"))
 		{
-			if (run == null)
-			{
-				return;
-			}
 			// From the level's left edge a screen ahead and back, paused behind bars.
 			Game tGame = run.main.game;
 			Assert.Equal("pause", tGame.gameStatus);
@@ -142,10 +107,6 @@ public class ScenesTests
 		// 4-2's storm; the sisters of 4-1 stop theirs the same way.
 		using (GameRun run = Start("4-2_no1_suspects"))
 		{
-			if (run == null)
-			{
-				return;
-			}
 			run.RunUntil(() => GameObject.Find("Thunder") != null, 900, "a flash");
 			Assert.True(run.main.game.EventCallPlayObjects("thunderstop"));
 			run.Frames(900);
