@@ -43,18 +43,22 @@ public static class Program
 
 		Engine.Reset();
 		Pads.Reset();
-		Dictionary<int, Joystick> pads = new Dictionary<int, Joystick>();
 		Main main = new GameObject("Main").AddComponent<Main>();
+		// Every pad the script names is plugged in from the start.
+		Dictionary<int, Joystick> pads = new Dictionary<int, Joystick>();
+		foreach (KeyEvent e in events)
+		{
+			if (e.action != null && !pads.ContainsKey(e.pad))
+			{
+				pads[e.pad] = Pads.Plug("Virtual Pad " + e.pad);
+			}
+		}
 		string page = null;
 		string gameStatus = null;
 		for (int frame = 0; frame < frames && !Engine.QuitRequested; frame++)
 		{
 			foreach (KeyEvent e in events)
 			{
-				if (e.action != null && !pads.ContainsKey(e.pad))
-				{
-					pads[e.pad] = Pads.Plug("Virtual Pad " + e.pad);
-				}
 				if (e.frame == frame)
 				{
 					if (e.action != null) Pads.Press(pads[e.pad], e.action); else Engine.Press(e.key);

@@ -13,7 +13,6 @@ public class ActionButton
 	public bool generalOn;
 	public bool interactOn;
 
-	private Main main;
 	private Game game;
 	private Pickup[] pickup = new Pickup[2];
 	private IObjectInteract[] general = new IObjectInteract[2];
@@ -23,8 +22,7 @@ public class ActionButton
 
 	public ActionButton(Main inMain)
 	{
-		main = inMain;
-		game = main.game;
+		game = inMain.game;
 	}
 
 	public void StartLevel()

@@ -1,21 +1,19 @@
 using UnityEngine;
 
-/// <summary>
-/// Scenery far behind a level (Background1_1 and the others): one frame of a sheet under
-/// "LevelObjects/Backgrounds/", drawn behind the level's tiles. It moves with the camera at a part
-/// of its speed (parallax 0.25: a quarter; parallaxY up and down), so it seems far off: its top left
-/// is at anchorX, anchorY in the level while the camera's centre is there, and lags behind as the
-/// camera moves off. inY is taken from the ground where the level starts (negative is up). A
-/// repeated strip is laid side by side across the screen; speedX lets it drift.
-/// </summary>
+// Scenery far behind a level (Background1_1 and the others): one frame of a sheet under
+// "LevelObjects/Backgrounds/", drawn behind the level's tiles. It moves with the camera at a part
+// of its speed (parallax 0.25: a quarter; parallaxY up and down), so it seems far off: its top left
+// is at anchorX, anchorY in the level while the camera's centre is there, and lags behind as the
+// camera moves off. inY is taken from the ground where the level starts (negative is up). A
+// repeated strip is laid side by side across the screen; speedX lets it drift.
 public class BackgroundLayer : PlayObject
 {
 	protected Game game;
 	protected Gfx gfx;
-	protected float anchorX;
 	protected float anchorY;
 	protected float speedX;
 	protected float parallaxY;
+	private float anchorX;
 	private SpriteObject[] parts;
 	private float parallax;
 	private float width;

@@ -1,11 +1,7 @@
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// A flying police car crossing the night sky of 4-4 now and then, high over the players, from
-/// left to right or right to left. It is scenery.
-/// </summary>
+// A flying police car crossing the night sky of 4-4 now and then, high over the players, from
+// left to right or right to left. It is scenery.
 public class BladeRunner : GeneralObject
 {
 	private const float FlySpeed = 4f;

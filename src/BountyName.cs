@@ -7,7 +7,6 @@ public class BountyName
 {
 	private const int FadeFrames = 30;
 
-	private Main main;
 	private Gfx gfx;
 	private GameObject text;
 	private SpriteRenderer textR;
@@ -17,11 +16,10 @@ public class BountyName
 	// inX, inY (the place over the boss) are not used: the name stands on the screen.
 	public BountyName(Main inMain, string inName, int inX, int inY)
 	{
-		main = inMain;
-		gfx = main.gfx;
+		gfx = inMain.gfx;
 		int[] tSize = gfx.GetTextSize(inName);
 		width = tSize[0];
-		text = main.game.hud.MakeHud("bountyname", 0, 0, "BountyName");
+		text = inMain.game.hud.MakeHud("bountyname", 0, 0, "BountyName");
 		textR = text.GetComponent<SpriteRenderer>();
 		textR.sprite = gfx.GetTextSprite(inName, 0, tSize);
 		text.SetActive(false);

@@ -6,7 +6,6 @@ using UnityEngine;
 // and 18 are the green and blue energy shots. owner is the player who fired, null for the level.
 public class Bullet
 {
-	private Main main;
 	private Gfx gfx;
 	private GameObject sprite;
 	private SpriteRenderer renderer;
@@ -37,8 +36,7 @@ public class Bullet
 
 	public Bullet(Main inMain)
 	{
-		main = inMain;
-		gfx = main.gfx;
+		gfx = inMain.gfx;
 		frames = gfx.GetGameGfx("Bullets");
 		sprite = new GameObject("Bullet");
 		renderer = sprite.AddComponent<SpriteRenderer>();

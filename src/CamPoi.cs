@@ -1,15 +1,11 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// Camera points of interest. While the players' centre is inside an entry's rect (for at least
-/// startTime frames) the camera is pushed by its move, in world units; mode "range" scales the push
-/// with the centre's x, from none at x1 to full at x2. The push follows its target by a
-/// duration-th of the gap a frame. alt 1 keeps the push once reached. Writes game.camPoiX (screen
-/// pixels, as camX) and game.camPoiY (world units, as camY).
-/// </summary>
+// Camera points of interest. While the players' centre is inside an entry's rect (for at least
+// startTime frames) the camera is pushed by its move, in world units; mode "range" scales the push
+// with the centre's x, from none at x1 to full at x2. The push follows its target by a
+// duration-th of the gap a frame. alt 1 keeps the push once reached. Writes game.camPoiX (screen
+// pixels, as camX) and game.camPoiY (world units, as camY). The version of Add is not used.
 public class CamPoi
 {
 	private class Poi
@@ -18,7 +14,6 @@ public class CamPoi
 		public string mode;
 		public float moveX;
 		public float moveY;
-		public int version;
 		public int duration;
 		public int startTime;
 		public float x1;
@@ -46,7 +41,6 @@ public class CamPoi
 		tPoi.mode = inMode;
 		tPoi.moveX = inMoveX;
 		tPoi.moveY = inMoveY;
-		tPoi.version = inVersion;
 		tPoi.duration = inDuration;
 		tPoi.startTime = inStartTime;
 		tPoi.x1 = inX1;

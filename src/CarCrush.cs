@@ -1,12 +1,8 @@
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// A car crash on the street of 3-1: when a player first gets past x 1400, a car speeds in from
-/// the right behind the action and crashes ahead of the player with an explosion and a shake; the
-/// wreck stays. It is scenery and hurts no one.
-/// </summary>
+// A car crash on the street of 3-1: when a player first gets past x 1400, a car speeds in from
+// the right behind the action and crashes ahead of the player with an explosion and a shake; the
+// wreck stays. It is scenery and hurts no one.
 public class CarCrush : GeneralObject
 {
 	private const float StartX = 1400f;

@@ -1,13 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// A checkpoint placed by the level data. The first living player to pass it (in its direction)
-/// makes it the restart point, unless a later one is set already; a death then brings the players
-/// back here by the surgery vehicle (Game.MovePlayersToCheckPoint). Items are not kept.
-/// </summary>
+// A checkpoint placed by the level data. The first living player to pass it (in its direction)
+// makes it the restart point, unless a later one is set already; a death then brings the players
+// back here by the surgery vehicle (Game.MovePlayersToCheckPoint). Items are not kept.
 public class Checkpoint : GeneralObject
 {
 	private int id;

@@ -1,11 +1,9 @@
 using UnityEngine;
 
-/// <summary>
-/// A band of clouds below or around the rooftops, drifting left. inKind (1-3) picks the frame of
-/// the sheet, inDark its dark row (the storm of 4-2). The band stays at world y inY (it does not
-/// rise or sink with the camera) and moves sideways at half the camera's speed. inHeights, in
-/// threes: from x, to x, y: the band's y while the camera's centre is in that stretch.
-/// </summary>
+// A band of clouds below or around the rooftops, drifting left. inKind (1-3) picks the frame of
+// the sheet, inDark its dark row (the storm of 4-2). The band stays at world y inY (it does not
+// rise or sink with the camera) and moves sideways at half the camera's speed. inHeights, in
+// threes: from x, to x, y: the band's y while the camera's centre is in that stretch.
 public class Clouds : BackgroundLayer
 {
 	private int[] heights;

@@ -12,7 +12,6 @@ public class ComputerLevelBounty
 	public float camY;
 	public string levelState;
 
-	private Main main;
 	private Gfx gfx;
 	private ComputerMap computerMap;
 
@@ -31,30 +30,29 @@ public class ComputerLevelBounty
 
 	public ComputerLevelBounty(Main inMain, ComputerMap inComputerMap, Transform inParent, int inX, int inY, int inCamX, int inCamY, Sprite[] inPortraits, int inNr)
 	{
-		main = inMain;
-		gfx = main.gfx;
+		gfx = inMain.gfx;
 		computerMap = inComputerMap;
 		camX = inCamX;
 		camY = inCamY;
 
-		int tArea = main.gameData.GetAreaNr();
-		levelState = main.gameData.GetLevelState(tArea, inNr);
+		int tArea = inMain.gameData.GetAreaNr();
+		levelState = inMain.gameData.GetLevelState(tArea, inNr);
 		// After a clear the next stage is already open in the data, but it is shown locked until
 		// ComputerLevel's unlock sequence opens it (SetOpenState).
-		if (main.gameData.GetMapStatus() == "stagecomplete" && inNr == main.gameData.GetLevelNr() + 1) {
+		if (inMain.gameData.GetMapStatus() == "stagecomplete" && inNr == inMain.gameData.GetLevelNr() + 1) {
 			levelState = "locked";
 		}
-		bountyName = main.gameText.bountyName[tArea][inNr];
+		bountyName = inMain.gameText.bountyName[tArea][inNr];
 
 		int tFirst = inNr * 5;
 		photos = gfx.GetSpriteFrames(inPortraits, new int[] { tFirst, tFirst + 1, tFirst + 2, tFirst + 3, tFirst + 4 });
 
 		// The marker is centred on (inX, inY).
-		face = new SpriteObject(main, "bounty", photos[levelState == "killed" ? 4 : 0], inX - 24, inY - 24, inParent, "Menu", 12);
-		shade = new SpriteObject(main, "bountyShade", photos[0], 0, 0, face.GetTransform(), "Menu", 13);
+		face = new SpriteObject(inMain, "bounty", photos[levelState == "killed" ? 4 : 0], inX - 24, inY - 24, inParent, "Menu", 12);
+		shade = new SpriteObject(inMain, "bountyShade", photos[0], 0, 0, face.GetTransform(), "Menu", 13);
 		shade.renderer.color = new Color(0, 0, 0, alpha);
-		icon = new SpriteObject(main, "bountyIcon", null, 36, -6, face.GetTransform(), "Menu", 14);
-		label = new SpriteObject(main, "bountyName", null, 0, 52, face.GetTransform(), "Menu", 14, 1f, 1f, false);
+		icon = new SpriteObject(inMain, "bountyIcon", null, 36, -6, face.GetTransform(), "Menu", 14);
+		label = new SpriteObject(inMain, "bountyName", null, 0, 52, face.GetTransform(), "Menu", 14, 1f, 1f, false);
 		SetIcon();
 
 		animator = new BountyPortraitAnimatior(face, photos, tArea, inNr);
@@ -177,7 +175,6 @@ public class ComputerLevelBounty
 		label = null;
 		animator = null;
 		photos = null;
-		main = null;
 		gfx = null;
 		computerMap = null;
 	}

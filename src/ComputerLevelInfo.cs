@@ -103,9 +103,7 @@ public class ComputerLevelInfo
 		}
 	}
 
-	/// <summary>
-	/// ComputerLevel calls this every frame the key is held, so a turn waits 12 frames for the next.
-	/// </summary>
+	// ComputerLevel turns the page every frame the key is held, so a turn waits 12 frames for the next.
 	private void TurnPage(int inPage)
 	{
 		if (turnTime > 0 || inPage < 0 || inPage >= pageCount) {

@@ -7,7 +7,6 @@ using UnityEngine;
 /// </summary>
 public class ComputerNoise
 {
-	private Main main;
 	private Snd snd;
 
 	private SpriteObject sprite;
@@ -19,15 +18,14 @@ public class ComputerNoise
 
 	public ComputerNoise(Main inMain, ComputerMap inComputerMap)
 	{
-		main = inMain;
-		snd = main.snd;
+		snd = inMain.snd;
 
 		// 80 by 43 pixels at scale 4 covers the 320 by 169 screen, like ComputerFlash.
 		tex = new Texture2D(80, 43, TextureFormat.RGBA32, false);
 		tex.filterMode = FilterMode.Point;
 		pixels = new Color[tex.width * tex.height];
 
-		sprite = new SpriteObject(main, "ComputerNoise", null, 0, 0, inComputerMap.screen.transform, "Menu", 48, 4f, 4f, false);
+		sprite = new SpriteObject(inMain, "ComputerNoise", null, 0, 0, inComputerMap.screen.transform, "Menu", 48, 4f, 4f, false);
 		sprite.renderer.sprite = Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0, 1), 1f);
 	}
 
@@ -73,7 +71,6 @@ public class ComputerNoise
 		sprite = null;
 		tex = null;
 		pixels = null;
-		main = null;
 		snd = null;
 	}
 }

@@ -1,9 +1,7 @@
 using UnityEngine;
 
-/// <summary>
-/// Rolls the credits up the screen, then goes where the callback says ("LogoMenu": the title).
-/// Any key or back ends the roll early.
-/// </summary>
+// Rolls the credits up the screen, then goes where the callback says ("LogoMenu": the title).
+// Any key or back ends the roll early.
 public class Credits : MenuPage
 {
 	private const int LineHeight = 14;
@@ -71,16 +69,11 @@ public class Credits : MenuPage
 
 	private void End()
 	{
-		switch (callback)
+		if (callback != "LogoMenu")
 		{
-		case "LogoMenu":
-			mainMenu.StartLogoMenu(false);
-			break;
-		default:
 			Debug.LogError("Credits: unknown callback " + callback);
-			mainMenu.StartLogoMenu(false);
-			break;
 		}
+		mainMenu.StartLogoMenu(false);
 	}
 
 	public override void Kill()

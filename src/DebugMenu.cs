@@ -1,13 +1,11 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The developer menu (the "developer menu" row of PauseMenu and MapPauseMenu): in a level, jump
-/// to the bounty or the next checkpoint, reload the level, open the old game-over page; anywhere,
-/// switch the players' auto control, pick a level by name (DevLevelList), open the old replay
-/// page, unlock achievements. Developer text, not translated.
+/// The developer menu (the "developer menu" row of PauseMenu and MapPauseMenu, which both leave the
+/// row out): in a level, jump to the bounty or the next checkpoint, reload the level, open the old
+/// game-over page; anywhere, switch the players' auto control, pick a level by name (DevLevelList),
+/// open the old replay page, unlock achievements. Developer text, not translated.
 /// </summary>
 public class DebugMenu : MenuPage
 {

@@ -1,8 +1,3 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 /// <summary>
 /// The demo's level select (the fade callback "DemoSelectStart"): the dev list with only the first
 /// bounty of each area.

@@ -1,14 +1,10 @@
-using System;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// The developer loader: places the objects of the level data (Level.data.objects) after
-/// LevelObjects has added the level's set pieces, a few each step, then marks the level loaded
-/// (levelObjectsLoaded, levelInitiated). Main.StartDevLoader makes one for each load; the loading
-/// page kills it once the level is ready.
-/// </summary>
+// The developer loader: places the objects of the level data (Level.data.objects) after
+// LevelObjects has added the level's set pieces, a few each step, then marks the level loaded
+// (levelObjectsLoaded, levelInitiated). Main.StartDevLoader makes one for each load; the loading
+// page kills it once the level is ready.
 public class DevLoader
 {
 	private const int PerStep = 8;
@@ -50,10 +46,7 @@ public class DevLoader
 			tGame.AddLevelObject(new EnemyStand(main, inObj.x, inObj.y, inObj.ver, inObj.dir, inObj.name, inObj.val));
 			break;
 		case "crate":
-			tGame.AddLevelObject(new Crate(main, inObj.x, inObj.y, inObj.ver, 0, 0, inObj.val));
-			break;
-		case "wall":
-			tGame.AddLevelObject(new DestructableWall(main, inObj.x, inObj.y, (DestructableWall.Version)Enum.Parse(typeof(DestructableWall.Version), inObj.name)));
+			tGame.AddLevelObject(new Crate(main, inObj.x, inObj.y, inObj.ver));
 			break;
 		case "pickup":
 			main.gfx.GetPickupInactive(inObj.name, inObj.x, inObj.y, inObj.ver, "", inObj.val, inObj.dir);

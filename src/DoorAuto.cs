@@ -1,11 +1,7 @@
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// A shut door, 16 wide and 64 high, standing on inY at inX: a wall until the level's event
-/// "doorevent" + inNr (a train's arrival, Train.AddAction) opens it; then it slides up and stays open.
-/// </summary>
+// A shut door, 16 wide and 64 high, standing on inY at inX: a wall until the level's event
+// "doorevent" + inNr (a train's arrival, Train.AddAction) opens it; then it slides up and stays open.
 public class DoorAuto : GeneralObject
 {
 	private const int Height = 64;

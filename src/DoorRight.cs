@@ -1,12 +1,8 @@
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// A shut door standing on inY at inX, inHeight 32-pixel pieces high, drawn on the sorting layer
-/// inLayer: a wall that opens when a player walks into it. The room behind it (SetHiddenArea) is
-/// kept off the camera (Game.AddHiddenAreaX) until the door opens.
-/// </summary>
+// A shut door standing on inY at inX, inHeight 32-pixel pieces high, drawn on the sorting layer
+// inLayer: a wall that opens when a player walks into it. The room behind it (SetHiddenArea) is
+// kept off the camera (Game.AddHiddenAreaX) until the door opens.
 public class DoorRight : GeneralObject
 {
 	private int height;

@@ -1,9 +1,7 @@
 using UnityEngine;
 
-/// <summary>
-/// 4-1: the first drone. When a player gets to x 1766, a drone sweeps in from the right edge of the
-/// screen over the player's head, buzzing, and is gone past the left edge; then it ends.
-/// </summary>
+// 4-1: the first drone. When a player gets to x 1766, a drone sweeps in from the right edge of the
+// screen over the player's head, buzzing, and is gone past the left edge; then it ends.
 public class DroneIntro : GeneralObject
 {
 	private const float Speed = 4f;

@@ -1,11 +1,7 @@
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// Two cars racing past behind the action of 3-3, one after the other, when a player first gets
-/// past x 2400. They are scenery.
-/// </summary>
+// Two cars racing past behind the action of 3-3, one after the other, when a player first gets
+// past x 2400. They are scenery.
 public class DukesCars : GeneralObject
 {
 	private const float StartX = 2400f;

@@ -1,13 +1,9 @@
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// A lift platform (a move object of kind "elevator") between two stops: its top stop y and inRange
-/// below it (or the floor of the shaft). A player standing on it a moment sends it to the other stop; a player waiting at the
-/// other stop calls it over. inWidth is in 32-pixel pieces; inAtBottom starts it at the lower stop;
-/// inAuto keeps it going between the stops by itself.
-/// </summary>
+// A lift platform (a move object of kind "elevator") between two stops: its top stop y and inRange
+// below it (or the floor of the shaft). A player standing on it a moment sends it to the other
+// stop; a player waiting at the other stop calls it over. inWidth is in 32-pixel pieces;
+// inAtBottom starts it at the lower stop; inAuto keeps it going between the stops by itself.
 public class Elevator : GeneralObject
 {
 	private const int Height = 8;
@@ -21,10 +17,6 @@ public class Elevator : GeneralObject
 	private int wait;
 	private bool ridden;
 	private GameObject platform;
-
-	public Elevator()
-	{
-	}
 
 	public void SetVars(Main inMain, int inX, int inY, int inRange, int inWidth, bool inAtBottom, float inSpeed, bool inAuto)
 	{

@@ -57,17 +57,17 @@ public class Enemy2 : Hurtable
 	public string voiceAddress;
 	public float voiceTime;
 
-	protected bool isBoss;
 	protected string hpName;
 	protected string weapon;
 	protected int fireRate = 90;
 	protected int burst = 3;
 	protected float speedY;
-	protected Vector2 playerStart;
 	protected bool noKill;
 	protected string nextBoss;
 	protected int fireTime;
 
+	private bool isBoss;
+	private Vector2 playerStart;
 	private float healthModifier = 1f;
 	private float hurtControl;
 	private float hurtTaken;
@@ -222,7 +222,7 @@ public class Enemy2 : Hurtable
 	}
 
 	// The animation stands still on its last frame (a hold of 1000 or the end marker 902).
-	protected bool IsAnimParked()
+	private bool IsAnimParked()
 	{
 		int[] tAnim;
 		if (animVer == null || !anims.TryGetValue(animVer, out tAnim))
@@ -512,7 +512,7 @@ public class Enemy2 : Hurtable
 
 	// The bounty is beaten: the 1000 reward flies out towards the players; taking it ends the level.
 	// With nextBoss the screen fades and the level's boss part follows (see FrameEvent).
-	protected virtual void BountyDead()
+	private void BountyDead()
 	{
 		if (nextBoss != null)
 		{
@@ -609,14 +609,14 @@ public class Enemy2 : Hurtable
 		}
 	}
 
-	protected bool CanSeePlayer()
+	private bool CanSeePlayer()
 	{
 		return player.InPlay() && Mathf.Abs(player.locY - y) < 70f && Mathf.Abs(player.locX - x) < 360f;
 	}
 
 	// One shot of the weapon at chest height: its power from GameValues, a rocket when below 0.
 	// Shots come in bursts, fireRate steps apart.
-	protected void FireWeapon()
+	private void FireWeapon()
 	{
 		int tPower = gameValues.GetEnemyWeaponPower(weapon);
 		string tName = weapon.Split('_')[0];
@@ -704,7 +704,7 @@ public class Enemy2 : Hurtable
 		return inY;
 	}
 
-	protected virtual void DoWaitEntrance()
+	private void DoWaitEntrance()
 	{
 		enemy.SetActive(true);
 		UpdateAnim();
@@ -718,7 +718,7 @@ public class Enemy2 : Hurtable
 
 	// The cutscene: the game stops for everyone but the bounty, the fight becomes the checkpoint,
 	// "bounty found", the name, the bar filling up and the bounty's line, then the fight.
-	protected virtual void DoIntro()
+	private void DoIntro()
 	{
 		time++;
 		UpdateAnim();
@@ -814,8 +814,7 @@ public class Enemy2 : Hurtable
 
 	public void StartBossContinueHealthbar()
 	{
-		enemyHealthbar.StartBossBar(false);
-		bountyName.SetBossPos(false);
+		StartBossHealthbar(false);
 		bountyName.StartMessageInstant();
 		enemyHealthbar.SetHealth((float)health / startHealth, false);
 	}

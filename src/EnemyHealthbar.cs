@@ -10,7 +10,6 @@ public class EnemyHealthbar
 	public bool armorOn;
 	public float armor;
 
-	private Main main;
 	private Gfx gfx;
 	private Hud hud;
 	private GameObject bg;
@@ -29,9 +28,8 @@ public class EnemyHealthbar
 
 	public EnemyHealthbar(Main inMain, int inX, int inY)
 	{
-		main = inMain;
-		gfx = main.gfx;
-		hud = main.game.hud;
+		gfx = inMain.gfx;
+		hud = inMain.game.hud;
 		x = inX;
 		y = inY;
 	}

@@ -1,12 +1,8 @@
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// A gas vent at inX, inY blowing a jet inLength long down (inDir 1) or up (-1): while it is near
-/// the screen it is quiet for inOffTime steps, then blows for inOnTime, over and over (inDelay steps
-/// ahead). The gas hurts the players inside the jet.
-/// </summary>
+// A gas vent at inX, inY blowing a jet inLength long down (inDir 1) or up (-1): while it is near
+// the screen it is quiet for inOffTime steps, then blows for inOnTime, over and over (inDelay steps
+// ahead). The gas hurts the players inside the jet.
 public class GasTrap : GeneralObject
 {
 	private const int JetWidth = 24;

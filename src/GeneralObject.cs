@@ -1,14 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// A level object. Game keeps it in the idle list until it comes into screen range (IdleEvent
-/// activates it), then in the active list, where FrameEvent runs DoFrameEvent each step until it
-/// leaves the range again (back to the idle list, unless keepInactive is off) or isOK is false.
-/// keepActive objects never leave the active list.
-/// </summary>
+// A level object. Game keeps it in the idle list until it comes into screen range (IdleEvent
+// activates it), then in the active list, where FrameEvent runs DoFrameEvent each step until it
+// leaves the range again (back to the idle list, unless keepInactive is off) or isOK is false.
+// keepActive objects never leave the active list.
 public class GeneralObject
 {
 	public bool appear;

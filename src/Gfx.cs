@@ -52,7 +52,7 @@ public class Gfx
 	private Material whiteMaterial;
 	private Material hitMaterial;
 	private Material pickupMaterial;
-	private List<string> missing = new List<string>();	//Sheets already reported missing
+	private HashSet<string> missing = new HashSet<string>();	//Sheets already reported missing
 	private Dictionary<string, Sprite[]> levelGfx = new Dictionary<string, Sprite[]>();	//Level and game sheets by path
 
 	//A font size: the glyphs by character, each with the sheet it is cut from.
@@ -95,11 +95,9 @@ public class Gfx
 		resetVector = Vector3.one;
 		controllerButtonsVersion = "ButtonsUnknown";
 
-		if (main.cam != null) {
-			main.cam.orthographic = true;
-			main.cam.orthographicSize = screenHeight / 2f;
-			main.cam.transform.position = new Vector3(screenWidth / 2f, -screenHeight / 2f, -10f);
-		}
+		main.cam.orthographic = true;
+		main.cam.orthographicSize = screenHeight / 2f;
+		main.cam.transform.position = new Vector3(screenWidth / 2f, -screenHeight / 2f, -10f);
 
 		blackSprite = MakeColorSprite("Black", Color.black);
 		whiteSprite = MakeColorSprite("White", Color.white);
@@ -638,8 +636,7 @@ public class Gfx
 
 	private void ReportMissing(string inWhat)
 	{
-		if (!missing.Contains(inWhat)) {
-			missing.Add(inWhat);
+		if (missing.Add(inWhat)) {
 			Debug.LogWarning("Gfx: no sheet " + inWhat + ", its text is measured but not drawn");
 		}
 	}
@@ -667,13 +664,15 @@ public class Gfx
 	{
 		LanguageBase latin = new LanguageBase();
 		Sprite textSheet = LoadSheet("GUI/Fonts/Text");
-		smallFont = MakeFont(latin.GetSmallCharacters(), textSheet, latin.GetVersionHeight());
-		normalFont = MakeFont(latin.GetNormalCharacters(), textSheet, latin.GetVersionHeight());
+		int versionHeight = latin.GetVersionHeight();
+		smallFont = MakeFont(latin.GetSmallCharacters(), textSheet, versionHeight);
+		normalFont = MakeFont(latin.GetNormalCharacters(), textSheet, versionHeight);
 		titleFont = MakeFont(latin.GetTitleCharacters(), LoadSheet("GUI/Fonts/Title"), 0);
 		if (inLanguage != null) {
 			textSheet = LoadSheet("GUI/Fonts/Text" + inSheetName);
-			AddGlyphs(smallFont, inLanguage.GetSmallCharacters(), textSheet, inLanguage.GetVersionHeight());
-			AddGlyphs(normalFont, inLanguage.GetNormalCharacters(), textSheet, inLanguage.GetVersionHeight());
+			versionHeight = inLanguage.GetVersionHeight();
+			AddGlyphs(smallFont, inLanguage.GetSmallCharacters(), textSheet, versionHeight);
+			AddGlyphs(normalFont, inLanguage.GetNormalCharacters(), textSheet, versionHeight);
 			AddGlyphs(titleFont, inLanguage.GetTitleCharacters(), LoadSheet("GUI/Fonts/Title" + inSheetName), 0);
 		}
 	}
@@ -802,39 +801,39 @@ public class Gfx
 		return GetLevelGfx("Effects/Effects")[i];
 	}
 
-	public Sprite[] GetEffectFrames(int[] a0)
+	public Sprite[] GetEffectFrames(int[] inFrames)
 	{
-		return GetSpriteFrames(GetLevelGfx("Effects/Effects"), a0);
+		return GetSpriteFrames(GetLevelGfx("Effects/Effects"), inFrames);
 	}
 
 	//Game sheets (pickups, numbers, signs) live under "Game/".
-	public Sprite[] GetGameGfx(string a0)
+	public Sprite[] GetGameGfx(string inName)
 	{
-		return GetLevelGfx("Game/" + a0);
+		return GetLevelGfx("Game/" + inName);
 	}
 
-	public Sprite GetGameGfxFrame(string a0, int a1)
+	public Sprite GetGameGfxFrame(string inName, int inFrame)
 	{
-		return GetGameGfx(a0)[a1];
+		return GetGameGfx(inName)[inFrame];
 	}
 
 	//The frames of a sheet by its path, loaded once; a missing sheet gives none (reported once).
-	public Sprite[] GetLevelGfx(string a0)
+	public Sprite[] GetLevelGfx(string inPath)
 	{
 		Sprite[] frames;
-		if (!levelGfx.TryGetValue(a0, out frames)) {
-			frames = Resources.LoadAll<Sprite>(a0);
+		if (!levelGfx.TryGetValue(inPath, out frames)) {
+			frames = Resources.LoadAll<Sprite>(inPath);
 			if (frames.Length == 0) {
-				Debug.LogWarning("Gfx: no sheet " + a0);
+				Debug.LogWarning("Gfx: no sheet " + inPath);
 			}
-			levelGfx[a0] = frames;
+			levelGfx[inPath] = frames;
 		}
 		return frames;
 	}
 
-	public Sprite GetLevelGfxFrame(string a0, int inFrame)
+	public Sprite GetLevelGfxFrame(string inPath, int inFrame)
 	{
-		return GetLevelGfx(a0)[inFrame];
+		return GetLevelGfx(inPath)[inFrame];
 	}
 
 	public Sprite[] GetLevelGfxFrames(string inLevelName, int[] inFrames)
@@ -843,38 +842,28 @@ public class Gfx
 	}
 
 	//inThrowPart scales the throw of a dropped pickup (see Pickup.Start).
-	public void GetPickup(string tVer, float locX, float locY, int pickupScore, string pickupStatus, int weaponAmmo, int pickupDir, float inThrowPart = 1f)
+	public void GetPickup(string inVer, float inX, float inY, int inScore, string inStatus, int inAmmo, int inDir, float inThrowPart = 1f)
 	{
-		Pickup tPickup = null;
-		foreach (Pickup tFree in pickupPool) {
-			if (!main.game.objectArray.Contains(tFree)) {
-				tPickup = tFree;
-				break;
-			}
-		}
-		if (tPickup != null) {
-			pickupPool.Remove(tPickup);
-		} else {
-			tPickup = new Pickup(main);
-		}
-		tPickup.Start(tVer, locX, locY, pickupScore, pickupStatus, weaponAmmo, pickupDir, inThrowPart);
+		Pickup tPickup = TakeFree(pickupPool, main.game.objectArray) ?? new Pickup(main);
+		tPickup.Start(inVer, inX, inY, inScore, inStatus, inAmmo, inDir, inThrowPart);
 	}
 
-	public void GetPickupInactive(string version, float x, float y, int score, string pickupStatus, int ammo, int direction)
+	public void GetPickupInactive(string inVer, float inX, float inY, int inScore, string inStatus, int inAmmo, int inDir)
 	{
-		PickupInactive tPickup = null;
-		foreach (PickupInactive tFree in pickupInactivePool) {
-			if (!main.game.idleObjectArray.Contains(tFree)) {
-				tPickup = tFree;
-				break;
+		PickupInactive tPickup = TakeFree(pickupInactivePool, main.game.idleObjectArray) ?? new PickupInactive(main);
+		tPickup.Start(inVer, inX, inY, inScore, inStatus, inAmmo, inDir);
+	}
+
+	//A pooled object that is out of the game's list inInUse, taken from the pool; null when none is.
+	private T TakeFree<T>(List<T> inPool, List<GeneralObject> inInUse) where T : GeneralObject
+	{
+		foreach (T tFree in inPool) {
+			if (!inInUse.Contains(tFree)) {
+				inPool.Remove(tFree);
+				return tFree;
 			}
 		}
-		if (tPickup != null) {
-			pickupInactivePool.Remove(tPickup);
-		} else {
-			tPickup = new PickupInactive(main);
-		}
-		tPickup.Start(version, x, y, score, pickupStatus, ammo, direction);
+		return null;
 	}
 
 	//A score popup ("score1000"): the number in small text.
@@ -885,24 +874,24 @@ public class Gfx
 
 	//The camera moves the layers, in screen pixels: the level and the back layer take y up, the mid
 	//layer y down.
-	public void MoveBg(float a0, float a1)
+	public void MoveBg(float inX, float inY)
 	{
 		if (bgSprite != null) {
-			bgSprite.transform.localPosition = new Vector3(a0, a1, 0f);
+			bgSprite.transform.localPosition = new Vector3(inX, inY, 0f);
 		}
 	}
 
-	public void MoveLevel(float a0, float a1)
+	public void MoveLevel(float inX, float inY)
 	{
 		if (levelSprite != null) {
-			levelSprite.transform.localPosition = new Vector3(a0, a1, 0f);
+			levelSprite.transform.localPosition = new Vector3(inX, inY, 0f);
 		}
 	}
 
-	public void MoveMid(float a0, float a1)
+	public void MoveMid(float inX, float inY)
 	{
 		if (midSprite != null) {
-			SetPos(midSprite, a0, a1);
+			SetPos(midSprite, inX, inY);
 		}
 	}
 

@@ -1,11 +1,7 @@
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// A hoodlum standing at inX, inY (1-2): when a player comes near he shouts that they are gonna pay
-/// ("Audio/Voices/Hoodlum/GonnaPay", a mark over his head), then runs off to the right and is gone.
-/// </summary>
+// A hoodlum standing at inX, inY (1-2): when a player comes near he shouts that they are gonna pay
+// ("Audio/Voices/Hoodlum/GonnaPay", a mark over his head), then runs off to the right and is gone.
 public class HoodlumGonnaPay : GeneralObject
 {
 	private const float RunSpeed = 3f;

@@ -1,9 +1,7 @@
 using UnityEngine;
 
-/// <summary>
-/// The intro in front of the title: the intro poster is shown from black, held, and faded to
-/// black again before the title. Any key cuts it short.
-/// </summary>
+// The intro in front of the title: the intro poster is shown from black, held, and faded to
+// black again before the title. Any key cuts it short.
 public class Intro : MenuPage
 {
 	private const int HoldEnd = 240;
@@ -17,7 +15,6 @@ public class Intro : MenuPage
 		base.Init(inMain);
 
 		poster = gfx.MakeMenuObject("IntroPoster", "Menu/Intro", gfx.screenWidth / 2, gfx.screenHeight / 2, main.go.transform, "Menu", -1);
-		gfx.SetScale(poster, gfx.maxRes, gfx.maxRes);
 		main.GetFade().InstantFadeIn();
 		main.GetFade().FadeOut(null, 60);
 		time = 0;

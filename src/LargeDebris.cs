@@ -1,8 +1,8 @@
 using UnityEngine;
 
 // A big piece of debris (FlyingObjects.StartLargeDebris): it falls, bounces on the ground a number
-// of times and then lies still until FlyingObjects clears it. The setters return the piece, so a
-// caller can chain them.
+// of times and lies still; LieFrames after its start it is gone (sooner when FlyingObjects
+// resets). The setters return the piece, so a caller can chain them.
 public class LargeDebris
 {
 	private const int LieFrames = 600;

@@ -1,14 +1,11 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// The tile map of the level named by main.devLevelName, read from Resources/Levels/<name>.json:
-/// its size in tiles, rectangles of tile material (the codes of Game.IsGround, IsWall and the
-/// like), the players' start, the cover spots, the still props and the objects that the dev loader
-/// places. MakeLevel reads it, StartLevel shows it, ClearLevel takes it down.
-/// </summary>
+// The tile map of the level named by main.devLevelName, read from Resources/Levels/<name>.json:
+// its size in tiles, rectangles of tile material (the codes of Game.IsGround, IsWall and the
+// like), the players' start, the cover spots, the still props and the objects that the dev loader
+// places. MakeLevel reads it, StartLevel shows it, ClearLevel takes it down.
 public class Level
 {
 	public int[] levelMaterial;
@@ -41,12 +38,9 @@ public class Level
 		public Obj[] objects;		// placed by the dev loader
 	}
 
-	/// <summary>
-	/// One object of the level data, x and y in world units. type: "enemy" (EnemyStand, given ver,
-	/// dir, name = weapon and val in the order of its parameters), "crate" (Crate: ver, val =
-	/// damage), "wall" (DestructableWall: name = version),
-	/// "pickup" (name = pickup, ver = score, val = ammo or stash number, dir), "checkpoint" (dir).
-	/// </summary>
+	// One object of the level data, x and y in world units. type: "enemy" (EnemyStand, given ver,
+	// dir, name = weapon and val in the order of its parameters), "crate" (Crate: ver), "pickup"
+	// (name = pickup, ver = score, val = ammo or stash number, dir), "checkpoint" (dir).
 	[Serializable]
 	public class Obj
 	{
@@ -99,10 +93,8 @@ public class Level
 		gfx.levelHeight = tileLengthY * TileSize;
 	}
 
-	/// <summary>
-	/// Shows the map: the level layer (parent of every level object), the tiles, and the mid and
-	/// back layers of the area, which scroll at a half and a quarter of the camera.
-	/// </summary>
+	// Shows the map: the level layer (parent of every level object), the tiles, and the mid and
+	// back layers of the area, which scroll at a half and a quarter of the camera.
 	public void StartLevel(int inArea)
 	{
 		if (gfx.levelSprite == null)

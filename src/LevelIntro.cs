@@ -1,13 +1,8 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// The title of a level on a fresh start ("1-1 sweet angel": area, level and its bounty), shown in
-/// the upper middle for three seconds once play begins. When it ends the level clock starts
-/// (StartPlayGame holds it on a fresh start).
-/// </summary>
+// The title of a level on a fresh start ("1-1 sweet angel": area, level and its bounty), shown in
+// the upper middle for three seconds once play begins. When it ends the level clock starts
+// (StartPlayGame holds it on a fresh start).
 public class LevelIntro : PlayObject
 {
 	private const int ShowTime = 180;

@@ -1,13 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 /// <summary>
 /// Loads the level named by main.devLevelName (MainMenu.StartLoadLevel): makes the Game on first
 /// use (main.game, Game.Init) or restarts the one there, waits until the game, its players and the
 /// dev loader's objects are ready, starts play and closes. One step a frame, as
-/// RestartFromCheckpoint does.
+/// RestartFromCheckpoint does. Both openers set main.devMode, so the level always comes through the
+/// dev loader.
 /// </summary>
 public class LoadLevel : MenuPage
 {
@@ -30,23 +26,23 @@ public class LoadLevel : MenuPage
 			{
 				tGame = main.go.AddComponent<Game>();
 				main.game = tGame;
-				StartDevLoader();
+				main.StartDevLoader();
 				tGame.Init(main);
 			}
 			else
 			{
-				StartDevLoader();
+				main.StartDevLoader();
 				tGame.RestartGame(true);
 			}
 		}
 		else if (time == 2)
 		{
 			// Repeats until ready, then drops the loader.
-			if (!tGame.IsGameReady(true) || (main.devMode && !tGame.levelObjectsLoaded))
+			if (!tGame.IsGameReady(true) || !tGame.levelObjectsLoaded)
 			{
 				time--;
 			}
-			else if (main.devMode)
+			else
 			{
 				main.devLoader.Kill();
 			}
@@ -58,14 +54,6 @@ public class LoadLevel : MenuPage
 			tGame.StartPlayGame();
 			snd.ContinueMusic();
 			mainMenu.Resume();
-		}
-	}
-
-	private void StartDevLoader()
-	{
-		if (main.devMode)
-		{
-			main.StartDevLoader();
 		}
 	}
 }

@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// Loads the sounds: the global menu sounds once at start, and the level clips that pages and
-/// levels queue with snd.AddLevelClip. Everything loads at once, so a queue is done when
-/// StartLoadLevelClipBundles returns.
-/// </summary>
+// Loads the sounds: the global menu sounds once at start, and the level clips that pages and
+// levels queue with snd.AddLevelClip. Everything loads at once, so a queue is done when
+// StartLoadLevelClipBundles returns.
 public class LoadManager
 {
 	public bool globalAudioLoaded;			//The menu sounds are in snd.audioClips
@@ -25,10 +23,8 @@ public class LoadManager
 		Debug.Log("LoadManager: " + tClips.Length + " global sounds");
 	}
 
-	/// <summary>
-	/// Loads every queued level clip into snd.levelClips. A path that does not exist is logged
-	/// and skipped, so its key stays missing.
-	/// </summary>
+	// Loads every queued level clip into snd.levelClips. A path that does not exist is logged
+	// and skipped, so its key stays missing.
 	public void StartLoadLevelClipBundles()
 	{
 		Snd tSnd = main.snd;

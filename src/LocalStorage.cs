@@ -1,6 +1,4 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 
@@ -8,13 +6,11 @@ using UnityEngine;
 // GameData builds and reads the bytes; every call ends at once in the matching Complete… call.
 public class LocalStorage
 {
-	private Main main;
 	private GameData gameData;
 	private string folder;
 
 	public LocalStorage(Main inMain, GameData inGameData)
 	{
-		main = inMain;
 		gameData = inGameData;
 		folder = Path.Combine(Application.persistentDataPath, "saves");
 	}

@@ -3,11 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// The start of everything: the component on the root object of the scene. It builds the
-/// subsystems in the order their constructors need, hands over to the menu system, and passes
-/// mouse and touch input to the active menu page.
-/// </summary>
+// The start of everything: the component on the root object of the scene. It builds the
+// subsystems in the order their constructors need, hands over to the menu system, and passes
+// mouse and touch input to the active menu page.
 public class Main : MonoBehaviour
 {
 	public GameObject go;
@@ -101,9 +99,7 @@ public class Main : MonoBehaviour
 		}
 	}
 
-	/// <summary>
-	/// A killed fade cannot be used again, so a new one is made once the last one has ended.
-	/// </summary>
+	// A killed fade cannot be used again, so a new one is made once the last one has ended.
 	public Fade GetFade()
 	{
 		if (fade == null)
@@ -141,9 +137,7 @@ public class Main : MonoBehaviour
 		}
 	}
 
-	/// <summary>
-	/// Back to the title. A game that is still running is reset first.
-	/// </summary>
+	// Back to the title. A game that is still running is reset first.
 	public void StartMainMenu()
 	{
 		if (game != null && game.IsActive())
@@ -173,10 +167,8 @@ public class Main : MonoBehaviour
 		Destroy(build);
 	}
 
-	/// <summary>
-	/// A new loader for the objects of the level data. It reads no more than the level has loaded,
-	/// so a restart waiting for it goes on at once.
-	/// </summary>
+	// A new loader for the objects of the level data. It reads no more than the level has loaded,
+	// so a restart waiting for it goes on at once.
 	public void StartDevLoader()
 	{
 		devLoader = new DevLoader(this);
@@ -186,9 +178,7 @@ public class Main : MonoBehaviour
 		}
 	}
 
-	/// <summary>
-	/// Loads the boss part of the level (x-5 to x-5a or x-5b), named by the boss version set before.
-	/// </summary>
+	// Loads the boss part of the level (x-5 to x-5a or x-5b), named by the boss version set before.
 	public void StartGoToBoss()
 	{
 		mainMenu.StartLoadLevel(gameValues.GetBossLevel());

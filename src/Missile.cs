@@ -11,7 +11,6 @@ public class Missile
 	private const float Speed = 6f;
 	private const int BlastRange = 80;
 	private const int Damage = 40;
-	private Main main;
 	private Game game;
 	private SpriteObject missile;
 	private TargetMarker marker;
@@ -26,11 +25,10 @@ public class Missile
 
 	public Missile(Main inMain)
 	{
-		main = inMain;
-		game = main.game;
+		game = inMain.game;
 		// Frame 77 of Ringo's sheet is the missile, nose down.
-		missile = new SpriteObject(main, "Missile", main.gfx.GetLevelGfxFrame("Enemies/EnemyRingo", 77), 0, 0, main.gfx.levelSprite.transform, "Enemies1", 10, 1f, 1f, false);
-		marker = new TargetMarker(main);
+		missile = new SpriteObject(inMain, "Missile", inMain.gfx.GetLevelGfxFrame("Enemies/EnemyRingo", 77), 0, 0, inMain.gfx.levelSprite.transform, "Enemies1", 10, 1f, 1f, false);
+		marker = new TargetMarker(inMain);
 	}
 
 	public void Start(int inXOffset, int inTargetX)

@@ -1,11 +1,7 @@
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// The exhibits of the museum hall in 4-3: display cases standing along the floor, shown while
-/// they are near the screen.
-/// </summary>
+// The exhibits of the museum hall in 4-3: display cases standing along the floor, shown while
+// they are near the screen.
 public class Museum : GeneralObject
 {
 	private static readonly int[] CaseX = { 2300, 2460, 2620, 2780 };

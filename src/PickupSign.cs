@@ -5,7 +5,6 @@ public class PickupSign
 {
 	private const float FadeStep = 0.1f;
 
-	private Main main;
 	private Gfx gfx;
 	private GameObject obj;
 	private SpriteRenderer renderer;
@@ -14,8 +13,7 @@ public class PickupSign
 
 	public PickupSign(Main inMain)
 	{
-		main = inMain;
-		gfx = main.gfx;
+		gfx = inMain.gfx;
 		obj = new GameObject("PickupSign");
 		renderer = obj.AddComponent<SpriteRenderer>();
 		renderer.sortingLayerName = "Effects";

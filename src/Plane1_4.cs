@@ -1,10 +1,8 @@
 using UnityEngine;
 
-/// <summary>
-/// 1-3: an airliner on its way to the airport of 1-4. When the spot halfway through the level comes
-/// on screen, it flies in from the right edge, high over the rooftops, with its roar, and is gone
-/// past the left edge.
-/// </summary>
+// 1-3: an airliner on its way to the airport of 1-4. When the spot halfway through the level comes
+// on screen, it flies in from the right edge, high over the rooftops, with its roar, and is gone
+// past the left edge.
 public class Plane1_4 : GeneralObject
 {
 	private const float Speed = 3f;

@@ -1,12 +1,7 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// A light object that runs every step while in Game's play list (ActivatePlayObject); FrameEvent
-/// returning false takes it off. Objects that push players register with AddMovePlayObject.
-/// </summary>
+// A light object that runs every step while in Game's play list (ActivatePlayObject); FrameEvent
+// returning false takes it off. Objects that push players register with AddMovePlayObject.
 public class PlayObject
 {
 	public bool isOK = true;

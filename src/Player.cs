@@ -56,7 +56,6 @@ public class Player
 	public int weaponAmmo;
 	public bool weaponAutomatic;
 	public int weaponId;
-	public int weaponMaxAmmo;
 	public int weaponPower;
 	public int weaponRate;
 	public int weaponReloadTime;
@@ -905,15 +904,7 @@ public class Player
 
 	public void SetFullHealth(bool inShow)
 	{
-		health = startHealth;
-		if (inShow)
-		{
-			game.hud.ShowAddHealth(playerNr, health);
-		}
-		else
-		{
-			game.hud.SetHealth(playerNr, health);
-		}
+		AddHealth(startHealth, inShow);
 	}
 
 	public void AddHealth(int inVal, bool inShow)
@@ -1032,15 +1023,10 @@ public class Player
 		return false;
 	}
 
-	// Damage of the player's melee hit: the melee weapon's power, else a kick.
+	// Damage of the player's melee hit: only a melee weapon's swing (Shoot.Swing) names the player.
 	public int GetMeleeHitEnemy()
 	{
-		string tName = main.gameValues.GetWeaponName(weaponId);
-		if (tName != null && main.gameValues.GetWeaponIsMelee(tName))
-		{
-			return weaponPower;
-		}
-		return 20 + game.GetKickPower() * 5;
+		return weaponPower;
 	}
 
 	/*
@@ -1055,7 +1041,6 @@ public class Player
 		weaponAutomatic = inAutomatic;
 		weaponPower = inPower;
 		weaponWidth = inWidth;
-		weaponMaxAmmo = inMaxAmmo;
 		if (inReset)
 		{
 			weaponReloadTime = 0;

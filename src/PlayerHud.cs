@@ -1,15 +1,11 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// One player's corner of the HUD (player 1 top left, player 2 top right): the character, a health
-/// piece per point of the difficulty's max health (full or empty), the kill count with its skull
-/// (lit once the level's kill target is met), the weapon's ammo and the throwable with its ammo.
-/// Objects are named "Hud<player><part>", e.g. "Hud1Health0", "Hud1Kills1". Flashes tint a part for
-/// a few steps; fades are in percent.
-/// </summary>
+// One player's corner of the HUD (player 1 top left, player 2 top right): the character, a health
+// piece per point of the difficulty's max health (full or empty), the kill count with its skull
+// (lit once the level's kill target is met), the weapon's ammo and the throwable with its ammo.
+// Objects are named "Hud<player><part>", e.g. "Hud1Health0", "Hud1Kills1". Flashes tint a part for
+// a few steps; fades are in percent.
 public class PlayerHud
 {
 	public bool fadeOn;
@@ -47,14 +43,15 @@ public class PlayerHud
 	private List<GameObject> parts = new List<GameObject>();
 	private Dictionary<GameObject, int> flashes = new Dictionary<GameObject, int>();
 
-	public PlayerHud(Main inMain, Hud a1, int a2)
+	// inIndex 0 is player 1's corner, 1 player 2's.
+	public PlayerHud(Main inMain, Hud inHud, int inIndex)
 	{
 		main = inMain;
-		hud = a1;
+		hud = inHud;
 		gfx = main.gfx;
 		myRes = gfx.myRes;
-		name = "Hud" + (a2 + 1);
-		side = a2 == 0 ? 1 : -1;
+		name = "Hud" + (inIndex + 1);
+		side = inIndex == 0 ? 1 : -1;
 		avatar = Make("avatar", "Avatar");
 		skull = Make("skull0", "Skull");
 		for (int i = 0; i < kills.Length; i++)
@@ -98,10 +95,11 @@ public class PlayerHud
 		inObj.transform.localPosition = new Vector3(tX, -(anchorY + inY * myRes), tPos.z);
 	}
 
-	public void StartHealth(int screenWidth, int a1)
+	// The corner's anchor on the screen: x 0 for player 1, the screen width for player 2.
+	public void StartHealth(int inX, int inY)
 	{
-		anchorX = screenWidth;
-		anchorY = a1;
+		anchorX = inX;
+		anchorY = inY;
 		Place(avatar, 6, 6);
 		Place(skull, 26, 16);
 		for (int i = 0; i < kills.Length; i++)
@@ -157,14 +155,15 @@ public class PlayerHud
 		}
 	}
 
-	public void ShowKills(int a0, int a1)
+	// inVer 1 once the kill target is met.
+	public void ShowKills(int inKills, int inVer)
 	{
-		string tText = Mathf.Clamp(a0, 0, 99).ToString("00");
+		string tText = Mathf.Clamp(inKills, 0, 99).ToString("00");
 		for (int i = 0; i < kills.Length; i++)
 		{
-			R(kills[i]).sprite = hud.GetNumberGfx(tText[i] - '0', a1);
+			R(kills[i]).sprite = hud.GetNumberGfx(tText[i] - '0', inVer);
 		}
-		R(skull).sprite = hud.GetGfxFrame(a1 == 1 ? 28 : 29);
+		R(skull).sprite = hud.GetGfxFrame(inVer == 1 ? 28 : 29);
 	}
 
 	// The main gun's ammo never ends: its counter shows the endless sign.

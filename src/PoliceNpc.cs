@@ -1,13 +1,9 @@
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// A police officer of the tutorial (1-1), standing at inX, inY facing inDir: the first time a
-/// player comes near, the officer says the line inLine ("Audio/Voices/Police/" + inLine) with the
-/// portrait inPortrait (Hud.GetPortrait) and its subtitle; voice is the mark over the head, inHeadY
-/// above the feet. inAnim "none" leaves the officer unseen (a voice off screen).
-/// </summary>
+// A police officer of the tutorial (1-1), standing at inX, inY facing inDir: the first time a
+// player comes near, the officer says the line inLine ("Audio/Voices/Police/" + inLine) with the
+// portrait inPortrait (Hud.GetPortrait) and its subtitle; voice is the mark over the head, inHeadY
+// above the feet. inAnim "none" leaves the officer unseen (a voice off screen).
 public class PoliceNpc : GeneralObject
 {
 	public Emoticon voice;

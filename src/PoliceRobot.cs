@@ -1,11 +1,7 @@
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// The police robot on guard beside the officers of the tutorial (1-1): it turns to face the
-/// nearest player.
-/// </summary>
+// The police robot on guard beside the officers of the tutorial (1-1): it turns to face the
+// nearest player.
 public class PoliceRobot : GeneralObject
 {
 	private GameObject body;

@@ -1,10 +1,6 @@
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// The police truck parked at the tutorial's road block (1-1), its lights flashing.
-/// </summary>
+// The police truck parked at the tutorial's road block (1-1), its lights flashing.
 public class PoliceTruck : GeneralObject
 {
 	private int time;
@@ -15,6 +11,7 @@ public class PoliceTruck : GeneralObject
 		SetGeneralVars(inMain, 1100, 432);
 		SetMargins(64, 0);
 		truck = gfx.MakeGameObject("PoliceTruck", null, (int)x, (int)y, gfx.levelSprite.transform, "Walls", 2);
+		gfx.SetSprite(truck, gfx.GetLevelGfxFrame("LevelObjects/PoliceTruck", 0));
 		truck.SetActive(false);
 	}
 
@@ -30,8 +27,11 @@ public class PoliceTruck : GeneralObject
 
 	public override void DoFrameEvent()
 	{
-		time++;
-		gfx.SetSprite(truck, gfx.GetLevelGfxFrame("LevelObjects/PoliceTruck", time / 20 % 2));
+		// The lights change every 20 steps.
+		if (++time % 20 == 0)
+		{
+			gfx.SetSprite(truck, gfx.GetLevelGfxFrame("LevelObjects/PoliceTruck", time / 20 % 2));
+		}
 	}
 
 	public override void Kill()

@@ -1,9 +1,7 @@
 using UnityEngine;
 
-/// <summary>
-/// Settings kept as keys and values through PlayerPrefs. Writes go to PlayerPrefs at once, but
-/// they reach the disk only through SaveCheck (every page Kill), and only when something changed.
-/// </summary>
+// Settings kept as keys and values through PlayerPrefs. Writes go to PlayerPrefs at once, but
+// they reach the disk only through SaveCheck (every page Kill), and only when something changed.
 public class Preferences
 {
 	public bool prefrencesInitialized;		//LoadSettings has run; some pages wait for it
@@ -55,9 +53,7 @@ public class Preferences
 		changed = true;
 	}
 
-	/// <summary>
-	/// Writes the settings to disk when something changed since the last save.
-	/// </summary>
+	// Writes the settings to disk when something changed since the last save.
 	public void SaveCheck()
 	{
 		if (!changed)
@@ -68,10 +64,8 @@ public class Preferences
 		changed = false;
 	}
 
-	/// <summary>
-	/// Applies the stored settings: language, pad bindings, rumble and the CRT effect. The key
-	/// bindings are read by the GamePad constructor itself.
-	/// </summary>
+	// Applies the stored settings: language, pad bindings, rumble, subtitles, gore and the CRT
+	// effect. The key bindings are read by the GamePad constructor itself.
 	public void LoadSettings()
 	{
 		// A stored language whose file is missing falls back to the one of the system.
@@ -113,9 +107,7 @@ public class Preferences
 		prefrencesInitialized = true;
 	}
 
-	/// <summary>
-	/// Turns the CRT effect off while videos play.
-	/// </summary>
+	// Turns the CRT effect off while videos play.
 	public void InactivateCRTifEnabled()
 	{
 		if (crtOn)
@@ -125,9 +117,7 @@ public class Preferences
 		}
 	}
 
-	/// <summary>
-	/// Turns the CRT effect back on if the "CRT" setting asks for it.
-	/// </summary>
+	// Turns the CRT effect back on if the "CRT" setting asks for it.
 	public void ReActivateCRTifEnabled()
 	{
 		if (!crtOn && GetInt("CRT") == 1)

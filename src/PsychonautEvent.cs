@@ -1,11 +1,7 @@
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// The bounty of 1-4 announces itself: when a player first gets past x 2700, the ground shakes
-/// with a rumble and the Psychonaut's craft flies over the sky from right to left, once.
-/// </summary>
+// The bounty of 1-4 announces itself: when a player first gets past x 2700, the ground shakes
+// with a rumble and the Psychonaut's craft flies over the sky from right to left, once.
 public class PsychonautEvent : GeneralObject
 {
 	private const float StartX = 2700f;

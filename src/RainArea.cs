@@ -1,12 +1,9 @@
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// Rain falling in front of the players inside a rect of the level (a gap in the roofs), one drop
-/// for each 32 pixels of width times inDensity; a drop starts again at the top when it reaches the
-/// bottom of the rect or the ground.
-/// </summary>
+// Rain falling in front of the players inside a rect of the level (a gap in the roofs), one drop
+// for each 32 pixels of width times inDensity; a drop starts again at the top when it reaches the
+// bottom of the rect or the ground.
 public class RainArea : GeneralObject
 {
 	private Rect area;

@@ -1,11 +1,7 @@
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// Rain splashing on the ground at inY from inX1 to inX2: a splash at a random spot of the stretch
-/// every few steps while it is near the screen.
-/// </summary>
+// Rain splashing on the ground at inY from inX1 to inX2: a splash at a random spot of the stretch
+// every few steps while it is near the screen.
 public class RainGround : GeneralObject
 {
 	private int x2;

@@ -1,8 +1,3 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 /// <summary>
 /// A leftover page (MainMenu.StartReplayList): the list of recorded replays. Nothing in the game
 /// records one, so it says so; back goes to the title.

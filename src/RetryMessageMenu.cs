@@ -1,8 +1,3 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 // Tells that a save failed and offers to run it again: "retry" starts the same save, "cancel" closes.
 public class RetryMessageMenu : MenuPage
 {

@@ -1,16 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// A fallen partner waiting to be revived (co-op): playerNr and deadPlayer while isOK, the steps
-/// left in reviveTime, the body at x, y. Reset ends any revive; Pause holds it during cutscenes.
-/// Game.CheckGameOver starts it; while it runs it is in Game's play list. The partner holding
-/// action at the body (ActionButton sets IsReviving) fills the bar; a full bar brings the player
-/// back where they fell, with half health. When the time runs out the player stays out until the
-/// next checkpoint (SurgeryVehicle) or restart.
-/// </summary>
+// A fallen partner waiting to be revived (co-op): playerNr and deadPlayer while isOK, the steps
+// left in reviveTime, the body at x, y. Reset ends any revive; Pause holds it during cutscenes.
+// Game.CheckGameOver starts it; while it runs it is in Game's play list. The partner holding
+// action at the body (ActionButton sets IsReviving) fills the bar; a full bar brings the player
+// back where they fell, with half health. When the time runs out the player stays out until the
+// next checkpoint (SurgeryVehicle) or restart.
 public class RevivePlayer : PlayObject
 {
 	private const int ReviveFrames = 900;
@@ -21,7 +16,7 @@ public class RevivePlayer : PlayObject
 	public int reviveTime;
 	public float x;
 	public float y;
-	public bool paused;
+	private bool paused;
 	private Game game;
 	private ReviveSign sign;
 	private ReviveTimeSign timeSign;

@@ -1,11 +1,7 @@
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// A secret place of the level: the first player to step into its rect is told "secret found"
-/// with a sound, and the game's count of secrets found (kept with the saves' info) goes up.
-/// </summary>
+// A secret place of the level: the first player to step into its rect is told "secret found"
+// with a sound, and the game's count of secrets found (kept with the saves' info) goes up.
 public class SecretFound : GeneralObject
 {
 	private Rect area;

@@ -51,21 +51,7 @@ public class SelectKeyMenu : MenuPage
 		}
 	}
 
-	public override bool ClickAnykey()
-	{
-		return false;
-	}
-
-	public override bool ClickStart(int player, int button = 0)
-	{
-		return false;
-	}
-
-	public override bool ClickBack(int player)
-	{
-		return false;
-	}
-
+	// The base page would unpause here.
 	public override bool ClickGamepadStart(int player)
 	{
 		return false;

@@ -28,7 +28,6 @@ public class Shoot
 
 	public void InitLevel()
 	{
-		game = main.game;
 		shotNr = 0;
 	}
 
@@ -83,7 +82,6 @@ public class Shoot
 		inPlayer.kickTime++;
 		if (inPlayer.kickTime == KickHitFrame)
 		{
-			game.GetKickPower();
 			if (!game.DoBeHurt(new Hurt.Standard("kick", inPlayer.locX + inPlayer.playerDir * 20, inPlayer.locY - 20f, 2, inPlayer.playerNr)))
 			{
 				snd.PlayGameSound("KickMiss");

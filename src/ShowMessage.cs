@@ -1,14 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// Short messages in the middle of the screen ("BountyFound", "StashCollected",
-/// "ContinueCollected": keys of the game text). Show waits inDelay steps, then the message stays 120
-/// steps and fades over the last 20; a new one replaces it. Game runs FrameEvent while
-/// showMessageOn.
-/// </summary>
+// Short messages in the middle of the screen ("BountyFound", "StashCollected",
+// "ContinueCollected": keys of the game text). Show waits inDelay steps, then the message stays 120
+// steps and fades over the last 20; a new one replaces it. Game runs FrameEvent while
+// showMessageOn.
 public class ShowMessage
 {
 	private const int ShowTime = 120;
@@ -40,10 +35,10 @@ public class ShowMessage
 		return false;
 	}
 
-	public void Show(string a0, int a1)
+	public void Show(string inKey, int inDelay)
 	{
-		key = a0;
-		time = -a1;
+		key = inKey;
+		time = -inDelay;
 		RenderMessages();
 		message.SetActive(false);
 		main.game.showMessageOn = true;

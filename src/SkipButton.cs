@@ -1,12 +1,7 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// The "skip" prompt of cutscenes, bottom right. While it is enabled, FrameEvent is true on the
-/// step player 1 presses jump or Return, or a pad's start.
-/// </summary>
+// The "skip" prompt of cutscenes, bottom right. While it is enabled, FrameEvent is true on the
+// step player 1 presses jump or Return, or a pad's start.
 public class SkipButton
 {
 	private Main main;

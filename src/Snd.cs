@@ -3,12 +3,10 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// Music and sounds. One music source and one source for menu one-shots live on main.go, with a
-/// small pool of menu sources that pages borrow for loops. Clips are AudioClips under Resources:
-/// music "Audio/Music/<name>", global menu sounds "Audio/Gui/Global/<name>" (see LoadManager).
-/// The music and effects volumes come from the settings "MusicVolume" and "EffectsVolume" (0-10).
-/// </summary>
+// Music and sounds. One music source and one source for menu one-shots live on main.go, with a
+// small pool of menu sources that pages borrow for loops. Clips are AudioClips under Resources:
+// music "Audio/Music/<name>", global menu sounds "Audio/Gui/Global/<name>" (see LoadManager).
+// The music and effects volumes come from the settings "MusicVolume" and "EffectsVolume" (0-10).
 public class Snd
 {
 	public Dictionary<string, AudioClip> audioClips = new Dictionary<string, AudioClip>();		//Global menu sounds by name
@@ -33,10 +31,8 @@ public class Snd
 	private AudioClip levelMusic;			//The track of the level's area (InitGameSound)
 	private int reverb = 1;					//SetReverb
 	private int reverbFade;
-	public int commentTime;					//Game steps since the last player comment
-	public bool effectsMuted;				//SetMuteEffects: game sounds are silent in the pause menu
-	public AudioSource jetSource;			//Loops that StopJetSound and StopTrapSound end
-	public AudioSource trapSource;
+	private int commentTime;				//Game steps since the last player comment
+	private bool effectsMuted;				//SetMuteEffects: game sounds are silent in the pause menu
 
 	public Snd(Main inMain)
 	{
@@ -65,10 +61,8 @@ public class Snd
 		musicSource.volume = musicVolume * musicFade * gameMusicFade * ((duckTime > 0) ? DuckVolume : 1f);
 	}
 
-	/// <summary>
-	/// Queues a clip for the LoadManager under inKey. A key already loaded is kept unless
-	/// inReplace.
-	/// </summary>
+	// Queues a clip for the LoadManager under inKey. A key already loaded is kept unless
+	// inReplace.
 	public void AddLevelClip(string inKey, string inPath, bool inReplace = false)
 	{
 		if (!inReplace && levelClips.ContainsKey(inKey))
@@ -164,9 +158,7 @@ public class Snd
 		return commentTime >= inFrames;
 	}
 
-	/// <summary>
-	/// Stops the music and drops the track, so the next level starts its own from the beginning.
-	/// </summary>
+	// Stops the music and drops the track, so the next level starts its own from the beginning.
 	public void ClearMusic()
 	{
 		StopMusic();
@@ -174,9 +166,7 @@ public class Snd
 		playingBountyMusic = false;
 	}
 
-	/// <summary>
-	/// Drops the level clips whose key starts with inPrefix ("P1_", "P2_").
-	/// </summary>
+	// Drops the level clips whose key starts with inPrefix ("P1_", "P2_").
 	public void ClearPlayerLevelClips(string inPrefix)
 	{
 		foreach (string tKey in new List<string>(levelClips.Keys))
@@ -195,9 +185,7 @@ public class Snd
 		}
 	}
 
-	/// <summary>
-	/// Goes on with the current track: unpauses it, or starts it again if it stopped.
-	/// </summary>
+	// Goes on with the current track: unpauses it, or starts it again if it stopped.
 	public void ContinueMusic()
 	{
 		ResumeMusic();
@@ -218,9 +206,8 @@ public class Snd
 	private int duckTime;
 	private string bountyMusic;
 
-	/// <summary>
-	/// Per game step: counts the frames since the last player comment and fades between reverbs.
-	/// </summary>
+	// Per game step: counts the steps since the last player comment, ends a duck of the music and
+	// fades between reverbs.
 	public void FrameEvent()
 	{
 		commentTime++;
@@ -272,10 +259,8 @@ public class Snd
 
 	private List<AudioSource> freeEnemySources = new List<AudioSource>();
 
-	/// <summary>
-	/// Lends a free menu source, stopped and empty, at the effects volume. Give it back with
-	/// ReturnMenuLoop.
-	/// </summary>
+	// Lends a free menu source, stopped and empty, at the effects volume. Give it back with
+	// ReturnMenuLoop.
 	public AudioSource GetMenuAudioSource()
 	{
 		AudioSource tSource;
@@ -299,10 +284,8 @@ public class Snd
 		return musicSource.time;
 	}
 
-	/// <summary>
-	/// Puts the level's track back on the music source, stopped (ContinueMusic plays it), unless it
-	/// is on already. A boss track is dropped.
-	/// </summary>
+	// Puts the level's track back on the music source, stopped (ContinueMusic plays it), unless it
+	// is on already. A boss track is dropped.
 	public void GotoLevelMusic()
 	{
 		playingBountyMusic = false;
@@ -319,10 +302,8 @@ public class Snd
 		UpdateMusicVolume();
 	}
 
-	/// <summary>
-	/// The players' voice clips: every clip under "Audio/Player/<character>/Comments/Game", kept in
-	/// levelClips as "P1_<name>" and "P2_<name>".
-	/// </summary>
+	// The players' voice clips: every clip under "Audio/Player/<character>/Comments/Game", kept in
+	// levelClips as "P1_<name>" and "P2_<name>".
 	public void InitCharacterSound()
 	{
 		AddPlayerClips("P1_", main.gameData.player1Character);
@@ -340,10 +321,8 @@ public class Snd
 		}
 	}
 
-	/// <summary>
-	/// The sounds of a level: the track of its area ("Audio/Music/Area<n>"), the players' voices, no
-	/// comment or reverb carried over. inMusic puts the track on (ContinueMusic plays it).
-	/// </summary>
+	// The sounds of a level: the track of its area ("Audio/Music/Area<n>"), the players' voices, no
+	// comment or reverb carried over. inMusic puts the track on (ContinueMusic plays it).
 	public void InitGameSound(bool inMusic)
 	{
 		string tPath = "Audio/Music/Area" + (main.gameData.areaNr + 1);
@@ -362,9 +341,7 @@ public class Snd
 		}
 	}
 
-	/// <summary>
-	/// A second player joined: their voices are loaded again for the character now chosen.
-	/// </summary>
+	// A second player joined: their voices are loaded again for the character now chosen.
 	public void InitTwoPlayerSound()
 	{
 		ClearPlayerLevelClips("P2_");
@@ -375,9 +352,7 @@ public class Snd
 		return musicSource.isPlaying;
 	}
 
-	/// <summary>
-	/// true pauses the music where it is (ResumeMusic goes on from there), false resumes it.
-	/// </summary>
+	// true pauses the music where it is (ResumeMusic goes on from there), false resumes it.
 	public void PauseMusic(bool inPause)
 	{
 		if (!inPause)
@@ -474,34 +449,32 @@ public class Snd
 		PlayEffect(tSource, GetLevelClip(inVer), inPan, inVolume);
 	}
 
-	/// <summary>
-	/// Plays a global menu sound by name (snd.audioClips).
-	/// </summary>
-	public void PlayMenuSound(string clipName, float volume = 1f)
+	// Plays a global menu sound by name (snd.audioClips).
+	public void PlayMenuSound(string inName, float inVolume = 1f)
 	{
 		AudioClip tClip;
-		if (audioClips.TryGetValue(clipName, out tClip))
+		if (audioClips.TryGetValue(inName, out tClip))
 		{
-			PlayMenuSound(tClip, volume);
+			PlayMenuSound(tClip, inVolume);
 			return;
 		}
-		Missing(clipName);
+		Missing(inName);
 	}
 
-	public void PlayMenuSound(AudioClip clip, float volume = 1f)
+	public void PlayMenuSound(AudioClip inClip, float inVolume = 1f)
 	{
-		if (clip != null)
+		if (inClip != null)
 		{
-			menuSource.PlayOneShot(clip, volume * effectsVolume);
+			menuSource.PlayOneShot(inClip, inVolume * effectsVolume);
 		}
 	}
 
 	// A clip played once on the music source, over whatever it holds.
-	public void PlayOneShotOnMusic(AudioClip introClip)
+	public void PlayOneShotOnMusic(AudioClip inClip)
 	{
-		if (introClip != null)
+		if (inClip != null)
 		{
-			musicSource.PlayOneShot(introClip, musicVolume);
+			musicSource.PlayOneShot(inClip, musicVolume);
 		}
 	}
 
@@ -551,10 +524,8 @@ public class Snd
 		PlayEffect("Audio/Effects/Hits/Ricochet", inPan);
 	}
 
-	/// <summary>
-	/// Plays the clip inClip of the folder inBundle, e.g. ("Audio/GUI/ComputerMap/Voice",
-	/// "Welcome"). The clip is kept for the next time unless inUnload.
-	/// </summary>
+	// Plays the clip inClip of the folder inBundle, e.g. ("Audio/GUI/ComputerMap/Voice",
+	// "Welcome"). The clip is kept for the next time unless inUnload.
 	public void PlaySoundFromAssetBundle(string inBundle, string inClip, float inVolume = 1f, bool inUnload = false)
 	{
 		string tPath = inBundle + "/" + inClip;
@@ -628,40 +599,36 @@ public class Snd
 		}
 	}
 
-	/// <summary>
-	/// Takes back a source from GetMenuAudioSource and stops it. null is ignored.
-	/// </summary>
-	public void ReturnMenuLoop(AudioSource source)
+	// Takes back a source from GetMenuAudioSource and stops it. null is ignored.
+	public void ReturnMenuLoop(AudioSource inSource)
 	{
-		if (source == null)
+		if (inSource == null)
 		{
 			return;
 		}
-		source.Stop();
-		source.clip = null;
-		if (!freeMenuSources.Contains(source))
+		inSource.Stop();
+		inSource.clip = null;
+		if (!freeMenuSources.Contains(inSource))
 		{
-			freeMenuSources.Add(source);
+			freeMenuSources.Add(inSource);
 		}
 	}
 
-	/// <summary>
-	/// A second fade on top of SetMusicVolume, 0-1, for the level music. A new track resets it.
-	/// </summary>
+	// A second fade on top of SetMusicVolume, 0-1, for the level music. A new track resets it.
 	public void SetGameMusicVolume(float inVolume)
 	{
 		gameMusicFade = Mathf.Clamp01(inVolume);
 		UpdateMusicVolume();
 	}
 
-	public void SetMusicMixerGroup(UnityEngine.Audio.AudioMixerGroup musicGroup)
+	public void SetMusicMixerGroup(UnityEngine.Audio.AudioMixerGroup inGroup)
 	{
-		musicSource.outputAudioMixerGroup = musicGroup;
+		musicSource.outputAudioMixerGroup = inGroup;
 	}
 
-	public void SetMusicSpeed(float a0)
+	public void SetMusicSpeed(float inSpeed)
 	{
-		musicSource.pitch = a0;
+		musicSource.pitch = inSpeed;
 	}
 
 	public void SetMusicTime(float inTime)
@@ -669,19 +636,15 @@ public class Snd
 		musicSource.time = inTime;
 	}
 
-	/// <summary>
-	/// Fades the music, 0-1, on top of the music volume setting.
-	/// </summary>
+	// Fades the music, 0-1, on top of the music volume setting.
 	public void SetMusicVolume(float inVolume)
 	{
 		musicFade = Mathf.Clamp01(inVolume);
 		UpdateMusicVolume();
 	}
 
-	/// <summary>
-	/// The music and effects volume settings, 0-10. Set applies them at once (effects from the next
-	/// sound on) and keeps them in the preferences "MusicVolume" and "EffectsVolume".
-	/// </summary>
+	// The music and effects volume settings, 0-10. Set applies them at once (effects from the next
+	// sound on) and keeps them in the preferences "MusicVolume" and "EffectsVolume".
 	public int GetMusicSetting()
 	{
 		return Mathf.RoundToInt(musicVolume * 10f);
@@ -707,12 +670,10 @@ public class Snd
 		main.preferences.SetInt("EffectsVolume", inValue);
 	}
 
-	/// <summary>
-	/// The pause menu mutes the game's sounds (effectsMuted; menu sounds play on).
-	/// </summary>
-	public void SetMuteEffects(bool a0)
+	// The pause menu mutes the game's sounds (effectsMuted; menu sounds play on).
+	public void SetMuteEffects(bool inMute)
 	{
-		effectsMuted = a0;
+		effectsMuted = inMute;
 	}
 
 	public void SetMuteMusic(bool inMute)
@@ -740,17 +701,17 @@ public class Snd
 	}
 
 	// The shot of the weapon a player holds ("P<nr>_Shot"): the main gun's is the hunter's own.
-	public void SetWeapon(int tWeaponId, int tPlayerNr)
+	public void SetWeapon(int inWeaponId, int inPlayerNr)
 	{
-		string tName = main.gameValues.GetWeaponName(tWeaponId);
-		if (tWeaponId == 0)
+		string tName = main.gameValues.GetWeaponName(inWeaponId);
+		if (inWeaponId == 0)
 		{
-			tName = "Main" + ((tPlayerNr == 1) ? main.gameData.player1Character : main.gameData.player2Character);
+			tName = "Main" + ((inPlayerNr == 1) ? main.gameData.player1Character : main.gameData.player2Character);
 		}
 		if (tName != null)
 		{
-			AddLevelClip("P" + tPlayerNr + "_Shot", "Audio/Weapons/" + tName, true);
-			levelClips.Remove("P" + tPlayerNr + "_Shot");
+			levelClips.Remove("P" + inPlayerNr + "_Shot");
+			AddLevelClip("P" + inPlayerNr + "_Shot", "Audio/Weapons/" + tName);
 		}
 		// The grenades of these two go off with their own bang (Game.CheckBulletExplosion).
 		if (tName == "thumper" || tName == "grenadelauncher")
@@ -764,10 +725,10 @@ public class Snd
 		commentTime = 0;
 	}
 
-	// The bounty loop (PreloadBountyMusic, else the area's) at volume a1, from the start if a0.
-	public void StartBountyMusic(bool a0, int a1)
+	// The bounty loop (PreloadBountyMusic, else the area's) at inVolume, from the start if inRestart.
+	public void StartBountyMusic(bool inRestart, int inVolume)
 	{
-		StartGameMusicFromAddress(bountyMusic ?? "Audio/Music/BountyArea" + (main.gameData.areaNr + 1) + "/BountyLoop", a1, true, a0);
+		StartGameMusicFromAddress(bountyMusic ?? "Audio/Music/BountyArea" + (main.gameData.areaNr + 1) + "/BountyLoop", inVolume, true, inRestart);
 		playingBountyMusic = true;
 	}
 
@@ -789,32 +750,26 @@ public class Snd
 		return tSource;
 	}
 
-	/// <summary>
-	/// Plays a game track (a boss or cutscene track) at volume a1 from a4 seconds, looped if a2. The
-	/// track already playing goes on unless a3 (restart).
-	/// </summary>
-	public void StartGameMusicFromAddress(string a0, float a1 = 1f, bool a2 = true, bool a3 = false, float a4 = 0f)
+	// Plays a game track (a boss or cutscene track) at inVolume from inTime seconds. The track
+	// already playing goes on unless inRestart.
+	public void StartGameMusicFromAddress(string inPath, float inVolume = 1f, bool inLoop = true, bool inRestart = false, float inTime = 0f)
 	{
-		if (!a3 && musicSource.isPlaying && musicSource.clip != null && musicSource.clip.name == a0.Substring(a0.LastIndexOf('/') + 1))
+		if (!inRestart && musicSource.isPlaying && musicSource.clip != null && musicSource.clip.name == inPath.Substring(inPath.LastIndexOf('/') + 1))
 		{
 			return;
 		}
-		StartMusic(a0, a1, a2);
-		musicSource.time = a4;
+		StartMusic(inPath, inVolume, inLoop);
+		musicSource.time = inTime;
 	}
 
-	/// <summary>
-	/// Starts the menu theme at inVolume; 0 (the default) for callers that fade it in.
-	/// </summary>
+	// Starts the menu theme at inVolume; 0 (the default) for callers that fade it in.
 	public void StartMenuMusic(float inVolume = 0f)
 	{
 		StartMusic(MenuMusic, inVolume, true);
 	}
 
-	/// <summary>
-	/// Starts the track at inPath from the beginning at inVolume (see SetMusicVolume). A missing
-	/// track is logged and leaves the music stopped.
-	/// </summary>
+	// Starts the track at inPath from the beginning at inVolume (see SetMusicVolume). A missing
+	// track is logged and leaves the music stopped.
 	public void StartMusic(string inPath, float inVolume = 1f, bool inLoop = true)
 	{
 		StopMusic();
@@ -837,19 +792,10 @@ public class Snd
 		ReturnEnemyLoop(loopSource, true);
 	}
 
-	// The jet and trap loops run on enemy loop sources; a reset stops them.
+	// A reset stops the jet and trap loops; nothing in the game plays them (GasTrap hisses in
+	// one-shots), so there is none to stop.
 	public void StopJetSound()
 	{
-		StopLoop(ref jetSource);
-	}
-
-	private void StopLoop(ref AudioSource inSource)
-	{
-		if (inSource != null)
-		{
-			inSource.Stop();
-			inSource = null;
-		}
 	}
 
 	public void StopMusic()
@@ -860,7 +806,6 @@ public class Snd
 
 	public void StopTrapSound()
 	{
-		StopLoop(ref trapSource);
 	}
 
 	// Cuts the weapons still sounding (pause, level done).

@@ -156,9 +156,7 @@ public class SpriteObject
 
 	public void SetAlpha(float inAlpha)
 	{
-		Color tColor = renderer.color;
-		tColor.a = inAlpha;
-		renderer.color = tColor;
+		main.gfx.SetAlpha(renderer, inAlpha);
 	}
 
 	//Hides the renderer only; the object stays active.

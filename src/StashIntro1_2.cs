@@ -1,10 +1,8 @@
 using UnityEngine;
 
-/// <summary>
-/// 1-2: the first stash (a hidden continue, on the platform at 1564, 256). When it comes on screen
-/// the game pauses, the camera moves over to it while a message says what a stash is, and comes
-/// back; then play goes on.
-/// </summary>
+// 1-2: the first stash (a hidden continue, on the platform at 1564, 256). When it comes on screen
+// the game pauses, the camera moves over to it while a message says what a stash is, and comes
+// back; then play goes on.
 public class StashIntro1_2 : GeneralObject
 {
 	private const int MoveTime = 60;

@@ -1,12 +1,8 @@
-using System;
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// The level's still props (Level data "stills": frame, x, y, frames of the sheet
-/// "LevelObjects/Stills/Area<n>"), each shown while near the screen.
-/// </summary>
+// The level's still props (Level data "stills": frame, x, y, frames of the sheet
+// "LevelObjects/Stills/Area<n>"), each shown while near the screen.
 public class StillObjects : GeneralObject
 {
 	private List<GameObject> props = new List<GameObject>();

@@ -1,16 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// The vehicle that brings the players back at a checkpoint (Player.StartWaitSurgeryVehicle).
-/// Each level and each reset starts it idle, with no player waiting for it. After a restart at a
-/// Checkpoint it drives up to the players waiting there, stops while they get up, drives off and
-/// opens player changes again. In co-op it also brings back a partner who is out (revive time
-/// run out) when the other player passes the next checkpoint.
-/// status: "idle", "in", "stop", "out".
-/// </summary>
+// The vehicle that brings the players back at a checkpoint (Player.StartWaitSurgeryVehicle).
+// Each level and each reset starts it idle, with no player waiting for it. After a restart at a
+// Checkpoint it drives up to the players waiting there, stops while they get up, drives off and
+// opens player changes again. In co-op it also brings back a partner who is out (revive time
+// run out) when the other player passes the next checkpoint.
+// status: "idle", "in", "stop", "out".
 public class SurgeryVehicle : PlayObject
 {
 	private const float Speed = 4f;
@@ -31,10 +26,10 @@ public class SurgeryVehicle : PlayObject
 	private bool restart;
 	private int lastCheckpoint;
 
-	public SurgeryVehicle(Main inMain, Game a1)
+	public SurgeryVehicle(Main inMain, Game inGame)
 	{
 		main = inMain;
-		game = a1;
+		game = inGame;
 		status = "idle";
 	}
 
@@ -70,12 +65,11 @@ public class SurgeryVehicle : PlayObject
 			if (restart)
 			{
 				// The first step of play after a restart: the players were placed at the checkpoint.
-				restart = false;
-				if (game.checkpointId > -1 && game.checkpointList[game.checkpointId] is Checkpoint)
+				Checkpoint tCheck = GetCheckpoint();
+				restart = tCheck != null;
+				if (restart)
 				{
-					GeneralObject tCheck = game.checkpointList[game.checkpointId];
 					StartDrive(tCheck.x + 124 * tCheck.GetDir(), tCheck.y, tCheck.GetDir());
-					restart = true;
 				}
 			}
 			else if (game.checkpointId != lastCheckpoint)
@@ -123,11 +117,7 @@ public class SurgeryVehicle : PlayObject
 	// The partner who is out comes back beside the other at a newly passed checkpoint.
 	private void CheckPartnerOut()
 	{
-		if (game.checkpointId < 0 || !(game.checkpointList[game.checkpointId] is Checkpoint))
-		{
-			return;
-		}
-		if (main.gameData.players != 2 || game.playerOnA == game.playerOnB)
+		if (GetCheckpoint() == null || main.gameData.players != 2 || game.playerOnA == game.playerOnB)
 		{
 			return;
 		}
@@ -138,6 +128,12 @@ public class SurgeryVehicle : PlayObject
 		Player tOther = tAddB ? game.player : game.playerB;
 		tBack.StartWaitSurgeryVehicle(tBack.locX, tBack.locY);
 		StartDrive(tBack.locX, tBack.locY, tOther.playerDir);
+	}
+
+	// The restart point when it is a Checkpoint of the level data (bosses set others), else null.
+	private Checkpoint GetCheckpoint()
+	{
+		return (game.checkpointId > -1) ? game.checkpointList[game.checkpointId] as Checkpoint : null;
 	}
 
 	// Arrives at inX from behind (against inDir) when the players are set down.

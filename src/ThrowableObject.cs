@@ -200,12 +200,12 @@ public class ThrowableObject : PlayObject
 			speedY = -speedY;
 			tY = y;
 		}
-		if (speedY > 0f && (game.IsLocGround((int)x, (int)tY) || game.GetMoveObjectRect(x, tY) != game.nullRect))
+		Rect tRect = (speedY > 0f) ? game.GetMoveObjectRect(x, tY) : game.nullRect;
+		if (speedY > 0f && (tRect != game.nullRect || game.IsLocGround((int)x, (int)tY)))
 		{
 			int tGround = (int)(tY / game.tileSize) * game.tileSize;
 			// The ground tile it breaks on: on an object, the one the object stands on.
 			float tFireY = tGround + 1;
-			Rect tRect = game.GetMoveObjectRect(x, tY);
 			if (tRect != game.nullRect)
 			{
 				tGround = (int)tRect.y;

@@ -1,10 +1,8 @@
 using UnityEngine;
 
-/// <summary>
-/// Lightning over a stormy level: every four to ten seconds the screen flashes white and fades back
-/// over twelve steps, with a thunderclap. EventCall "thunderstop" (the sisters' fight in 4-1) ends
-/// it.
-/// </summary>
+// Lightning over a stormy level: every four to ten seconds the screen flashes white and fades back
+// over twelve steps, with a thunderclap. EventCall "thunderstop" (the sisters' fight in 4-1) ends
+// it.
 public class Thunder : PlayObject
 {
 	private const int FlashTime = 12;
@@ -18,13 +16,9 @@ public class Thunder : PlayObject
 	{
 		main = inMain;
 		gfx = main.gfx;
-		flash = new GameObject("Thunder");
-		flashR = flash.AddComponent<SpriteRenderer>();
+		flash = gfx.MakeGameObject("Thunder", null, 0, 0, main.go.transform, "Effects", 900);
+		flashR = flash.GetComponent<SpriteRenderer>();
 		flashR.sprite = gfx.whiteSprite;
-		flashR.sortingLayerName = "Effects";
-		flashR.sortingOrder = 900;
-		flash.transform.SetParent(main.go.transform, false);
-		gfx.SetPos(flash, 0, 0);
 		gfx.SetScale(flash, gfx.screenWidth, gfx.screenHeight);
 		flash.SetActive(false);
 		wait = Random.Range(240, 600);

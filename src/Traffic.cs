@@ -1,11 +1,7 @@
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// The traffic of the street behind the action (3-1): every few seconds a car drives past behind
-/// the players, from the right of the screen to the left. It is scenery and hurts no one.
-/// </summary>
+// The traffic of the street behind the action (3-1): every few seconds a car drives past behind
+// the players, from the right of the screen to the left. It is scenery and hurts no one.
 public class Traffic : GeneralObject
 {
 	private const float CarSpeed = 5f;

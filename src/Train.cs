@@ -1,16 +1,13 @@
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// The trains of a level, one run per action in the order added: when a player walks into the
-/// action's rect, a train of an engine and inCars cars comes in from inStartX on the rails at
-/// inTrackY, driving left. "pass" runs through at full speed; "stop" brakes to a halt with its front
-/// at inStopX, sends out the enemies waiting for inName (Game.StartEnemiesFromAnim) and the event
-/// inEvent, waits inWait steps and leaves. A run ends when the train has left the screen on the
-/// left. inDoorX (where the doors are in the art) is not needed here. A moving train knocks down and
-/// hurts the players it runs into.
-/// </summary>
+// The trains of a level, one run per action in the order added: when a player walks into the
+// action's rect, a train of an engine and inCars cars comes in from inStartX on the rails at
+// inTrackY, driving left. "pass" runs through at full speed; "stop" brakes to a halt with its front
+// at inStopX, sends out the enemies waiting for inName (Game.StartEnemiesFromAnim) and the event
+// inEvent, waits inWait steps and leaves. A run ends when the train has left the screen on the
+// left. inDoorX (where the doors are in the art) is not needed here. A moving train knocks down and
+// hurts the players it runs into.
 public class Train : GeneralObject
 {
 	private const int CarWidth = 128;
@@ -164,11 +161,7 @@ public class Train : GeneralObject
 
 	private void EndRun()
 	{
-		foreach (GameObject tCar in cars)
-		{
-			UnityEngine.Object.Destroy(tCar);
-		}
-		cars.Clear();
+		ClearCars();
 		status = "wait";
 		if (actionNr >= actions.Count)
 		{
@@ -176,13 +169,18 @@ public class Train : GeneralObject
 		}
 	}
 
-	public override void Kill()
+	private void ClearCars()
 	{
-		isOK = false;
 		foreach (GameObject tCar in cars)
 		{
 			UnityEngine.Object.Destroy(tCar);
 		}
 		cars.Clear();
+	}
+
+	public override void Kill()
+	{
+		isOK = false;
+		ClearCars();
 	}
 }

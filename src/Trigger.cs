@@ -1,13 +1,9 @@
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// A scripted voice trigger: its elements run one after the other, each waiting until it is met
-/// (a player in a rect, no enemy left in a rect, a delay, a quiet moment), the others acting at
-/// once (a player's line, a "hate" line kept as a persistent flag, a flag). After the last one the
-/// trigger is done for the level.
-/// </summary>
+// A scripted voice trigger: its elements run one after the other, each waiting until it is met
+// (a player in a rect, no enemy left in a rect, a delay, a quiet moment), the others acting at
+// once (a player's line, a "hate" line kept as a persistent flag, a flag). After the last one the
+// trigger is done for the level.
 public class Trigger : GeneralObject
 {
 	private Element[] elements;

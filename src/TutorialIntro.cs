@@ -1,9 +1,7 @@
 using UnityEngine;
 
-/// <summary>
-/// 1-1, fresh start: once the level's title is gone, how to move and jump, and when that message
-/// is gone, how to shoot and throw; then it ends. Started from a checkpoint it does nothing.
-/// </summary>
+// 1-1, fresh start: once the level's title is gone, how to move and jump, and when that message
+// is gone, how to shoot and throw; then it ends. Started from a checkpoint it does nothing.
 public class TutorialIntro : GeneralObject
 {
 	private static readonly string[] Messages = { "tutorialMove", "tutorialShoot" };

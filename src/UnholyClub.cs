@@ -7,7 +7,6 @@ public class UnholyClub
 {
 	private const float Speed = 9f;
 	private const int Damage = 30;
-	private Main main;
 	private Game game;
 	private Snd snd;
 	private UnholySystem unholySystem;
@@ -22,12 +21,11 @@ public class UnholyClub
 
 	public UnholyClub(Main inMain, UnholySystem inUnholySystem)
 	{
-		main = inMain;
-		game = main.game;
-		snd = main.snd;
+		game = inMain.game;
+		snd = inMain.snd;
 		unholySystem = inUnholySystem;
 		// Frame 113 of the goalie's sheet is the club.
-		club = new SpriteObject(main, "UnholyClub", unholySystem.unholyGoalie.frames[113], 0, 0, main.gfx.levelSprite.transform, "Enemies1", 5, 1f, 1f, false);
+		club = new SpriteObject(inMain, "UnholyClub", unholySystem.unholyGoalie.frames[113], 0, 0, inMain.gfx.levelSprite.transform, "Enemies1", 5, 1f, 1f, false);
 	}
 
 	public void Start(float inX, float inY, float inTargetX, int inDir)

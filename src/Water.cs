@@ -1,13 +1,10 @@
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// A pool of water (look inVer) whose surface is at inY, from inX over inWidth 64-pixel pieces: the
-/// empty tiles below the surface, down to the first solid one, become water (material 50), where
-/// players wade slowly and debris sinks (Game.SetCheckInWater while the pool is near the screen).
-/// Dirty water (inDirty) also hurts the players standing in it.
-/// </summary>
+// A pool of water (look inVer) whose surface is at inY, from inX over inWidth 64-pixel pieces: the
+// empty tiles below the surface, down to the first solid one, become water (material 50), where
+// players wade slowly and debris sinks (Game.SetCheckInWater while the pool is near the screen).
+// Dirty water (inDirty) also hurts the players standing in it.
 public class Water : GeneralObject
 {
 	private const int PieceWidth = 64;

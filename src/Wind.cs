@@ -1,12 +1,8 @@
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// Head wind on the roofs of the speeding cars (3-5a): every step it pushes each player in play a
-/// little to the left, unless a wall is in the way or the player holds on in cover (a move play
-/// object: Game.CheckMoveObjects).
-/// </summary>
+// Head wind on the roofs of the speeding cars (3-5a): every step it pushes each player in play a
+// little to the left, unless a wall is in the way or the player holds on in cover (a move play
+// object: Game.CheckMoveObjects).
 public class Wind : PlayObject
 {
 	private const float Push = 0.6f;

@@ -1,6 +1,5 @@
 // Plain stand-in for the Rewired input plug-in: a Player. Its actions are read from the joysticks
-// assigned to it: an action is a button (or axis) of the same name on those pads.
-using System;
+// assigned to it: an action is a button of the same name on those pads.
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
@@ -8,36 +7,19 @@ namespace Rewired
 {
 	public sealed class Player
 	{
-		internal Player(int id, string name)
+		internal Player()
 		{
-			this.id = id;
-			this.name = name;
 			this.controllers = new ControllerHelper(this);
 		}
 
-		public int id { get; }
-		public string name { get; }
 		public ControllerHelper controllers { get; }
 
-		/// <summary>Last vibration asked of this player (whether or not a pad was assigned).</summary>
-		internal readonly StandIn.Vibration vibration = new StandIn.Vibration();
-
-		private bool AnyNow(string action)
+		private bool Any(string action, bool before)
 		{
 			foreach (Joystick j in this.controllers.joysticks)
 			{
 				int i = j.ButtonIndex(action);
-				if (i >= 0 && j.buttonsNow[i]) return true;
-			}
-			return false;
-		}
-
-		private bool AnyBefore(string action)
-		{
-			foreach (Joystick j in this.controllers.joysticks)
-			{
-				int i = j.ButtonIndex(action);
-				if (i >= 0 && j.buttonsBefore[i]) return true;
+				if (i >= 0 && (before ? j.buttonsBefore[i] : j.buttonsNow[i])) return true;
 			}
 			return false;
 		}
@@ -45,31 +27,25 @@ namespace Rewired
 		/// <summary>True while the action's button is held on any assigned pad.</summary>
 		public bool GetButton(string actionName)
 		{
-			return this.AnyNow(actionName);
+			return this.Any(actionName, false);
 		}
 
 		/// <summary>True on the frame (Pads.Step) the action went down.</summary>
 		public bool GetButtonDown(string actionName)
 		{
-			return this.AnyNow(actionName) && !this.AnyBefore(actionName);
+			return this.Any(actionName, false) && !this.Any(actionName, true);
 		}
 
 		/// <summary>True on the frame (Pads.Step) the action went up.</summary>
 		public bool GetButtonUp(string actionName)
 		{
-			return !this.AnyNow(actionName) && this.AnyBefore(actionName);
+			return !this.Any(actionName, false) && this.Any(actionName, true);
 		}
 
-		/// <summary>The axis value of largest magnitude among the assigned pads; 0 when none.</summary>
+		/// <summary>The virtual pads have no sticks: every axis rests at 0.</summary>
 		public float GetAxis(string actionName)
 		{
-			float best = 0f;
-			foreach (Joystick j in this.controllers.joysticks)
-			{
-				int i = j.AxisIndex(actionName);
-				if (i >= 0 && Math.Abs(j.axesNow[i]) > Math.Abs(best)) best = j.axesNow[i];
-			}
-			return best;
+			return 0f;
 		}
 
 		public bool GetAnyButton()
@@ -81,55 +57,9 @@ namespace Rewired
 			return false;
 		}
 
-		public bool GetAnyButtonDown()
-		{
-			foreach (Joystick j in this.controllers.joysticks)
-			{
-				if (j.GetAnyButtonDown()) return true;
-			}
-			return false;
-		}
-
-		public void SetVibration(int motorIndex, float motorLevel)
-		{
-			this.SetVibration(motorIndex, motorLevel, 0f, false);
-		}
-
-		public void SetVibration(int motorIndex, float motorLevel, float duration)
-		{
-			this.SetVibration(motorIndex, motorLevel, duration, false);
-		}
-
-		public void SetVibration(int motorIndex, float motorLevel, bool stopOtherMotors)
-		{
-			this.SetVibration(motorIndex, motorLevel, 0f, stopOtherMotors);
-		}
-
-		/// <summary>
-		/// Sets one motor on every assigned pad (level clamped to 0..1, duration 0 = until changed)
-		/// and records it on the player too. A motor index outside 0..1 is ignored.
-		/// </summary>
+		/// <summary>The virtual pads have no motors: nothing to set.</summary>
 		public void SetVibration(int motorIndex, float motorLevel, float duration, bool stopOtherMotors)
 		{
-			this.vibration.Set(motorIndex, motorLevel, duration, stopOtherMotors);
-			foreach (Joystick j in this.controllers.joysticks)
-			{
-				j.vibration.Set(motorIndex, motorLevel, duration, stopOtherMotors);
-			}
-		}
-
-		public void StopVibration()
-		{
-			this.vibration.Stop();
-			foreach (Joystick j in this.controllers.joysticks)
-			{
-				j.vibration.Stop();
-			}
-		}
-
-		public override string ToString()
-		{
-			return this.name;
 		}
 
 		public sealed class ControllerHelper
@@ -147,41 +77,18 @@ namespace Rewired
 			/// <summary>The assigned joysticks, in the order they were added (read-only view).</summary>
 			public IList<Joystick> Joysticks { get { return new ReadOnlyCollection<Joystick>(this.joysticks); } }
 
-			public bool ContainsController(Controller controller)
+			/// <summary>Assigns a plugged-in joystick.</summary>
+			public void AddController(Joystick controller, bool removeFromOtherPlayers)
 			{
-				Joystick j = controller as Joystick;
-				return j != null && this.joysticks.Contains(j);
-			}
-
-			/// <summary>Assigns a plugged-in joystick; other controller kinds are ignored.</summary>
-			public void AddController(Controller controller, bool removeFromOtherPlayers)
-			{
-				Joystick j = controller as Joystick;
-				if (j == null || !ReInput.joysticks.Contains(j)) return;
+				if (controller == null || !ReInput.joysticks.Contains(controller)) return;
 				if (removeFromOtherPlayers)
 				{
 					foreach (Player p in ReInput.allPlayers)
 					{
-						if (p != this.owner) p.controllers.joysticks.Remove(j);
+						if (p != this.owner) p.controllers.joysticks.Remove(controller);
 					}
 				}
-				if (!this.joysticks.Contains(j)) this.joysticks.Add(j);
-			}
-
-			public void AddController(ControllerType controllerType, int controllerId, bool removeFromOtherPlayers)
-			{
-				this.AddController(ReInput.controllers.GetController(controllerType, controllerId), removeFromOtherPlayers);
-			}
-
-			public void RemoveController(Controller controller)
-			{
-				Joystick j = controller as Joystick;
-				if (j != null) this.joysticks.Remove(j);
-			}
-
-			public void RemoveController(ControllerType controllerType, int controllerId)
-			{
-				this.RemoveController(ReInput.controllers.GetController(controllerType, controllerId));
+				if (!this.joysticks.Contains(controller)) this.joysticks.Add(controller);
 			}
 
 			public void ClearAllControllers()

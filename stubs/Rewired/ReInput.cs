@@ -8,7 +8,7 @@ namespace Rewired
 	public static class ReInput
 	{
 		internal static readonly List<Joystick> joysticks = new List<Joystick>();
-		internal static readonly Player[] allPlayers = { new Player(0, "Player0"), new Player(1, "Player1") };
+		internal static readonly Player[] allPlayers = { new Player(), new Player() };
 
 		public static bool isReady { get { return true; } }
 
@@ -18,24 +18,18 @@ namespace Rewired
 
 		public static event Action<ControllerStatusChangedEventArgs> ControllerConnectedEvent;
 
-		public static event Action<ControllerStatusChangedEventArgs> ControllerDisconnectedEvent;
+		// Never raised: the virtual pads are not unplugged.
+		public static event Action<ControllerStatusChangedEventArgs> ControllerDisconnectedEvent { add { } remove { } }
 
-		internal static void RaiseConnected(Controller c)
+		internal static void RaiseConnected(Joystick pad)
 		{
 			Action<ControllerStatusChangedEventArgs> handler = ControllerConnectedEvent;
-			if (handler != null) handler(new ControllerStatusChangedEventArgs(c.name, c.id, c.type));
-		}
-
-		internal static void RaiseDisconnected(Controller c)
-		{
-			Action<ControllerStatusChangedEventArgs> handler = ControllerDisconnectedEvent;
-			if (handler != null) handler(new ControllerStatusChangedEventArgs(c.name, c.id, c.type));
+			if (handler != null) handler(new ControllerStatusChangedEventArgs(pad));
 		}
 
 		internal static void ClearEventHandlers()
 		{
 			ControllerConnectedEvent = null;
-			ControllerDisconnectedEvent = null;
 		}
 
 		public sealed class PlayerHelper
@@ -44,25 +38,10 @@ namespace Rewired
 			{
 			}
 
-
 			/// <summary>The player with this id, or null when there is none.</summary>
 			public Player GetPlayer(int playerId)
 			{
 				return playerId >= 0 && playerId < allPlayers.Length ? allPlayers[playerId] : null;
-			}
-
-			public Player GetPlayer(string name)
-			{
-				foreach (Player p in allPlayers)
-				{
-					if (p.name == name) return p;
-				}
-				return null;
-			}
-
-			public IList<Player> GetPlayers()
-			{
-				return Array.AsReadOnly(allPlayers);
 			}
 		}
 
@@ -72,38 +51,21 @@ namespace Rewired
 			{
 			}
 
-			public int joystickCount { get { return joysticks.Count; } }
-
 			/// <summary>The plugged-in joysticks, a fresh array each call (empty when none).</summary>
 			public Joystick[] GetJoysticks()
 			{
 				return joysticks.ToArray();
 			}
 
-			public Controller GetController(ControllerType controllerType, int controllerId)
-			{
-				if (controllerType != ControllerType.Joystick) return null;
-				foreach (Joystick j in joysticks)
-				{
-					if (j.id == controllerId) return j;
-				}
-				return null;
-			}
-
 			/// <summary>True when any player has this controller assigned.</summary>
-			public bool IsControllerAssigned(ControllerType controllerType, Controller controller)
+			public bool IsControllerAssigned(ControllerType controllerType, Joystick controller)
 			{
-				if (controller == null || controller.type != controllerType) return false;
+				if (controller == null) return false;
 				foreach (Player p in allPlayers)
 				{
-					if (p.controllers.ContainsController(controller)) return true;
+					if (p.controllers.joysticks.Contains(controller)) return true;
 				}
 				return false;
-			}
-
-			public bool IsControllerAssigned(ControllerType controllerType, int controllerId)
-			{
-				return this.IsControllerAssigned(controllerType, this.GetController(controllerType, controllerId));
 			}
 		}
 	}

@@ -9,13 +9,6 @@ namespace UnityEngine
     {
         internal AudioClip(string name, float seconds) { this.name = name; length = Math.Max(0f, seconds); }
         public float length { get; }
-        public int frequency { get { return 44100; } }
-    }
-
-    public class AudioListener : Behaviour
-    {
-        public static float volume { get; set; } = 1f;
-        public static bool pause { get; set; }
     }
 
     public class AudioSource : Behaviour
@@ -36,8 +29,6 @@ namespace UnityEngine
         public bool loop { get; set; }
         public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
-        public int priority { get; set; } = 128;
-        public float spatialBlend { get; set; }
         public Audio.AudioMixerGroup outputAudioMixerGroup { get; set; }
         public bool isPlaying { get { return (playing || oneShots.Count > 0) && isActiveAndEnabled; } }
         public float time
@@ -54,8 +45,6 @@ namespace UnityEngine
             playing = true; paused = false;
             if (mClip.length <= 0f) Finish();
         }
-        public void Play(ulong delay) { Play(); }
-        public void PlayDelayed(float delay) { Play(); }
         public void Stop() { playing = false; paused = false; mTime = 0f; oneShots.Clear(); }
         public void Pause() { if (playing) { playing = false; paused = true; } }
         public void UnPause() { if (paused) { playing = true; paused = false; } }
@@ -96,7 +85,6 @@ namespace UnityEngine.Audio
 {
     public class AudioMixerGroup : Object
     {
-        public AudioMixerGroup() { }
         public AudioMixerGroup(string name) { this.name = name; }
     }
 }

@@ -19,24 +19,9 @@ namespace UnityEngine
         public string name { get { return GetName(); } set { SetName(value); } }
         internal virtual string GetName() { return mName; }
         internal virtual void SetName(string v) { mName = v ?? ""; }
-        public int GetInstanceID() { return id; }
 
         // Removed at the end of the frame (children and components too; OnDestroy is called).
-        public static void Destroy(Object obj) { Destroy(obj, 0f); }
-        public static void Destroy(Object obj, float t) { if (!IsNull(obj)) Engine.QueueDestroy(obj, t); }
-        public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) Engine.DestroyNow(obj); }
-        // There are no scene loads in the stand-in, so every object already survives them.
-        public static void DontDestroyOnLoad(Object target) { }
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            foreach (GameObject go in Engine.objects)
-            {
-                if (go.destroyed || !go.activeInHierarchy) continue;
-                if (go is T g) return g;
-                foreach (Component c in go.comps) if (c is T t && !c.destroyed) return t;
-            }
-            return null;
-        }
+        public static void Destroy(Object obj) { if (!IsNull(obj)) Engine.QueueDestroy(obj); }
 
         static bool IsNull(Object o) { return (object)o == null || o.destroyed; }
         public static implicit operator bool(Object o) { return !IsNull(o); }
@@ -60,23 +45,14 @@ namespace UnityEngine
         internal override string GetName() { return go != null ? go.name : mName; }
         internal override void SetName(string v) { if (go != null) go.name = v; else mName = v ?? ""; }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return go.GetComponent(type); }
-        public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
     }
 
     public class Behaviour : Component
     {
-        bool mEnabled = true;
         internal bool awoken;     // Awake has run (first time the object was active)
         internal bool signalled;  // last state told to OnEnable/OnDisable
 
-        public bool enabled
-        {
-            get { return mEnabled; }
-            set { if (mEnabled == value) return; mEnabled = value; Refresh(); }
-        }
-        public bool isActiveAndEnabled { get { return mEnabled && !dying && !destroyed && go != null && go.activeInHierarchy; } }
+        internal bool isActiveAndEnabled { get { return !dying && !destroyed && go != null && go.activeInHierarchy; } }
 
         // Brings Awake / OnEnable / OnDisable up to date with the active state.
         internal void Refresh()
@@ -127,12 +103,8 @@ namespace UnityEngine
 
         internal override void OnAwake() { Call(AWAKE); }
         internal override void OnEnabled() { Call(ENABLE); }
-        internal override void OnDisabled()
-        {
-            Call(DISABLE);
-            // Deactivating the object (not just disabling the behaviour) stops its coroutines, as in the engine.
-            if (dying || go == null || !go.activeInHierarchy) StopAllCoroutines();
-        }
+        // Deactivating the object stops its coroutines, as in the engine.
+        internal override void OnDisabled() { Call(DISABLE); StopAllCoroutines(); }
         internal override void OnDestroyed() { if (awoken) Call(DESTROY); StopAllCoroutines(); }
         internal void CallStart()
         {
@@ -163,11 +135,7 @@ namespace UnityEngine
             co.Stop();
             coroutines.Remove(co);
         }
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine co in coroutines.ToArray()) if (co.root == routine) StopCoroutine(co);
-        }
-        public void StopAllCoroutines()
+        internal void StopAllCoroutines()
         {
             foreach (Coroutine co in coroutines.ToArray()) co.Stop();
             coroutines.Clear();
@@ -180,66 +148,29 @@ namespace UnityEngine
             {
                 if (co.done || co.lastFrame == Time.frameCount) continue;
                 if (co.waitFor != null && !co.waitFor.done) continue;
-                if (Time.timeD + 1e-6 < co.resumeAt) continue;
                 co.lastFrame = Time.frameCount;
                 co.Advance();
             }
             coroutines.RemoveAll(c => c.done);
         }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
-    public class YieldInstruction { }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class Coroutine
     {
-        internal readonly float seconds;
-        public WaitForSeconds(float seconds) { this.seconds = seconds; }
-    }
-
-    // Waits one frame, like null.
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current { get { return null; } }
-        public bool MoveNext() { return keepWaiting; }
-        public virtual void Reset() { }
-    }
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> pred;
-        public WaitUntil(Func<bool> predicate) { pred = predicate; }
-        public override bool keepWaiting { get { return !pred(); } }
-    }
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> pred;
-        public WaitWhile(Func<bool> predicate) { pred = predicate; }
-        public override bool keepWaiting { get { return pred(); } }
-    }
-
-    public sealed class Coroutine : YieldInstruction
-    {
-        internal readonly IEnumerator root;
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool done;
-        internal double resumeAt;
         internal Coroutine waitFor;
         Coroutine waiter;          // the coroutine that yielded this one
         internal int lastFrame;
 
-        internal Coroutine(IEnumerator routine) { root = routine; stack.Push(routine); }
+        internal Coroutine(IEnumerator routine) { stack.Push(routine); }
         internal void Stop() { done = true; stack.Clear(); }
 
         // Runs to the next wait. A yielded IEnumerator runs nested; a yielded Coroutine is waited for;
-        // WaitForSeconds waits by Time.time; anything else (null, 0, ...) waits one frame.
+        // anything else (null, 0, ...) waits one frame.
         internal void Advance()
         {
             waitFor = null;
-            resumeAt = 0;
             while (!done && stack.Count > 0)
             {
                 IEnumerator top = stack.Peek();
@@ -249,7 +180,6 @@ namespace UnityEngine
                 if (done) return;
                 if (!more) { stack.Pop(); continue; }
                 object cur = top.Current;
-                if (cur is WaitForSeconds w) { resumeAt = Time.timeD + w.seconds; return; }
                 if (cur is Coroutine c) { if (c.done) continue; waitFor = c; c.waiter = this; return; }
                 if (cur is IEnumerator e2) { stack.Push(e2); continue; }
                 return;
@@ -277,15 +207,8 @@ namespace UnityEngine
             comps.Add(mTransform);
             Engine.Register(this);
         }
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
 
         public Transform transform { get { return mTransform; } }
-        public GameObject gameObject { get { return this; } }
-        public string tag { get; set; } = "Untagged";
-        public bool CompareTag(string t) { return tag == t; }
         public bool activeSelf { get { return mActive; } }
         public bool activeInHierarchy
         {
@@ -304,13 +227,9 @@ namespace UnityEngine
             Engine.RefreshTree(this);
         }
 
-        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-        public Component AddComponent(Type type)
+        public T AddComponent<T>() where T : Component
         {
-            if (type == null || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract)
-                throw new ArgumentException("AddComponent: not a component type: " + type);
-            if (type == typeof(Transform)) return mTransform;
-            Component c = (Component)Activator.CreateInstance(type, true);
+            T c = (T)Activator.CreateInstance(typeof(T), true);
             c.go = this;
             comps.Add(c);
             Engine.Register(c);
@@ -323,33 +242,11 @@ namespace UnityEngine
             foreach (Component c in comps) if (!c.destroyed && c is T t) return t;
             return default(T);
         }
-        public Component GetComponent(Type type)
-        {
-            foreach (Component c in comps) if (!c.destroyed && type.IsInstanceOfType(c)) return c;
-            return null;
-        }
         public T[] GetComponents<T>()
         {
             List<T> list = new List<T>();
             foreach (Component c in comps) if (!c.destroyed && c is T t) list.Add(t);
             return list.ToArray();
-        }
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            T[] all = GetComponentsInChildren<T>(includeInactive);
-            return all.Length > 0 ? all[0] : default(T);
-        }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            List<T> list = new List<T>();
-            Collect(this, includeInactive, list);
-            return list.ToArray();
-        }
-        static void Collect<T>(GameObject g, bool inactive, List<T> list)
-        {
-            if (!inactive && !g.activeInHierarchy) return;
-            foreach (Component c in g.comps) if (!c.destroyed && c is T t) list.Add(t);
-            foreach (Transform child in g.mTransform.children) Collect(child.go, inactive, list);
         }
 
         public static GameObject Find(string name)
@@ -360,19 +257,19 @@ namespace UnityEngine
     }
 
     // Positions compose by parent position plus parent scale times local position; rotation is stored only.
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform mParent;
         internal readonly List<Transform> children = new List<Transform>();
         Vector3 lp;
         Vector3 ls = Vector3.one;
-        Quaternion lr = Quaternion.identity;
+        Quaternion lr;
 
         public Vector3 localPosition { get { return lp; } set { lp = value; } }
         public Vector3 localScale { get { return ls; } set { ls = value; } }
         public Quaternion localRotation { get { return lr; } set { lr = value; } }
         public Quaternion rotation { get { return lr; } set { lr = value; } }
-        public Vector3 lossyScale { get { return mParent == null ? ls : Vector3.Scale(mParent.lossyScale, ls); } }
+        internal Vector3 lossyScale { get { return mParent == null ? ls : Vector3.Scale(mParent.lossyScale, ls); } }
         public Vector3 position
         {
             get { return mParent == null ? lp : mParent.position + Vector3.Scale(mParent.lossyScale, lp); }
@@ -384,17 +281,9 @@ namespace UnityEngine
         }
 
         public Transform parent { get { return mParent; } set { SetParent(value, true); } }
-        public Transform root { get { Transform t = this; while (t.mParent != null) t = t.mParent; return t; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
-        public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
-        public Transform Find(string n) { foreach (Transform c in children) if (c.name == n) return c; return null; }
-        public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.mParent) if (t == p) return true; return false; }
-        public void Translate(Vector3 d) { position = position + d; }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-        public int GetSiblingIndex() { return mParent == null ? 0 : mParent.children.IndexOf(this); }
-        public void SetAsLastSibling() { if (mParent != null) { mParent.children.Remove(this); mParent.children.Add(this); } }
-        public void SetAsFirstSibling() { if (mParent != null) { mParent.children.Remove(this); mParent.children.Insert(0, this); } }
+        bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.mParent) if (t == p) return true; return false; }
 
         public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)
@@ -419,16 +308,6 @@ namespace UnityEngine
     {
         public bool orthographic { get; set; } = true;
         public float orthographicSize { get; set; } = 5f;
-        public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
-        public float depth { get; set; }
-        public static Camera main
-        {
-            get
-            {
-                foreach (Behaviour b in Engine.behaviours) if (b is Camera c && c.isActiveAndEnabled) return c;
-                return null;
-            }
-        }
         // Orthographic mapping: the screen height spans 2 * orthographicSize world units.
         public Vector3 ScreenToWorldPoint(Vector3 p)
         {
@@ -436,54 +315,33 @@ namespace UnityEngine
             Vector3 c = transform.position;
             return new Vector3(c.x + (p.x - Screen.width / 2f) * unit, c.y + (p.y - Screen.height / 2f) * unit, p.z);
         }
-        public Vector3 WorldToScreenPoint(Vector3 p)
-        {
-            float unit = 2f * orthographicSize / Mathf.Max(1, Screen.height);
-            Vector3 c = transform.position;
-            return new Vector3((p.x - c.x) / unit + Screen.width / 2f, (p.y - c.y) / unit + Screen.height / 2f, p.z);
-        }
     }
 
     public static class Time
     {
-        internal static double timeD, unscaledD;
+        internal static double timeD;
         internal const float FrameSeconds = 1f / 60f;
         public static float time { get { return (float)timeD; } }
-        public static float timeScale { get; set; } = 1f;
-        public static float deltaTime { get { return FrameSeconds * timeScale; } }
-        public static float unscaledDeltaTime { get { return FrameSeconds; } }
-        public static int frameCount { get; internal set; }
-        internal static void Reset() { timeD = 0; unscaledD = 0; timeScale = 1f; frameCount = 0; }
+        internal static int frameCount;
+        internal static void Reset() { timeD = 0; frameCount = 0; }
     }
 
     public static class Debug
     {
         static string Text(object m) { return m == null ? "Null" : m.ToString(); }
         public static void Log(object message) { Engine.Write(Text(message)); }
-        public static void Log(object message, Object context) { Log(message); }
         public static void LogWarning(object message) { Engine.Write("Warning: " + Text(message)); }
-        public static void LogWarning(object message, Object context) { LogWarning(message); }
         public static void LogError(object message) { Engine.Write("Error: " + Text(message)); }
-        public static void LogError(object message, Object context) { LogError(message); }
-        public static void LogException(Exception e) { Engine.Write("Error: " + e); }
-        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
-        public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
-        public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
     }
 
+    // A 1920 x 1080 screen.
     public static class Screen
     {
-        public static int width { get; private set; } = 1920;
-        public static int height { get; private set; } = 1080;
+        public static int width { get { return 1920; } }
+        public static int height { get { return 1080; } }
         public static bool fullScreen { get; set; } = true;
-        public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
-        internal static void Reset() { SetResolution(1920, 1080, true); }
+        internal static void Reset() { fullScreen = true; }
     }
-
-    [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-    public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
 }
 
 namespace UnityEngine.UI

@@ -1,5 +1,6 @@
-// Plain stand-in for the engine's input. Not the engine: key, mouse and touch state is set by the
-// driver (UnityEngine.StandIn.Engine) and read by the game once per frame.
+// Plain stand-in for the engine's input. Not the engine: key state is set by the driver
+// (UnityEngine.StandIn.Engine) and read by the game once per frame. There is no pointer: the mouse
+// stays at the screen's corner (its button is the key Mouse0) and no touches come.
 using System;
 using System.Collections.Generic;
 
@@ -27,16 +28,13 @@ namespace UnityEngine
         JoystickButton15, JoystickButton16, JoystickButton17, JoystickButton18, JoystickButton19,
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Ended, Canceled }
 
     public struct Touch
     {
-        public int fingerId { get; set; }
-        public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
-        public float deltaTime { get; set; }
-        public int tapCount { get; set; }
-        public TouchPhase phase { get; set; }
+        public int fingerId { get; }
+        public Vector2 position { get; }
+        public TouchPhase phase { get; }
     }
 
     public static class Input
@@ -45,46 +43,33 @@ namespace UnityEngine
         static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> up = new HashSet<KeyCode>();
         static readonly List<KeyCode> releaseAfterStep = new List<KeyCode>();
-        static Touch[] frameTouches = new Touch[0];
 
-        public static bool GetKey(KeyCode key) { return held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
         public static bool anyKeyDown { get { return down.Count > 0; } }
 
-        public static Vector3 mousePosition { get; internal set; }
-        public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
+        public static Vector3 mousePosition { get { return new Vector3(0f, 0f, 0f); } }
         public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
-        public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
 
-        public static int touchCount { get { return frameTouches.Length; } }
-        public static Touch[] touches { get { return (Touch[])frameTouches.Clone(); } }
-        public static Touch GetTouch(int index)
-        {
-            if (index < 0 || index >= frameTouches.Length) throw new ArgumentException("Index out of bounds.");
-            return frameTouches[index];
-        }
+        public static int touchCount { get { return 0; } }
+        public static Touch GetTouch(int index) { throw new ArgumentException("Index out of bounds."); }
 
         // Driver side (through UnityEngine.StandIn.Engine).
         internal static void Press(KeyCode k) { if (held.Add(k)) down.Add(k); releaseAfterStep.Remove(k); }
         internal static void Release(KeyCode k) { if (held.Remove(k)) up.Add(k); releaseAfterStep.Remove(k); }
         internal static void Tap(KeyCode k) { Press(k); if (!releaseAfterStep.Contains(k)) releaseAfterStep.Add(k); }
-        internal static void SetTouches(Touch[] t) { frameTouches = t ?? new Touch[0]; }
 
-        // After each frame: edges are cleared, tapped keys go up (seen on the next frame), touches end.
+        // After each frame: edges are cleared, tapped keys go up (seen on the next frame).
         internal static void EndFrame()
         {
             down.Clear();
             up.Clear();
-            frameTouches = new Touch[0];
             foreach (KeyCode k in releaseAfterStep.ToArray()) Release(k);
             releaseAfterStep.Clear();
         }
         internal static void Reset()
         {
             held.Clear(); down.Clear(); up.Clear(); releaseAfterStep.Clear();
-            frameTouches = new Touch[0];
-            mousePosition = Vector3.zero;
         }
     }
 }

@@ -4,53 +4,36 @@ using System;
 
 namespace UnityEngine
 {
-    public enum FilterMode { Point, Bilinear, Trilinear }
-    public enum TextureWrapMode { Repeat, Clamp, Mirror, MirrorOnce }
-    public enum TextureFormat { Alpha8 = 1, ARGB4444 = 2, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
-    public enum SpriteMeshType { FullRect, Tight }
-
-    public class Texture : Object
-    {
-        public virtual int width { get { return 0; } }
-        public virtual int height { get { return 0; } }
-        public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
-        public TextureWrapMode wrapMode { get; set; } = TextureWrapMode.Repeat;
-    }
+    public enum FilterMode { Point, Bilinear }
+    public enum TextureWrapMode { Repeat, Clamp }
+    public enum TextureFormat { RGBA32 = 4, ARGB32 = 5 }
 
     // Pixels are kept in a real Color[] (row by row from the bottom), allocated on first use.
-    public class Texture2D : Texture
+    public class Texture2D : Object
     {
         readonly int w, h;
         Color[] pixels;
 
-        public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true, false) { }
         public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain) : this(width, height, textureFormat, mipChain, false) { }
         public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain, bool linear)
         {
             if (width < 0 || height < 0) throw new ArgumentException("Texture2D: negative size");
-            w = width; h = height; format = textureFormat;
+            w = width; h = height;
         }
 
-        public override int width { get { return w; } }
-        public override int height { get { return h; } }
-        public TextureFormat format { get; }
+        public int width { get { return w; } }
+        public int height { get { return h; } }
+        public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
+        public TextureWrapMode wrapMode { get; set; } = TextureWrapMode.Repeat;
         Color[] Pixels { get { return pixels ?? (pixels = new Color[w * h]); } }
 
         public void Apply() { }
-        public void Apply(bool updateMipmaps) { }
-        public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
 
-        public Color GetPixel(int x, int y)
-        {
-            x = Math.Clamp(x, 0, Math.Max(0, w - 1)); y = Math.Clamp(y, 0, Math.Max(0, h - 1));
-            return w == 0 || h == 0 ? Color.clear : Pixels[y * w + x];
-        }
         public void SetPixel(int x, int y, Color c)
         {
             if (x < 0 || y < 0 || x >= w || y >= h) return;
             Pixels[y * w + x] = c;
         }
-        public Color[] GetPixels() { return (Color[])Pixels.Clone(); }
         public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)
         {
             CheckBlock(x, y, blockWidth, blockHeight);
@@ -80,10 +63,11 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
+        Vector2 pivot;          // in pixels, from the rect's bottom-left
+
         public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
         public Rect textureRect { get { return rect; } }
-        public Vector2 pivot { get; private set; }          // in pixels, from the rect's bottom-left
         public float pixelsPerUnit { get; private set; }
         public Bounds bounds
         {
@@ -96,7 +80,6 @@ namespace UnityEngine
         }
 
         // pivot is normalised (0..1 of the rect), as in the engine.
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return Create(texture, rect, pivot, 100f); }
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
         {
             if (texture == null) throw new ArgumentNullException("texture");
@@ -107,10 +90,6 @@ namespace UnityEngine
                 pivot = new Vector2(pivot.x * rect.width, pivot.y * rect.height),
             };
         }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit, uint extrude, SpriteMeshType meshType)
-        {
-            return Create(texture, rect, pivot, pixelsPerUnit);
-        }
     }
 
     public class Shader : Object
@@ -120,34 +99,26 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        public Material(Shader shader) { this.shader = shader; name = shader == null ? "" : shader.name; }
-        public Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; name = source.name; }
+        public Material(Shader shader) { name = shader == null ? "" : shader.name; }
+        internal Material(Material source) { color = source.color; name = source.name; }
         internal Material() { name = "Sprites-Default"; }
-        public Shader shader { get; set; }
         public Color color { get; set; } = Color.white;
-        public Texture mainTexture { get; set; }
     }
 
-    public class Renderer : Component
+    public class SpriteRenderer : Component
     {
         static Material shared;
         Material own;
+        Sprite mSprite;
+        Vector2 mSize;
+
         public bool enabled { get; set; } = true;
         public string sortingLayerName { get; set; } = "Default";
         public int sortingOrder { get; set; }
         // Each renderer gets its own instance on first read, as the engine does.
         public Material material { get { return own ?? (own = new Material(sharedMaterial)); } set { own = value; } }
         public Material sharedMaterial { get { return own ?? shared ?? (shared = new Material()); } set { own = value; } }
-        public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
-    }
-
-    public class SpriteRenderer : Renderer
-    {
-        Sprite mSprite;
-        Vector2 mSize;
         public Color color { get; set; } = Color.white;
-        public bool flipX { get; set; }
-        public bool flipY { get; set; }
         public Sprite sprite
         {
             get { return mSprite; }
@@ -157,19 +128,16 @@ namespace UnityEngine
         public Vector2 size { get { return mSize; } set { mSize = value; } }
 
         // World box of the sprite: sprite bounds scaled by the lossy scale, at the transform position.
-        public override Bounds bounds
+        public Bounds bounds
         {
             get
             {
                 Vector3 pos = transform.position;
-                if (mSprite == null) return new Bounds(pos, Vector3.zero);
+                if (mSprite == null) return new Bounds(pos, new Vector3(0f, 0f, 0f));
                 Bounds b = mSprite.bounds;
                 Vector3 sc = transform.lossyScale;
-                Vector3 c = Vector3.Scale(b.center, sc);
-                if (flipX) c.x = -c.x;
-                if (flipY) c.y = -c.y;
                 Vector3 s = Vector3.Scale(b.size, sc);
-                return new Bounds(pos + c, new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)));
+                return new Bounds(pos + Vector3.Scale(b.center, sc), new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)));
             }
         }
     }

@@ -4,66 +4,35 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using System.Text;
 using UnityEngine.StandIn;
 
 namespace UnityEngine
 {
     public class TextAsset : Object
     {
-        readonly byte[] data;
-        string mText;
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { mText = text ?? ""; data = Encoding.UTF8.GetBytes(mText); }
-        internal TextAsset(string name, byte[] bytes) { this.name = name; data = bytes; }
-        public byte[] bytes { get { return (byte[])data.Clone(); } }
-        public string text
-        {
-            get
-            {
-                if (mText == null)
-                    using (StreamReader r = new StreamReader(new MemoryStream(data), Encoding.UTF8, true)) mText = r.ReadToEnd();
-                return mText;
-            }
-        }
-        public override string ToString() { return text; }
+        internal TextAsset(string name, string text) { this.name = name; this.text = text; }
+        public string text { get; }
     }
 
     public static class Resources
     {
-        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
-        public static Object Load(string path) { return Load(path, typeof(Object)); }
-        public static Object Load(string path, Type type)
+        public static T Load<T>(string path) where T : Object
         {
             string p = Placeholders.Norm(path);
-            if (type.IsAssignableFrom(typeof(TextAsset))) { TextAsset t = Placeholders.Text(p); if (t != null) return t; }
-            if (type.IsAssignableFrom(typeof(Sprite))) { Sprite[] s = Placeholders.SheetSprites(p); if (s != null && s.Length > 0) return s[0]; }
-            if (type.IsAssignableFrom(typeof(Texture2D))) { Texture2D t = Placeholders.SheetTexture(p); if (t != null) return t; }
-            if (type.IsAssignableFrom(typeof(AudioClip))) { AudioClip c = Placeholders.Clip(p); if (c != null) return c; }
-            return null;
+            if (typeof(T) == typeof(TextAsset)) return Placeholders.Text(p) as T;
+            if (typeof(T) == typeof(AudioClip)) return Placeholders.Clip(p) as T;
+            Sprite[] s = typeof(T) == typeof(Sprite) ? Placeholders.SheetSprites(p) : null;
+            return s != null ? s[0] as T : null;
         }
 
         public static T[] LoadAll<T>(string path) where T : Object
         {
-            Object[] all = LoadAll(path, typeof(T));
-            T[] res = new T[all.Length];
-            for (int i = 0; i < all.Length; i++) res[i] = (T)all[i];
-            return res;
-        }
-        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
-        public static Object[] LoadAll(string path, Type type)
-        {
             string p = Placeholders.Norm(path);
-            List<Object> res = new List<Object>();
-            if (type.IsAssignableFrom(typeof(TextAsset))) res.AddRange(Placeholders.TextsUnder(p));
-            if (type.IsAssignableFrom(typeof(Texture2D))) res.AddRange(Placeholders.TexturesUnder(p));
-            if (type.IsAssignableFrom(typeof(Sprite))) res.AddRange(Placeholders.SpritesUnder(p));
-            if (type.IsAssignableFrom(typeof(AudioClip))) res.AddRange(Placeholders.ClipsUnder(p));
-            return res.ToArray();
+            if (typeof(T) == typeof(TextAsset)) return (T[])(object)Placeholders.TextsUnder(p).ToArray();
+            if (typeof(T) == typeof(AudioClip)) return (T[])(object)Placeholders.ClipsUnder(p).ToArray();
+            if (typeof(T) == typeof(Sprite)) return (T[])(object)Placeholders.SpritesUnder(p).ToArray();
+            return new T[0];
         }
-
-        public static void UnloadAsset(Object asset) { }
-        public static void UnloadUnusedAssets() { }
     }
 }
 
@@ -80,14 +49,14 @@ namespace UnityEngine.StandIn
         sealed class Sheet
         {
             public string path; public int count, w, h; public float ppu = 1f; public Vector2 pivot = new Vector2(0f, 1f);
-            public Texture2D tex; public Sprite[] sprites;
+            public Sprite[] sprites;
         }
         static readonly StringComparer cmp = StringComparer.OrdinalIgnoreCase;
         static List<Sheet> sheets;
         static List<KeyValuePair<string, AudioClip>> clips;
         static Dictionary<string, float> videos;
         static readonly Dictionary<string, TextAsset> texts = new Dictionary<string, TextAsset>(StringComparer.Ordinal);
-        static readonly string[] textExt = { ".txt", ".json", ".bytes", ".csv", ".xml", ".html", ".htm", ".yaml", ".fnt" };
+        static readonly string[] textExt = { ".json", ".txt" };
 
         internal static void Reset() { sheets = null; clips = null; videos = null; texts.Clear(); }
 
@@ -156,11 +125,11 @@ namespace UnityEngine.StandIn
         {
             if (s.sprites != null) return s.sprites;
             string last = Last(s.path);
-            s.tex = new Texture2D(s.w * s.count, s.h, TextureFormat.RGBA32, false) { name = last, filterMode = FilterMode.Point };
+            Texture2D tex = new Texture2D(s.w * s.count, s.h, TextureFormat.RGBA32, false) { name = last, filterMode = FilterMode.Point };
             s.sprites = new Sprite[s.count];
             for (int i = 0; i < s.count; i++)
             {
-                s.sprites[i] = Sprite.Create(s.tex, new Rect(i * s.w, 0, s.w, s.h), s.pivot, s.ppu);
+                s.sprites[i] = Sprite.Create(tex, new Rect(i * s.w, 0, s.w, s.h), s.pivot, s.ppu);
                 s.sprites[i].name = s.count == 1 ? last : last + "_" + i;
             }
             return s.sprites;
@@ -168,19 +137,11 @@ namespace UnityEngine.StandIn
         static Sheet Find(string p) { Ensure(); foreach (Sheet s in sheets) if (cmp.Equals(s.path, p)) return s; return null; }
 
         internal static Sprite[] SheetSprites(string p) { Sheet s = Find(p); return s == null ? null : Frames(s); }
-        internal static Texture2D SheetTexture(string p) { Sheet s = Find(p); if (s == null) return null; Frames(s); return s.tex; }
         internal static List<Sprite> SpritesUnder(string p)
         {
             Ensure();
             List<Sprite> res = new List<Sprite>();
             foreach (Sheet s in sheets) if (Under(s.path, p)) res.AddRange(Frames(s));
-            return res;
-        }
-        internal static List<Texture2D> TexturesUnder(string p)
-        {
-            Ensure();
-            List<Texture2D> res = new List<Texture2D>();
-            foreach (Sheet s in sheets) if (Under(s.path, p)) { Frames(s); res.Add(s.tex); }
             return res;
         }
         internal static AudioClip Clip(string p)
@@ -221,7 +182,7 @@ namespace UnityEngine.StandIn
             foreach (string ext in textExt)
             {
                 string f = basePath + ext;
-                if (File.Exists(f)) { t = new TextAsset(Last(p), File.ReadAllBytes(f)); break; }
+                if (File.Exists(f)) { t = new TextAsset(Last(p), File.ReadAllText(f)); break; }
             }
             if (t != null) texts[p] = t;
             return t;

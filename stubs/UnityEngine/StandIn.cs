@@ -11,12 +11,12 @@ namespace UnityEngine.StandIn
     {
         internal static readonly List<GameObject> objects = new List<GameObject>();    // creation order
         internal static readonly List<Behaviour> behaviours = new List<Behaviour>();   // creation order
-        static readonly List<KeyValuePair<Object, double>> destroyQueue = new List<KeyValuePair<Object, double>>();
+        static readonly List<Object> destroyQueue = new List<Object>();
 
         // Where Debug.Log* lines go. Default: the console.
         public static Action<string> Log = Console.WriteLine;
         // Folder that Resources.Load reads (text files and placeholders.txt).
-        public static string ResourcesRoot = Path.Combine(AppContext.BaseDirectory, "Resources");
+        internal static readonly string ResourcesRoot = Path.Combine(AppContext.BaseDirectory, "Resources");
         // false (default, as the engine): an exception in game code is logged as an error and the frame
         // goes on. true: it is rethrown out of Step (for tests).
         public static bool ThrowExceptions;
@@ -34,7 +34,7 @@ namespace UnityEngine.StandIn
         }
 
         // Drops every object (no callbacks), and clears time, input, prefs cache, placeholder cache and
-        // the quit flag; Random is seeded with 0. Log, ResourcesRoot and ThrowExceptions are kept.
+        // the quit flag; Random is seeded with 0. Log and ThrowExceptions are kept.
         public static void Reset()
         {
             foreach (GameObject g in objects) { g.destroyed = true; foreach (Component c in g.comps) c.destroyed = true; }
@@ -51,21 +51,11 @@ namespace UnityEngine.StandIn
             Random.InitState(0);
         }
 
-        public static void Seed(int seed) { Random.InitState(seed); }
-
         // Keys: Press holds from the next Step on; Release lets go; Tap presses now and releases after
         // the next Step (so GetKeyDown is seen in that Step, GetKeyUp in the one after).
         public static void Press(KeyCode key) { Input.Press(key); }
         public static void Release(KeyCode key) { Input.Release(key); }
         public static void Tap(KeyCode key) { Input.Tap(key); }
-        // Mouse position in screen pixels (origin bottom left); down holds the left button (Mouse0).
-        public static void SetMouse(Vector2 position, bool down)
-        {
-            Input.mousePosition = position;
-            if (down) Input.Press(KeyCode.Mouse0); else Input.Release(KeyCode.Mouse0);
-        }
-        // Touches seen by the next Step only (set them again each frame a finger stays down).
-        public static void SetTouches(params Touch[] touches) { Input.SetTouches(touches); }
 
         // One frame: Start for new behaviours, Update, coroutines, LateUpdate (each in creation order),
         // audio and video time, due Destroys, then time advances by 1/60 s and input edges are cleared.
@@ -86,11 +76,10 @@ namespace UnityEngine.StandIn
             foreach (Behaviour b in snap)
                 if (b is MonoBehaviour m && m.started && m.isActiveAndEnabled) m.CallLateUpdate();
             foreach (Behaviour b in snap)
-                if (!(b is MonoBehaviour) && b.isActiveAndEnabled) b.Tick(Time.unscaledDeltaTime);
+                if (!(b is MonoBehaviour) && b.isActiveAndEnabled) b.Tick(Time.FrameSeconds);
             RunDestroys();
             Time.frameCount++;
-            Time.timeD += Time.deltaTime;
-            Time.unscaledD += Time.unscaledDeltaTime;
+            Time.timeD += Time.FrameSeconds;
             Input.EndFrame();
         }
 
@@ -103,7 +92,7 @@ namespace UnityEngine.StandIn
         internal static void Report(Exception e)
         {
             if (ThrowExceptions) ExceptionDispatchInfo.Capture(e).Throw();
-            Debug.LogException(e);
+            Write("Error: " + e);
         }
 
         internal static void Register(GameObject g) { objects.Add(g); }
@@ -117,16 +106,12 @@ namespace UnityEngine.StandIn
             foreach (Transform t in g.transform.children.ToArray()) RefreshTree(t.go);
         }
 
-        internal static void QueueDestroy(Object obj, float delay)
-        {
-            destroyQueue.Add(new KeyValuePair<Object, double>(obj, Time.timeD + Math.Max(0f, delay)));
-        }
+        internal static void QueueDestroy(Object obj) { destroyQueue.Add(obj); }
 
         static void RunDestroys()
         {
-            List<Object> due = new List<Object>();
-            for (int i = 0; i < destroyQueue.Count; i++)
-                if (destroyQueue[i].Value <= Time.timeD + 1e-6) { due.Add(destroyQueue[i].Key); destroyQueue.RemoveAt(i); i--; }
+            Object[] due = destroyQueue.ToArray();
+            destroyQueue.Clear();
             foreach (Object o in due) DestroyNow(o);
             if (!removed) return;
             removed = false;

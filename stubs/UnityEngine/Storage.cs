@@ -26,8 +26,6 @@ namespace UnityEngine
             }
         }
         public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
-        public static bool isPlaying { get { return true; } }
-        public static int targetFrameRate { get; set; } = -1;
 
         public static void Quit()
         {
@@ -37,7 +35,7 @@ namespace UnityEngine
         }
         public static void OpenURL(string url) { Debug.Log("Application.OpenURL: " + url); }
 
-        internal static void Reset() { dataPath = null; targetFrameRate = -1; }
+        internal static void Reset() { dataPath = null; }
     }
 
     // Kept in prefs.json under Application.persistentDataPath; loaded lazily, written on Save().
@@ -46,7 +44,6 @@ namespace UnityEngine
         sealed class Store
         {
             public Dictionary<string, int> ints = new Dictionary<string, int>();
-            public Dictionary<string, float> floats = new Dictionary<string, float>();
             public Dictionary<string, string> strings = new Dictionary<string, string>();
         }
         static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true, WriteIndented = true };
@@ -68,20 +65,14 @@ namespace UnityEngine
                 return store;
             }
         }
-        static void Remove(string key) { Data.ints.Remove(key); Data.floats.Remove(key); Data.strings.Remove(key); }
+        static void Remove(string key) { Data.ints.Remove(key); Data.strings.Remove(key); }
 
         public static void SetInt(string key, int value) { Remove(key); Data.ints[key] = value; }
-        public static void SetFloat(string key, float value) { Remove(key); Data.floats[key] = value; }
         public static void SetString(string key, string value) { Remove(key); Data.strings[key] = value ?? ""; }
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { int v; return Data.ints.TryGetValue(key, out v) ? v : defaultValue; }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue) { float v; return Data.floats.TryGetValue(key, out v) ? v : defaultValue; }
-        public static string GetString(string key) { return GetString(key, ""); }
-        public static string GetString(string key, string defaultValue) { string v; return Data.strings.TryGetValue(key, out v) ? v : defaultValue; }
-        public static bool HasKey(string key) { return Data.ints.ContainsKey(key) || Data.floats.ContainsKey(key) || Data.strings.ContainsKey(key); }
-        public static void DeleteKey(string key) { Remove(key); }
-        public static void DeleteAll() { store = new Store(); }
+        public static string GetString(string key) { string v; return Data.strings.TryGetValue(key, out v) ? v : ""; }
+        public static bool HasKey(string key) { return Data.ints.ContainsKey(key) || Data.strings.ContainsKey(key); }
         public static void Save()
         {
             if (store == null) return;
@@ -95,15 +86,7 @@ namespace UnityEngine
     public static class JsonUtility
     {
         static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
-        static readonly JsonSerializerOptions pretty = new JsonSerializerOptions { IncludeFields = true, WriteIndented = true };
 
         public static T FromJson<T>(string json) { return JsonSerializer.Deserialize<T>(json, options); }
-        public static object FromJson(string json, Type type) { return JsonSerializer.Deserialize(json, type, options); }
-        public static string ToJson(object obj) { return ToJson(obj, false); }
-        public static string ToJson(object obj, bool prettyPrint)
-        {
-            if (obj == null) return "";
-            return JsonSerializer.Serialize(obj, obj.GetType(), prettyPrint ? pretty : options);
-        }
     }
 }

@@ -5,48 +5,34 @@ using UnityEngine.StandIn;
 
 namespace UnityEngine.Video
 {
-    public enum VideoRenderMode { CameraFarPlane, CameraNearPlane, RenderTexture, MaterialOverride, APIOnly }
-    public enum VideoAspectRatio { NoScaling, FitVertically, FitHorizontally, FitInside, FitOutside, Stretch }
-    public enum VideoAudioOutputMode { None, AudioSource, Direct, APIOnly }
+    public enum VideoRenderMode { CameraFarPlane }
+    public enum VideoAspectRatio { FitHorizontally, Stretch }
+    public enum VideoAudioOutputMode { AudioSource, Direct }
 
     public class VideoPlayer : Behaviour
     {
         public delegate void EventHandler(VideoPlayer source);
         public event EventHandler loopPointReached;
 
-        bool playing, paused;
+        bool playing;
         string badUrl;
         double mTime, mLength;
-        AudioSource[] targets = new AudioSource[1];
-        bool[] tracks = new bool[1];
 
         public string url { get; set; } = "";
         public bool playOnAwake { get; set; } = true;
-        public bool isLooping { get; set; }
         public VideoRenderMode renderMode { get; set; } = VideoRenderMode.CameraFarPlane;
         public Camera targetCamera { get; set; }
         public VideoAspectRatio aspectRatio { get; set; } = VideoAspectRatio.FitHorizontally;
         public VideoAudioOutputMode audioOutputMode { get; set; } = VideoAudioOutputMode.Direct;
         public bool isPlaying { get { return playing; } }
-        public double time { get { return mTime; } set { mTime = Math.Max(0, value); } }
-        public double length { get { return mLength; } }
 
-        public void EnableAudioTrack(ushort trackIndex, bool enabled) { Track(trackIndex); tracks[trackIndex] = enabled; }
-        public bool IsAudioTrackEnabled(ushort trackIndex) { return trackIndex < tracks.Length && tracks[trackIndex]; }
-        public void SetTargetAudioSource(ushort trackIndex, AudioSource source) { Track(trackIndex); targets[trackIndex] = source; }
-        public AudioSource GetTargetAudioSource(ushort trackIndex) { return trackIndex < targets.Length ? targets[trackIndex] : null; }
-        void Track(int i)
-        {
-            if (i < targets.Length) return;
-            Array.Resize(ref targets, i + 1);
-            Array.Resize(ref tracks, i + 1);
-        }
+        // There is no sound to route.
+        public void EnableAudioTrack(ushort trackIndex, bool enabled) { }
+        public void SetTargetAudioSource(ushort trackIndex, AudioSource source) { }
 
         public void Play()
         {
-            if (!isActiveAndEnabled) return;
-            if (paused) { paused = false; playing = true; return; }
-            if (playing) return;
+            if (!isActiveAndEnabled || playing) return;
             float seconds;
             if (!Placeholders.VideoLength(url, out seconds))
             {
@@ -57,8 +43,7 @@ namespace UnityEngine.Video
             }
             mLength = seconds; mTime = 0; playing = true;
         }
-        public void Pause() { if (playing) { playing = false; paused = true; } }
-        public void Stop() { playing = false; paused = false; mTime = 0; }
+        public void Stop() { playing = false; mTime = 0; }
 
         internal override void OnEnabled() { if (playOnAwake && !string.IsNullOrEmpty(url)) Play(); }
         internal override void OnDisabled() { Stop(); }
@@ -68,8 +53,7 @@ namespace UnityEngine.Video
             if (!playing) return;
             mTime += dt;
             if (mTime < mLength) return;
-            if (isLooping) mTime = mLength > 0 ? mTime % mLength : 0;
-            else { playing = false; mTime = 0; }
+            playing = false; mTime = 0;
             EventHandler h = loopPointReached;
             if (h != null)
             {

@@ -81,8 +81,9 @@ public class EnemyTests
 		game.SetWeapon(player, "m60", 999);
 	}
 
-	// The player walks in from just before the bounty's entrance: the intro, then the fight. A scene
-	// of the level that the jump there sets off (the game paused) is let run first.
+	// The player walks in from just before the bounty's entrance: the intro (the game paused, the
+	// fight made the checkpoint), then the fight. A scene of the level that the jump there sets off
+	// (the game paused) is let run first.
 	private void WalkIntoTheFight(Enemy2 inBounty)
 	{
 		for (int i = 0; i < 2; i++)
@@ -92,17 +93,26 @@ public class EnemyTests
 			run.RunUntil(() => game.gameStatus == "play" && player.InPlay(), 1500, "play after the scenes");
 		}
 		Engine.Press(KeyCode.RightArrow);
-		run.RunUntil(() => inBounty.status == "intro", 200, "the intro of " + inBounty.enemyVersion);
+		run.RunUntil(() => inBounty.status == "intro" && game.gameStatus == "pause", 200, "the intro of " + inBounty.enemyVersion);
 		Engine.Release(KeyCode.RightArrow);
+		Assert.Equal(inBounty.checkpointId, game.checkpointId);
+		Assert.True(game.atBounty);
 		run.RunUntil(() => inBounty.status == "play", 400, "the fight of " + inBounty.enemyVersion);
 	}
 
-	// Holds fire at the bounty until it dies, stepping up when the gun's kick has pushed the player back.
+	// Holds fire at the bounty until it dies, stepping up when the gun's kick has pushed the player
+	// back. Its death is one more kill for the player.
 	private void ShootUntil(Enemy2 inBounty, int inMax)
 	{
+		int tKills = 0;
 		Engine.Press(KeyCode.C);
 		run.RunUntil(() =>
 		{
+			if (inBounty.status == "dying")
+			{
+				return true;
+			}
+			tKills = game.player1Kills;
 			if (player.locX < inBounty.x - 200f)
 			{
 				Engine.Press(KeyCode.RightArrow);
@@ -111,10 +121,11 @@ public class EnemyTests
 			{
 				Engine.Release(KeyCode.RightArrow);
 			}
-			return inBounty.status == "dying";
+			return false;
 		}, inMax, "the death of " + inBounty.enemyVersion);
 		Engine.Release(KeyCode.RightArrow);
 		Engine.Release(KeyCode.C);
+		Assert.Equal(tKills + 1, game.player1Kills);
 	}
 
 	// Walks to the reward (the score item that flew out of the bounty) and takes it: 1000 points, and
@@ -180,43 +191,14 @@ public class EnemyTests
 		}
 	}
 
-	// Job 2: the bounty of 1-1, reached by the game's cheat that goes to the bounty.
+	// Job 2: the bounty of each level without code of its own is fought (its name and the boss bar
+	// up) and killed, a kill for its killer; its death ends the level (its reward opens the
+	// level-complete page) or loads the boss part.
 	[Fact]
-	public void TheBountyOf11FightsDiesAndItsRewardOpensTheLevelComplete()
-	{
-		StartLevel("1-1_hoodlum");
-		using (run)
-		{
-			ArmPlayer();
-			Enemy2 tAngel = Bounty();
-			Assert.IsType<EnemyAngel>(tAngel);
-			Assert.Equal(1200, tAngel.health);
-			game.CheatToBounty();
-			Engine.Press(KeyCode.RightArrow);
-			run.RunUntil(() => game.gameStatus == "pause", 200, "the intro");
-			Engine.Release(KeyCode.RightArrow);
-			// The fight is the checkpoint; the name and the bar come up, then play goes on.
-			Assert.Equal(tAngel.checkpointId, game.checkpointId);
-			Assert.True(game.atBounty);
-			run.RunUntil(() => game.gameStatus == "play", 400, "the fight");
-			Assert.Equal("play", tAngel.status);
-			Assert.NotNull(GameObject.Find("BountyName"));
-			Assert.NotNull(GameObject.Find("BossBar"));
-			scoreBefore = game.player1Score;
-			int tKills = game.player1Kills;
-			ShootUntil(tAngel, 2000);
-			Assert.Equal(tKills + 1, game.player1Kills);
-			TakeReward(tAngel);
-		}
-	}
-
-	// Job 3: the bounty of each level without code of its own is fought and killed; its death ends
-	// the level (its reward opens the level-complete page) or loads the boss part.
-	[Fact]
-	public void TheBountyOfEveryOtherLevelDiesAndEndsItsLevelOrStartsItsBossPart()
+	public void TheBountyOfEveryLevelDiesAndEndsItsLevelOrStartsItsBossPart()
 	{
 		string[][] tLevels = {
-			new[] { "1-2_hoodlum", "EnemySid" }, new[] { "1-3_hoodlum", "EnemyBob" }, new[] { "1-4_hoodlum", "EnemyPsychonaut" },
+			new[] { "1-1_hoodlum", "EnemyAngel" }, new[] { "1-2_hoodlum", "EnemySid" }, new[] { "1-3_hoodlum", "EnemyBob" }, new[] { "1-4_hoodlum", "EnemyPsychonaut" },
 			new[] { "1-5_hoodlum", "TroyToRiot", "1-5a_hoodlum" }, new[] { "1-5a_hoodlum", "TroySystem" },
 			new[] { "2-1_misconducts", "EnemyRandy" }, new[] { "2-2_misconducts", "EnemyNatasha" }, new[] { "2-3_misconducts", "EnemyMurdoch" },
 			new[] { "2-4_misconducts", "EnemyTeddy" }, new[] { "3-1_heatseekers", "EnemyDean" }, new[] { "3-2_heatseekers", "EnemyTbird" },
@@ -233,6 +215,8 @@ public class EnemyTests
 				Assert.Equal(tLevel[1], tBounty.GetType().Name);
 				Assert.Equal(tBounty.startHealth, tBounty.health);
 				WalkIntoTheFight(tBounty);
+				Assert.NotNull(GameObject.Find("BountyName"));
+				Assert.NotNull(GameObject.Find("BossBar"));
 				scoreBefore = game.player1Score;
 				ShootUntil(tBounty, 4000);
 				if (tLevel.Length > 2)
@@ -247,7 +231,7 @@ public class EnemyTests
 		}
 	}
 
-	// Job 4: a standard enemy shoots the player; on easy the hurt player gets a medkit from it.
+	// Job 3: a standard enemy shoots the player; on easy the hurt player gets a medkit from it.
 	[Fact]
 	public void EnemiesHurtThePlayerAndOnEasyADyingEnemyDropsAMedkit()
 	{
@@ -340,7 +324,8 @@ public class EnemyTests
 	}
 
 	// A death in a bounty fight restarts at the bounty: the players stand before it and the fight
-	// goes on at once, with no intro (Enemy2.StartFromCheckpoint). In 1-1 the tutorial holds the checkpoint slots that a bounty restart fills with empty ones.
+	// goes on at once, with no intro (Enemy2.StartFromCheckpoint). In 1-1 the tutorial holds the
+	// checkpoint slots that a bounty restart fills with empty ones.
 	[Fact]
 	public void DyingAtABountyRestartsItsFightWithoutTheIntro()
 	{
@@ -352,11 +337,11 @@ public class EnemyTests
 			player.SetHit(1, 2f, -2f, 20, true);
 			run.RunUntil(() => game.gameStatus == "restart", 300, "the restart");
 			run.RunUntil(() => game.gameStatus == "play", 300, "play again");
-			Enemy2 tSid = Bounty();
-			Assert.Equal("play", tSid.status);
-			Assert.Equal(tSid.checkpointId, game.checkpointId);
-			Assert.Equal(tSid.GetX() + 10f, player.locX, 0);
-			Assert.Equal(tSid.startHealth, tSid.health);
+			Enemy2 tAngel = Bounty();
+			Assert.Equal("play", tAngel.status);
+			Assert.Equal(tAngel.checkpointId, game.checkpointId);
+			Assert.Equal(tAngel.GetX() + 10f, player.locX, 0);
+			Assert.Equal(tAngel.startHealth, tAngel.health);
 			Assert.NotNull(GameObject.Find("BossBar"));
 		}
 	}

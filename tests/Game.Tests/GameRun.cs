@@ -104,6 +104,43 @@ public sealed class GameRun : IDisposable
 		Frames(3);
 	}
 
+	// A pad button pressed, held a frame and let go.
+	public void PadTap(Rewired.Joystick inPad, string inButton)
+	{
+		Pads.Press(inPad, inButton);
+		Frames(2);
+		Pads.Release(inPad, inButton);
+		Frames(3);
+	}
+
+	// What the screen shows: "name: sprite" of every active object with a sprite.
+	public static List<string> Shown()
+	{
+		List<string> tShown = new List<string>();
+		foreach (GameObject tRoot in Engine.RootObjects)
+		{
+			AddShown(tRoot.transform, tShown);
+		}
+		return tShown;
+	}
+
+	private static void AddShown(Transform inTransform, List<string> inShown)
+	{
+		if (!inTransform.gameObject.activeInHierarchy)
+		{
+			return;
+		}
+		SpriteRenderer tRenderer = inTransform.gameObject.GetComponent<SpriteRenderer>();
+		if (tRenderer != null && tRenderer.enabled && tRenderer.sprite != null)
+		{
+			inShown.Add(inTransform.gameObject.name + ": " + tRenderer.sprite.name);
+		}
+		for (int i = 0; i < inTransform.childCount; i++)
+		{
+			AddShown(inTransform.GetChild(i), inShown);
+		}
+	}
+
 	public void Dispose()
 	{
 		Engine.Reset();

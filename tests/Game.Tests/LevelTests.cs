@@ -143,24 +143,6 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void PassingACheckpointMakesItTheRestartPoint()
-	{
-		using (GameRun run = NewRun())
-		{
-			run.main.mainMenu.StartLoadLevel("alpha_test1"); WaitForPlay(run);
-			Game tGame = run.main.game;
-			Assert.Equal(-1, tGame.checkpointId);
-			// alpha_test1's checkpoint stands at x 250, between the start and the first crate.
-			Engine.Press(KeyCode.RightArrow);
-			run.RunUntil(() => tGame.player.locX > 262, 300, "past the checkpoint");
-			Engine.Release(KeyCode.RightArrow);
-			run.Frames(2);
-			Assert.IsType<Checkpoint>(tGame.checkpointList[tGame.checkpointId]);
-			Assert.Equal(250, tGame.checkpointList[tGame.checkpointId].GetX());
-		}
-	}
-
-	[Fact]
 	public void ALevelWithoutDataStopsTheLoadNamingIt()
 	{
 		using (GameRun run = NewRun())

@@ -204,12 +204,12 @@ public class MachineryTests
 		}
 	}
 
-	// Every level builds its machinery and runs it; where a class of a later issue still stops the
-	// level, that is written out, and it may not be one of these.
+	// Every level builds its machinery and runs it as the player goes through it a screen at a time
+	// (LevelTests loads each level and plays at its start; this goes through to the end).
 	[Fact]
 	public void EveryLevelBuildsItsMachineryAndPlays()
 	{
-		foreach (string tLevel in LevelTestsLevels())
+		foreach (string tLevel in Levels)
 		{
 			using (GameRun run = StartLevel(tLevel))
 			{
@@ -225,13 +225,10 @@ public class MachineryTests
 		}
 	}
 
-	private static string[] LevelTestsLevels()
-	{
-		return new string[] {
-			"1-1_hoodlum", "1-2_hoodlum", "1-3_hoodlum", "1-4_hoodlum", "1-5_hoodlum",
-			"2-1_misconducts", "2-2_misconducts", "2-3_misconducts", "2-4_misconducts", "2-5_misconducts", "2-5a_misconducts",
-			"3-1_heatseekers", "3-2_heatseekers", "3-3_heatseekers", "3-4_heatseekers", "3-5_heatseekers", "3-5a_heatseekers",
-			"4-1_no1_suspects", "4-2_no1_suspects", "4-3_no1_suspects", "4-4_no1_suspects", "4-5_no1_suspects", "4-5a_no1_suspects",
-			"6-1_test", "alpha_test1", "bravo_test1", "charlie_test1", "charlie_test2", "dev_test1" };
-	}
+	private static readonly string[] Levels = {
+		"1-1_hoodlum", "1-2_hoodlum", "1-3_hoodlum", "1-4_hoodlum", "1-5_hoodlum",
+		"2-1_misconducts", "2-2_misconducts", "2-3_misconducts", "2-4_misconducts", "2-5_misconducts", "2-5a_misconducts",
+		"3-1_heatseekers", "3-2_heatseekers", "3-3_heatseekers", "3-4_heatseekers", "3-5_heatseekers", "3-5a_heatseekers",
+		"4-1_no1_suspects", "4-2_no1_suspects", "4-3_no1_suspects", "4-4_no1_suspects", "4-5_no1_suspects", "4-5a_no1_suspects",
+		"6-1_test", "alpha_test1", "bravo_test1", "charlie_test1", "charlie_test2", "dev_test1" };
 }

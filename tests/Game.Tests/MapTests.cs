@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// The level-select map (ComputerMap), driven by keys through MainMenu. The first test comes the
-// whole way from the start menu's new game; the others open the map as the car intro does, with a
-// fresh slot's data.
+// The level-select map (ComputerMap), driven by keys through MainMenu. The tests open the map as
+// the car intro does, with a fresh slot's data (SaveTests takes the route from a new game).
 public class MapTests
 {
 	private static GameRun StartMap(string inMapStatus, Action<GameData> inSetup = null)
@@ -46,25 +46,8 @@ public class MapTests
 	// The texts of the shown objects named inName (text sprites are named after their text).
 	private static List<string> Shown(string inName)
 	{
-		List<string> tFound = new List<string>();
-		foreach (GameObject tRoot in Engine.RootObjects) {
-			Collect(tRoot.transform, inName, tFound);
-		}
-		return tFound;
-	}
-
-	private static void Collect(Transform inT, string inName, List<string> inFound)
-	{
-		if (!inT.gameObject.activeInHierarchy) {
-			return;
-		}
-		SpriteRenderer tR = inT.gameObject.GetComponent<SpriteRenderer>();
-		if (inT.gameObject.name == inName && tR != null && tR.sprite != null) {
-			inFound.Add(tR.sprite.name);
-		}
-		for (int i = 0; i < inT.childCount; i++) {
-			Collect(inT.GetChild(i), inName, inFound);
-		}
+		string tPrefix = inName + ": ";
+		return GameRun.Shown().Where(s => s.StartsWith(tPrefix)).Select(s => s.Substring(tPrefix.Length)).ToList();
 	}
 
 	private static bool BountiesReady()
@@ -73,23 +56,10 @@ public class MapTests
 	}
 
 	[Fact]
-	public void NewGameEndsInTheMapsBootIntroWhichAKeySkips()
+	public void TheMapsBootIntroPlaysToTheAreasAndAKeySkipsIt()
 	{
-		using (GameRun run = new GameRun())
+		using (GameRun run = StartMap("intro"))
 		{
-			run.BootToStartMenu();
-			run.Choose(0);
-			run.WaitForPage("DifficultyMenu", 60);
-			run.Frames(150);
-			run.Tap(KeyCode.Return);
-			run.WaitForPage("ChoosePlayerMenu", 60);
-			run.RunUntil(() => Status(run) == "choose", 400, "the characters");
-			// The first engage shows the character, the second takes it.
-			run.Tap(KeyCode.Return);
-			run.Frames(20);
-			run.Tap(KeyCode.Return);
-			run.WaitForPage("CarIntro", 200);
-			run.WaitForPage("ComputerMap", 600);
 			Assert.Equal("intro", Status(run));
 			// Watched: slide, noise, password, the network's logo, then the areas.
 			run.RunUntil(() => Shown("logo").Count > 0, 600, "the logo");

@@ -14,15 +14,6 @@ public class OptionsTests
 		Assert.Equal("OptionMenu", run.Page);
 	}
 
-	// The pad button is pressed, held a frame and let go.
-	private static void PadTap(GameRun run, Joystick inPad, string inButton)
-	{
-		Pads.Press(inPad, inButton);
-		run.Frames(2);
-		Pads.Release(inPad, inButton);
-		run.Frames(3);
-	}
-
 	[Fact]
 	public void OptionsOpenFromTheStartMenuAndTheirBackRowLeadsThere()
 	{
@@ -140,7 +131,7 @@ public class OptionsTests
 			// Row 0 is jump; the pad's B8 becomes it.
 			run.Tap(KeyCode.Return);
 			Assert.Equal("SelectButtonMenu", run.Page);
-			PadTap(run, tPadA, "B8");
+			run.PadTap(tPadA, "B8");
 			Assert.Equal("GamePadMenu", run.Page);
 			Assert.Equal("B8", tPad.GetAssignedJumpButton(true));
 			Assert.Same(tPadA, ReInput.players.GetPlayer(0).controllers.Joysticks[0]);
@@ -158,7 +149,7 @@ public class OptionsTests
 			run.Tap(KeyCode.DownArrow);
 			run.Tap(KeyCode.Return);
 			Assert.Equal("ConnectController", run.Page);
-			PadTap(run, tPadB, "B10");
+			run.PadTap(tPadB, "B10");
 			Assert.Equal("GamePadMenu", run.Page);
 			Assert.Same(tPadB, ReInput.players.GetPlayer(0).controllers.Joysticks[0]);
 
@@ -172,7 +163,7 @@ public class OptionsTests
 			}
 			run.Tap(KeyCode.Return);
 			Assert.Equal("ConnectController2", run.Page);
-			PadTap(run, tPadA, "B10");
+			run.PadTap(tPadA, "B10");
 			Assert.Equal("GamePadMenu", run.Page);
 			Assert.Same(tPadA, ReInput.players.GetPlayer(1).controllers.Joysticks[0]);
 		}
@@ -259,16 +250,16 @@ public class OptionsTests
 		{
 			Joystick tPadA = Pads.Plug();
 			OpenOptions(run);
-			PadTap(run, tPadA, "B10");
+			run.PadTap(tPadA, "B10");
 			run.Tap(KeyCode.UpArrow);
 			run.Tap(KeyCode.RightArrow);
 			run.Tap(KeyCode.Return);
 			run.Tap(KeyCode.Return);
 			Assert.Equal("GamePadMenu", run.Page);
 			// The pad's jump confirms row 0 (jump) and is let go while the capture waits.
-			PadTap(run, tPadA, "Jump");
+			run.PadTap(tPadA, "Jump");
 			Assert.Equal("SelectButtonMenu", run.Page);
-			PadTap(run, tPadA, "Dash");
+			run.PadTap(tPadA, "Dash");
 			Assert.Equal("GamePadMenu", run.Page);
 			Assert.Equal("Dash", run.main.gamepad.GetAssignedJumpButton(true));
 		}

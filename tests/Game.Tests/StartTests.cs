@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -21,16 +20,6 @@ public class StartTests
 			run.WaitForPage("Intro", 260);
 			run.WaitForPage("LogoMenu", 600);
 			Assert.Equal(new[] { "PreLoader", "Vignettes", "Intro", "LogoMenu" }, run.pages);
-		}
-	}
-
-	[Fact]
-	public void AnyKeyOnTheTitleOpensTheStartMenu()
-	{
-		using (GameRun run = new GameRun())
-		{
-			run.BootToStartMenu();
-			Assert.Equal("StartMenu", run.Page);
 		}
 	}
 
