@@ -1,6 +1,6 @@
 // Plain stand-in for the engine's input. Not the engine: key state is set by the driver
-// (UnityEngine.StandIn.Engine) and read by the game once per frame. There is no pointer: the mouse
-// stays at the screen's corner (its button is the key Mouse0) and no touches come.
+// (UnityEngine.StandIn.Engine) and read by the game once per frame. The mouse is where the driver
+// puts it (its button is the key Mouse0); no touches come.
 using System;
 using System.Collections.Generic;
 
@@ -48,7 +48,7 @@ namespace UnityEngine
         public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
         public static bool anyKeyDown { get { return down.Count > 0; } }
 
-        public static Vector3 mousePosition { get { return new Vector3(0f, 0f, 0f); } }
+        public static Vector3 mousePosition { get; internal set; }
         public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
 
         public static int touchCount { get { return 0; } }
@@ -70,6 +70,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             held.Clear(); down.Clear(); up.Clear(); releaseAfterStep.Clear();
+            mousePosition = new Vector3(0f, 0f, 0f);
         }
     }
 }

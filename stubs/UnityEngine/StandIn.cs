@@ -56,6 +56,8 @@ namespace UnityEngine.StandIn
         public static void Press(KeyCode key) { Input.Press(key); }
         public static void Release(KeyCode key) { Input.Release(key); }
         public static void Tap(KeyCode key) { Input.Tap(key); }
+        // The mouse pointer in screen pixels, origin bottom left; its button is the key Mouse0.
+        public static void SetMouse(Vector2 position) { Input.mousePosition = new Vector3(position.x, position.y, 0f); }
 
         // One frame: Start for new behaviours, Update, coroutines, LateUpdate (each in creation order),
         // audio and video time, due Destroys, then time advances by 1/60 s and input edges are cleared.

@@ -24,6 +24,34 @@ public class StartTests
 	}
 
 	[Fact]
+	public void AnyKeyOnTheTitleOpensTheStartMenu()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.WaitForPage("LogoMenu", 4000);
+			run.Frames(200);
+			run.Tap(KeyCode.Space);
+			run.WaitForPage("StartMenu", 200);
+		}
+	}
+
+	// Main hands the pointer to the page: hovering a row selects it, a click confirms it.
+	[Fact]
+	public void TheMouseSelectsAndConfirmsAStartMenuRow()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.BootToStartMenu();
+			Bounds tRow = GameObject.Find("MenuOption2").GetComponent<SpriteRenderer>().bounds;
+			Engine.SetMouse(new Vector2(tRow.center.x, tRow.center.y + run.main.gfx.screenHeight));
+			run.Frames(2);
+			Engine.Tap(KeyCode.Mouse0);
+			run.Frames(3);
+			Assert.Equal("OptionMenu", run.Page);
+		}
+	}
+
+	[Fact]
 	public void CreditsRollAndReturnToTheTitle()
 	{
 		using (GameRun run = new GameRun())
