@@ -18,12 +18,7 @@ public class BossTests
 
 	private void StartLevel(string inLevel)
 	{
-		run = new GameRun();
-		GameData tData = run.main.gameData;
-		tData.players = 1;
-		tData.player1Character = Character.Mamba;
-		tData.Difficulty = 1;
-		run.main.mainMenu.StartLoadLevel(inLevel);
+		run = GameRun.StartLevel(inLevel);
 		WaitForPlay(inLevel);
 	}
 

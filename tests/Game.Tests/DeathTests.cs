@@ -11,24 +11,6 @@ using Xunit;
 // real areas is stood in for by setting gameData's area and level after the load.
 public class DeathTests
 {
-	private static GameRun StartLevel(int inPlayers)
-	{
-		GameRun run = new GameRun();
-		GameData tData = run.main.gameData;
-		tData.players = inPlayers;
-		tData.player1Character = Character.Mamba;
-		tData.player2Character = inPlayers == 2 ? Character.SawJaw : Character.None;
-		tData.Difficulty = 1;
-		run.main.mainMenu.StartLoadLevel("alpha_test1");
-		WaitForPlay(run, 900);
-		return run;
-	}
-
-	private static void WaitForPlay(GameRun run, int inMax)
-	{
-		run.RunUntil(() => run.Page == null && run.main.game != null && run.main.game.gameStatus == "play", inMax, "play");
-	}
-
 	// An enemy's hits until the player is down.
 	private static void Kill(Player inPlayer)
 	{
@@ -81,12 +63,12 @@ public class DeathTests
 	[Fact]
 	public void DyingRestartsAtTheLevelStartThenAtThePassedCheckpoint()
 	{
-		using (GameRun run = StartLevel(1))
+		using (GameRun run = GameRun.StartLevel("alpha_test1"))
 		{
 			Game tGame = run.main.game;
 			Kill(tGame.player);
 			run.RunUntil(() => tGame.gameStatus == "gameover", 100, "the fade");
-			WaitForPlay(run, 300);
+			run.WaitForPlay(300);
 			Assert.Equal(tGame.level.startX, tGame.player.locX, 0);
 			Assert.Equal("play", tGame.player.gameStatus);
 			Assert.Equal(1, tGame.deaths);
@@ -94,7 +76,7 @@ public class DeathTests
 			WalkPastTheCheckpoint(run);
 			Kill(tGame.player);
 			run.RunUntil(() => tGame.gameStatus == "gameover", 100, "the fade");
-			WaitForPlay(run, 300);
+			run.WaitForPlay(300);
 			// The surgery vehicle drives up and sets the player down beside the checkpoint.
 			Assert.Equal(250 + 134, tGame.player.locX, 0);
 			Assert.Equal("getbackup", tGame.player.gameStatus);
@@ -110,7 +92,7 @@ public class DeathTests
 	[Fact]
 	public void APartnerHoldingActionRevivesAndOneLeftTooLongComesBackAtTheNextCheckpoint()
 	{
-		using (GameRun run = StartLevel(2))
+		using (GameRun run = GameRun.StartLevel("alpha_test1", 2))
 		{
 			Game tGame = run.main.game;
 			Kill(tGame.playerB);
@@ -144,7 +126,7 @@ public class DeathTests
 	[Fact]
 	public void PlayerTwoJoinsByKeyLeavesWithKillsFoldedAndJoinsAgainByPad()
 	{
-		using (GameRun run = StartLevel(1))
+		using (GameRun run = GameRun.StartLevel("alpha_test1"))
 		{
 			Game tGame = run.main.game;
 			GameData tData = run.main.gameData;
@@ -197,7 +179,7 @@ public class DeathTests
 	[Fact]
 	public void PauseResumesOpensOptionsAndChangesTheCharacter()
 	{
-		using (GameRun run = StartLevel(1))
+		using (GameRun run = GameRun.StartLevel("alpha_test1"))
 		{
 			Game tGame = run.main.game;
 			run.Tap(KeyCode.Escape);
@@ -236,7 +218,7 @@ public class DeathTests
 	[InlineData(2, null)]
 	public void QuitFromThePauseGoesToTheMapTheTitleOrTheDesktop(int inRow, string inPage)
 	{
-		using (GameRun run = StartLevel(1))
+		using (GameRun run = GameRun.StartLevel("alpha_test1"))
 		{
 			// The map shows the area of the level (alpha_test1 stands for 1-1).
 			run.main.gameData.areaNr = 0;
@@ -260,7 +242,7 @@ public class DeathTests
 	[Fact]
 	public void LevelCompleteSavesOpensTheNextBountyAndOffersARestartOnALevelDoneBefore()
 	{
-		using (GameRun run = StartLevel(1))
+		using (GameRun run = GameRun.StartLevel("alpha_test1"))
 		{
 			GameData tData = run.main.gameData;
 			SlotUpTo(tData, 0, 0);
@@ -277,7 +259,7 @@ public class DeathTests
 			Assert.Equal("stagecomplete", tData.GetMapStatus());
 
 			run.main.mainMenu.StartLoadLevel("alpha_test1");
-			WaitForPlay(run, 300);
+			run.WaitForPlay(300);
 			tData.areaNr = 0;
 			tData.levelNr = 0;
 			CompleteLevel(run);
@@ -292,7 +274,7 @@ public class DeathTests
 	[Fact]
 	public void TheCheatMenuSwitchesCheatsThatWorkInPlay()
 	{
-		using (GameRun run = StartLevel(1))
+		using (GameRun run = GameRun.StartLevel("alpha_test1"))
 		{
 			Game tGame = run.main.game;
 			run.main.gameData.CheatAllowed = true;
@@ -321,7 +303,7 @@ public class DeathTests
 	[Fact]
 	public void CompletingTheLastLevelCompletesTheGameAndUnlocksADifficulty()
 	{
-		using (GameRun run = StartLevel(1))
+		using (GameRun run = GameRun.StartLevel("alpha_test1"))
 		{
 			GameData tData = run.main.gameData;
 			SlotUpTo(tData, 3, 4);
@@ -343,7 +325,7 @@ public class DeathTests
 			// A later completion goes to the map's game-complete brief.
 			tData.player1Character = Character.Mamba;
 			run.main.mainMenu.StartLoadLevel("alpha_test1");
-			WaitForPlay(run, 300);
+			run.WaitForPlay(300);
 			SlotUpTo(tData, 3, 4);
 			tData.gameCompletion = 2;
 			CompleteLevel(run);
@@ -356,7 +338,7 @@ public class DeathTests
 	[Fact]
 	public void ACutscenePauseHoldsTheReviveClockAndLeavingEndsTheRevive()
 	{
-		using (GameRun run = StartLevel(2))
+		using (GameRun run = GameRun.StartLevel("alpha_test1", 2))
 		{
 			Game tGame = run.main.game;
 			Kill(tGame.playerB);

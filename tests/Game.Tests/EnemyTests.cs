@@ -17,22 +17,10 @@ public class EnemyTests
 
 	private void StartLevel(string inLevel, int inDifficulty = 1, int inPlayers = 1)
 	{
-		run = new GameRun();
-		GameData tData = run.main.gameData;
-		tData.players = inPlayers;
-		tData.player1Character = Character.Mamba;
-		tData.player2Character = Character.SawJaw;
-		tData.Difficulty = inDifficulty;
-		run.main.mainMenu.StartLoadLevel(inLevel);
-		WaitForPlay();
+		run = GameRun.StartLevel(inLevel, inPlayers, inDifficulty);
 		game = run.main.game;
 		player = game.player;
 		run.Frames(5);
-	}
-
-	private void WaitForPlay()
-	{
-		run.RunUntil(() => run.Page == null && run.main.game != null && run.main.game.gameStatus == "play", 900, "play");
 	}
 
 	private T Place<T>(T inObj) where T : GeneralObject

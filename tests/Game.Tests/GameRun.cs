@@ -43,6 +43,40 @@ public sealed class GameRun : IDisposable
 		NotePage();
 	}
 
+	// Every level that LevelObjects and Game name.
+	public static readonly string[] Levels = {
+		"1-1_hoodlum", "1-2_hoodlum", "1-3_hoodlum", "1-4_hoodlum", "1-5_hoodlum", "1-5a_hoodlum",
+		"2-1_misconducts", "2-2_misconducts", "2-3_misconducts", "2-4_misconducts", "2-5_misconducts", "2-5a_misconducts",
+		"3-1_heatseekers", "3-2_heatseekers", "3-3_heatseekers", "3-4_heatseekers", "3-5_heatseekers", "3-5a_heatseekers",
+		"4-1_no1_suspects", "4-2_no1_suspects", "4-3_no1_suspects", "4-4_no1_suspects", "4-5_no1_suspects", "4-5a_no1_suspects", "4-5b_no1_suspects",
+		"6-1_test", "alpha_test1", "bravo_test1", "charlie_test1", "charlie_test2", "dev_test1" };
+
+	// A fresh run whose level starts as the map starts it (MainMenu.StartLoadLevel): Mamba, with
+	// Saw Jaw as player 2 when two play; waits until the game's status is inStatus.
+	public static GameRun StartLevel(string inLevel, int inPlayers = 1, int inDifficulty = 1, string inStatus = "play")
+	{
+		GameRun run = WithPlayers(inPlayers, inDifficulty);
+		run.main.mainMenu.StartLoadLevel(inLevel);
+		run.RunUntil(() => run.Page == null && run.main.game != null && run.main.game.gameStatus == inStatus, 900, inStatus + " in " + inLevel);
+		return run;
+	}
+
+	public static GameRun WithPlayers(int inPlayers = 1, int inDifficulty = 1)
+	{
+		GameRun run = new GameRun();
+		GameData tData = run.main.gameData;
+		tData.players = inPlayers;
+		tData.player1Character = Character.Mamba;
+		tData.player2Character = inPlayers == 2 ? Character.SawJaw : Character.None;
+		tData.Difficulty = inDifficulty;
+		return run;
+	}
+
+	public void WaitForPlay(int inMax = 900)
+	{
+		RunUntil(() => Page == null && main.game != null && main.game.gameStatus == "play", inMax, "play");
+	}
+
 	public string Page
 	{
 		get { return main.mainMenu.active != null ? main.mainMenu.active.menuId : null; }

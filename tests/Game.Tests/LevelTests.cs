@@ -7,29 +7,6 @@ using Xunit;
 // the map starts them: MainMenu.StartLoadLevel with one player (Mamba, normal).
 public class LevelTests
 {
-	// Every level that LevelObjects and Game name.
-	private static readonly string[] Levels = {
-		"1-1_hoodlum", "1-2_hoodlum", "1-3_hoodlum", "1-4_hoodlum", "1-5_hoodlum", "1-5a_hoodlum",
-		"2-1_misconducts", "2-2_misconducts", "2-3_misconducts", "2-4_misconducts", "2-5_misconducts", "2-5a_misconducts",
-		"3-1_heatseekers", "3-2_heatseekers", "3-3_heatseekers", "3-4_heatseekers", "3-5_heatseekers", "3-5a_heatseekers",
-		"4-1_no1_suspects", "4-2_no1_suspects", "4-3_no1_suspects", "4-4_no1_suspects", "4-5_no1_suspects", "4-5a_no1_suspects", "4-5b_no1_suspects",
-		"6-1_test", "alpha_test1", "bravo_test1", "charlie_test1", "charlie_test2", "dev_test1" };
-
-	private static GameRun NewRun()
-	{
-		GameRun run = new GameRun();
-		GameData tData = run.main.gameData;
-		tData.players = 1;
-		tData.player1Character = Character.Mamba;
-		tData.Difficulty = 1;
-		return run;
-	}
-
-	private static void WaitForPlay(GameRun run)
-	{
-		run.RunUntil(() => run.Page == null && run.main.game != null && run.main.game.gameStatus == "play", 900, "play");
-	}
-
 	private static void AssertAtStart(Game inGame)
 	{
 		Assert.Equal(inGame.level.startX, inGame.player.locX, 0);
@@ -45,9 +22,9 @@ public class LevelTests
 	[Fact]
 	public void Level11StartsAtItsStartWithHealthAndKillsShown()
 	{
-		using (GameRun run = NewRun())
+		using (GameRun run = GameRun.WithPlayers())
 		{
-			run.main.mainMenu.StartLoadLevel(0, 0); WaitForPlay(run);
+			run.main.mainMenu.StartLoadLevel(0, 0); run.WaitForPlay();
 			Game tGame = run.main.game;
 			Assert.Equal("1-1_hoodlum", run.main.devLevelName);
 			Assert.Contains("LoadLevel", run.pages);
@@ -69,12 +46,10 @@ public class LevelTests
 	[Fact]
 	public void EveryLevelLoadsAndStartsAtItsStart()
 	{
-		foreach (string tLevel in Levels)
+		foreach (string tLevel in GameRun.Levels)
 		{
-			using (GameRun run = NewRun())
+			using (GameRun run = GameRun.StartLevel(tLevel))
 			{
-				run.main.mainMenu.StartLoadLevel(tLevel);
-				WaitForPlay(run);
 				Assert.Equal(tLevel, run.main.devLevelName);
 				AssertAtStart(run.main.game);
 				// Three seconds of play: the level's scenes and scenery run.
@@ -86,7 +61,7 @@ public class LevelTests
 	[Fact]
 	public void DevLevelListLoadsTheChosenLevel()
 	{
-		using (GameRun run = NewRun())
+		using (GameRun run = GameRun.WithPlayers())
 		{
 			run.main.devLevelList = new DevLevelList(run.main);
 			run.main.GetFade().FadeIn("DevLevelListStart", 10);
@@ -98,7 +73,7 @@ public class LevelTests
 			}
 			run.Tap(KeyCode.RightArrow);
 			run.Tap(KeyCode.RightArrow);
-			run.Tap(KeyCode.Return); WaitForPlay(run);
+			run.Tap(KeyCode.Return); run.WaitForPlay();
 			Assert.Equal("alpha_test1", run.main.devLevelName);
 			Assert.Equal(120, run.main.game.level.tileLengthX);
 			AssertAtStart(run.main.game);
@@ -108,9 +83,9 @@ public class LevelTests
 	[Fact]
 	public void RestartFromThePauseMenuLoadsTheLevelAgainFromItsStart()
 	{
-		using (GameRun run = NewRun())
+		using (GameRun run = GameRun.WithPlayers())
 		{
-			run.main.mainMenu.StartLoadLevel(0, 0); WaitForPlay(run);
+			run.main.mainMenu.StartLoadLevel(0, 0); run.WaitForPlay();
 			Game tGame = run.main.game;
 			Engine.Press(KeyCode.RightArrow);
 			run.Frames(60);
@@ -121,7 +96,7 @@ public class LevelTests
 			run.Choose(4);
 			Assert.Equal("QuestionMenu", run.Page);
 			run.pages.Clear();
-			run.Choose(0); WaitForPlay(run);
+			run.Choose(0); run.WaitForPlay();
 			Assert.Equal(new[] { null, "LoadLevel", null }, run.pages.ToArray());
 			Assert.Same(tGame, run.main.game);
 			AssertAtStart(tGame);
@@ -131,11 +106,10 @@ public class LevelTests
 	[Fact]
 	public void GoingToTheBossLoadsTheBossPartOfTheLevel()
 	{
-		using (GameRun run = NewRun())
+		using (GameRun run = GameRun.StartLevel("alpha_test1"))
 		{
-			run.main.mainMenu.StartLoadLevel("alpha_test1"); WaitForPlay(run);
 			run.main.gameValues.SetBossVersion("UnholyGoalie");
-			run.main.game.GoToBoss(); WaitForPlay(run);
+			run.main.game.GoToBoss(); run.WaitForPlay();
 			Assert.Equal("2-5a_misconducts", run.main.devLevelName);
 			Assert.True(run.main.gameValues.GetIsBossLevel());
 			Assert.Equal(40, run.main.game.level.tileLengthX);
@@ -145,7 +119,7 @@ public class LevelTests
 	[Fact]
 	public void ALevelWithoutDataStopsTheLoadNamingIt()
 	{
-		using (GameRun run = NewRun())
+		using (GameRun run = GameRun.WithPlayers())
 		{
 			run.main.mainMenu.StartLoadLevel("9-9_nowhere");
 			ArgumentException e = Assert.Throws<ArgumentException>(() => run.Frames(30));

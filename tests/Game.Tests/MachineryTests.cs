@@ -10,21 +10,9 @@ using Xunit;
 // x 700), where the player is put at x 700.
 public class MachineryTests
 {
-	private static GameRun StartLevel(string inLevel)
-	{
-		GameRun run = new GameRun();
-		GameData tData = run.main.gameData;
-		tData.players = 1;
-		tData.player1Character = Character.Mamba;
-		tData.Difficulty = 1;
-		run.main.mainMenu.StartLoadLevel(inLevel);
-		run.RunUntil(() => run.Page == null && run.main.game != null && run.main.game.gameStatus == "play", 900, "play");
-		return run;
-	}
-
 	private static GameRun StartAt700()
 	{
-		GameRun run = StartLevel("alpha_test1");
+		GameRun run = GameRun.StartLevel("alpha_test1");
 		run.main.game.player.MoveToPoint(700, 416, 1);
 		run.Frames(5);
 		return run;
@@ -46,7 +34,7 @@ public class MachineryTests
 	[Fact]
 	public void A43HateLineIsSaidOnceAndNotSetUpAgainOnTheNextLoad()
 	{
-		using (GameRun run = StartLevel("4-3_no1_suspects"))
+		using (GameRun run = GameRun.StartLevel("4-3_no1_suspects"))
 		{
 			Game tGame = run.main.game;
 			run.main.gameData.godMode = true;
@@ -209,9 +197,9 @@ public class MachineryTests
 	[Fact]
 	public void EveryLevelBuildsItsMachineryAndPlays()
 	{
-		foreach (string tLevel in Levels)
+		foreach (string tLevel in GameRun.Levels)
 		{
-			using (GameRun run = StartLevel(tLevel))
+			using (GameRun run = GameRun.StartLevel(tLevel))
 			{
 				// Through the whole level, a screen at a time, the player unhurt.
 				Game tGame = run.main.game;
@@ -224,11 +212,4 @@ public class MachineryTests
 			}
 		}
 	}
-
-	private static readonly string[] Levels = {
-		"1-1_hoodlum", "1-2_hoodlum", "1-3_hoodlum", "1-4_hoodlum", "1-5_hoodlum",
-		"2-1_misconducts", "2-2_misconducts", "2-3_misconducts", "2-4_misconducts", "2-5_misconducts", "2-5a_misconducts",
-		"3-1_heatseekers", "3-2_heatseekers", "3-3_heatseekers", "3-4_heatseekers", "3-5_heatseekers", "3-5a_heatseekers",
-		"4-1_no1_suspects", "4-2_no1_suspects", "4-3_no1_suspects", "4-4_no1_suspects", "4-5_no1_suspects", "4-5a_no1_suspects",
-		"6-1_test", "alpha_test1", "bravo_test1", "charlie_test1", "charlie_test2", "dev_test1" };
 }

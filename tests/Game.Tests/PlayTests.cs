@@ -17,14 +17,7 @@ public class PlayTests
 
 	private GameRun StartLevel(int inPlayers = 1)
 	{
-		run = new GameRun();
-		GameData tData = run.main.gameData;
-		tData.players = inPlayers;
-		tData.player1Character = Character.Mamba;
-		tData.player2Character = Character.SawJaw;
-		tData.Difficulty = 1;
-		run.main.mainMenu.StartLoadLevel(0, 0);
-		run.RunUntil(() => run.Page == null && run.main.game != null && run.main.game.gameStatus == "play", 900, "play");
+		run = GameRun.StartLevel("1-1_hoodlum", inPlayers);
 		game = run.main.game;
 		player = game.player;
 		RemoveEnemies();

@@ -9,15 +9,9 @@ using Xunit;
 public class ScenesTests
 {
 	// The level started and in play.
-	private GameRun Start(string inLevel)
+	private GameRun Start(string inLevel, string inStatus = "play")
 	{
-		GameRun run = new GameRun();
-		GameData tData = run.main.gameData;
-		tData.players = 1;
-		tData.player1Character = Character.Mamba;
-		tData.Difficulty = 1;
-		run.main.mainMenu.StartLoadLevel(inLevel);
-		run.RunUntil(() => run.Page == null && run.main.game != null && (run.main.game.gameStatus == "play" || run.main.game.gameStatus == "pause"), 900, "play");
+		GameRun run = GameRun.StartLevel(inLevel, inStatus: inStatus);
 		// Out of the enemies' reach: the scenes are what is watched here.
 		run.main.game.player.noHurt = 100000;
 		return run;
@@ -77,7 +71,7 @@ public class ScenesTests
 	[Fact]
 	public void AnAreasOpeningLooksAheadAndComesBackThenTheLineAndSkipCutsItShort()
 	{
-		using (GameRun run = Start("2-1_misconducts"))
+		using (GameRun run = Start("2-1_misconducts", "pause"))
 		{
 			// From the level's left edge a screen ahead and back, paused behind bars.
 			Game tGame = run.main.game;
@@ -89,7 +83,7 @@ public class ScenesTests
 			Assert.Null(GameObject.Find("Blackbar0"));
 			Assert.True(run.main.snd.PlayerVoiceIsPlaying());
 		}
-		using (GameRun run = Start("2-1_misconducts"))
+		using (GameRun run = Start("2-1_misconducts", "pause"))
 		{
 			Game tGame = run.main.game;
 			run.Frames(20);
