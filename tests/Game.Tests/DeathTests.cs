@@ -292,10 +292,12 @@ public class DeathTests
 			Kill(tGame.player);
 			run.Frames(80);
 			Assert.Equal("play", tGame.player.gameStatus);
-			int tAmmo = tGame.player.throwAmmo;
-			run.Tap(KeyCode.Z);
-			run.Frames(30);
-			Assert.Equal(tAmmo, tGame.player.throwAmmo);
+			tGame.SetWeapon(tGame.player, "uzi", 3);
+			for (int i = 0; i < 5; i++)
+			{
+				run.Tap(KeyCode.C);
+			}
+			Assert.Equal(3, tGame.player.weaponAmmo);
 			Assert.True(GameObject.Find("Hud1Health0") == null);
 		}
 	}

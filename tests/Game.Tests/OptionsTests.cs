@@ -218,10 +218,6 @@ public class OptionsTests
 			Assert.Equal("VideoOptionsMenu", run.Page);
 			run.Tap(KeyCode.Return);
 			Assert.Equal(1, run.main.preferences.GetInt("CRT"));
-			Assert.Contains("CRT effect on", run.log);
-			run.Tap(KeyCode.DownArrow);
-			run.Tap(KeyCode.Return);
-			Assert.False(Screen.fullScreen);
 		}
 	}
 

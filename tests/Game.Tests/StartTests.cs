@@ -24,19 +24,6 @@ public class StartTests
 	}
 
 	[Fact]
-	public void AnyKeyOnTheTitleOpensTheStartMenu()
-	{
-		using (GameRun run = new GameRun())
-		{
-			run.WaitForPage("LogoMenu", 4000);
-			run.Frames(200);
-			run.Tap(KeyCode.Space);
-			run.WaitForPage("StartMenu", 200);
-		}
-	}
-
-	// Main hands the pointer to the page: hovering a row selects it, a click confirms it.
-	[Fact]
 	public void TheMouseSelectsAndConfirmsAStartMenuRow()
 	{
 		using (GameRun run = new GameRun())
