@@ -29,6 +29,8 @@ public class OptionsTests
 		}
 	}
 
+	// The language page opens on the current language's row, so each pick is that many rows on;
+	// its headline then reads "language" in the language picked.
 	[Fact]
 	public void AnotherLanguageRebuildsThePagesAndStaysAfterARestart()
 	{
@@ -38,16 +40,22 @@ public class OptionsTests
 			run.Choose(2);
 			Assert.Equal("LanguageMenu", run.Page);
 			MenuPage tOld = run.main.mainMenu.paused[0];
-			run.Choose(1);
-			Assert.Equal("french", run.main.gameText.language);
-			Assert.Equal("LanguageMenu", run.Page);
+			var tPicks = new[] { (1, "french", "langue"), (1, "german", "sprache"), (1, "italian", "lingua"), (1, "spanish", "idioma"), (2, "japanese", "言語") };
+			foreach (var (tRows, tLanguage, tHeadline) in tPicks)
+			{
+				run.Choose(tRows);
+				Assert.Equal(tLanguage, run.main.gameText.language);
+				Assert.Equal("LanguageMenu", run.Page);
+				Assert.Contains("Headline: " + tHeadline, GameRun.Shown());
+			}
 			Assert.NotSame(tOld, run.main.mainMenu.paused[0]);
 			run.Tap(KeyCode.Backspace);
 			Assert.Equal("OptionMenu", run.Page);
 
 			run.Restart();
 			run.BootToStartMenu();
-			Assert.Equal("french", run.main.gameText.language);
+			Assert.Equal("japanese", run.main.gameText.language);
+			Assert.Contains("MenuOption2: オプション", GameRun.Shown());
 		}
 	}
 
