@@ -340,4 +340,73 @@ public class BossTests
 			Assert.InRange(game.player.locX, tAgain.GetX(), tAgain.GetX() + 20f);
 		}
 	}
+
+	// Issue job 1: from the upper street the lift takes the player down to the end of 4-5, where the
+	// Shogun is shown (ShogunIntro) and the screen fades to his mech (4-5a).
+	[Fact]
+	public void TheEndOf45ShowsTheShogunAndLoadsHisMech()
+	{
+		StartLevel("4-5_no1_suspects");
+		using (run)
+		{
+			Arm();
+			player.MoveToPoint(4600f, 416f, 1);
+			WalkRight(() => game.gameStatus == "pause", 1500, "the Shogun at the end of 4-5");
+			Assert.True(player.locY > 600f);
+			Assert.True(GameObject.Find("Shogun").activeSelf);
+			WaitForPlay("4-5a_no1_suspects");
+		}
+	}
+
+	// Issue job 2: the mech of 4-5a beaten, the end fight (4-5b) follows; the Shogun's reward completes
+	// the game: level complete, "new difficulty unlocked", the title, and the slot list keeps the
+	// completion. A later completion goes to the map's game-complete brief, then the credits.
+	[Fact]
+	public void BeatingTheMechAndTheShogunCompletesTheGame()
+	{
+		StartLevel("4-5a_no1_suspects");
+		using (run)
+		{
+			GameData tData = run.main.gameData;
+			tData.AddSaveSlot();
+			Arm();
+			game.CheatToBounty();
+			EnemyShogunMechSystem tMech = Find<EnemyShogunMechSystem>();
+			Fight(() => tMech.x, () => tMech.status == "dying", 20000, "the mech down");
+			BeatTheShogun();
+			Assert.Equal("gamecomplete", tData.GetMapStatus());
+			run.Tap(KeyCode.Return);
+			run.WaitForPage("DifficultyMenu", 300);
+			Assert.IsType<DifficultyUnlocked>(run.main.mainMenu.active);
+			run.Frames(80);
+			run.Tap(KeyCode.Return);
+			run.WaitForPage("LogoMenu", 200);
+			run.BootToStartMenu();
+			run.Tap(KeyCode.Return);
+			run.WaitForPage("SlotMenu", 100);
+			Assert.Equal(2, tData.gameCompletion);
+
+			tData.player1Character = Character.Mamba;
+			run.main.mainMenu.StartLoadLevel("4-5b_no1_suspects");
+			BeatTheShogun();
+			run.Tap(KeyCode.Return);
+			run.WaitForPage("ComputerMap", 150);
+			Assert.Equal("brief", run.main.mainMenu.active.GetStatus());
+			run.WaitForPage("Credits", 1200);
+		}
+	}
+
+	// 4-5b: the Shogun fought down, his reward taken and the level-complete roll fast-forwarded.
+	private void BeatTheShogun()
+	{
+		WaitForPlay("4-5b_no1_suspects", 1200);
+		Arm();
+		ShogunEndFightSystem tShogun = Find<ShogunEndFightSystem>();
+		scoreBefore = game.player1Score;
+		Fight(() => tShogun.x, () => tShogun.status == "dying", 20000, "the Shogun down");
+		TakeReward();
+		run.Frames(130);
+		run.Tap(KeyCode.Return);
+		run.Frames(45);
+	}
 }
