@@ -9,17 +9,17 @@ public class ShogunIntro : GeneralObject
 	private const int EndMargin = 320;
 	private const int ShowTime = 240;
 	private const int FadeTime = 60;
+	private SpriteObject shogun;
+	private Easing camEaseX;
+	private bool fade;
 	// The frames of the show, then of the fade after it.
 	private int time;
-	private bool fade;
-	private Easing camEaseX;
-	private SpriteObject shogun;
 
 	public ShogunIntro(Main inMain)
 	{
 		SetGeneralVars(inMain, 0, 0);
-		keepActive = true;
 		x = gfx.levelWidth - EndMargin;
+		keepActive = true;
 		// Frame 0 of the mech's sheet.
 		shogun = new SpriteObject(main, "Shogun", gfx.GetLevelGfxFrame("Enemies/EnemyShogunMech", 0), (int)x + 240, 0, gfx.levelSprite.transform, "Enemies2", 0, 1f, 1f, false);
 	}

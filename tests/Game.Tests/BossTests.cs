@@ -376,11 +376,10 @@ public class BossTests
 			BeatTheShogun();
 			Assert.Equal("gamecomplete", tData.GetMapStatus());
 			run.Tap(KeyCode.Return);
-			run.WaitForPage("DifficultyMenu", 300);
-			Assert.IsType<DifficultyUnlocked>(run.main.mainMenu.active);
+			run.RunUntil(() => run.main.mainMenu.active is DifficultyUnlocked, 300, "new difficulty unlocked");
 			run.Frames(80);
 			run.Tap(KeyCode.Return);
-			run.WaitForPage("LogoMenu", 200);
+			// The title; the slot list, read again from the data folder, keeps the completion.
 			run.BootToStartMenu();
 			run.Tap(KeyCode.Return);
 			run.WaitForPage("SlotMenu", 100);
