@@ -1,7 +1,7 @@
 using UnityEngine;
 
-// The opening of a level on a fresh start (MisconductsIntro, HeatseekersIntro, No1Intro,
-// ShogunIntro): on the first step of play the game pauses behind black bars while the camera
+// The opening of a level on a fresh start (MisconductsIntro, HeatseekersIntro, No1Intro): on the
+// first step of play the game pauses behind black bars while the camera
 // looks inLookX world units ahead and comes back; then play goes on and the first player says
 // inClip. The skip button cuts it short (CineMaticBase: a fade, then the same end). Started from
 // a checkpoint it does nothing.
