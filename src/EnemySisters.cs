@@ -554,6 +554,7 @@ public class EnemySisters : GeneralObject {
       }
       if (time > 580 + extraIntroTime && introDone) {
         game.objectMoveCam = controlCam;
+        game.hud.skipButton.Disable();
         status = "startPlay"; 
         time = 0;
         appear = false;

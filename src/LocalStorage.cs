@@ -66,7 +66,7 @@ public class LocalStorage
 		return Path.Combine(folder, "slot" + inSlotId + ".sav");
 	}
 
-	// A buffer GameData refuses, or one too short to read, is corrupt.
+	// A buffer GameData refuses or cannot read (one too short, a bad date) is corrupt.
 	private bool Load(string inPath, Func<byte[], bool> inRead, out AsyncReturnCode outCode)
 	{
 		outCode = AsyncReturnCode.None;
@@ -78,28 +78,24 @@ public class LocalStorage
 			if (inRead(File.ReadAllBytes(inPath))) {
 				return true;
 			}
-		} catch (IndexOutOfRangeException) {
 		} catch (IOException e) {
 			Debug.LogError("Failed to read " + inPath + ": " + e.Message);
 			return false;
+		} catch (Exception) {
 		}
 		outCode = AsyncReturnCode.CorruptData;
 		return false;
 	}
 
-	// Written to a temp file first and moved over the old one, so a crash never leaves half a file.
 	private bool Save(string inPath, byte[] inBuffer, out AsyncReturnCode outCode)
 	{
 		outCode = AsyncReturnCode.None;
-		string tTemp = inPath + ".tmp";
 		try {
 			Directory.CreateDirectory(folder);
-			File.WriteAllBytes(tTemp, inBuffer);
-			File.Move(tTemp, inPath, true);
+			File.WriteAllBytes(inPath, inBuffer);
 			return true;
 		} catch (Exception e) {
 			Debug.LogError("Failed to write " + inPath + ": " + e.Message);
-			try { File.Delete(tTemp); } catch (Exception) { }
 			// Disk full: ENOSPC (28) on Unix, ERROR_HANDLE_DISK_FULL (0x27) or ERROR_DISK_FULL (0x70) on Windows.
 			int tError = e.HResult & 0xFFFF;
 			if (tError == 28 || tError == 0x27 || tError == 0x70) {

@@ -966,6 +966,8 @@ public class MainMenu : MonoBehaviour {
      */
 	public void StartLoadLevel(string inLevel) {
         main.devLevelName = inLevel;
+        // A scene paused and left never resumed: its skip button is not the new level's.
+        activateSkipOnResume = false;
 
         //Set areaNr
         if(inLevel.Contains("hoodlum"))         main.gameData.areaNr = 0;

@@ -1395,6 +1395,7 @@ public class UnholyGoalie : Enemy2 {
             helper = null;
             snd.PlayKick();
             game.UnPauseGame();
+            game.hud.skipButton.Disable();
         }
     }
     private void StartWallDebris(int inDir) {

@@ -130,6 +130,7 @@ public class UnholyIntro{
 			unholyGoalie.SetPos(440, 400);
 			unholyGoalie.SetAnim("idle", false);
 			unholyGoalie.enemy.SetLayer("Enemies1");
+			game.hud.skipButton.Disable();
 
 			status = "gameon";
 			time = -130;

@@ -210,9 +210,12 @@ public class BossTests
 			Engine.Tap(KeyCode.Return);
 			run.RunUntil(() => tSystem.intro == null, 300, "the fight after the skip");
 			Assert.Equal(tGoalie.checkpointId, game.checkpointId);
+			Assert.False(game.hud.skipButton.GetEnabled());
 			scoreBefore = game.player1Score;
 			bool tRage = false;
 			Fight(() => tGoalie.x, () => (tRage |= tGoalie.status == "torage") && tGoalie.status == "dying", 30000, "the goalie down");
+			// The rage scene's skip went with it.
+			Assert.False(game.hud.skipButton.GetEnabled());
 			// The crowd stops chanting as he falls.
 			run.Frames(2);
 			Assert.Null(Sound("UnholyCrowd"));
@@ -276,6 +279,7 @@ public class BossTests
 			WalkRight(() => tSisters.status == "intro", 300, "the sisters' intro");
 			run.RunUntil(() => tSisters.status == "play", 1200, "the sisters' fight");
 			Assert.Equal(tSisters.checkpointId, game.checkpointId);
+			Assert.False(game.hud.skipButton.GetEnabled());
 			// Their lines duck the bounty music for as long as they last (a hurt line: 0.8 s).
 			AudioSource tMusic = Sound("BountyLoop");
 			float tFull = 1f;
