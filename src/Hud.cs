@@ -556,15 +556,14 @@ public class Hud
 			return;
 		}
 		// Player 2 portraits and any portrait with subtitles use the shared main portrait. Only
-		// the remaining cases go to playerHud, indexed by inPlayerNr as given, not inPlayerNr - 1
-		// as elsewhere.
+		// the remaining cases go to the player's own corner.
 		if (inPlayerNr == 2 || inSubtitle != null)
 		{
 			ShowMainPortrait(inPlayerNr, GetPortrait(inName), inTime, inSubtitle);
 		}
 		else
 		{
-			playerHud[inPlayerNr].ShowPortrait(GetPortrait(inName), inTime);
+			playerHud[inPlayerNr - 1].ShowPortrait(GetPortrait(inName), inTime);
 		}
 	}
 
@@ -580,7 +579,7 @@ public class Hud
 		}
 		else
 		{
-			playerHud[inPlayerNr].ShowPortrait(portraits[inFrame], inTime);
+			playerHud[inPlayerNr - 1].ShowPortrait(portraits[inFrame], inTime);
 		}
 	}
 
@@ -596,7 +595,7 @@ public class Hud
 		}
 		else
 		{
-			playerHud[inPlayerNr].ShowPortrait(inSprite, inTime);
+			playerHud[inPlayerNr - 1].ShowPortrait(inSprite, inTime);
 		}
 	}
 

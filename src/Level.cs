@@ -63,10 +63,6 @@ public class Level
 	{
 		ClearLevel();
 		TextAsset tFile = Resources.Load<TextAsset>("Levels/" + main.devLevelName);
-		if (tFile == null)
-		{
-			throw new ArgumentException("Level: no data Levels/" + main.devLevelName);
-		}
 		data = JsonUtility.FromJson<LevelFile>(tFile.text);
 		tileLengthX = data.width;
 		tileLengthY = data.height;

@@ -95,6 +95,16 @@ public class PlayerHud
 		inObj.transform.localPosition = new Vector3(tX, -(anchorY + inY * myRes), tPos.z);
 	}
 
+	// A number's digits, 7 pixels apart; on player 2's side the row is mirrored as a whole, so the
+	// number still reads left to right.
+	private void PlaceDigits(GameObject[] inDigits, int inX, int inY)
+	{
+		for (int i = 0; i < inDigits.Length; i++)
+		{
+			Place(inDigits[side > 0 ? i : inDigits.Length - 1 - i], inX + i * 7, inY);
+		}
+	}
+
 	// The corner's anchor on the screen: x 0 for player 1, the screen width for player 2.
 	public void StartHealth(int inX, int inY)
 	{
@@ -102,21 +112,12 @@ public class PlayerHud
 		anchorY = inY;
 		Place(avatar, 6, 6);
 		Place(skull, 26, 16);
-		for (int i = 0; i < kills.Length; i++)
-		{
-			Place(kills[i], 36 + i * 7, 16);
-		}
+		PlaceDigits(kills, 36, 16);
 		Place(bullet, 26, 26);
-		for (int i = 0; i < ammo.Length; i++)
-		{
-			Place(ammo[i], 36 + i * 7, 26);
-		}
+		PlaceDigits(ammo, 36, 26);
 		Place(throwIcon, 60, 22);
 		Place(throwMask, 60, 22);
-		for (int i = 0; i < throwAmmo.Length; i++)
-		{
-			Place(throwAmmo[i], 76 + i * 7, 26);
-		}
+		PlaceDigits(throwAmmo, 76, 26);
 		Place(portrait, 6, 38);
 		Place(critical, 6, 6);
 		UpdateMaxHealth();

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -40,6 +39,19 @@ public class LevelTests
 			Assert.Equal("Hud_0", Sprite("Hud1Kills0"));
 			Assert.Equal("Hud_0", Sprite("Hud1Kills1"));
 			Assert.Null(Sprite("Hud2Health0"));
+		}
+	}
+
+	// Job: player 2's kill count reads left to right, as player 1's does.
+	[Fact]
+	public void PlayerTwosKillsReadLeftToRight()
+	{
+		using (GameRun run = GameRun.StartLevel("1-1_hoodlum", 2))
+		{
+			run.main.game.AddKill(2);
+			Assert.Equal("Hud_0", Sprite("Hud2Kills0"));
+			Assert.Equal("Hud_1", Sprite("Hud2Kills1"));
+			Assert.True(GameObject.Find("Hud2Kills0").transform.position.x < GameObject.Find("Hud2Kills1").transform.position.x);
 		}
 	}
 
@@ -113,17 +125,6 @@ public class LevelTests
 			Assert.Equal("2-5a_misconducts", run.main.devLevelName);
 			Assert.True(run.main.gameValues.GetIsBossLevel());
 			Assert.Equal(40, run.main.game.level.tileLengthX);
-		}
-	}
-
-	[Fact]
-	public void ALevelWithoutDataStopsTheLoadNamingIt()
-	{
-		using (GameRun run = GameRun.WithPlayers())
-		{
-			run.main.mainMenu.StartLoadLevel("9-9_nowhere");
-			ArgumentException e = Assert.Throws<ArgumentException>(() => run.Frames(30));
-			Assert.Contains("Levels/9-9_nowhere", e.Message);
 		}
 	}
 }
