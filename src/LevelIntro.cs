@@ -42,6 +42,11 @@ public class LevelIntro : PlayObject
 		{
 			return false;
 		}
+		// A level that opens with a camera run pauses the game: the title waits for play.
+		if (game.gameStatus != "play")
+		{
+			return true;
+		}
 		time++;
 		// Fades in over the first 20 steps and out over the last 20.
 		gfx.SetAlpha(titleR, Mathf.Clamp01(Mathf.Min(time, ShowTime - time) / 20f));

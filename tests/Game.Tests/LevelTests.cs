@@ -64,6 +64,8 @@ public class LevelTests
 			{
 				Assert.Equal(tLevel, run.main.devLevelName);
 				AssertAtStart(run.main.game);
+				// The title waits out a camera run at the start.
+				Assert.NotNull(GameObject.Find("LevelIntro"));
 				// Three seconds of play: the level's scenes and scenery run.
 				run.Frames(180);
 			}
