@@ -663,8 +663,6 @@ public class EnemySisters : GeneralObject {
   public override void StartFromCheckpoint () {
     status = "startPlay"; 
     time = 0;
-    // The players start inside, where the start wall keeps the entrance out of range: wake now.
-    keepActive = true;
     AddStartWall();
     enemySister1.ActivateObject();
     enemySister2.ActivateObject();

@@ -24,8 +24,8 @@ public class GeneralObject
 	public float y;
 
 	protected int objNr;
-	// Activation point and margins: the object wakes when this point is in screen range. Without
-	// SetTrigger the point follows x, y.
+	// Activation point and margins: the object wakes when this point, or the point it reports
+	// (GetX, GetY), is in screen range. Without SetTrigger the point follows x, y.
 	private bool useTrigger;
 	private int triggerX;
 	private int triggerY;
@@ -82,7 +82,7 @@ public class GeneralObject
 		{
 			return false;
 		}
-		if (keepActive || game.IsObjectInScreenRange(TriggerX(), TriggerY(), marginX, marginY))
+		if (keepActive || game.IsObjectInScreenRange(TriggerX(), TriggerY(), marginX, marginY) || game.IsObjectInScreenRange(GetX(), GetY(), marginX, marginY))
 		{
 			ActivateObject();
 			game.ActivateObject(this);
@@ -98,7 +98,7 @@ public class GeneralObject
 		{
 			return false;
 		}
-		if (!keepActive && !game.IsActiveObjectInScreenRange(TriggerX(), TriggerY(), marginX, marginY))
+		if (!keepActive && !game.IsActiveObjectInScreenRange(TriggerX(), TriggerY(), marginX, marginY) && !game.IsActiveObjectInScreenRange(GetX(), GetY(), marginX, marginY))
 		{
 			InactivateObject();
 			if (keepInactive)

@@ -867,9 +867,9 @@ public class Gfx
 	}
 
 	//A score popup ("score1000"): the number in small text.
-	public Sprite GetScoreGfx(string a0)
+	public Sprite GetScoreGfx(string inScoreName)
 	{
-		return GetSmallTextSprite(a0.Substring("score".Length), 1);
+		return GetSmallTextSprite(inScoreName.Substring("score".Length), 1);
 	}
 
 	//The camera moves the layers, in screen pixels: the level and the back layer take y up, the mid

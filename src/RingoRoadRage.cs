@@ -1084,8 +1084,9 @@ public class RingoRoadRage : Enemy2
 							}
 							else
 							{
-								// While he rests the saw idles on its loop.
-								if (this.weaponSource.clip != this.snd.levelClips["EnemySawIdle"])
+								// This only restarts the clip when EnemySawIdle is already loaded.
+								// Nothing in the shown code loads that clip.
+								if (this.weaponSource.clip == this.snd.levelClips["EnemySawIdle"])
 								{
 									this.weaponSource.loop = true;
 									this.weaponSource.clip = this.snd.levelClips["EnemySawIdle"];

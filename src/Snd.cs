@@ -582,10 +582,10 @@ public class Snd
 	}
 
 	/// <summary>
-	/// Takes back a source from GetEnemyAudioSource or StartEnemyLoop and stops it (a1: at once; there
-	/// is no fade). null is ignored.
+	/// Takes back a source from GetEnemyAudioSource or StartEnemyLoop and stops it (inInstant: at
+	/// once; there is no fade). null is ignored.
 	/// </summary>
-	public void ReturnEnemyLoop(AudioSource audiosource, bool a1 = default)
+	public void ReturnEnemyLoop(AudioSource audiosource, bool inInstant = default)
 	{
 		if (audiosource == null)
 		{
@@ -733,19 +733,19 @@ public class Snd
 	}
 
 	/// <summary>
-	/// A looping enemy sound on a lent source at volume, from a3 seconds: a2 "level" takes the level
-	/// clip with the key path, anything else the clip at path. a4 is not used.
+	/// A looping enemy sound on a lent source at volume, from inTime seconds: inClipSet "level" takes
+	/// the level clip with the key path, anything else the clip at path. inUnused is not used.
 	/// </summary>
-	public AudioSource StartEnemyLoop(string path, float volume, string a2, float a3, object a4)
+	public AudioSource StartEnemyLoop(string path, float volume, string inClipSet, float inTime, object inUnused)
 	{
 		AudioSource tSource = GetEnemyAudioSource();
-		tSource.clip = (a2 == "level") ? GetLevelClip(path) : GetGameClip(path);
+		tSource.clip = (inClipSet == "level") ? GetLevelClip(path) : GetGameClip(path);
 		tSource.loop = true;
 		tSource.volume *= volume;
 		if (tSource.clip != null)
 		{
 			tSource.Play();
-			tSource.time = a3;
+			tSource.time = inTime;
 		}
 		return tSource;
 	}

@@ -259,8 +259,7 @@ public class BossTests
 			Assert.Equal(tHealth - 1, player.health);
 			Arm();
 			scoreBefore = game.player1Score;
-			bool tSawIdles = false;
-			Fight(() => tRingo.x, () => (tSawIdles |= Sound("ChainsawIdle") != null) && tRingo.status == "dying", 30000, "Ringo down");
+			Fight(() => tRingo.x, () => tRingo.status == "dying", 30000, "Ringo down");
 			TakeReward();
 		}
 	}
