@@ -554,6 +554,7 @@ public class EnemySisters : GeneralObject {
       }
       if (time > 580 + extraIntroTime && introDone) {
         game.objectMoveCam = controlCam;
+        game.hud.skipButton.Disable();
         status = "startPlay"; 
         time = 0;
         appear = false;
@@ -662,8 +663,6 @@ public class EnemySisters : GeneralObject {
   public override void StartFromCheckpoint () {
     status = "startPlay"; 
     time = 0;
-    // The players start inside, where the start wall keeps the entrance out of range: wake now.
-    keepActive = true;
     AddStartWall();
     enemySister1.ActivateObject();
     enemySister2.ActivateObject();

@@ -237,6 +237,7 @@ public class PauseMenu : MenuPage
 		// Resume runs before the restart, so main is copied first and only the copy is used after
 		// it.
 		Main _main = main;
+		mainMenu.activateSkipOnResume = false;
 		Resume();
 		
 		_main.snd.StopWeaponLoops();
