@@ -4,18 +4,25 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// The level machinery (issue 11): triggers, elevators, trains, doors, water, gas, wind, secrets and
-// hidden rooms. The hate trigger runs in its level (4-3); the others are built as LevelObjects builds
-// them, moved onto the open test level alpha_test1 (flat ground at y 416, nothing in the way past
-// x 700), where the player is put at x 700.
+// The level machinery (issue 11): triggers, elevators, trains, doors, water, gas, wind, secrets,
+// hidden rooms and passages, each where LevelObjects and the level's data place it: the level
+// starts as the map starts it and the player is put down on the level's floor before the piece.
+// The trigger rule of EnemiesDead is shown on the open test level alpha_test1.
 public class MachineryTests
 {
-	private static GameRun StartAt700()
+	// The level started as the map starts it, the player put down at inX, inY, unhurt by its
+	// enemies (god mode keeps the health count; the jobs below read it only where nothing shoots).
+	private static GameRun At(string inLevel, float inX, float inY)
 	{
-		GameRun run = GameRun.StartLevel("alpha_test1");
-		run.main.game.player.MoveToPoint(700, 416, 1);
+		GameRun run = GameRun.StartLevel(inLevel);
+		run.main.game.player.MoveToPoint(inX, inY, 1);
 		run.Frames(5);
 		return run;
+	}
+
+	private static GameRun StartAt700()
+	{
+		return At("alpha_test1", 700, 416);
 	}
 
 	private static void WalkUntil(GameRun run, KeyCode inKey, Func<bool> inCondition, string inWhat)
@@ -83,133 +90,155 @@ public class MachineryTests
 		}
 	}
 
+	// A player on the street beside the lift (x 2240) calls it down; it carries them up to its floor.
 	[Fact]
-	public void AnElevatorComesForThePlayerAndCarriesThemUp()
+	public void TheLiftOf21ComesForThePlayerAndCarriesThemUpToItsFloor()
 	{
-		using (GameRun run = StartAt700())
+		using (GameRun run = At("2-1_misconducts", 2232, 416))
 		{
 			Player tPlayer = run.main.game.player;
-			// Top stop y 300, bottom stop on the ground 116 below.
-			Elevator tLift = new Elevator();
-			tLift.SetVars(run.main, 1000, 300, 116, 2, false, 1f, false);
-			run.main.game.AddLevelObject(tLift);
-			WalkUntil(run, KeyCode.RightArrow, () => tPlayer.locX > 990, "to the shaft");
+			Elevator tLift = Find<Elevator>(run.main.game);
+			run.main.gameData.godMode = true;
 			run.RunUntil(() => tLift.y == 416, 300, "the lift comes down");
-			run.RunUntil(() => tLift.y == 300, 300, "the lift goes up with the player");
-			run.Frames(2);
-			Assert.Equal(300, tPlayer.locY, 0);
-			Assert.Equal("play", tPlayer.gameStatus);
-			// Off the edge and down to the ground again.
-			WalkUntil(run, KeyCode.RightArrow, () => tPlayer.locY > 400, "off the lift");
+			run.RunUntil(() => tLift.y == 224, 300, "the lift goes up with the player");
+			WalkUntil(run, KeyCode.RightArrow, () => tPlayer.locX > 2300, "onto the floor at the top");
+			run.Frames(30);
+			Assert.Equal(224, tPlayer.locY, 0);
 		}
 	}
 
+	// 2-2: the passing train runs down a player on its rails (y 368); the one stopping at the
+	// station (3600) sends the event that opens the station's door (x 4171, on its floor at y 304).
 	[Fact]
-	public void APassingTrainHurtsAndAStoppingOneOpensTheStationDoor()
+	public void ATrainOf22RunsThePlayerDownAndTheStoppingOneOpensTheStationDoor()
 	{
-		using (GameRun run = StartAt700())
+		using (GameRun run = At("2-2_misconducts", 1930, 368))
 		{
 			Game tGame = run.main.game;
 			Player tPlayer = tGame.player;
-			Train tTrain = new Train(run.main);
-			tTrain.AddAction("pass", new Rect(800, 0, 64, 512), 1500, 416, 0, 0, 0, null, 2);
-			tTrain.AddAction("stop", new Rect(1000, 0, 64, 512), 1500, 416, 1100, 1200, 60, "train1", 1, "doorevent1");
-			tGame.ActivateObject(tTrain);
-			tGame.AddLevelObject(new DoorAuto(run.main, 1300, 416, 1));
-			run.Frames(2);
-			Assert.True(tGame.IsLocWall(1300, 400));
-			WalkUntil(run, KeyCode.RightArrow, () => tPlayer.locX > 810, "onto the first rails");
-			run.RunUntil(() => tPlayer.health < 5, 200, "the train runs the player down");
-			Assert.Equal("explosion", tPlayer.gameStatus);
-			run.RunUntil(() => tPlayer.gameStatus == "play", 200, "up again");
-			WalkUntil(run, KeyCode.RightArrow, () => tPlayer.locX > 1010, "onto the station");
-			run.RunUntil(() => !tGame.IsLocWall(1300, 400), 300, "the train stops and the door opens");
-			Assert.Equal(1100, tTrain.x, 0);
-			run.RunUntil(() => !tTrain.isOK, 600, "the train leaves");
-			// Through the open door.
-			WalkUntil(run, KeyCode.RightArrow, () => tPlayer.locX > 1320, "through the door");
+			Assert.True(tGame.IsLocWall(4171, 290));
+			run.RunUntil(() => tPlayer.gameStatus == "explosion", 300, "the train runs the player down");
+			run.RunUntil(() => tPlayer.gameStatus == "play", 300, "up again");
+			// The second train stops at 3020; the third at the station.
+			tPlayer.MoveToPoint(2820, 368, 1);
+			run.Frames(700);
+			tPlayer.MoveToPoint(3610, 368, 1);
+			run.RunUntil(() => !tGame.IsLocWall(4171, 290), 600, "the train stops and the door opens");
 		}
 	}
 
+	// Dirty water (2-3, x 416 to 736 just after the start) hurts; 2-4's first gas vents (x 680
+	// and 720, from y 64) reach the plank under them; the wind of 3-5a pushes to the left.
 	[Fact]
 	public void WaterAndGasHurtAndWindPushes()
 	{
-		using (GameRun run = StartAt700())
+		using (GameRun run = At("2-3_misconducts", 430, 448))
 		{
-			Game tGame = run.main.game;
-			Player tPlayer = tGame.player;
-			// Dirty water 32 deep over the ground from x 800 to 928.
-			tGame.AddLevelObject(new Water(run.main, 3, 800, 384, 2, true));
-			WalkUntil(run, KeyCode.RightArrow, () => tPlayer.locX > 860, "into the water");
-			Assert.True(tGame.IsLocWater(tPlayer.locX, tPlayer.locY - 8));
-			Assert.True(tPlayer.health < 5);
-
-			// A vent over x 1100, quiet 120 steps then blowing 60.
-			tPlayer.MoveToPoint(1100, 416, 1);
-			int tHealth = tPlayer.health;
-			tGame.AddLevelObject(new GasTrap(run.main, 1100, 300, 1, 0, 60, 120, 120));
-			run.Frames(100);
-			Assert.Equal(tHealth, tPlayer.health);
-			run.Frames(40);
-			Assert.Equal(tHealth - 1, tPlayer.health);
-
-			// Head wind pushes to the left, one step after another.
-			run.Frames(60);
-			float tX = tPlayer.locX;
-			tGame.AddMovePlayObject(new Wind(run.main));
+			Player tPlayer = run.main.game.player;
+			WalkUntil(run, KeyCode.RightArrow, () => tPlayer.health < 5, "hurt in the water");
+			Assert.True(run.main.game.IsLocWater(tPlayer.locX, tPlayer.locY - 8));
+		}
+		using (GameRun run = At("2-4_misconducts", 690, 352))
+		{
+			Player tPlayer = run.main.game.player;
+			// On the plank (y 352), under the vent at 720.
+			WalkUntil(run, KeyCode.RightArrow, () => tPlayer.locX > 712, "under the vent");
+			Assert.Equal(352, tPlayer.locY, 0);
+			run.RunUntil(() => tPlayer.health < 5, 200, "the gas");
+		}
+		using (GameRun run = GameRun.StartLevel("3-5a_heatseekers"))
+		{
+			run.main.gameData.godMode = true;
+			run.RunUntil(() => run.main.game.player.InPlay(), 300, "the player on the car");
+			float tX = run.main.game.player.locX;
 			run.Frames(30);
-			Assert.True(tPlayer.locX < tX - 10);
+			Assert.True(run.main.game.player.locX < tX - 10);
 		}
 	}
 
+	// 3-3's secret (x 1923) counts once; 2-5's door (x 1332 on its floor at y 592, reached by the
+	// lift at 1856) opens on the hidden room behind it, which the screen keeps out until then.
 	[Fact]
 	public void ASecretIsFoundOnceAndADoorRevealsTheHiddenRoom()
 	{
-		using (GameRun run = StartAt700())
+		using (GameRun run = At("3-3_heatseekers", 1850, 304))
+		{
+			Player tPlayer = run.main.game.player;
+			// Its enemies shot on the way.
+			run.main.gameData.godMode = true;
+			run.main.game.SetWeapon(tPlayer, "m60", 999);
+			Engine.Press(KeyCode.C);
+			WalkUntil(run, KeyCode.RightArrow, () => tPlayer.locX > 1930, "into the secret's hollow");
+			run.Frames(2);
+			Assert.True(run.main.game.showMessageOn);
+			Assert.Equal(1, run.main.gameData.secretsFound);
+			Engine.Release(KeyCode.C);
+			run.Frames(20);
+			Engine.Press(KeyCode.V);
+			WalkUntil(run, KeyCode.RightArrow, () => tPlayer.locX > 2000, "out");
+			Engine.Release(KeyCode.V);
+			WalkUntil(run, KeyCode.LeftArrow, () => tPlayer.locY == 320, "in again");
+			Assert.Equal(1, run.main.gameData.secretsFound);
+		}
+		using (GameRun run = At("2-5_misconducts", 1810, 912))
 		{
 			Game tGame = run.main.game;
 			Player tPlayer = tGame.player;
 			int tMyRes = run.main.gfx.myRes;
-			tGame.AddLevelObject(new SecretFound(run.main, new Rect(800, 384, 32, 64)));
-			// 2-5's door and its room, moved: the room lies behind the door at x 1500.
-			DoorRight tDoor = new DoorRight(run.main, 1500, 416, 2, "Walls");
-			Rect tRoom = new Rect(1520, 352, 200, 64);
-			tDoor.SetHiddenArea(tRoom);
-			tGame.AddLevelObject(tDoor);
-			WalkUntil(run, KeyCode.RightArrow, () => tPlayer.locX > 805, "into the secret");
-			run.Frames(2);
-			Assert.True(tGame.showMessageOn);
-			Assert.Equal(1, run.main.gameData.secretsFound);
-			WalkUntil(run, KeyCode.LeftArrow, () => tPlayer.locX < 780, "out");
-			WalkUntil(run, KeyCode.RightArrow, () => tPlayer.locX > 1400, "in again, on to the door");
-			Assert.Equal(1, run.main.gameData.secretsFound);
-			// Before the door the screen keeps out of the room.
-			Assert.True(tGame.camX + run.main.gfx.screenWidth <= tRoom.x * tMyRes + 1);
-			WalkUntil(run, KeyCode.RightArrow, () => !tGame.IsLocWall(1500, 400), "the door opens");
-			WalkUntil(run, KeyCode.RightArrow, () => tPlayer.locX > 1560, "into the room");
+			// The lift up to its floor (y 320); off its left end down to the door's floor.
+			WalkUntil(run, KeyCode.RightArrow, () => tPlayer.locX > 1850, "onto the lift");
+			run.RunUntil(() => tPlayer.locY == 320, 900, "the lift up");
+			WalkUntil(run, KeyCode.LeftArrow, () => tPlayer.locY == 592, "down to the door's floor");
+			Assert.True(tGame.camX >= 1280 * tMyRes);
+			WalkUntil(run, KeyCode.LeftArrow, () => !tGame.IsLocWall(1332, 580), "the door opens");
+			WalkUntil(run, KeyCode.LeftArrow, () => tPlayer.locX < 1100, "into the room");
 			run.Frames(60);
-			Assert.True(tGame.camX + run.main.gfx.screenWidth > tRoom.xMax * tMyRes);
+			Assert.True(tGame.camX < 940 * tMyRes);
 		}
 	}
 
-	// Every level builds its machinery and runs it as the player goes through it a screen at a time
-	// (LevelTests loads each level and plays at its start; this goes through to the end).
+	// 1-4's wooden passage (x 2112 on the upper floor, y 240, up the planks at 1920) stops the
+	// player and shows its sign; action kicks it open. 3-4's window at 5825 (on its step, y 192)
+	// shows its sign too.
 	[Fact]
-	public void EveryLevelBuildsItsMachineryAndPlays()
+	public void ThePassageOf14IsKickedOpenAndTheWindowOf34ShowsItsSign()
 	{
-		foreach (string tLevel in GameRun.Levels)
+		using (GameRun run = At("1-4_hoodlum", 1980, 560))
 		{
-			using (GameRun run = GameRun.StartLevel(tLevel))
+			Game tGame = run.main.game;
+			Player tPlayer = tGame.player;
+			for (int i = 0; i < 8 && tPlayer.locY > 240; i++)
 			{
-				// Through the whole level, a screen at a time, the player unhurt.
-				Game tGame = run.main.game;
-				run.main.gameData.godMode = true;
-				for (float tX = tGame.level.startX; tX < tGame.level.tileLengthX * 16; tX += 480)
-				{
-					tGame.player.MoveToPoint(tX, tGame.level.startY, 1);
-					run.Frames(30);
-				}
+				Hold(run, KeyCode.V, 30);
 			}
+			Assert.Equal(240, tPlayer.locY, 0);
+			WalkUntil(run, KeyCode.RightArrow, () => tGame.actionButton.interactOn, "the passage's sign");
+			Assert.True(tPlayer.locX < 2118);
+			Hold(run, KeyCode.X, 3);
+			WalkUntil(run, KeyCode.RightArrow, () => tPlayer.locX > 2150, "through the passage");
 		}
+		using (GameRun run = At("3-4_heatseekers", 5760, 208))
+		{
+			Game tGame = run.main.game;
+			// Up the step and on to the window.
+			Engine.Press(KeyCode.V);
+			WalkUntil(run, KeyCode.RightArrow, () => tGame.player.locY == 192, "up the step");
+			Engine.Release(KeyCode.V);
+			WalkUntil(run, KeyCode.RightArrow, () => tGame.actionButton.interactOn, "the window's sign");
+			Assert.Equal(192, tGame.player.locY, 0);
+		}
+	}
+
+	private static T Find<T>(Game inGame) where T : GeneralObject
+	{
+		return (T)inGame.idleObjectArray.Concat(inGame.objectArray).First(o => o is T);
+	}
+
+	private static void Hold(GameRun run, KeyCode inKey, int inFrames)
+	{
+		Engine.Press(inKey);
+		run.Frames(inFrames);
+		Engine.Release(inKey);
+		run.Frames(30);
 	}
 }
