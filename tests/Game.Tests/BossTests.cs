@@ -294,7 +294,8 @@ public class BossTests
 		}
 	}
 
-	// Job 4: Cyra's fight: she calls her snake, shots on it hurt her but cannot finish her; when it
+	// Job 4: Cyra's fight: from the street the lift (x 3472) and the planks beside it take the
+	// player up to her roof; she calls her snake, shots on it hurt her but cannot finish her; when it
 	// has gone she fights on, and her reward ends the level.
 	[Fact]
 	public void CyraCallsHerSnakeWhoseWoundsAreHersAndHerDeathEndsTheLevel()
@@ -304,9 +305,28 @@ public class BossTests
 		{
 			Arm();
 			EnemyCyra tCyra = Find<EnemyCyra>();
-			// On the floor lane of her roof, before her entrance.
-			player.MoveToPoint(tCyra.entranceRect.x - 40f, tCyra.y, 1);
-			WalkRight(() => tCyra.status == "intro", 300, "Cyra's intro");
+			// Beside the shaft the lift comes down, then carries the player up to its landing.
+			Elevator tLift = Find<Elevator>();
+			player.MoveToPoint(3420, 1504, 1);
+			run.RunUntil(() => tLift.y == 1504, 900, "the lift down");
+			Engine.Press(KeyCode.RightArrow);
+			run.Frames(25);
+			Engine.Release(KeyCode.RightArrow);
+			run.RunUntil(() => player.locY == 912, 900, "up on the lift");
+			Engine.Press(KeyCode.LeftArrow);
+			run.Frames(40);
+			Engine.Release(KeyCode.LeftArrow);
+			// A jump a plank up to the roof, then along it to her.
+			for (int i = 0; i < 12 && player.locY > 336; i++)
+			{
+				Engine.Press(KeyCode.V);
+				run.Frames(30);
+				Engine.Release(KeyCode.V);
+				run.Frames(30);
+			}
+			Engine.Press(KeyCode.LeftArrow);
+			run.RunUntil(() => tCyra.status == "intro", 300, "Cyra's intro");
+			Engine.Release(KeyCode.LeftArrow);
 			run.RunUntil(() => tCyra.status == "play", 400, "Cyra's fight");
 			scoreBefore = game.player1Score;
 			Fight(() => tCyra.x, () => GameObject.Find("snakehead") != null && GameObject.Find("snakehead").activeSelf, 4000, "the snake");
