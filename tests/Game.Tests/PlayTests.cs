@@ -7,8 +7,8 @@ using Xunit;
 // The player and the fight in a level: moving, shooting, kicking, weapons and throwables, pickups,
 // crates, barrels and walls. Each test starts level 1-1 as the map does (MainMenu.StartLoadLevel,
 // Mamba, normal), takes its enemies out (their issue) and plays with the keyboard: arrows, V jump,
-// C shoot, Z throw, X action, B dash. What a job needs near the start is placed through the game's
-// own calls (Game.AddLevelObject, Gfx.GetPickup).
+// C shoot, Z throw, X action, B dash. The crates and pickups are the level's own; what it has not
+// (walls, a barrel beside a crate) is placed through the game's own call (Game.AddLevelObject).
 public class PlayTests
 {
 	private GameRun run;
@@ -123,13 +123,6 @@ public class PlayTests
 		return inCrate.GetAim(1, inCrate.x - 100f, inCrate.y) == 0;
 	}
 
-	private Pickup PlacePickup(string inVer, float inX, int inScore = 0, int inAmmo = 0)
-	{
-		run.main.gfx.GetPickup(inVer, inX, StartY, inScore, "", inAmmo, 1);
-		run.Frames(20);
-		return FindPickup(inVer);
-	}
-
 	private Pickup FindPickup(string inVer)
 	{
 		foreach (GeneralObject tObj in game.objectArray)
@@ -178,7 +171,7 @@ public class PlayTests
 			run.Frames(20);
 
 			// Cover: up held at the side of a crate.
-			Crate tCrate = Place(new Crate(run.main, (int)player.locX + 60, (int)StartY, 1));
+			Crate tCrate = FindCrate(400);
 			WalkTo(tCrate.x);
 			Assert.True(player.locX < tCrate.x - 20f, "the crate stops the player");
 			Engine.Press(KeyCode.UpArrow);
@@ -240,18 +233,19 @@ public class PlayTests
 		}
 	}
 
+	// The bat that 1-1 lays out (x 200), taken and swung at a wall; dropped, the gun kicks instead.
 	[Fact]
 	public void KickAndAMeleeWeaponHitAWall()
 	{
 		using (StartLevel())
 		{
-			PlacePickup("baseball", StartX + 30f, 0, 4);
-			DestructableWall tWall = Place(new DestructableWall(run.main, (int)StartX + 90, (int)StartY, DestructableWall.Version.HiddenWall));
-			WalkTo(StartX + 30f);
+			DestructableWall tWall = Place(new DestructableWall(run.main, 60, (int)StartY, DestructableWall.Version.HiddenWall));
+			WalkTo(200f);
 			Hold(KeyCode.X, 2);
 			Assert.Equal("baseball", game.gameValues.GetWeaponName(player.weaponId));
 			Assert.Equal(4, player.weaponAmmo);
-			WalkTo(StartX + 60f);
+			// Back to the wall behind the start.
+			WalkTo(100f);
 			// A swing: the bat's power off the wall and one use off the bat.
 			Hold(KeyCode.C, 2);
 			run.Frames(30);
@@ -270,18 +264,20 @@ public class PlayTests
 			Assert.False(player.kickOnly);
 		}
 	}
+	// The uzi (x 3300) and the shotgun (x 600) that 1-1 lays out.
 
 	[Fact]
 	public void AWeaponIsTakenSwappedShotEmptyAndAnotherDropped()
 	{
 		using (StartLevel())
 		{
-			Pickup tUzi = PlacePickup("uzi", StartX + 40f, 0, 10);
-			WalkTo(StartX + 40f);
+			player.MoveToPoint(3250f, StartY, 1);
+			WalkTo(3300f);
+			Pickup tUzi = FindPickup("uzi");
 			Assert.True(tUzi.isOK, "a new weapon waits for the action key");
 			Hold(KeyCode.X, 2);
 			Assert.Equal(2, player.weaponId);
-			Assert.Equal(10, player.weaponAmmo);
+			Assert.Equal(30, player.weaponAmmo);
 			Assert.False(tUzi.isOK);
 			// A tap of action swaps it for the main gun and back.
 			Hold(KeyCode.X, 2);
@@ -292,12 +288,12 @@ public class PlayTests
 			Assert.Equal(0, player.swapWeaponId);
 			// Held fire empties it; the empty gun is thrown away for the main gun.
 			Engine.Press(KeyCode.C);
-			run.RunUntil(() => player.weaponId == 0, 120, "the uzi empty");
+			run.RunUntil(() => player.weaponId == 0, 400, "the uzi empty");
 			Engine.Release(KeyCode.C);
 			Assert.Equal(-1, player.weaponAmmo);
 
-			PlacePickup("shotgun", player.locX + 30f, 0, 6);
-			WalkTo(player.locX + 30f);
+			player.MoveToPoint(550f, StartY, 1);
+			WalkTo(600f);
 			Hold(KeyCode.X, 2);
 			Assert.Equal(1, player.weaponId);
 			// Action held drops it, ammo and all.
@@ -309,32 +305,30 @@ public class PlayTests
 		}
 	}
 
+	// The molotov (x 260) and the grenade (x 320) that 1-1 lays out before its first crate (x 400).
 	[Fact]
 	public void AMolotovStartsAFireThatHurtsAndAGrenadeExplodes()
 	{
 		using (StartLevel())
 		{
+			Crate tCrate = FindCrate(400);
 			// The hunter's own throwable comes first: a knife, without a count.
 			Assert.Equal(7, player.throwId);
 			Assert.Equal(-1, player.throwAmmo);
-			PlacePickup("molotov", StartX + 30f, 0, 1);
-			WalkTo(StartX + 30f);
+			WalkTo(260f);
 			Hold(KeyCode.X, 2);
 			Assert.Equal(5, player.throwId);
 			Assert.Equal(1, player.throwAmmo);
-			Crate tCrate = Place(new Crate(run.main, (int)player.locX + 125, (int)StartY, 1));
 			Hold(KeyCode.Z, 2);
 			// The last one gone, the knife is back.
 			Assert.Equal(7, player.throwId);
 			run.RunUntil(() => !CrateSprite(tCrate, 1).EndsWith("_0"), 300, "the fire hurting the crate");
 			Assert.False(Broken(tCrate));
 
-			PlacePickup("grenade", player.locX - 30f, 0, 2);
-			WalkTo(player.locX - 30f);
+			WalkTo(320f);
 			Hold(KeyCode.X, 2);
 			Assert.Equal(1, player.throwId);
-			Hold(KeyCode.RightArrow, 1);
-			run.Frames(20);
+			Assert.Equal(2, player.throwAmmo);
 			Hold(KeyCode.Z, 2);
 			Assert.Equal(1, player.throwAmmo);
 			run.RunUntil(() => Broken(tCrate), 150, "the grenade's blast");
@@ -342,29 +336,40 @@ public class PlayTests
 		}
 	}
 
+	private Crate FindCrate(int inX)
+	{
+		foreach (List<GeneralObject> tList in new[] { game.objectArray, game.idleObjectArray })
+		{
+			foreach (GeneralObject tObj in tList)
+			{
+				if (tObj is Crate && tObj.x == inX)
+				{
+					return (Crate)tObj;
+				}
+			}
+		}
+		return null;
+	}
+
 	[Fact]
 	public void AMedkitHealsAScoreItemCountsAndAStashGivesAContinue()
 	{
 		using (StartLevel())
 		{
-			// A medkit stays while the player is well, and heals the hurt.
-			Pickup tMedkit = PlacePickup("medkitfull", StartX + 40f);
-			player.SetHealth(2);
-			WalkTo(StartX + 40f);
-			run.Frames(5);
-			Assert.Equal(player.startHealth, player.health);
-			Assert.False(tMedkit.isOK);
-
-			PlacePickup("score", player.locX + 40f, 3);
-			WalkTo(player.locX + 40f);
-			run.Frames(5);
-			Assert.Equal(500, game.player1Score);
+			// 1-1's score item (x 1500), stash (x 1564, on the plank at y 352) and medkit (x 2400).
+			player.MoveToPoint(1460f, StartY, 1);
+			WalkTo(1500f);
+			Assert.Equal(250, game.player1Score);
 
 			int tContinues = game.continues;
-			PlacePickup("stash", player.locX + 40f, 0, 9);
-			WalkTo(player.locX + 40f);
-			run.Frames(5);
+			player.MoveToPoint(1530f, 352f, 1);
+			WalkTo(1564f);
 			Assert.Equal(tContinues + 1, game.continues);
+
+			player.MoveToPoint(2360f, StartY, 1);
+			player.SetHealth(2);
+			WalkTo(2400f);
+			Assert.Equal(player.startHealth, player.health);
 		}
 	}
 
