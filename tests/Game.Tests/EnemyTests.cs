@@ -143,39 +143,53 @@ public class EnemyTests
 	}
 
 	// Job 1: standard enemies shot in 1-1 count on the HUD; the thirtieth kill meets the target.
+	// Job 4: 3-4's forty-two are met the same way, before its bounty's entrance.
 	[Fact]
-	public void ShootingTheEnemiesOf11CountsKillsOnTheHudUpToTheTarget()
+	public void ShootingTheEnemiesCountsKillsOnTheHudUpToTheTargetBeforeTheBounty()
 	{
-		StartLevel("1-1_hoodlum");
-		using (run)
+		foreach (string tLevel in new[] { "1-1_hoodlum", "3-4_heatseekers" })
 		{
-			ArmPlayer();
-			Assert.Equal(30, game.killsNeeded);
-			Engine.Press(KeyCode.RightArrow);
-			Engine.Press(KeyCode.C);
-			run.RunUntil(() => game.player1Kills == 1, 600, "the first kill");
-			Assert.Equal("Hud_1", Sprite("Hud1Kills1"));
-			Assert.False(game.killsComplete);
-			// Over the pit at 3040 on the way.
-			run.RunUntil(() =>
+			StartLevel(tLevel);
+			using (run)
 			{
-				if (player.locX > 3024f && player.locX < 3100f)
+				ArmPlayer();
+				int tTarget = game.killsNeeded;
+				Assert.Equal(tLevel == "1-1_hoodlum" ? 30 : 42, tTarget);
+				float tEntrance = Bounty().entranceRect.x;
+				Engine.Press(KeyCode.RightArrow);
+				Engine.Press(KeyCode.C);
+				run.RunUntil(() => game.player1Kills == 1, 600, "the first kill");
+				Assert.Equal("Hud_1", Sprite("Hud1Kills1"));
+				Assert.False(game.killsComplete);
+				// To and fro before the bounty's entrance, over 1-1's pit at 3040 on the way.
+				KeyCode tWay = KeyCode.RightArrow;
+				run.RunUntil(() =>
 				{
-					Engine.Press(KeyCode.V);
-				}
-				else
-				{
-					Engine.Release(KeyCode.V);
-				}
-				return game.killsComplete;
-			}, 4000, "the kill target");
-			Engine.Release(KeyCode.C);
-			Engine.Release(KeyCode.RightArrow);
-			Assert.Equal(30, game.player1Kills);
-			// The count turns to the done colour, with the skull.
-			Assert.Equal("Hud_13", Sprite("Hud1Kills0"));
-			Assert.Equal("Hud_10", Sprite("Hud1Kills1"));
-			Assert.Equal("Hud_28", Sprite("Hud1Skull"));
+					KeyCode tTo = (player.locX > tEntrance - 60f) ? KeyCode.LeftArrow : (player.locX < 300f) ? KeyCode.RightArrow : tWay;
+					if (tTo != tWay)
+					{
+						Engine.Release(tWay);
+						Engine.Press(tWay = tTo);
+					}
+					if (player.locX > 3024f && player.locX < 3100f)
+					{
+						Engine.Press(KeyCode.V);
+					}
+					else
+					{
+						Engine.Release(KeyCode.V);
+					}
+					return game.killsComplete;
+				}, 12000, "the kill target");
+				Engine.Release(KeyCode.C);
+				Engine.Release(tWay);
+				Assert.Equal(tTarget, game.player1Kills);
+				Assert.True(player.locX < tEntrance);
+				// The count turns to the done colour, with the skull.
+				Assert.Equal("Hud_1" + tTarget / 10, Sprite("Hud1Kills0"));
+				Assert.Equal("Hud_1" + tTarget % 10, Sprite("Hud1Kills1"));
+				Assert.Equal("Hud_28", Sprite("Hud1Skull"));
+			}
 		}
 	}
 
