@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -43,15 +45,25 @@ public class LevelTests
 		}
 	}
 
+	// Every level loads and starts at its start; but for a boss part, its enemies before its bounty's
+	// entrance (all of them where it has none) reach its kill target (GameValues.levelKills).
 	[Fact]
-	public void EveryLevelLoadsAndStartsAtItsStart()
+	public void EveryLevelLoadsAndStartsAtItsStartWithItsKillTargetBeforeItsBounty()
 	{
 		foreach (string tLevel in GameRun.Levels)
 		{
 			using (GameRun run = GameRun.StartLevel(tLevel))
 			{
+				Game tGame = run.main.game;
 				Assert.Equal(tLevel, run.main.devLevelName);
-				AssertAtStart(run.main.game);
+				AssertAtStart(tGame);
+				List<GeneralObject> tObjects = tGame.idleObjectArray.Concat(tGame.objectArray).ToList();
+				Enemy2 tBounty = (Enemy2)tObjects.FirstOrDefault(o => o is Enemy2 && ((Enemy2)o).entranceRect.width > 0f);
+				float tEntrance = (tBounty != null) ? tBounty.entranceRect.x : float.MaxValue;
+				if (!run.main.gameValues.GetIsBossLevel())
+				{
+					Assert.True(tObjects.Count(o => o is EnemyStand && o.x < tEntrance) >= tGame.killsNeeded, tLevel);
+				}
 				// Three seconds of play: the level's scenes and scenery run.
 				run.Frames(180);
 			}
