@@ -317,12 +317,12 @@ public class BossTests
 			run.Frames(40);
 			Engine.Release(KeyCode.LeftArrow);
 			// A jump a plank up to the roof, then along it to her.
-			for (int i = 0; i < 12 && player.locY > 336; i++)
+			for (float tY = 848; tY >= 336; tY -= 64)
 			{
 				Engine.Press(KeyCode.V);
-				run.Frames(30);
+				run.RunUntil(() => player.locY == tY, 120, "up to the plank at " + tY);
 				Engine.Release(KeyCode.V);
-				run.Frames(30);
+				run.Frames(1);
 			}
 			Engine.Press(KeyCode.LeftArrow);
 			run.RunUntil(() => tCyra.status == "intro", 300, "Cyra's intro");
