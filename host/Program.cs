@@ -24,6 +24,7 @@ public static class Program
 	{
 		int frames = 900;
 		List<KeyEvent> events = new List<KeyEvent>();
+		string slot = null;
 		for (int i = 0; i < args.Length - 1; i += 2)
 		{
 			if (args[i] == "--frames")
@@ -34,15 +35,24 @@ public static class Program
 			{
 				events = ParseKeys(args[i + 1]);
 			}
+			else if (args[i] == "--slot")
+			{
+				slot = args[i + 1];
+			}
 			else
 			{
-				Console.Error.WriteLine("usage: host [--frames N] [--keys \"frame:key[:held],frame:pad1.Action[:held]\"]");
+				Console.Error.WriteLine("usage: host [--frames N] [--slot A-L] [--keys \"frame:key[:held],frame:pad1.Action[:held]\"]");
 				return 2;
 			}
 		}
 
 		Engine.Reset();
 		Pads.Reset();
+		if (slot != null)
+		{
+			PrepareSlot(slot);
+			Engine.Reset();
+		}
 		Main main = new GameObject("Main").AddComponent<Main>();
 		// Every pad the script names is plugged in from the start.
 		Dictionary<int, Joystick> pads = new Dictionary<int, Joystick>();
@@ -91,6 +101,30 @@ public static class Program
 		}
 		PrintScreen();
 		return 0;
+	}
+
+	// A new save slot in the data folder, as a played-through one would be at area A level L: every
+	// level before it killed, it open, the briefs of the areas reached played. Written by the game's
+	// own save code on a Main that is then dropped.
+	private static void PrepareSlot(string inSlot)
+	{
+		GameData tData = new GameObject("Main").AddComponent<Main>().gameData;
+		string[] tParts = inSlot.Split('-');
+		int tArea = int.Parse(tParts[0], CultureInfo.InvariantCulture) - 1;
+		int tLevel = int.Parse(tParts[1], CultureInfo.InvariantCulture) - 1;
+		tData.AddSaveSlot();
+		tData.player1Character = Character.Mamba;
+		for (int a = 0; a <= tArea; a++)
+		{
+			tData.SetAreaState(a, "open");
+			tData.areaData[a].briefPlayed = a < tArea || tLevel > 0;
+			tData.areaData[a].areaShown = tData.areaData[a].briefPlayed;
+			for (int l = 0; l < 5; l++)
+			{
+				tData.SetLevelState(a, l, a < tArea || l < tLevel ? "killed" : (l == tLevel ? "open" : "locked"));
+			}
+		}
+		tData.StartSaveSlot();
 	}
 
 	private static List<KeyEvent> ParseKeys(string script)
