@@ -297,7 +297,8 @@ public class BossTests
 		}
 	}
 
-	// Job 4: Cyra's fight: she calls her snake, shots on it hurt her but cannot finish her; when it
+	// Job 4: Cyra's fight: from the street the lift (x 3472) and the planks beside it take the
+	// player up to her roof; she calls her snake, shots on it hurt her but cannot finish her; when it
 	// has gone she fights on, and her reward ends the level.
 	[Fact]
 	public void CyraCallsHerSnakeWhoseWoundsAreHersAndHerDeathEndsTheLevel()
@@ -307,9 +308,25 @@ public class BossTests
 		{
 			Arm();
 			EnemyCyra tCyra = Find<EnemyCyra>();
-			// On the floor lane of her roof, before her entrance.
-			player.MoveToPoint(tCyra.entranceRect.x - 40f, tCyra.y, 1);
-			WalkRight(() => tCyra.status == "intro", 300, "Cyra's intro");
+			// Beside the shaft the lift comes down, then carries the player up to its landing.
+			Elevator tLift = Find<Elevator>();
+			player.MoveToPoint(3420, 1504, 1);
+			run.RunUntil(() => tLift.y == 1504, 900, "the lift down");
+			Engine.Press(KeyCode.RightArrow);
+			run.Frames(25);
+			Engine.Release(KeyCode.RightArrow);
+			run.RunUntil(() => player.locY == 912, 900, "up on the lift");
+			Engine.Press(KeyCode.LeftArrow);
+			run.Frames(40);
+			Engine.Release(KeyCode.LeftArrow);
+			// A jump a plank up to her roof; her arena starts below it, and her intro stops play on the way.
+			for (float tY = 848; tY >= 336; tY -= 64)
+			{
+				Engine.Press(KeyCode.V);
+				run.RunUntil(() => player.locY == tY, 600, "up to the plank at " + tY);
+				Engine.Release(KeyCode.V);
+				run.Frames(1);
+			}
 			run.RunUntil(() => tCyra.status == "play", 400, "Cyra's fight");
 			scoreBefore = game.player1Score;
 			Fight(() => tCyra.x, () => GameObject.Find("snakehead") != null && GameObject.Find("snakehead").activeSelf, 4000, "the snake");
@@ -373,7 +390,6 @@ public class BossTests
 			GameData tData = run.main.gameData;
 			tData.AddSaveSlot();
 			Arm();
-			game.CheatToBounty();
 			EnemyShogunMechSystem tMech = Find<EnemyShogunMechSystem>();
 			Fight(() => tMech.x, () => tMech.status == "dying", 20000, "the mech down");
 			BeatTheShogun();
