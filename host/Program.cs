@@ -33,7 +33,8 @@ public static class Program
 			}
 			else if (args[i] == "--keys")
 			{
-				events = ParseKeys(args[i + 1]);
+				// "@file" reads the script from a file (as host/scripts/ has them).
+				events = ParseKeys(args[i + 1].StartsWith("@") ? System.IO.File.ReadAllText(args[i + 1].Substring(1)) : args[i + 1]);
 			}
 			else if (args[i] == "--slot")
 			{
@@ -41,7 +42,7 @@ public static class Program
 			}
 			else
 			{
-				Console.Error.WriteLine("usage: host [--frames N] [--slot A-L] [--keys \"frame:key[:held],frame:pad1.Action[:held]\"]");
+				Console.Error.WriteLine("usage: host [--frames N] [--slot A-L] [--keys \"frame:key[:held],frame:pad1.Action[:held]\" | --keys @file]");
 				return 2;
 			}
 		}
