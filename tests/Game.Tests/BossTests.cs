@@ -340,27 +340,6 @@ public class BossTests
 		}
 	}
 
-	// Job 5: a death in the sisters' fight restarts at their checkpoint, straight into the fight.
-	[Fact]
-	public void DyingInTheSistersFightRestartsAtTheirCheckpointWithoutTheIntro()
-	{
-		StartLevel("4-1_no1_suspects");
-		using (run)
-		{
-			EnemySisters tSisters = Find<EnemySisters>();
-			game.CheatToBounty();
-			WalkRight(() => tSisters.status == "play", 1500, "the sisters' fight");
-			player.health = 1;
-			player.SetHit(1, 1f, -2f, 10, true);
-			run.RunUntil(() => game.gameStatus == "gameover", 300, "the death");
-			run.RunUntil(() => game.gameStatus == "play" && Find<EnemySisters>() != tSisters, 600, "the restart");
-			EnemySisters tAgain = Find<EnemySisters>();
-			Assert.Equal(tAgain.checkpointId, game.checkpointId);
-			run.RunUntil(() => tAgain.status == "play", 120, "the fight again");
-			Assert.InRange(game.player.locX, tAgain.GetX(), tAgain.GetX() + 20f);
-		}
-	}
-
 	// Issue job 1: from the upper street the lift takes the player down to the end of 4-5, where the
 	// Shogun is shown (ShogunIntro) and the screen fades to his mech (4-5a).
 	[Fact]

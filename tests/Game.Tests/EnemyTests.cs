@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -193,37 +194,57 @@ public class EnemyTests
 		}
 	}
 
-	// Job 2: the bounty of each level without code of its own is fought (its name and the boss bar
-	// up) and killed, a kill for its killer; its death ends the level (its reward opens the
-	// level-complete page) or loads the boss part.
+	// Every level starts at its start, its title waiting out a camera run; its enemies before its
+	// bounty's entrance (all of them where it has none) reach its kill target (GameValues.levelKills),
+	// but in a boss part. Job 2: the bounty of each level without code of its own is fought (its name
+	// and the boss bar up) and killed, a kill for its killer; its death ends the level (its reward
+	// opens the level-complete page) or loads the boss part.
 	[Fact]
-	public void TheBountyOfEveryLevelDiesAndEndsItsLevelOrStartsItsBossPart()
+	public void EveryLevelStartsWithItsKillTargetBeforeItsBountyWhoseDeathEndsItOrStartsItsBossPart()
 	{
-		string[][] tLevels = {
-			new[] { "1-1_hoodlum", "EnemyAngel" }, new[] { "1-2_hoodlum", "EnemySid" }, new[] { "1-3_hoodlum", "EnemyBob" }, new[] { "1-4_hoodlum", "EnemyPsychonaut" },
-			new[] { "1-5_hoodlum", "TroyToRiot", "1-5a_hoodlum" }, new[] { "1-5a_hoodlum", "TroySystem" },
-			new[] { "2-1_misconducts", "EnemyRandy" }, new[] { "2-2_misconducts", "EnemyNatasha" }, new[] { "2-3_misconducts", "EnemyMurdoch" },
-			new[] { "2-4_misconducts", "EnemyTeddy" }, new[] { "3-1_heatseekers", "EnemyDean" }, new[] { "3-2_heatseekers", "EnemyTbird" },
-			new[] { "3-3_heatseekers", "EnemySlaveV8" }, new[] { "3-4_heatseekers", "Monstertruck" }, new[] { "4-2_no1_suspects", "EnemyTyler" },
-			new[] { "4-3_no1_suspects", "EnemyYuudai" }, new[] { "4-5a_no1_suspects", "EnemyShogunMechSystem", "4-5b_no1_suspects" },
-			new[] { "4-5b_no1_suspects", "ShogunEndFightSystem" } };
-		foreach (string[] tLevel in tLevels)
+		Dictionary<string, string[]> tBounties = new Dictionary<string, string[]> {
+			{ "1-1_hoodlum", new[] { "EnemyAngel" } }, { "1-2_hoodlum", new[] { "EnemySid" } }, { "1-3_hoodlum", new[] { "EnemyBob" } }, { "1-4_hoodlum", new[] { "EnemyPsychonaut" } },
+			{ "1-5_hoodlum", new[] { "TroyToRiot", "1-5a_hoodlum" } }, { "1-5a_hoodlum", new[] { "TroySystem" } },
+			{ "2-1_misconducts", new[] { "EnemyRandy" } }, { "2-2_misconducts", new[] { "EnemyNatasha" } }, { "2-3_misconducts", new[] { "EnemyMurdoch" } },
+			{ "2-4_misconducts", new[] { "EnemyTeddy" } }, { "3-1_heatseekers", new[] { "EnemyDean" } }, { "3-2_heatseekers", new[] { "EnemyTbird" } },
+			{ "3-3_heatseekers", new[] { "EnemySlaveV8" } }, { "3-4_heatseekers", new[] { "Monstertruck" } }, { "4-2_no1_suspects", new[] { "EnemyTyler" } },
+			{ "4-3_no1_suspects", new[] { "EnemyYuudai" } }, { "4-5a_no1_suspects", new[] { "EnemyShogunMechSystem", "4-5b_no1_suspects" } },
+			{ "4-5b_no1_suspects", new[] { "ShogunEndFightSystem" } } };
+		foreach (string tLevel in GameRun.Levels)
 		{
-			StartLevel(tLevel[0]);
+			StartLevel(tLevel);
 			using (run)
 			{
+				Assert.Equal(tLevel, run.main.devLevelName);
+				Assert.Equal(game.level.startX, player.locX, 0);
+				Assert.Equal(game.level.startY, player.locY, 0);
+				Assert.NotNull(GameObject.Find("LevelIntro"));
+				List<GeneralObject> tObjects = game.idleObjectArray.Concat(game.objectArray).ToList();
+				Enemy2 tEntered = (Enemy2)tObjects.FirstOrDefault(o => o is Enemy2 && ((Enemy2)o).entranceRect.width > 0f);
+				float tEntrance = (tEntered != null) ? tEntered.entranceRect.x : float.MaxValue;
+				if (!run.main.gameValues.GetIsBossLevel())
+				{
+					Assert.True(tObjects.Count(o => o is EnemyStand && o.x < tEntrance) >= game.killsNeeded, tLevel);
+				}
+				if (!tBounties.ContainsKey(tLevel))
+				{
+					// Three seconds of play: the level's scenes and scenery run.
+					run.Frames(180);
+					continue;
+				}
+				string[] tBountyOf = tBounties[tLevel];
 				ArmPlayer();
 				Enemy2 tBounty = Bounty();
-				Assert.Equal(tLevel[1], tBounty.GetType().Name);
+				Assert.Equal(tBountyOf[0], tBounty.GetType().Name);
 				Assert.Equal(tBounty.startHealth, tBounty.health);
 				WalkIntoTheFight(tBounty);
 				Assert.NotNull(GameObject.Find("BountyName"));
 				Assert.NotNull(GameObject.Find("BossBar"));
 				scoreBefore = game.player1Score;
 				ShootUntil(tBounty, 4000);
-				if (tLevel.Length > 2)
+				if (tBountyOf.Length > 1)
 				{
-					run.RunUntil(() => run.main.devLevelName == tLevel[2] && game.gameStatus == "play" && run.Page == null, 600, "the boss part of " + tLevel[0]);
+					run.RunUntil(() => run.main.devLevelName == tBountyOf[1] && game.gameStatus == "play" && run.Page == null, 600, "the boss part of " + tLevel);
 				}
 				else
 				{

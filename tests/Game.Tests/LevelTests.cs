@@ -1,6 +1,4 @@
 using System;
-using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -55,33 +53,6 @@ public class LevelTests
 			Assert.Equal("Hud_0", Sprite("Hud2Kills0"));
 			Assert.Equal("Hud_1", Sprite("Hud2Kills1"));
 			Assert.True(GameObject.Find("Hud2Kills0").transform.position.x < GameObject.Find("Hud2Kills1").transform.position.x);
-		}
-	}
-
-	// Every level loads and starts at its start; but for a boss part, its enemies before its bounty's
-	// entrance (all of them where it has none) reach its kill target (GameValues.levelKills).
-	[Fact]
-	public void EveryLevelLoadsAndStartsAtItsStartWithItsKillTargetBeforeItsBounty()
-	{
-		foreach (string tLevel in GameRun.Levels)
-		{
-			using (GameRun run = GameRun.StartLevel(tLevel))
-			{
-				Game tGame = run.main.game;
-				Assert.Equal(tLevel, run.main.devLevelName);
-				AssertAtStart(tGame);
-				// The title waits out a camera run at the start.
-				Assert.NotNull(GameObject.Find("LevelIntro"));
-				List<GeneralObject> tObjects = tGame.idleObjectArray.Concat(tGame.objectArray).ToList();
-				Enemy2 tBounty = (Enemy2)tObjects.FirstOrDefault(o => o is Enemy2 && ((Enemy2)o).entranceRect.width > 0f);
-				float tEntrance = (tBounty != null) ? tBounty.entranceRect.x : float.MaxValue;
-				if (!run.main.gameValues.GetIsBossLevel())
-				{
-					Assert.True(tObjects.Count(o => o is EnemyStand && o.x < tEntrance) >= tGame.killsNeeded, tLevel);
-				}
-				// Three seconds of play: the level's scenes and scenery run.
-				run.Frames(180);
-			}
 		}
 	}
 
