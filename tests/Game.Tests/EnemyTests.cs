@@ -31,6 +31,11 @@ public class EnemyTests
 		return inObj;
 	}
 
+	private EnemyStand EnemyAt(int inX)
+	{
+		return (EnemyStand)game.idleObjectArray.Concat(game.objectArray).First(o => o is EnemyStand && o.x == inX);
+	}
+
 	private Enemy2 Bounty()
 	{
 		foreach (List<GeneralObject> tObjects in new[] { game.objectArray, game.idleObjectArray })
@@ -258,10 +263,12 @@ public class EnemyTests
 	[Fact]
 	public void EnemiesHurtThePlayerAndOnEasyADyingEnemyDropsAMedkit()
 	{
-		StartLevel("1-1_hoodlum", 0);
+		StartLevel("2-1_misconducts", 0);
 		using (run)
 		{
-			EnemyStand tEnemy = Place(new EnemyStand(run.main, (int)player.locX + 120, (int)player.locY, 2, -1, "pistol", 30));
+			// 2-1's first pistol (x 810).
+			EnemyStand tEnemy = EnemyAt(810);
+			player.MoveToPoint(tEnemy.x - 60f, tEnemy.y, 1);
 			run.RunUntil(() => player.health <= player.startHealth - 3, 900, "the player shot");
 			Assert.Equal("play", tEnemy.status);
 			// Ducking lets the shots fly over.
@@ -319,10 +326,12 @@ public class EnemyTests
 	[Fact]
 	public void ArmourGoesFirstTheKillAndBountyGoToTheKillerAndASceneDeathCountsNothing()
 	{
-		StartLevel("1-1_hoodlum");
+		StartLevel("3-1_heatseekers");
 		using (run)
 		{
-			EnemyStand tArmoured = Place(new EnemyStand(run.main, (int)player.locX + 150, (int)player.locY, 3, -1, "m16", 40));
+			// 3-1's first m16 (x 500).
+			EnemyStand tArmoured = EnemyAt(500);
+			player.MoveToPoint(tArmoured.x - 150f, tArmoured.y, 1);
 			game.DoBeHurt(new Hurt.Bomb(tArmoured.x, tArmoured.y - 20f, 60, 1, 2, 40, false));
 			Assert.Equal(50, tArmoured.health);
 			game.DoBeHurt(new Hurt.Bomb(tArmoured.x, tArmoured.y - 20f, 60, 1, 2, 40, false));

@@ -5,19 +5,20 @@ using UnityEngine.StandIn;
 using Xunit;
 
 // The player and the fight in a level: moving, shooting, kicking, weapons and throwables, pickups,
-// crates, barrels and walls. Each test starts level 1-1 as the map does (MainMenu.StartLoadLevel,
-// Mamba, normal), takes its enemies out (their issue) and plays with the keyboard: arrows, V jump,
-// C shoot, Z throw, X action, B dash. The crates and pickups are the level's own; what it has not
-// (walls, a barrel beside a crate) is placed through the game's own call (Game.AddLevelObject).
+// crates, barrels and walls. Each test starts level 1-1, or the level whose wall it needs, as the map
+// does (MainMenu.StartLoadLevel, Mamba, normal), takes its enemies out (their issue) and plays with the
+// keyboard: arrows, V jump, C shoot, Z throw, X action, B dash. The crates, walls and pickups are the
+// level's own; what no level has (a crate beside a barrel or a rocket's blast from another) is placed
+// through the game's own call (Game.AddLevelObject).
 public class PlayTests
 {
 	private GameRun run;
 	private Game game;
 	private Player player;
 
-	private GameRun StartLevel(int inPlayers = 1)
+	private GameRun StartLevel(int inPlayers = 1, string inLevel = "1-1_hoodlum")
 	{
-		run = GameRun.StartLevel("1-1_hoodlum", inPlayers);
+		run = GameRun.StartLevel(inLevel, inPlayers);
 		game = run.main.game;
 		player = game.player;
 		RemoveEnemies();
@@ -32,7 +33,7 @@ public class PlayTests
 			for (int i = tList.Count - 1; i >= 0; i--)
 			{
 				GeneralObject tObj = tList[i];
-				if (tObj.GetType().Name.Contains("Enemy"))
+				if (tObj is Enemy2 || tObj.GetType().Name.Contains("Enemy"))
 				{
 					tObj.Kill();
 					game.RemoveCanBeHurt(tObj);
@@ -171,7 +172,7 @@ public class PlayTests
 			run.Frames(20);
 
 			// Cover: up held at the side of a crate.
-			Crate tCrate = FindCrate(400);
+			Crate tCrate = Find<Crate>(400);
 			WalkTo(tCrate.x);
 			Assert.True(player.locX < tCrate.x - 20f, "the crate stops the player");
 			Engine.Press(KeyCode.UpArrow);
@@ -215,17 +216,18 @@ public class PlayTests
 
 			Hold(KeyCode.RightArrow, 1);
 			run.Frames(10);
-			Crate tCrate = Place(new Crate(run.main, (int)StartX + 100, (int)StartY, 1));
-			Crate tBarrel = Place(new Crate(run.main, (int)StartX + 160, (int)StartY, 4));
-			Crate tNext = Place(new Crate(run.main, (int)StartX + 200, (int)StartY, 1));
-			// Standing shots pass over a crate; shots from a duck hit it.
+			// Standing shots pass over 1-1's first crate (x 400); shots from a duck hit it.
+			Crate tCrate = Find<Crate>(400);
 			Hold(KeyCode.C, 2);
 			run.Frames(30);
 			Assert.EndsWith("_0", CrateSprite(tCrate, 1));
 			ShootUntil(() => CrateSprite(tCrate, 1).EndsWith("_1"), true, 10);
 			ShootUntil(() => Broken(tCrate), true, 20);
 			Assert.EndsWith("_8", CrateSprite(tCrate, 1));
-			// The barrel goes off and its blast breaks the crate beside it.
+			// 1-1's barrel (x 2800) goes off and its blast breaks a crate beside it (no level has one there).
+			Crate tBarrel = Find<Crate>(2800);
+			player.MoveToPoint(2700f, StartY, 1);
+			Crate tNext = Place(new Crate(run.main, 2840, (int)StartY, 1));
 			ShootUntil(() => Broken(tBarrel), true, 12);
 			run.Frames(5);
 			Assert.True(Broken(tNext));
@@ -233,19 +235,17 @@ public class PlayTests
 		}
 	}
 
-	// The bat that 1-1 lays out (x 200), taken and swung at a wall; dropped, the gun kicks instead.
+	// 2-1's hidden wall (x 3783): a bat swung at it; the bat dropped, the gun kicks instead; shots break it.
 	[Fact]
 	public void KickAndAMeleeWeaponHitAWall()
 	{
-		using (StartLevel())
+		using (StartLevel(1, "2-1_misconducts"))
 		{
-			DestructableWall tWall = Place(new DestructableWall(run.main, 60, (int)StartY, DestructableWall.Version.HiddenWall));
-			WalkTo(200f);
-			Hold(KeyCode.X, 2);
-			Assert.Equal("baseball", game.gameValues.GetWeaponName(player.weaponId));
-			Assert.Equal(4, player.weaponAmmo);
-			// Back to the wall behind the start.
-			WalkTo(100f);
+			DestructableWall tWall = Find<DestructableWall>(3783);
+			player.MoveToPoint(tWall.x + 100f, tWall.y, 1);
+			game.SetWeapon(player, "baseball", 4);
+			// Back to the wall.
+			WalkTo(tWall.x + 40f);
 			// A swing: the bat's power off the wall and one use off the bat.
 			Hold(KeyCode.C, 2);
 			run.Frames(30);
@@ -262,6 +262,7 @@ public class PlayTests
 			run.Frames(30);
 			Assert.Equal(120 - 30, tWall.health);
 			Assert.False(player.kickOnly);
+			ShootUntil(() => tWall.health <= 0, false, 10);
 		}
 	}
 	// The uzi (x 3300) and the shotgun (x 600) that 1-1 lays out.
@@ -311,7 +312,7 @@ public class PlayTests
 	{
 		using (StartLevel())
 		{
-			Crate tCrate = FindCrate(400);
+			Crate tCrate = Find<Crate>(400);
 			// The hunter's own throwable comes first: a knife, without a count.
 			Assert.Equal(7, player.throwId);
 			Assert.Equal(-1, player.throwAmmo);
@@ -336,15 +337,15 @@ public class PlayTests
 		}
 	}
 
-	private Crate FindCrate(int inX)
+	private T Find<T>(int inX) where T : GeneralObject
 	{
 		foreach (List<GeneralObject> tList in new[] { game.objectArray, game.idleObjectArray })
 		{
 			foreach (GeneralObject tObj in tList)
 			{
-				if (tObj is Crate && tObj.x == inX)
+				if (tObj is T && tObj.x == inX)
 				{
-					return (Crate)tObj;
+					return (T)tObj;
 				}
 			}
 		}
@@ -376,12 +377,11 @@ public class PlayTests
 	[Fact]
 	public void WallsBreakAndAPassageIsKickedOpenAtItsSign()
 	{
-		using (StartLevel())
+		// 1-4's passage (x 2112): it stops the player and shows its sign; action kicks it open.
+		using (StartLevel(1, "1-4_hoodlum"))
 		{
-			DestructableWall tPassage = Place(new DestructableWall(run.main, (int)StartX + 40, (int)StartY, DestructableWall.Version.WoodenPassage));
-			DestructableWall tCrateWall = Place(new DestructableWall(run.main, (int)StartX + 110, (int)StartY, DestructableWall.Version.CrateWall));
-			DestructableWall tHidden = Place(new DestructableWall(run.main, (int)StartX + 160, (int)StartY, DestructableWall.Version.HiddenWall));
-			// The passage stops the player and shows its sign; action kicks it open.
+			DestructableWall tPassage = Find<DestructableWall>(2112);
+			player.MoveToPoint(tPassage.x - 40f, tPassage.y, 1);
 			Hold(KeyCode.RightArrow, 40);
 			Assert.True(player.locX <= tPassage.x + 6f);
 			Assert.True(game.actionButton.interactOn);
@@ -391,13 +391,16 @@ public class PlayTests
 			Assert.True(tPassage.health <= 0);
 			Hold(KeyCode.RightArrow, 20);
 			Assert.True(player.locX > tPassage.x + 10f, "through the passage");
-
-			// The crate wall is a wall of tiles until it breaks; shots break it, then the hidden wall.
+		}
+		// 3-4's crate wall (x 5104) is a wall of tiles until it breaks; shots break it.
+		using (StartLevel(1, "3-4_heatseekers"))
+		{
+			DestructableWall tCrateWall = Find<DestructableWall>(5104);
+			player.MoveToPoint(tCrateWall.x - 50f, tCrateWall.y, 1);
 			Assert.True(game.IsLocWall(tCrateWall.x + 20f, StartY - 20f));
 			game.SetWeapon(player, "m2", 40);
 			ShootUntil(() => tCrateWall.health <= 0, false, 15);
 			Assert.False(game.IsLocWall(tCrateWall.x + 20f, StartY - 20f));
-			ShootUntil(() => tHidden.health <= 0, false, 10);
 		}
 	}
 
@@ -418,7 +421,9 @@ public class PlayTests
 			Engine.Release(KeyCode.K);
 			run.Frames(40);
 
-			Crate tCrate = Place(new Crate(run.main, (int)tB.locX + 50, (int)StartY, 1));
+			// 1-1's first crate (x 400).
+			Crate tCrate = Find<Crate>(400);
+			tB.MoveToPoint(tCrate.x - 80f, StartY, 1);
 			Engine.Press(KeyCode.L);
 			run.RunUntil(() => tB.locX > tCrate.x - 30f, 100, "player two at the crate");
 			run.Frames(20);
@@ -467,7 +472,9 @@ public class PlayTests
 			run.Frames(120);
 			Assert.Equal(player.startHealth, player.health);
 
-			Crate tBarrel = Place(new Crate(run.main, (int)player.locX + 45, (int)StartY, 4));
+			// 1-1's barrel (x 2800).
+			Crate tBarrel = Find<Crate>(2800);
+			player.MoveToPoint(tBarrel.x - 45f, StartY, 1);
 			ShootUntil(() => Broken(tBarrel), true, 12);
 			run.Frames(5);
 			Assert.Equal(player.startHealth - 1, player.health);
