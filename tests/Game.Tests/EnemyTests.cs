@@ -215,6 +215,7 @@ public class EnemyTests
 			{ "3-3_heatseekers", new[] { "EnemySlaveV8" } }, { "3-4_heatseekers", new[] { "Monstertruck" } }, { "4-2_no1_suspects", new[] { "EnemyTyler" } },
 			{ "4-3_no1_suspects", new[] { "EnemyYuudai" } }, { "4-5a_no1_suspects", new[] { "EnemyShogunMechSystem", "4-5b_no1_suspects" } },
 			{ "4-5b_no1_suspects", new[] { "ShogunEndFightSystem" } } };
+		HashSet<string> tPickups = new HashSet<string>();
 		foreach (string tLevel in GameRun.Levels)
 		{
 			StartLevel(tLevel);
@@ -230,6 +231,12 @@ public class EnemyTests
 				if (!run.main.gameValues.GetIsBossLevel())
 				{
 					Assert.True(tObjects.Count(o => o is EnemyStand && o.x < tEntrance) >= game.killsNeeded, tLevel);
+				}
+				foreach (GeneralObject tPickup in tObjects.Where(o => o is PickupInactive || o is Pickup))
+				{
+					string tVersion = (tPickup is Pickup) ? ((Pickup)tPickup).version : ((PickupInactive)tPickup).pickupVersion;
+					tPickups.Add(tVersion);
+					Assert.True(game.IsLocGround((int)tPickup.x, (int)tPickup.y), tLevel + ": " + tVersion + " at " + tPickup.x);
 				}
 				if (!tBounties.ContainsKey(tLevel))
 				{
@@ -256,6 +263,15 @@ public class EnemyTests
 					TakeReward(tBounty);
 				}
 			}
+		}
+		// Every weapon and throwable that Pickup knows lies in some level.
+		for (int i = 1; run.main.gameValues.GetWeaponName(i) != null; i++)
+		{
+			Assert.Contains(run.main.gameValues.GetWeaponName(i), tPickups);
+		}
+		for (int i = 1; game.GetThrowName(i) != null; i++)
+		{
+			Assert.Contains(game.GetThrowName(i), tPickups);
 		}
 	}
 
