@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
@@ -37,17 +36,7 @@ public class BossTests
 
 	private T Find<T>() where T : GeneralObject
 	{
-		foreach (List<GeneralObject> tObjects in new[] { game.objectArray, game.idleObjectArray })
-		{
-			foreach (GeneralObject tObj in tObjects)
-			{
-				if (tObj is T && tObj.isOK)
-				{
-					return (T)tObj;
-				}
-			}
-		}
-		return null;
+		return run.Find<T>(o => o.isOK);
 	}
 
 	// The game's sound source playing the clip inName, if any.

@@ -33,22 +33,12 @@ public class EnemyTests
 
 	private EnemyStand EnemyAt(int inX)
 	{
-		return (EnemyStand)game.idleObjectArray.Concat(game.objectArray).First(o => o is EnemyStand && o.x == inX);
+		return run.Find<EnemyStand>(o => o.x == inX);
 	}
 
 	private Enemy2 Bounty()
 	{
-		foreach (List<GeneralObject> tObjects in new[] { game.objectArray, game.idleObjectArray })
-		{
-			foreach (GeneralObject tObj in tObjects)
-			{
-				if (tObj is Enemy2 && ((Enemy2)tObj).checkpointId >= 0)
-				{
-					return (Enemy2)tObj;
-				}
-			}
-		}
-		return null;
+		return run.Find<Enemy2>(o => o.checkpointId >= 0);
 	}
 
 	private Pickup FindPickup(string inVer)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Rewired.StandIn;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -70,6 +71,13 @@ public sealed class GameRun : IDisposable
 		tData.player2Character = inPlayers == 2 ? Character.SawJaw : Character.None;
 		tData.Difficulty = inDifficulty;
 		return run;
+	}
+
+	// The first of the level's objects, idle or active, of type T that inWhere takes (any without
+	// it); null when there is none.
+	public T Find<T>(Func<T, bool> inWhere = null) where T : GeneralObject
+	{
+		return main.game.idleObjectArray.Concat(main.game.objectArray).OfType<T>().FirstOrDefault(o => inWhere == null || inWhere(o));
 	}
 
 	public void WaitForPlay(int inMax = 900)

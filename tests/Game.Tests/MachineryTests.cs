@@ -97,7 +97,7 @@ public class MachineryTests
 		using (GameRun run = At("2-1_misconducts", 2232, 416))
 		{
 			Player tPlayer = run.main.game.player;
-			Elevator tLift = Find<Elevator>(run.main.game);
+			Elevator tLift = run.Find<Elevator>();
 			run.main.gameData.godMode = true;
 			run.RunUntil(() => tLift.y == 416, 300, "the lift comes down");
 			run.RunUntil(() => tLift.y == 224, 300, "the lift goes up with the player");
@@ -227,11 +227,6 @@ public class MachineryTests
 			WalkUntil(run, KeyCode.RightArrow, () => tGame.actionButton.interactOn, "the window's sign");
 			Assert.Equal(192, tGame.player.locY, 0);
 		}
-	}
-
-	private static T Find<T>(Game inGame) where T : GeneralObject
-	{
-		return (T)inGame.idleObjectArray.Concat(inGame.objectArray).First(o => o is T);
 	}
 
 	private static void Hold(GameRun run, KeyCode inKey, int inFrames)

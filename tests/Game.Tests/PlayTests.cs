@@ -339,17 +339,7 @@ public class PlayTests
 
 	private T Find<T>(int inX) where T : GeneralObject
 	{
-		foreach (List<GeneralObject> tList in new[] { game.objectArray, game.idleObjectArray })
-		{
-			foreach (GeneralObject tObj in tList)
-			{
-				if (tObj is T && tObj.x == inX)
-				{
-					return (T)tObj;
-				}
-			}
-		}
-		return null;
+		return run.Find<T>(o => o.x == inX);
 	}
 
 	[Fact]
