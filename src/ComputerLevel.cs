@@ -313,7 +313,7 @@ public class ComputerLevel
 		case 4:
 			// Area 4 defines no backgrounds or animations, so bountieBackground and
 			// backgroundAnimations stay null for it. It also has only four bounties. The intro
-			// branch and FrameEvent still index five entries.
+			// branch and FrameEvent index only the bounties that exist.
 			bounties = new ComputerLevelBounty[4]
 			{
 				new ComputerLevelBounty(main, computerMap, parent, 213, 182, -57, -105, portraits, 0),
@@ -360,7 +360,7 @@ public class ComputerLevel
 				{
 					// After a clear, the next stage's background is hidden first so that
 					// DoUnlockStage can reveal it with its animation.
-					if (bountyNr + 1 < bountieBackground.Length)
+					if (bountieBackground != null && bountyNr + 1 < bountieBackground.Length)
 					{
 						bountieBackground[bountyNr + 1].SetActive(inActive: false);
 					}
@@ -426,12 +426,14 @@ public class ComputerLevel
 			easeX.Start(map.x, bounties[bountyLength - 1].camX, 120, loop: true, speed: false, reset: false);
 			easeY.Start(map.y, bounties[bountyLength - 1].camY, 120, loop: true, speed: false, reset: false);
 			bountyNr = bountyLength - 1;
-			// A fixed count of 5 is used here, so it relies on both arrays having at least five
-			// entries.
-			for (int n = 0; n < 5; n++)
+			// One pass per bounty. Backgrounds are hidden only when the area defines them.
+			for (int n = 0; n < bountyLength; n++)
 			{
 				bounties[n].SetHidden();
-				bountieBackground[n].SetActive(inActive: false);
+				if (bountieBackground != null)
+				{
+					bountieBackground[n].SetActive(inActive: false);
+				}
 			}
 			// The last group lists bounties in reverse order, 4 down to 0, to match the backward
 			// pan. Each bounty gets five lines: name, retrieving, confirmed, location and a blank
@@ -624,10 +626,10 @@ public class ComputerLevel
 			DoUnlockStage();
 			break;
 		}
-		// Animate runs for indices 0–4 without checking bounties.Length.
+		// Animate runs for every entry in bounties.
 		if (bounties != null)
 		{
-			for (int i = 0; i < 5; i++)
+			for (int i = 0; i < bounties.Length; i++)
 			{
 				bounties[i].Animate();
 			}
