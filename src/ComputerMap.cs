@@ -944,7 +944,7 @@ public class ComputerMap : MenuPage {
 				UpdateHud();
 				introStatus = "logo";
 				gfx.SetSprite(screen, null);
-				if (main.gameData.GetMapStatus() == "skipIntro") {
+				if (main.gameData.GetMapStatus() == "area") {
 					main.gameData.SetMapStatus("area");
 					StartToArea();
 				} else {
