@@ -271,12 +271,15 @@ public class Fade : MonoBehaviour
 			main.devLevelList.StartMenu();
 			return;
 		}
-		// Intro skip repeats the off path, so the next update kills the fade.
+		// Intro skip repeats the off path unless the fade is already killed, so the next update kills the fade.
 		if (callback == "introSkipped")
 		{
 			SetFade(0f);
 			time = 0;
-			status = "callbackOff";
+			if (status != "killed")
+			{
+				status = "callbackOff";
+			}
 		}
 	}
 }
