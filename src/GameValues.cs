@@ -423,8 +423,7 @@ public class GameValues
         enemyHP["27"] = 500;
         enemyHP["28"] = 60;	//MOHAWK
         enemyHP["29"] = 60; //BIONIC 60
-        // Effectively unkillable. With two players its scaled health overflows the float-to-int
-        // cast in GetEnemyHP.
+        // Effectively unkillable. GetEnemyHP returns this value unscaled.
         enemyHP["30"] = int.MaxValue;
         enemyHP["31"] = 80;  // Runaway Axemen
         enemyHP["32"] = 600; // Tank
@@ -751,11 +750,14 @@ public class GameValues
 
     /// <summary>
     /// Returns enemy health scaled by difficulty and player count. An id without an enemyHP entry
-    /// throws KeyNotFoundException. An entry of int.MaxValue times any multiplier above 1 overflows
-    /// the float-to-int cast, so the result is not a usable value.
+    /// throws KeyNotFoundException. An entry of int.MaxValue is returned unscaled.
     /// </summary>
     public int GetEnemyHP(string inId, bool inMultiplier=true)
     {
+        if (enemyHP[inId] == int.MaxValue)
+        {
+            return int.MaxValue;
+        }
         if (main.gameData.Difficulty != 0) //medium + hard
         {
             // Two players use the per-enemy multiplier from enemyHPMultiplier when one exists, and
