@@ -319,112 +319,111 @@ public class HotkeysMenu : MenuPage
 		{
 			this.main.gamepad.LeftKey_p0 = KeyCode.None;
 			this.preferences.SetString("LeftKey_p0", KeyCode.None.ToString());
-			// The SetKey index here updates this page's row even when the cleared slot belongs to
-			// the other player, so a row may briefly show "None" for a key this player still holds
-			// until the assignment writes its own slot.
-			this.SetKey(0, KeyCode.None);
+			// The SetKey index here updates this page's row only when the cleared slot belongs to
+			// this page's player.
+			if (this.player == 1) this.SetKey(0, KeyCode.None);
 		}
 		if (this.main.gamepad.ShootKey_p0 == inKey)
 		{
 			this.main.gamepad.ShootKey_p0 = KeyCode.None;
 			this.preferences.SetString("ShootKey_p0", KeyCode.None.ToString());
-			this.SetKey(1, KeyCode.None);
+			if (this.player == 1) this.SetKey(1, KeyCode.None);
 		}
 		if (this.main.gamepad.RightKey_p0 == inKey)
 		{
 			this.main.gamepad.RightKey_p0 = KeyCode.None;
 			this.preferences.SetString("RightKey_p0", KeyCode.None.ToString());
-			this.SetKey(2, KeyCode.None);
+			if (this.player == 1) this.SetKey(2, KeyCode.None);
 		}
 		if (this.main.gamepad.ThrowKey_p0 == inKey)
 		{
 			this.main.gamepad.ThrowKey_p0 = KeyCode.None;
 			this.preferences.SetString("ThrowKey_p0", KeyCode.None.ToString());
-			this.SetKey(3, KeyCode.None);
+			if (this.player == 1) this.SetKey(3, KeyCode.None);
 		}
 		if (this.main.gamepad.UpKey_p0 == inKey)
 		{
 			this.main.gamepad.UpKey_p0 = KeyCode.None;
 			this.preferences.SetString("UpKey_p0", KeyCode.None.ToString());
-			this.SetKey(4, KeyCode.None);
+			if (this.player == 1) this.SetKey(4, KeyCode.None);
 		}
 		if (this.main.gamepad.ActionKey_p0 == inKey)
 		{
 			this.main.gamepad.ActionKey_p0 = KeyCode.None;
 			this.preferences.SetString("ActionKey_p0", KeyCode.None.ToString());
-			this.SetKey(5, KeyCode.None);
+			if (this.player == 1) this.SetKey(5, KeyCode.None);
 		}
 		if (this.main.gamepad.DownKey_p0 == inKey)
 		{
 			this.main.gamepad.DownKey_p0 = KeyCode.None;
 			this.preferences.SetString("DownKey_p0", KeyCode.None.ToString());
-			this.SetKey(6, KeyCode.None);
+			if (this.player == 1) this.SetKey(6, KeyCode.None);
 		}
 		if (this.main.gamepad.JumpKey_p0 == inKey)
 		{
 			this.main.gamepad.JumpKey_p0 = KeyCode.None;
 			this.preferences.SetString("JumpKey_p0", KeyCode.None.ToString());
-			this.SetKey(7, KeyCode.None);
+			if (this.player == 1) this.SetKey(7, KeyCode.None);
 		}
 		if (this.main.gamepad.DashKey_p0 == inKey)
 		{
 			this.main.gamepad.DashKey_p0 = KeyCode.None;
 			this.preferences.SetString("DashKey_p0", KeyCode.None.ToString());
-			this.SetKey(8, KeyCode.None);
+			if (this.player == 1) this.SetKey(8, KeyCode.None);
 		}
 		if (this.main.gamepad.LeftKey_p1 == inKey)
 		{
 			this.main.gamepad.LeftKey_p1 = KeyCode.None;
 			this.preferences.SetString("LeftKey_p1", KeyCode.None.ToString());
-			this.SetKey(0, KeyCode.None);
+			if (this.player == 2) this.SetKey(0, KeyCode.None);
 		}
 		if (this.main.gamepad.ShootKey_p1 == inKey)
 		{
 			this.main.gamepad.ShootKey_p1 = KeyCode.None;
 			this.preferences.SetString("ShootKey_p1", KeyCode.None.ToString());
-			this.SetKey(1, KeyCode.None);
+			if (this.player == 2) this.SetKey(1, KeyCode.None);
 		}
 		if (this.main.gamepad.RightKey_p1 == inKey)
 		{
 			this.main.gamepad.RightKey_p1 = KeyCode.None;
 			this.preferences.SetString("RightKey_p1", KeyCode.None.ToString());
-			this.SetKey(2, KeyCode.None);
+			if (this.player == 2) this.SetKey(2, KeyCode.None);
 		}
 		if (this.main.gamepad.ThrowKey_p1 == inKey)
 		{
 			this.main.gamepad.ThrowKey_p1 = KeyCode.None;
 			this.preferences.SetString("ThrowKey_p1", KeyCode.None.ToString());
-			this.SetKey(3, KeyCode.None);
+			if (this.player == 2) this.SetKey(3, KeyCode.None);
 		}
 		if (this.main.gamepad.UpKey_p1 == inKey)
 		{
 			this.main.gamepad.UpKey_p1 = KeyCode.None;
 			this.preferences.SetString("UpKey_p1", KeyCode.None.ToString());
-			this.SetKey(4, KeyCode.None);
+			if (this.player == 2) this.SetKey(4, KeyCode.None);
 		}
 		if (this.main.gamepad.ActionKey_p1 == inKey)
 		{
 			this.main.gamepad.ActionKey_p1 = KeyCode.None;
 			this.preferences.SetString("ActionKey_p1", KeyCode.None.ToString());
-			this.SetKey(5, KeyCode.None);
+			if (this.player == 2) this.SetKey(5, KeyCode.None);
 		}
 		if (this.main.gamepad.DownKey_p1 == inKey)
 		{
 			this.main.gamepad.DownKey_p1 = KeyCode.None;
 			this.preferences.SetString("DownKey_p1", KeyCode.None.ToString());
-			this.SetKey(6, KeyCode.None);
+			if (this.player == 2) this.SetKey(6, KeyCode.None);
 		}
 		if (this.main.gamepad.JumpKey_p1 == inKey)
 		{
 			this.main.gamepad.JumpKey_p1 = KeyCode.None;
 			this.preferences.SetString("JumpKey_p1", KeyCode.None.ToString());
-			this.SetKey(7, KeyCode.None);
+			if (this.player == 2) this.SetKey(7, KeyCode.None);
 		}
 		if (this.main.gamepad.DashKey_p1 == inKey)
 		{
 			this.main.gamepad.DashKey_p1 = KeyCode.None;
 			this.preferences.SetString("DashKey_p1", KeyCode.None.ToString());
-			this.SetKey(8, KeyCode.None);
+			if (this.player == 2) this.SetKey(8, KeyCode.None);
 		}
 	}
 
