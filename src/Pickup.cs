@@ -274,8 +274,11 @@ public class Pickup : GeneralObject
         }
 
         speedY = 0f;
-        // Default still uses the throw state with zero vertical speed, so it falls until ground.
-        status = "throw";
+        // Default still uses the throw state with zero vertical speed, so it falls until ground,
+        // once no player is within 10 px.
+        if(status != "waitplayerleave") {
+            status = "throw";
+        }
     }
 
     public override void ActivateObject()
@@ -463,8 +466,9 @@ public class Pickup : GeneralObject
 
     private void DoWaitPlayerLeave()
     {
+		// Then it falls as a default spawn does, until ground.
 		if(Mathf.Abs(game.GetClosestPlayer(x, y).locX - x) > 10) {
-	        status = "checkpickup";
+	        status = "throw";
 		}
 	}
 
