@@ -1033,7 +1033,10 @@ public class RingoRoadRage : Enemy2
 									// jumps in a row pass the 600 limit and force idle2 at the end
 									// of the jump.
 									this.speedX *= 0.93f;
-									this.exhaustionMeter += 300f;
+									if (this.playTime == 1)
+									{
+										this.exhaustionMeter += 300f;
+									}
 									float num8 = 0f;
 									if (this.playTime >= 15 && this.playTime <= 50)
 									{
