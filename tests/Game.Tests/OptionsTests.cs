@@ -101,6 +101,13 @@ public class OptionsTests
 			run.Tap(KeyCode.Return);
 			run.Tap(KeyCode.M);
 			Assert.Equal(KeyCode.M, tPad.LeftKey_p1);
+			// Player 1's shoot key (C) taken for player 2's right (row 2) leaves player 2's shoot row as it is.
+			run.Tap(KeyCode.DownArrow);
+			run.Tap(KeyCode.Return);
+			run.Tap(KeyCode.C);
+			Assert.Equal(KeyCode.C, tPad.RightKey_p1);
+			Assert.Equal(KeyCode.None, tPad.ShootKey_p0);
+			Assert.Contains("MenuButton1: " + run.main.mainMenu.KeyCodeToString(KeyCode.E), GameRun.Shown());
 			run.Tap(KeyCode.Backspace);
 			Assert.Equal("OptionMenu", run.Page);
 
