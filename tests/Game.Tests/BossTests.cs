@@ -163,7 +163,7 @@ public class BossTests
 		return Find<UnholySystem>();
 	}
 
-	// Job 1: the lift, the goalie's intro watched to its end; the fight starts at his checkpoint.
+	// The lift, the goalie's intro watched to its end; the fight starts at his checkpoint.
 	[Fact]
 	public void TheLiftOf25TakesThePlayerToTheGoalieWhoseIntroPlaysOverHisSpeech()
 	{
@@ -186,7 +186,7 @@ public class BossTests
 		}
 	}
 
-	// Job 1: the intro skipped; the goalie fights (the crowd retreats, the rage), dies, and his
+	// The intro skipped; the goalie fights (the crowd retreats, the rage), dies, and his
 	// reward ends the level.
 	[Fact]
 	public void TheGoaliesIntroIsSkippedAndHisDeathEndsTheLevel()
@@ -212,7 +212,7 @@ public class BossTests
 		}
 	}
 
-	// Job 2: the end of 3-5 shows Ringo and fades to his fight (3-5a): the intro, his air strike
+	// The end of 3-5 shows Ringo and fades to his fight (3-5a): the intro, his air strike
 	// hurts, the three stages, his death ends the level.
 	[Fact]
 	public void RingosRoadRageFollows35HisMissilesHurtAndHisDeathEndsTheLevel()
@@ -253,7 +253,7 @@ public class BossTests
 		}
 	}
 
-	// Job 3: the sisters' intro, both fight; the first to fall leaves the other raging with the
+	// The sisters' intro, both fight; the first to fall leaves the other raging with the
 	// traps awake, the last one's reward ends the level.
 	[Fact]
 	public void TheSistersIntroTheirFightAndTheLastToFallEndsTheLevel()
@@ -286,7 +286,7 @@ public class BossTests
 		}
 	}
 
-	// Job 4: Cyra's fight: from the street the lift (x 3472) and the planks beside it take the
+	// Cyra's fight: from the street the lift (x 3472) and the planks beside it take the
 	// player up to her roof; she calls her snake, shots on it hurt her but cannot finish her; when it
 	// has gone she fights on, and her reward ends the level.
 	[Fact]
@@ -329,7 +329,7 @@ public class BossTests
 		}
 	}
 
-	// Issue job 1: from the upper street the lift takes the player down to the end of 4-5, where the
+	// From the upper street the lift takes the player down to the end of 4-5, where the
 	// Shogun is shown (ShogunIntro) and the screen fades to his mech (4-5a).
 	[Fact]
 	public void TheEndOf45ShowsTheShogunAndLoadsHisMech()
@@ -346,7 +346,7 @@ public class BossTests
 		}
 	}
 
-	// Issue job 2: the mech of 4-5a beaten, the end fight (4-5b) follows; the Shogun's reward completes
+	// The mech of 4-5a beaten, the end fight (4-5b) follows; the Shogun's reward completes
 	// the game: level complete, "new difficulty unlocked", the title, and the slot list keeps the
 	// completion. A later completion goes to the map's game-complete brief, then the credits.
 	[Fact]

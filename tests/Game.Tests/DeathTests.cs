@@ -6,7 +6,7 @@ using Xunit;
 
 // Death and restart, revive, player two joining and leaving, the pause menu, level complete, the
 // cheat menu and the game's completion, in the dev test level alpha_test1 (start x 96, a
-// checkpoint at x 250). Enemies are another issue's: their hits are Player.SetHit calls, the
+// checkpoint at x 250). Enemies are not fought here: their hits are Player.SetHit calls, the
 // bounty's 1000-point pickup is Game.StartLevelDone (as ScorePopup calls it), and a level of the
 // real areas is stood in for by setting gameData's area and level after the load.
 public class DeathTests

@@ -138,8 +138,8 @@ public class EnemyTests
 		return null;
 	}
 
-	// Job 1: standard enemies shot in 1-1 count on the HUD; the thirtieth kill meets the target.
-	// Job 4: 3-4's forty-two are met the same way, before its bounty's entrance.
+	// Standard enemies shot in 1-1 count on the HUD; the thirtieth kill meets the target.
+	// 3-4's forty-two are met the same way, before its bounty's entrance.
 	[Fact]
 	public void ShootingTheEnemiesCountsKillsOnTheHudUpToTheTargetBeforeTheBounty()
 	{
@@ -191,7 +191,7 @@ public class EnemyTests
 
 	// Every level starts at its start, its title waiting out a camera run; its enemies before its
 	// bounty's entrance (all of them where it has none) reach its kill target (GameValues.levelKills),
-	// but in a boss part. Job 2: the bounty of each level without code of its own is fought (its name
+	// but in a boss part. The bounty of each level without code of its own is fought (its name
 	// and the boss bar up) and killed, a kill for its killer; its death ends the level (its reward
 	// opens the level-complete page) or loads the boss part.
 	[Fact]
@@ -265,7 +265,7 @@ public class EnemyTests
 		}
 	}
 
-	// Job 3: a standard enemy shoots the player; on easy the hurt player gets a medkit from it.
+	// A standard enemy shoots the player; on easy the hurt player gets a medkit from it.
 	[Fact]
 	public void EnemiesHurtThePlayerAndOnEasyADyingEnemyDropsAMedkit()
 	{

@@ -43,7 +43,7 @@ public class LevelTests
 		}
 	}
 
-	// Job: player 2's kill count reads left to right, as player 1's does.
+	// Player 2's kill count reads left to right, as player 1's does.
 	[Fact]
 	public void PlayerTwosKillsReadLeftToRight()
 	{

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
 
-// The level machinery (issue 11): triggers, elevators, trains, doors, water, gas, wind, secrets,
+// The level machinery: triggers, elevators, trains, doors, water, gas, wind, secrets,
 // hidden rooms and passages, each where LevelObjects and the level's data place it: the level
 // starts as the map starts it and the player is put down on the level's floor before the piece.
 // The trigger rule of EnemiesDead is shown on the open test level alpha_test1.

@@ -161,7 +161,7 @@ public class MapTests
 			run.RunUntil(BountiesReady, 10, "the bounties");
 			run.Tap(KeyCode.RightArrow);
 			run.Frames(50);
-			// Engage acts on the release; the LoadLevel page (its own issue) is opened in that frame
+			// Engage acts on the release; the LoadLevel page is opened in that frame
 			// and not run here.
 			Engine.Tap(KeyCode.Return);
 			run.Frames(2);

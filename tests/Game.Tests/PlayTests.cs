@@ -6,7 +6,7 @@ using Xunit;
 
 // The player and the fight in a level: moving, shooting, kicking, weapons and throwables, pickups,
 // crates, barrels and walls. Each test starts level 1-1, or the level whose wall it needs, as the map
-// does (MainMenu.StartLoadLevel, Mamba, normal), takes its enemies out (their issue) and plays with the
+// does (MainMenu.StartLoadLevel, Mamba, normal), takes its enemies out and plays with the
 // keyboard: arrows, V jump, C shoot, Z throw, X action, B dash. The crates, walls and pickups are the
 // level's own; what no level has (a crate beside a barrel or a rocket's blast from another) is placed
 // through the game's own call (Game.AddLevelObject).
