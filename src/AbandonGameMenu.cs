@@ -9,7 +9,7 @@ public class AbandonGameMenu : MenuPage
 	public override void Init(Main inMain) {
 		menuId = "AbandonGameMenu";
 		headlineString = inMain.gameText.GetString ("exitGameMessage");
-		fe = new string[] {inMain.gameText.GetString("levelSelect"), inMain.gameText.GetString("exitToMenu"), inMain.gameText.GetString("exitToDesktop"), inMain.gameText.GetString("cancel")};
+		selectionStrings = new string[] {inMain.gameText.GetString("levelSelect"), inMain.gameText.GetString("exitToMenu"), inMain.gameText.GetString("exitToDesktop"), inMain.gameText.GetString("cancel")};
 		base.Init (inMain);
 		// The background is parented to main.go rather than to content, so it is not returned with
 		// the branch and has to be destroyed in Kill.
@@ -21,8 +21,8 @@ public class AbandonGameMenu : MenuPage
 			return false;
 		} else {
 			// Options 0 to 2 open a confirmation question, and the answer comes back through
-			// AnswerQuestion using the same ff value.
-			switch (ff) {
+			// AnswerQuestion using the same selection value.
+			switch (selection) {
 			case 0:
 				mainMenu.DisplayQuestion ("ExitGame", main.gameText.GetString ("returnToMapGameMessage"), new string[]{main.gameText.GetString ("areYouSureMessage")}, 1);
 				break;
@@ -35,7 +35,7 @@ public class AbandonGameMenu : MenuPage
 			default:
 				// Only the last option, cancel, resumes play, and it restores a 0.7 fade alpha on
 				// the way out.
-				if(ff == fe.Length - 1) {
+				if(selection == selectionStrings.Length - 1) {
 					mainMenu.SetFadeAlpha(0.7f);
 					Resume ();
 					return true;
@@ -58,9 +58,9 @@ public class AbandonGameMenu : MenuPage
 	public override void AnswerQuestion(string inCallback, bool inAnswer) {
 		if (inCallback == "ExitGame" && inAnswer) {
 			main.GetBlackbars ().HideBars ();
-			// Both paths use the "ExitGame" callback; ff still tells them apart, because the
+			// Both paths use the "ExitGame" callback; selection still tells them apart, because the
 			// question page does not change this page's selection.
-			if (ff == 0) {
+			if (selection == 0) {
 				if (main.gameData.GetMapStatus () != "gamecomplete") {
 					main.gameData.SetMapStatus ("level");
 				}

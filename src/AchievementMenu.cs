@@ -17,12 +17,12 @@ public class AchievementMenu : MenuPage {
 		Array achievments = Enum.GetValues(typeof(Achievement));
 		
 		// One entry per Achievement value, with back as the last entry.
-		fe = new string[achievments.Length+1];
+		selectionStrings = new string[achievments.Length+1];
 		for (int i = 0; i < achievments.Length; i++) {
-			fe[i] = achievments.GetValue(i).ToString().Replace('I','i').ToLower();
+			selectionStrings[i] = achievments.GetValue(i).ToString().Replace('I','i').ToLower();
 		}
 		
-		fe[fe.Length - 1] = main.gameText.GetString("back");
+		selectionStrings[selectionStrings.Length - 1] = main.gameText.GetString("back");
 		base.Init(inMain);
 	}
 
@@ -36,10 +36,10 @@ public class AchievementMenu : MenuPage {
 		if (InputDenied(player) || button != 0)
 			return false;
 		
-		if (ff != fe.Length -1) {
-			// The cast applies to ff before 1 is added, so entry ff unlocks enum value ff + 1,
+		if (selection != selectionStrings.Length -1) {
+			// The cast applies to selection before 1 is added, so entry selection unlocks enum value selection + 1,
 			// with 100 passed as the second argument.
-			main.gameData.UnlockAchievement((Achievement)ff+1, 100);
+			main.gameData.UnlockAchievement((Achievement)selection+1, 100);
 		} else {
 			return ClickBack(player);
 		}

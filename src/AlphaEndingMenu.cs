@@ -13,7 +13,7 @@ public class AlphaEndingMenu : MenuPage {
 			"you have now completed the beta build.",
 			"help us by filling the short survey"
 		};
-		fe = new string[] {
+		selectionStrings = new string[] {
 			"2 min survey",
 			"join discord",
 			"keep playing"
@@ -40,11 +40,11 @@ public class AlphaEndingMenu : MenuPage {
 		if (time < 30)
 			return false;
 
-		if (ff == fe.Length - 3) {
+		if (selection == selectionStrings.Length - 3) {
 			return true;
-		} else if (ff == fe.Length - 2) {
+		} else if (selection == selectionStrings.Length - 2) {
 			Application.OpenURL("http://studio.example/discordsteam");
-		} else if (ff == fe.Length - 1) {
+		} else if (selection == selectionStrings.Length - 1) {
 			// "keep playing" closes the menu and resumes the game.
 			Resume();
 			return true;

@@ -13,12 +13,12 @@ public class CheatMenu : MenuPage
 		menuId = "CheatMenu";
 		headlineString = inMain.gameText.GetString("cheatMenu");
 		outlineEnabled = true;
-		fe = new string[cheatKeys.Length + 1];
+		selectionStrings = new string[cheatKeys.Length + 1];
 		for (int i = 0; i < cheatKeys.Length; i++)
 		{
-			fe[i] = Label(inMain, i);
+			selectionStrings[i] = Label(inMain, i);
 		}
-		fe[cheatKeys.Length] = inMain.gameText.GetString("back");
+		selectionStrings[cheatKeys.Length] = inMain.gameText.GetString("back");
 		base.Init(inMain);
 	}
 
@@ -39,13 +39,13 @@ public class CheatMenu : MenuPage
 		{
 			return false;
 		}
-		if (ff == cheatKeys.Length)
+		if (selection == cheatKeys.Length)
 		{
 			return ClickBack(player);
 		}
 		GameData tData = main.gameData;
-		bool tOn = !IsOn(main, ff);
-		switch (ff)
+		bool tOn = !IsOn(main, selection);
+		switch (selection)
 		{
 		case 0:
 			tData.godMode = tOn;
@@ -58,8 +58,8 @@ public class CheatMenu : MenuPage
 			break;
 		}
 		tData.CheckCheatEnabled();
-		fe[ff] = Label(main, ff);
-		UpdateSelection(ff);
+		selectionStrings[selection] = Label(main, selection);
+		UpdateSelection(selection);
 		snd.PlayMenuSound(mainMenu.startSound);
 		return true;
 	}

@@ -21,10 +21,10 @@ public class DebugMenu : MenuPage
 			rows.AddRange(new[] { "to bounty", "to next checkpoint", "reload level", "game over" });
 		}
 		rows.AddRange(new[] { "auto control", "level list", "replay list", "achievements", "back" });
-		fe = new string[rows.Count];
+		selectionStrings = new string[rows.Count];
 		for (int i = 0; i < rows.Count; i++)
 		{
-			fe[i] = Label(inMain, rows[i]);
+			selectionStrings[i] = Label(inMain, rows[i]);
 		}
 		base.Init(inMain);
 	}
@@ -45,7 +45,7 @@ public class DebugMenu : MenuPage
 			return false;
 		}
 		Main tMain = main;
-		switch (rows[ff])
+		switch (rows[selection])
 		{
 		case "to bounty":
 			mainMenu.CompleteResume();
@@ -61,8 +61,8 @@ public class DebugMenu : MenuPage
 			break;
 		case "auto control":
 			tMain.gameData.SetAutoControl(!tMain.gameData.GetAutoControl());
-			fe[ff] = Label(tMain, rows[ff]);
-			UpdateSelection(ff);
+			selectionStrings[selection] = Label(tMain, rows[selection]);
+			UpdateSelection(selection);
 			break;
 		case "level list":
 			if (tMain.game != null && tMain.game.IsActive())

@@ -43,7 +43,7 @@ public class DevLevelList : MenuPage
 		headlineString = inMain.gameText.GetString("levelSelect");
 		menuWidth = 3;
 		menuSeperationWidth = 150;
-		fe = GetLevels();
+		selectionStrings = GetLevels();
 		base.Init(inMain);
 	}
 
@@ -57,7 +57,7 @@ public class DevLevelList : MenuPage
 		{
 			main.gameData.player1Character = Character.Mamba;
 		}
-		mainMenu.StartLoadLevel(fe[ff]);
+		mainMenu.StartLoadLevel(selectionStrings[selection]);
 		return true;
 	}
 

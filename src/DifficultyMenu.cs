@@ -23,8 +23,8 @@ public class DifficultyMenu : MenuPage {
     public override void Init(Main inMain) {
         menuId = "DifficultyMenu";
         headlineString = inMain.gameText.GetString("selectDifficulty");
-        ff = 1;
-        fe = new string[]{inMain.gameText.GetString("difficulty0"),
+        selection = 1;
+        selectionStrings = new string[]{inMain.gameText.GetString("difficulty0"),
                         inMain.gameText.GetString("difficulty1"),
                         inMain.gameText.GetString("difficulty2"),
                         inMain.gameText.GetString("difficulty3"),
@@ -72,16 +72,16 @@ public class DifficultyMenu : MenuPage {
             return;
         }
 
-        if (ff <= 0 || ff == fe.Length - 1) {
+        if (selection <= 0 || selection == selectionStrings.Length - 1) {
             overlay.SetSprite(null);
         } else {
-            overlay.SetSprite(overlaySprites[Mathf.Clamp(ff - 1, 0, overlaySprites.Length - 1)]);
+            overlay.SetSprite(overlaySprites[Mathf.Clamp(selection - 1, 0, overlaySprites.Length - 1)]);
         }
 
-        if (ff == fe.Length - 1) {
+        if (selection == selectionStrings.Length - 1) {
             description.SetSprite(null);
         } else {
-            description.SetSprite(gfx.GetSmallTextSpriteSplit(main.gameText.GetString("difficultyDescription" + ff.ToString()), 0, "center", "default", "top", true, 5));
+            description.SetSprite(gfx.GetSmallTextSpriteSplit(main.gameText.GetString("difficultyDescription" + selection.ToString()), 0, "center", "default", "top", true, 5));
             // The description sits 25 units below the last menu row, so it follows the list's
             // layout.
             description.SetPosY(-selectionObjects[selectionObjects.Length - 1].GetTransform().transform.localPosition.y + 25);
@@ -123,7 +123,7 @@ public class DifficultyMenu : MenuPage {
     /// </summary>
     public void Select() {
         AudioClip selectedSound = null;
-        switch (ff) {
+        switch (selection) {
         case 0:
             if (snd.audioClips.ContainsKey(mainMenu.selectSound)) {
                 selectedSound = snd.audioClips[mainMenu.selectSound];
@@ -204,18 +204,18 @@ public class DifficultyMenu : MenuPage {
             return false;
         }
 
-        if (ff == fe.Length - 1) {
+        if (selection == selectionStrings.Length - 1) {
             return ClickBack(player);
         }
 
-        // fe.Length - 2 is the insane row. When locked, it shows a message instead of starting the
+        // selectionStrings.Length - 2 is the insane row. When locked, it shows a message instead of starting the
         // game.
-        if (ff == fe.Length - 2 && insaneLocked) {
+        if (selection == selectionStrings.Length - 2 && insaneLocked) {
             mainMenu.AddSubMenu(new MessageMenu("", main.gameText.GetString("insaneLocked").Split('\n'), 1), true);
             return true;
         }
 
-        main.gameData.Difficulty = ff;
+        main.gameData.Difficulty = selection;
         mainMenu.StartChoosePlayerMenu(menuId);
 
         return true;

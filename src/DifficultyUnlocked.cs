@@ -16,7 +16,7 @@ public class DifficultyUnlocked : MenuPage
 			inMain.gameText.GetString("difficulty2"),
 			inMain.gameText.GetString("difficulty3"),
 		};
-		fe = new string[] { inMain.gameText.GetString("proceed")};
+		selectionStrings = new string[] { inMain.gameText.GetString("proceed")};
 		base.Init (inMain);
 
 		// The overlay is drawn at order 1, below the menu, so the text appears on top of it.

@@ -14,10 +14,10 @@ public class GameOptionsMenu : MenuPage
 		menuId = "GameOptionsMenu";
 		headlineString = inMain.gameText.GetString("gameOptions");
 		outlineEnabled = true;
-		fe = new string[3];
-		fe[0] = SubtitlesLabel(inMain);
-		fe[1] = GoreLabel(inMain);
-		fe[2] = inMain.gameText.GetString("back");
+		selectionStrings = new string[3];
+		selectionStrings[0] = SubtitlesLabel(inMain);
+		selectionStrings[1] = GoreLabel(inMain);
+		selectionStrings[2] = inMain.gameText.GetString("back");
 		base.Init(inMain);
 	}
 
@@ -34,15 +34,15 @@ public class GameOptionsMenu : MenuPage
 	//inStep -1/1 moves the gore level within 0-2, 0 steps it round; subtitles flip either way.
 	private bool Change(int inPlayer, int inStep)
 	{
-		if (InputDenied(inPlayer) || ff > 1)
+		if (InputDenied(inPlayer) || selection > 1)
 		{
 			return false;
 		}
-		if (ff == 0)
+		if (selection == 0)
 		{
 			main.gameText.subtitles = !main.gameText.subtitles;
 			preferences.SetInt("Subtitles", main.gameText.subtitles ? 1 : 0);
-			fe[0] = SubtitlesLabel(main);
+			selectionStrings[0] = SubtitlesLabel(main);
 		}
 		else
 		{
@@ -53,9 +53,9 @@ public class GameOptionsMenu : MenuPage
 			}
 			gfx.gore = tGore;
 			preferences.SetInt("Gore", tGore);
-			fe[1] = GoreLabel(main);
+			selectionStrings[1] = GoreLabel(main);
 		}
-		UpdateSelection(ff);
+		UpdateSelection(selection);
 		snd.PlayMenuSound(mainMenu.selectSound);
 		return true;
 	}
@@ -76,7 +76,7 @@ public class GameOptionsMenu : MenuPage
 		{
 			return false;
 		}
-		if (ff == fe.Length - 1)
+		if (selection == selectionStrings.Length - 1)
 		{
 			Resume();
 			return true;

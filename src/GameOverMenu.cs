@@ -13,7 +13,7 @@ public class GameOverMenu : MenuPage
 	{
 		menuId = "GameOverMenu";
 		headlineString = inMain.gameText.GetString("gameOver");
-		fe = new string[] { inMain.gameText.GetString("retry"), inMain.gameText.GetString("exitToMenu") };
+		selectionStrings = new string[] { inMain.gameText.GetString("retry"), inMain.gameText.GetString("exitToMenu") };
 		base.Init(inMain);
 		background = gfx.MakeMenuObject("GameOverBackground", "Menu/GameOver" + main.gameData.player1Character, gfx.screenWidth / 2, gfx.screenHeight / 2, main.go.transform, "Menu", 99);
 	}
@@ -25,7 +25,7 @@ public class GameOverMenu : MenuPage
 			return false;
 		}
 		Main tMain = main;
-		if (ff == 0)
+		if (selection == 0)
 		{
 			Resume();
 			tMain.game.restartFromCheckpoint = true;

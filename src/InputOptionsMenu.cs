@@ -10,12 +10,12 @@ public class InputOptionsMenu : MenuPage
 		menuId = "InputOptionsMenu";
 		headlineString = inMain.gameText.GetString("controllerSettings");
 		outlineEnabled = true;
-		fe = new string[3];
+		selectionStrings = new string[3];
 		for (int i = 0; i < 2; i++)
 		{
-			fe[i] = inMain.gameText.GetString("player") + " " + (i + 1) + " " + inMain.gameText.GetString("gamepad");
+			selectionStrings[i] = inMain.gameText.GetString("player") + " " + (i + 1) + " " + inMain.gameText.GetString("gamepad");
 		}
-		fe[2] = inMain.gameText.GetString("back");
+		selectionStrings[2] = inMain.gameText.GetString("back");
 		base.Init(inMain);
 	}
 
@@ -25,12 +25,12 @@ public class InputOptionsMenu : MenuPage
 		{
 			return false;
 		}
-		if (ff == fe.Length - 1)
+		if (selection == selectionStrings.Length - 1)
 		{
 			Resume();
 			return true;
 		}
-		mainMenu.AddSubMenu(new GamePadMenu(ff + 1), true);
+		mainMenu.AddSubMenu(new GamePadMenu(selection + 1), true);
 		return true;
 	}
 

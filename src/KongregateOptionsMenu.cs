@@ -11,7 +11,7 @@ public class KongregateOptionsMenu : MenuPage
 		menuId = "KongregateOptionsMenu";
 		headlineString = inMain.gameText.GetString("options");
 		outlineEnabled = true;
-		fe = new string[] { inMain.gameText.GetString("back") };
+		selectionStrings = new string[] { inMain.gameText.GetString("back") };
 		base.Init(inMain);
 	}
 

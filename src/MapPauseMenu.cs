@@ -6,7 +6,7 @@ using Rewired;
 
 /// <summary>
 /// Pause menu on the world map. Row indices are assigned at runtime, so hidden rows leave no gaps.
-/// A field left at -1 never matches ff.
+/// A field left at -1 never matches selection.
 /// </summary>
 public class MapPauseMenu : MenuPage {
 
@@ -39,27 +39,27 @@ public class MapPauseMenu : MenuPage {
         quit = i++;
 
         // The array is sized to the number of rows actually used.
-        fe = new string[i];
+        selectionStrings = new string[i];
         if (resume != -1) {
-            fe[resume] = inMain.gameText.GetString("resume");
+            selectionStrings[resume] = inMain.gameText.GetString("resume");
         }
         if (changeChar != -1) {
-            fe[changeChar] = inMain.gameText.GetString("changeCharacter");
+            selectionStrings[changeChar] = inMain.gameText.GetString("changeCharacter");
         }
         if (changePlayer != -1) {
-            fe[changePlayer] = inMain.gameData.players == 2 ? inMain.gameText.GetString("kickPlayer2") : inMain.gameText.GetString("joinPlayer2");
+            selectionStrings[changePlayer] = inMain.gameData.players == 2 ? inMain.gameText.GetString("kickPlayer2") : inMain.gameText.GetString("joinPlayer2");
         }
         if (option != -1) {
-            fe[option] = inMain.gameText.GetString("options");
+            selectionStrings[option] = inMain.gameText.GetString("options");
         }
         if (devMenu != -1) {
-            fe[devMenu] = "developer menu";
+            selectionStrings[devMenu] = "developer menu";
         }
         if (cheatMenu != -1) {
-            fe[cheatMenu] = inMain.gameText.GetString("cheatMenu");
+            selectionStrings[cheatMenu] = inMain.gameText.GetString("cheatMenu");
         }
         if (quit != -1) {
-            fe[quit] = inMain.gameText.GetString("quit");
+            selectionStrings[quit] = inMain.gameText.GetString("quit");
         }
 
         base.Init(inMain);
@@ -70,15 +70,15 @@ public class MapPauseMenu : MenuPage {
             return false;
         }
 
-        if (ff == resume) {		//resume
+        if (selection == resume) {		//resume
             ClickBack(player);
             return true;
         }
-        if (ff == changeChar) {		//change character
+        if (selection == changeChar) {		//change character
             mainMenu.StartChoosePlayerMenu("ComputerMap");
             return true;
         }
-        if (ff == changePlayer) {	//join/leave second player
+        if (selection == changePlayer) {	//join/leave second player
             if (main.gameData.players == 2) {
                 mainMenu.QuestionLeave(false);
             } else {
@@ -86,19 +86,19 @@ public class MapPauseMenu : MenuPage {
             }
             return true;
         }
-        if (ff == option) {		//go to options
+        if (selection == option) {		//go to options
             mainMenu.AddSubMenu(new SubOptionMenu(), true);
             return true;
         }
-        if (ff == devMenu) {		//go to dev menu
+        if (selection == devMenu) {		//go to dev menu
             mainMenu.AddSubMenu(new DebugMenu(), true);
             return true;
         }
-        if (ff == cheatMenu) {		//go to cheat menu
+        if (selection == cheatMenu) {		//go to cheat menu
             mainMenu.AddSubMenu(new CheatMenu(), true);
             return true;
         }
-        if (ff == quit) {		//quit game
+        if (selection == quit) {		//quit game
             main.mainMenu.DisplayQuestion("ToMenu", main.gameText.GetString("exitMapMessage"), null, 1);
             return true;
         }
@@ -117,7 +117,7 @@ public class MapPauseMenu : MenuPage {
     public override bool ChangedPlayerNumber() {
         // Writes to index 2 directly. This matches changePlayer only because resume, changeChar
         // and changePlayer always take rows 0-2.
-        fe[2] = main.gameData.players == 2 ? main.gameText.GetString("kickPlayer2") : main.gameText.GetString("joinPlayer2");
+        selectionStrings[2] = main.gameData.players == 2 ? main.gameText.GetString("kickPlayer2") : main.gameText.GetString("joinPlayer2");
         UpdateSelection(2);
         // Returning false leaves the menu open after the player count changes.
         return false;

@@ -30,16 +30,14 @@ public class MenuPage
 
 	//SELECTION HANDLING
 	public int controller = 1;				//What player number is allowed to control this menu?
-	protected string[] fe;					//An array of available selection strings
+	protected string[] selectionStrings;	//An array of available selection strings
 	protected int menuLength;				//The length of the above array
-	protected int ff;						//Currently selected option
-	//Other names that some pages use for fe and ff
-	protected string[] actions { get { return fe; } set { fe = value; } }
-	protected string[] menuEntries { get { return fe; } set { fe = value; } }
-	protected string[] selectionStrings { get { return fe; } set { fe = value; } }
-	protected int selection { get { return ff; } set { ff = value; } }
-	protected int selectedNumber { get { return ff; } set { ff = value; } }
-	protected int defaultSelection { get { return ff; } set { ff = value; } }
+	protected int selection;				//Currently selected option
+	//Other names that some pages use for selectionStrings and selection
+	protected string[] actions { get { return selectionStrings; } set { selectionStrings = value; } }
+	protected string[] menuEntries { get { return selectionStrings; } set { selectionStrings = value; } }
+	protected int selectedNumber { get { return selection; } set { selection = value; } }
+	protected int defaultSelection { get { return selection; } set { selection = value; } }
 	protected SpriteObject[] selectionObjects;//An array of sprite-objects mapped to each menu item
 	protected Sprite[] selectionSprites;	//An array of sprites associated with each objects
 	protected int menuWidth = 1;			//How many items should be rendered in each line?
@@ -151,26 +149,26 @@ public class MenuPage
 		}
 
 		//We need to check if we can make menu selection options. Essentially check if we are instantiated from a menu orientated class or not.
-		if(fe != null) {
-			selectionObjects = new SpriteObject[fe.Length];
+		if(selectionStrings != null) {
+			selectionObjects = new SpriteObject[selectionStrings.Length];
 			// Two sprites per option: index i*2 is the normal font 0 sprite and i*2+1 is the
 			// highlighted font 1 sprite, both built with the same size so they swap without
 			// moving.
-			selectionSprites = new Sprite[fe.Length * 2];
+			selectionSprites = new Sprite[selectionStrings.Length * 2];
 			containerHeight += menuSelectionSeperation;
 
 			//For each option in our selection array, create a new GameObject with an apropriate sprite and actionscript for it.
 			//We want to keep track of objects and sprites in separate arrays to use callbacks appropriately when updating.
 			for(int i = 0; i < selectionObjects.Length; i ++) {
-				int[] stextSize = gfx.GetTextSize(fe[i], 0);
+				int[] stextSize = gfx.GetTextSize(selectionStrings[i], 0);
 				// Columns are centred on zero. With menuWidth 3 and separation 100 the offsets are
 				// -100, 0, 100; with menuWidth 1 it is always 0.
 				int xOffset = menuSeperationWidth * (i % menuWidth) - ((menuSeperationWidth * (menuWidth - 1)) / 2);
 				// Integer division already floors i / menuWidth, so every menuWidth items start a
 				// new row 20 units lower.
 				int overYOffset = (totalY) + ((Mathf.FloorToInt(i / menuWidth)) * 20) + menuSelectionSeperation - 32;
-				selectionSprites[(i * 2)] = gfx.GetTextSprite(fe[i], 0, stextSize);
-				selectionSprites[(i * 2) + 1] = gfx.GetTextSprite(fe[i], 1, stextSize);
+				selectionSprites[(i * 2)] = gfx.GetTextSprite(selectionStrings[i], 0, stextSize);
+				selectionSprites[(i * 2) + 1] = gfx.GetTextSprite(selectionStrings[i], 1, stextSize);
 				selectionObjects[i] = new SpriteObject(main, "MenuOption" + i, null, xOffset - (int)(stextSize[0] / 2), overYOffset, content.transform, "Menu", 40 + orderOffset);
 				// The width is mirrored around the centre, so the outermost column needs twice its
 				// offset plus its text and 10 of margin. For example, offset 100 and text 40 give
@@ -184,7 +182,7 @@ public class MenuPage
 					containerHeight += 20;
 				}
 			}
-			menuLength = fe.Length;
+			menuLength = selectionStrings.Length;
 
 			//After everything has been created, make sure we are using the right sprites.
 			UpdateList();
@@ -277,12 +275,12 @@ public class MenuPage
 	public virtual void UpdateList() {
 		if (selectionObjects != null) {
 			for (int i = 0; i < menuLength; i++) {
-				// The highlighted sprite is chosen only for ff; every other option gets its normal
+				// The highlighted sprite is chosen only for selection; every other option gets its normal
 				// sprite.
-				selectionObjects [i].SetSprite (selectionSprites [i * 2 + (ff == i ? 1 : 0)]);
+				selectionObjects [i].SetSprite (selectionSprites [i * 2 + (selection == i ? 1 : 0)]);
 			}
-			// This reads selectionObjects[ff], so ff must stay within menuLength before calling.
-			mainMenu.SetSkullPosition ((int)selectionObjects [ff].x - 8, (int)selectionObjects [ff].y - 3, content.transform);
+			// This reads selectionObjects[selection], so selection must stay within menuLength before calling.
+			mainMenu.SetSkullPosition ((int)selectionObjects [selection].x - 8, (int)selectionObjects [selection].y - 3, content.transform);
 		}
 	}
 	//This function is called whenever a resume is called upon this menu. It should be reset to it's initial state.
@@ -315,7 +313,7 @@ public class MenuPage
 			// Adding menuLength keeps the value non-negative before the modulo, so moving -1 from
 			// 0 wraps to the last item. Steps of menuWidth only wrap correctly when inVal is no
 			// larger than menuLength.
-			ff = (menuLength + ff + inVal) % menuLength;
+			selection = (menuLength + selection + inVal) % menuLength;
 			UpdateList ();
 		}
 		return true;
@@ -323,7 +321,7 @@ public class MenuPage
 
 	public virtual void SetSelection(int inVal) {
 		// Clamps to the valid range; with menuLength 0 the range becomes 0..-1.
-		ff = Mathf.Clamp(inVal, 0, menuLength - 1);
+		selection = Mathf.Clamp(inVal, 0, menuLength - 1);
 		UpdateList();
 	}
 
@@ -379,7 +377,7 @@ public class MenuPage
 	public virtual bool ClickLeft(int player) {
 		// Left and right stop at row edges instead of wrapping into the neighbouring row; up and
 		// down wrap through the whole list.
-		if (!InputDenied (player) && ff % menuWidth != 0) {
+		if (!InputDenied (player) && selection % menuWidth != 0) {
 			if (MoveSelection (-1)) {
 				snd.PlayMenuSound (mainMenu.selectSound);
 				return true;
@@ -388,7 +386,7 @@ public class MenuPage
 		return false;
 	}
 	public virtual bool ClickRight(int player) {
-		if (!InputDenied (player) && (ff % menuWidth != menuWidth - 1)) {
+		if (!InputDenied (player) && (selection % menuWidth != menuWidth - 1)) {
 			if (MoveSelection (1)) {
 				snd.PlayMenuSound (mainMenu.selectSound);
 				return true;
@@ -458,10 +456,10 @@ public class MenuPage
 		}
 		// Returns false when nothing is hit or the hovered item is already selected, so callers
 		// can skip feedback.
-		if(index == -1 || ff == index) {
+		if(index == -1 || selection == index) {
 			return false;
 		}
-		ff = index;
+		selection = index;
 		UpdateList();
 		return true;
 	}
@@ -528,11 +526,11 @@ public class MenuPage
 
 	}
 	protected virtual void UpdateSelection(int inIndex) {
-		// Call this after changing fe[inIndex], for example on a language change. Only x is
+		// Call this after changing selectionStrings[inIndex], for example on a language change. Only x is
 		// recomputed, so the row and the container size stay the same.
-		int[] stextSize = gfx.GetTextSize(fe[inIndex], 0);
-		selectionSprites[(inIndex * 2)] = gfx.GetTextSprite(fe[inIndex], 0, stextSize);
-		selectionSprites[(inIndex * 2) + 1] = gfx.GetTextSprite(fe[inIndex], 1, stextSize);
+		int[] stextSize = gfx.GetTextSize(selectionStrings[inIndex], 0);
+		selectionSprites[(inIndex * 2)] = gfx.GetTextSprite(selectionStrings[inIndex], 0, stextSize);
+		selectionSprites[(inIndex * 2) + 1] = gfx.GetTextSprite(selectionStrings[inIndex], 1, stextSize);
 		int xOffset = menuSeperationWidth * (inIndex % menuWidth) - ((menuSeperationWidth * (menuWidth - 1)) / 2);
 		selectionObjects[inIndex].SetPosX(xOffset - (int)(stextSize[0] / 2));
 		UpdateList();

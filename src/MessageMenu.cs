@@ -14,7 +14,7 @@ public class MessageMenu : MenuPage
 		menuId = "MessageMenu";
 		outlineEnabled = true;
 		headlineVer = 2;
-		fe = new string[] { inMain.gameText.GetString("ok") };
+		selectionStrings = new string[] { inMain.gameText.GetString("ok") };
 		base.Init (inMain);
 	}
 	public override bool ClickStart(int player, int button) {

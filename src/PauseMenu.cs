@@ -32,7 +32,7 @@ public class PauseMenu : MenuPage
 		
 		
 		// Indexes follow display order. The cheat entry only exists when cheats are allowed, which
-		// shifts quit: with cheats quit is 6 and fe holds 7 entries, without them quit is 5 and fe
+		// shifts quit: with cheats quit is 6 and selectionStrings holds 7 entries, without them quit is 5 and selectionStrings
 		// holds 6.
 		int i = 0;
 		resume = i++;
@@ -44,27 +44,27 @@ public class PauseMenu : MenuPage
 			cheatMenu = i++;
 		quit = i++;
 		
-		fe = new string[i];
+		selectionStrings = new string[i];
 		if(resume != -1) 
-			fe[resume] = inMain.gameText.GetString("resume");
+			selectionStrings[resume] = inMain.gameText.GetString("resume");
 		if(changeChar != -1)
-			fe[changeChar] = inMain.gameText.GetString("changeCharacter");
+			selectionStrings[changeChar] = inMain.gameText.GetString("changeCharacter");
 		if(changePlayer != -1)
-			fe[changePlayer] = inMain.gameData.players == 2 ?
+			selectionStrings[changePlayer] = inMain.gameData.players == 2 ?
 				inMain.gameText.GetString("kickPlayer2") : 
 				inMain.gameText.GetString("joinPlayer2");
 		if(option != -1)
-			fe[option] = inMain.gameText.GetString("options");
+			selectionStrings[option] = inMain.gameText.GetString("options");
 		if(restart != -1)
-			fe[restart] = inMain.gameText.GetString("restart");
+			selectionStrings[restart] = inMain.gameText.GetString("restart");
 		if(devMenu != -1)
-			fe[devMenu] = "developer menu";
+			selectionStrings[devMenu] = "developer menu";
 		if(cheatMenu != -1)
-			fe[cheatMenu] = inMain.gameText.GetString("cheatMenu");
+			selectionStrings[cheatMenu] = inMain.gameText.GetString("cheatMenu");
 		if(quit != -1)
-			fe[quit] = inMain.gameText.GetString("quit");
+			selectionStrings[quit] = inMain.gameText.GetString("quit");
 		
-		// fe must be filled before base.Init, and selectionObjects is read only after it. From
+		// selectionStrings must be filled before base.Init, and selectionObjects is read only after it. From
 		// here on the code uses main and mainMenu rather than inMain.
 		base.Init(inMain);
 
@@ -144,12 +144,12 @@ public class PauseMenu : MenuPage
 		if(InputDenied(player) || button != 0)
 			return false;
 		
-		if(ff == resume)
+		if(selection == resume)
 		{
 			Resume();
 			return true;
 		}
-		else if(ff == changeChar)
+		else if(selection == changeChar)
 		{
 			mainMenu.DisplayQuestion("ChangeCharacter",
 			                         main.gameText.GetString("changeCharacterQuestion"),
@@ -157,7 +157,7 @@ public class PauseMenu : MenuPage
 			                         1);
 			return true;
 		}
-		else if(ff == changePlayer)
+		else if(selection == changePlayer)
 		{
 			// A locked entry takes the press but does nothing.
 			if(lockChangePlayer)
@@ -168,29 +168,29 @@ public class PauseMenu : MenuPage
 				mainMenu.QuestionJoin();
 			return true;
 		}
-		else if(ff == option)
+		else if(selection == option)
 		{
 			mainMenu.AddSubMenu(new SubOptionMenu(), true);
 			return true;
 		}
-		else if(ff == restart)
+		else if(selection == restart)
 		{
 			mainMenu.DisplayQuestion("RestartLevel",
 			                         main.gameText.GetString("restartLevelMessage"),
 			                         null, 1);
 			return true;
 		}
-		else if (ff == devMenu)
+		else if (selection == devMenu)
 		{
 			mainMenu.AddSubMenu(new DebugMenu(), true);
 			return true;
 		}
-		else if(ff == cheatMenu)
+		else if(selection == cheatMenu)
 		{
 			mainMenu.AddSubMenu(new CheatMenu(), true);
 			return true;
 		}
-		else if(ff == quit)
+		else if(selection == quit)
 		{
 			mainMenu.AddSubMenu(new AbandonGameMenu(), true);
 			return true;

@@ -21,20 +21,20 @@ public class QuestionMenu : MenuPage
 		menuId = "QuestionMenu";
 		outlineEnabled = true;
 		headlineVer = 2;
-		fe = new string[] { inMain.gameText.GetString("yes"), inMain.gameText.GetString("no") };
+		selectionStrings = new string[] { inMain.gameText.GetString("yes"), inMain.gameText.GetString("no") };
 		base.Init (inMain);
 	}
 	public override bool ClickStart(int player, int button) {
 		if (InputDenied (player) || interactionBlocked) {
 			return false;
-		} else if(ff == 0) {
+		} else if(selection == 0) {
 			// Resume kills this page and clears mainMenu, so a copy is kept in order to deliver
 			// the answer afterwards.
 			MainMenu tMenu = mainMenu;
 			Resume ();
 			tMenu.AnswerQuestion(callback, true);
 			return true;
-		} else if(ff == 1) {
+		} else if(selection == 1) {
 			MainMenu tMenu = mainMenu;
 			Resume ();
 			tMenu.AnswerQuestion(callback, false);

@@ -10,7 +10,7 @@ public class ReplayMenu : MenuPage
 		outlineEnabled = true;
 		headlineString = "replays";
 		subheading = new string[] { "no replays recorded" };
-		fe = new string[] { inMain.gameText.GetString("back") };
+		selectionStrings = new string[] { inMain.gameText.GetString("back") };
 		base.Init(inMain);
 	}
 

@@ -14,7 +14,7 @@ public class RetryMessageMenu : MenuPage
 		menuId = "RetryMessageMenu";
 		outlineEnabled = true;
 		headlineVer = 2;
-		fe = new string[] { inMain.gameText.GetString("retry"), inMain.gameText.GetString("cancel") };
+		selectionStrings = new string[] { inMain.gameText.GetString("retry"), inMain.gameText.GetString("cancel") };
 		base.Init(inMain);
 	}
 
@@ -23,7 +23,7 @@ public class RetryMessageMenu : MenuPage
 		if (InputDenied(player)) {
 			return false;
 		}
-		if (ff == 1) {
+		if (selection == 1) {
 			return ClickBack(player);
 		}
 		// Resume kills this page and clears main, so a copy is kept to start the save.

@@ -95,20 +95,20 @@ public class SlotMenu : MenuPage {
 		// Button 0 does nothing while a save is in progress.
 		if (button == 0 && !mainMenu.GetSaveActive()) {
             main.gameData.SetCleanProgress();
-            // A slotIndex of -1 marks a new-game slot. A new save takes the list position ff as
+            // A slotIndex of -1 marks a new-game slot. A new save takes the list position selection as
             // its id and goes through the difficulty menu first.
-            if (menuChoices[ff].slotIndex != -1) {
+            if (menuChoices[selection].slotIndex != -1) {
                 status = "waitAsync";
                 time = 0;
-                main.gameData.StartLoadSlot(menuChoices[ff].slotIndex);
+                main.gameData.StartLoadSlot(menuChoices[selection].slotIndex);
             } else {
                 //New Save
-                main.gameData.slotId = ff;
+                main.gameData.slotId = selection;
                 main.gameData.slotIndex = -1;
                 mainMenu.StartDifficultyMenu();
             }
 			return true;
-		} else if (button == 2 && menuChoices[ff].slotId != -1) {
+		} else if (button == 2 && menuChoices[selection].slotId != -1) {
 			// Button 2 deletes, but only slots with saved data (slotId != -1). The delete itself
 			// runs in AnswerQuestion after the player confirms.
 			main.snd.PlayMenuSound(mainMenu.startSound, 1.0f);
@@ -157,9 +157,9 @@ public class SlotMenu : MenuPage {
 		}
 		// Returns false when nothing is hit or the hovered row is already selected, so the list
 		// isn't redrawn.
-		if (foundItem == -1 || ff == foundItem)
+		if (foundItem == -1 || selection == foundItem)
 			return false;
-		ff = foundItem;
+		selection = foundItem;
 		UpdateList();
 		return true;
 	}
@@ -180,11 +180,11 @@ public class SlotMenu : MenuPage {
     /// </summary>
 	public override void UpdateList() {
 		for (int i = 0; i < menuChoices.Count; i++) {
-			menuChoices[i].SetSelected(i == ff, players);
+			menuChoices[i].SetSelected(i == selection, players);
 		}
 		
-		// The count check comes first so that ff is never used as an index into an empty list.
-		deleteButton.SetActive(menuChoices.Count > 0 && menuChoices[ff].slotId != -1);
+		// The count check comes first so that selection is never used as an index into an empty list.
+		deleteButton.SetActive(menuChoices.Count > 0 && menuChoices[selection].slotId != -1);
 		
 		if (mainMenu.selectorSkull != null)
 			mainMenu.selectorSkull.SetActive(false);
@@ -196,7 +196,7 @@ public class SlotMenu : MenuPage {
 			status = "waitAsync";
 			time = 0;
 			// Removes the save with this slot's id, not its position in the list.
-			main.gameData.StartDeleteSlot(menuChoices[ff].slotId);
+			main.gameData.StartDeleteSlot(menuChoices[selection].slotId);
 		}
 	}
 
@@ -259,7 +259,7 @@ public class SlotMenu : MenuPage {
 				// Rows are 56 units apart, starting at -17. For example, row 2 sits at y = 95.
 				menuChoices[i].background.SetPos(-154.0f, (i * 56) - 17);
                 
-                menuChoices[i].SetSelected(i == ff, players);
+                menuChoices[i].SetSelected(i == selection, players);
 			}
 			
 			//Sync for rest of the menu
@@ -278,7 +278,7 @@ public class SlotMenu : MenuPage {
 		}
 		
 		//Does player need to choose character?
-		if (menuChoices[ff].player1 == Character.None || (menuChoices[ff].player2 == Character.None && main.gameData.players == 2)) {
+		if (menuChoices[selection].player1 == Character.None || (menuChoices[selection].player2 == Character.None && main.gameData.players == 2)) {
 			mainMenu.StartChoosePlayerMenu(menuId);
 		} else {
 			mainMenu.StartCarIntro(null);

@@ -11,10 +11,10 @@ public class SoundOptionsMenu : MenuPage
 		menuId = "SoundOptionsMenu";
 		headlineString = inMain.gameText.GetString("soundOptions");
 		outlineEnabled = true;
-		fe = new string[3];
-		fe[0] = Label(inMain, "musicVolume", inMain.snd.GetMusicSetting());
-		fe[1] = Label(inMain, "effectsVolume", inMain.snd.GetEffectsSetting());
-		fe[2] = inMain.gameText.GetString("back");
+		selectionStrings = new string[3];
+		selectionStrings[0] = Label(inMain, "musicVolume", inMain.snd.GetMusicSetting());
+		selectionStrings[1] = Label(inMain, "effectsVolume", inMain.snd.GetEffectsSetting());
+		selectionStrings[2] = inMain.gameText.GetString("back");
 		base.Init(inMain);
 	}
 
@@ -26,21 +26,21 @@ public class SoundOptionsMenu : MenuPage
 
 	private bool Change(int inPlayer, int inStep)
 	{
-		if (InputDenied(inPlayer) || ff > 1)
+		if (InputDenied(inPlayer) || selection > 1)
 		{
 			return false;
 		}
-		if (ff == 0)
+		if (selection == 0)
 		{
 			snd.SetMusicSetting(snd.GetMusicSetting() + inStep);
-			fe[0] = Label(main, "musicVolume", snd.GetMusicSetting());
+			selectionStrings[0] = Label(main, "musicVolume", snd.GetMusicSetting());
 		}
 		else
 		{
 			snd.SetEffectsSetting(snd.GetEffectsSetting() + inStep);
-			fe[1] = Label(main, "effectsVolume", snd.GetEffectsSetting());
+			selectionStrings[1] = Label(main, "effectsVolume", snd.GetEffectsSetting());
 		}
-		UpdateSelection(ff);
+		UpdateSelection(selection);
 		//Played at the new effects volume, so the change is heard
 		snd.PlayMenuSound(mainMenu.selectSound);
 		return true;
@@ -58,7 +58,7 @@ public class SoundOptionsMenu : MenuPage
 
 	public override bool ClickStart(int player, int button)
 	{
-		if (InputDenied(player) || button != 0 || ff != fe.Length - 1)
+		if (InputDenied(player) || button != 0 || selection != selectionStrings.Length - 1)
 		{
 			return false;
 		}

@@ -12,12 +12,12 @@ public class StartMenu : MenuPage {
 		menuId = "StartMenu";
 		headlineString = inMain.gameText.GetString("mainMenu");
 			
-		fe = new string[5];
-		fe[0] = inMain.gameText.GetString("1player");
-		fe[1] = inMain.gameText.GetString("2player");
-		fe[2] = inMain.gameText.GetString("options");
-		fe[3] = inMain.gameText.GetString("credits");
-		fe[4] = inMain.gameText.GetString("exitGame");
+		selectionStrings = new string[5];
+		selectionStrings[0] = inMain.gameText.GetString("1player");
+		selectionStrings[1] = inMain.gameText.GetString("2player");
+		selectionStrings[2] = inMain.gameText.GetString("options");
+		selectionStrings[3] = inMain.gameText.GetString("credits");
+		selectionStrings[4] = inMain.gameText.GetString("exitGame");
 		
 		base.Init(inMain);
 	}
@@ -32,7 +32,7 @@ public class StartMenu : MenuPage {
 		if (InputDenied(player) || button != 0)
 			return false;
 
-		switch (ff) {
+		switch (selection) {
 			//Singleplayer, Multiplayer: load slot menu
 			case 0:
 			case 1:
@@ -40,7 +40,7 @@ public class StartMenu : MenuPage {
 				// set through that local. Entry 0 sets 1 player and entry 1 sets 2.
 				Main mainRef = main;
 				mainMenu.StartSlotMenu();
-				mainRef.mainMenu.ChangePlayerNumber(ff+1);
+				mainRef.mainMenu.ChangePlayerNumber(selection+1);
 				return true;
 			//Options	
 			case 2:

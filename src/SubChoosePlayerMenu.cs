@@ -23,8 +23,8 @@ public class SubChoosePlayerMenu : MenuPage {
 		subheadingVer = 2;
 		menuSubSeperation = 7;
 
-		fe = new string[1];
-		fe[0] = inMain.gameText.GetString("cancel");
+		selectionStrings = new string[1];
+		selectionStrings[0] = inMain.gameText.GetString("cancel");
 
 		menuMinHeight = 174;
 
@@ -196,7 +196,7 @@ public class SubChoosePlayerMenu : MenuPage {
 		if (InputDenied(player) || button != 0)
 			return false;
 		// The last entry is cancel.
-		if (ff == fe.Length - 1)
+		if (selection == selectionStrings.Length - 1)
 			return ClickBack(player);
 		return false;
 	}

@@ -9,7 +9,7 @@ public class TestPathMenu : MenuPage
         menuId = "TestPathMenu";
         headlineString = "select test path";
         // Entries in the order they are listed for the page.
-        fe = new string[4] { "open", "hoodlum-misconducts", "heatseekers", "no.1" };
+        selectionStrings = new string[4] { "open", "hoodlum-misconducts", "heatseekers", "no.1" };
 
         base.Init(inMain);
     }

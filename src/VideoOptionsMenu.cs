@@ -11,10 +11,10 @@ public class VideoOptionsMenu : MenuPage
 		menuId = "VideoOptionsMenu";
 		headlineString = inMain.gameText.GetString("graphicOptions");
 		outlineEnabled = true;
-		fe = new string[3];
-		fe[0] = Label(inMain, "crtEffect", inMain.preferences.GetInt("CRT") == 1);
-		fe[1] = Label(inMain, "fullscreen", Screen.fullScreen);
-		fe[2] = inMain.gameText.GetString("back");
+		selectionStrings = new string[3];
+		selectionStrings[0] = Label(inMain, "crtEffect", inMain.preferences.GetInt("CRT") == 1);
+		selectionStrings[1] = Label(inMain, "fullscreen", Screen.fullScreen);
+		selectionStrings[2] = inMain.gameText.GetString("back");
 		base.Init(inMain);
 	}
 
@@ -25,11 +25,11 @@ public class VideoOptionsMenu : MenuPage
 
 	private bool Flip(int inPlayer)
 	{
-		if (InputDenied(inPlayer) || ff > 1)
+		if (InputDenied(inPlayer) || selection > 1)
 		{
 			return false;
 		}
-		if (ff == 0)
+		if (selection == 0)
 		{
 			bool tOn = preferences.GetInt("CRT") != 1;
 			preferences.SetInt("CRT", tOn ? 1 : 0);
@@ -41,14 +41,14 @@ public class VideoOptionsMenu : MenuPage
 			{
 				preferences.InactivateCRTifEnabled();
 			}
-			fe[0] = Label(main, "crtEffect", tOn);
+			selectionStrings[0] = Label(main, "crtEffect", tOn);
 		}
 		else
 		{
 			Screen.fullScreen = !Screen.fullScreen;
-			fe[1] = Label(main, "fullscreen", Screen.fullScreen);
+			selectionStrings[1] = Label(main, "fullscreen", Screen.fullScreen);
 		}
-		UpdateSelection(ff);
+		UpdateSelection(selection);
 		snd.PlayMenuSound(mainMenu.selectSound);
 		return true;
 	}
@@ -69,7 +69,7 @@ public class VideoOptionsMenu : MenuPage
 		{
 			return false;
 		}
-		if (ff == fe.Length - 1)
+		if (selection == selectionStrings.Length - 1)
 		{
 			Resume();
 			return true;
