@@ -149,7 +149,7 @@ public class EnemyCyraSnake : Hurtable {
 				this.body[i].version = (i - 14) / 6;
 			}
 			this.body[i].SetSprite(this.BallFrame(this.body[i].version));
-			this.body[i].width = (float)this.ballWidths[this.body[i].version];
+			this.body[i].width = this.ballWidths[this.body[i].version];
 		}
 		this.bodyVal = new EnemyCyraSnake.Tail[80];
 		for (int j = 0; j < 80; j++) {
@@ -235,14 +235,14 @@ public class EnemyCyraSnake : Hurtable {
 		// The entry effect appears 40 frames before the head, on the bottom lane at the right
 		// side.
 		if (this.time == 60) {
-			this.StartInEffect(3200f, (float)(this.levelYarray[2] - 24));
+			this.StartInEffect(3200f, this.levelYarray[2] - 24);
 		}
 		if (this.time >= 100) {
 			this.levelNr = 2;
 			// levelInNr is the lane that body segments jump to when they turn. It must match the
 			// lane the head enters on.
 			this.levelInNr = this.levelNr;
-			this.StartHead(-1, 3192f, (float)(this.levelYarray[this.levelNr] - 24));
+			this.StartHead(-1, 3192f, this.levelYarray[this.levelNr] - 24);
 			this.StartBody();
 			this.SetCanBeHurt(true);
 			this.status = "run";
@@ -271,7 +271,7 @@ public class EnemyCyraSnake : Hurtable {
 		int result;
 		if (inDir == -1) {
 			if (player.locX < this.cyra.middleX) {
-				if (player.locY > (float)this.levelYarray[1]) {
+				if (player.locY > this.levelYarray[1]) {
 					if (this.levelNr != 1) {
 						result = 1;
 					}
@@ -279,7 +279,7 @@ public class EnemyCyraSnake : Hurtable {
 						result = 2;
 					}
 				}
-				else if (player.locY > (float)this.levelYarray[0]) {
+				else if (player.locY > this.levelYarray[0]) {
 					if (this.levelNr != 2) {
 						result = 2;
 					}
@@ -294,7 +294,7 @@ public class EnemyCyraSnake : Hurtable {
 					result = 2;
 				}
 			}
-			else if (player.locY > (float)this.levelYarray[1]) {
+			else if (player.locY > this.levelYarray[1]) {
 				if (this.levelNr != 2) {
 					result = 2;
 				}
@@ -310,10 +310,10 @@ public class EnemyCyraSnake : Hurtable {
 			}
 		}
 		else if (player.locX > this.cyra.middleX) {
-			if (player.locY > (float)this.levelYarray[1]) {
+			if (player.locY > this.levelYarray[1]) {
 				result = 1;
 			}
-			else if (player.locY > (float)this.levelYarray[0]) {
+			else if (player.locY > this.levelYarray[0]) {
 				if (this.game.GetRandomNumber() < 0.5f) {
 					result = 0;
 				}
@@ -340,7 +340,7 @@ public class EnemyCyraSnake : Hurtable {
 			}
 		}
 		else
-            if (player.locY > (float)this.levelYarray[1]) {
+            if (player.locY > this.levelYarray[1]) {
 			if (this.levelNr != 2) {
 				result = 2;
 			}
@@ -349,7 +349,7 @@ public class EnemyCyraSnake : Hurtable {
 			}
 		}
 		else
-                if (player.locY > (float)this.levelYarray[0]) {
+                if (player.locY > this.levelYarray[0]) {
 			if (this.levelNr != 1) {
 				result = 1;
 			}
@@ -376,7 +376,7 @@ public class EnemyCyraSnake : Hurtable {
 				return this.levelNr;
 			}
 		}
-		if (player.locY > (float)this.levelYarray[1]) {
+		if (player.locY > this.levelYarray[1]) {
 			if (this.levelNr == 0) {
 				result = 1;
 			}
@@ -386,7 +386,7 @@ public class EnemyCyraSnake : Hurtable {
 		}
 		// This overrides the lower-lane result above. When moving left, the direction check below
 		// overrides both.
-		if (player.locY > (float)this.levelYarray[0]) {
+		if (player.locY > this.levelYarray[0]) {
 			result = 1;
 		}
 		if (inDir == -1) {
@@ -422,12 +422,12 @@ public class EnemyCyraSnake : Hurtable {
 		this.head.SetSprite(this.frames[102]);
 		this.head.SetActive(true);
 		// The head sprite sits 22 px ahead of the logical x in the travel direction.
-		this.head.SetPos(this.x - (float)(22 * inDir), this.y);
+		this.head.SetPos(this.x - 22 * inDir, this.y);
 		this.head.status = "fadein";
 		this.head.time = 0;
 		this.head.speedX = 1f;
 		this.head.speedY = 0f;
-		this.snd.PlayLevelGameSound("BigSnakeEnter", -0.6f * (float)inDir, 1f);
+		this.snd.PlayLevelGameSound("BigSnakeEnter", -0.6f * inDir, 1f);
 		this.moves++;
 	}
 
@@ -464,12 +464,12 @@ public class EnemyCyraSnake : Hurtable {
 		else {
 			this.head.speedX += 0.01f;
 		}
-		float num = 0.5f;
-		float num2 = this.y - this.Curl((float)this.curlTime) * 4f * num;
+		float curlScale = 0.5f;
+		float curledY = this.y - this.Curl(this.curlTime) * 4f * curlScale;
 		// While changing lane, horizontal advance is reduced by 1.3 times the vertical step, so
 		// the head slows on diagonals.
 		this.x += this.head.speedX * this.head.direction - this.moveY * 1.3f * this.head.direction;
-		this.head.SetPos(this.x - 4f * this.head.direction, num2 + 5f);
+		this.head.SetPos(this.x - 4f * this.head.direction, curledY + 5f);
 		this.head.speedX += 0.02f;
 		if (this.head.direction == 1) {
 			this.speedRight = this.head.speedX;
@@ -486,7 +486,7 @@ public class EnemyCyraSnake : Hurtable {
 	}
 
 	private void MoveBody() {
-		float num = 0f;
+		float aheadY = 0f;
 		for (int i = 0; i < 80; i++) {
 			if (this.bodyVal[i].hitInt > 0) {
 				this.bodyVal[i].hitInt--;
@@ -502,29 +502,29 @@ public class EnemyCyraSnake : Hurtable {
 				this.body[i].SetSprite(null);
 				this.body[i].status = "in";
 				this.body[i].time = 0;
-				this.bodyVal[i].y = (float)(this.levelYarray[this.levelInNr] - 24);
+				this.bodyVal[i].y = this.levelYarray[this.levelInNr] - 24;
 			}
-			float num2;
+			float targetX;
 			if (i == 0) {
-				num2 = this.x + 30f * -this.head.direction;
-				num = this.head.y - 10f;
+				targetX = this.x + 30f * -this.head.direction;
+				aheadY = this.head.y - 10f;
 			}
 			else {
-				num2 = this.body[i - 1].x + this.bodyVal[i].width * -this.head.direction;
-				num = this.bodyVal[i - 1].y;
+				targetX = this.body[i - 1].x + this.bodyVal[i].width * -this.head.direction;
+				aheadY = this.bodyVal[i - 1].y;
 			}
 			// Vertical distance to the segment ahead pulls this one back by 1.6 times that gap.
 			// This keeps segments from stretching apart on lane changes.
-			this.bodyVal[i].x = num2 - Mathf.Abs(num - this.bodyVal[i].y) * 1.6f * -this.head.direction;
-			string text = this.body[i].status;
-			if (text != null) {
-				if (text != "in") {
-					if (text == "change") {
-						float y = this.bodyVal[i].y;
+			this.bodyVal[i].x = targetX - Mathf.Abs(aheadY - this.bodyVal[i].y) * 1.6f * -this.head.direction;
+			string bodyStatus = this.body[i].status;
+			if (bodyStatus != null) {
+				if (bodyStatus != "in") {
+					if (bodyStatus == "change") {
+						float previousY = this.bodyVal[i].y;
 						this.bodyVal[i].y = this.bodyVal[i].easeY.FrameEvent();
 						// The segment leaves "change" only when the easing reports done and also
 						// produced no further movement this frame.
-						if (this.bodyVal[i].easeY.IsDone() && y == this.bodyVal[i].y) {
+						if (this.bodyVal[i].easeY.IsDone() && previousY == this.bodyVal[i].y) {
 							this.body[i].status = "out";
 							this.body[i].time = 0;
 						}
@@ -544,22 +544,22 @@ public class EnemyCyraSnake : Hurtable {
 						}
 						// Faster crawl means a shorter lane change. For example, speed 3 gives 60
 						// - 12 = 48 frames. A very high speed could make this zero or negative.
-						this.bodyVal[i].easeY.Start(this.bodyVal[i].y, (float)(this.levelYarray[this.levelNr] - 24), 60 - (int)(inSpeed * 4f), false, false, false);
+						this.bodyVal[i].easeY.Start(this.bodyVal[i].y, this.levelYarray[this.levelNr] - 24, 60 - (int)(inSpeed * 4f), false, false, false);
 						this.body[i].status = "change";
 					}
 				}
 			}
-			float num3;
+			float curlAmplitude;
 			// Curl amplitude fades along the tail. For example, i=79 gives 1 - 49/70 = 0.3.
 			if (i > 30) {
-				num3 = 1f - (float)(i - 30) / 70f;
+				curlAmplitude = 1f - (i - 30) / 70f;
 			}
 			else {
-				num3 = 1f;
+				curlAmplitude = 1f;
 			}
 			// Phase offset of 8 frames per segment makes the curl run down the body as a wave.
 			// Adding 18 - width keeps smaller balls lower, aligned on the ground.
-			this.body[i].SetPos(this.bodyVal[i].x, this.bodyVal[i].y - this.Curl((float)(this.curlTime + 8 * i)) * 5f * num3 + (18f - this.bodyVal[i].width));
+			this.body[i].SetPos(this.bodyVal[i].x, this.bodyVal[i].y - this.Curl(this.curlTime + 8 * i) * 5f * curlAmplitude + (18f - this.bodyVal[i].width));
 		}
 	}
 
@@ -586,14 +586,14 @@ public class EnemyCyraSnake : Hurtable {
 	/// </summary>
 	private int GetRotateFrame(int i, int nr) {
 		if (i >= 77) {
-			int num = this.framePos.IndexOf(this.bodyVal[i].frameInt);
-			int num2 = this.framePos.IndexOf(nr);
-			if (Mathf.Abs(num2 - num) > 1 && nr != 0) {
-				if (num2 < num) {
-					nr = this.framePos[num - 1];
+			int currentPos = this.framePos.IndexOf(this.bodyVal[i].frameInt);
+			int targetPos = this.framePos.IndexOf(nr);
+			if (Mathf.Abs(targetPos - currentPos) > 1 && nr != 0) {
+				if (targetPos < currentPos) {
+					nr = this.framePos[currentPos - 1];
 				}
 				else {
-					nr = this.framePos[num + 1];
+					nr = this.framePos[currentPos + 1];
 				}
 			}
 			this.bodyVal[i].frameInt = nr;
@@ -725,14 +725,14 @@ public class EnemyCyraSnake : Hurtable {
 				}
 				// The head uses a factor of 3 where the segments use 4. For example, speed 3 gives
 				// 51 frames for the head and 48 for each segment.
-				this.easeY.Start(this.y, (float)(this.levelYarray[this.levelNr] - 24), 60 - (int)(inSpeed * 3f), false, false, false);
+				this.easeY.Start(this.y, this.levelYarray[this.levelNr] - 24, 60 - (int)(inSpeed * 3f), false, false, false);
 				this.runStatus = "change";
 			}
 		}
 		else if (this.runStatus == "change") {
-			float num = this.y;
+			float previousY = this.y;
 			this.y = this.easeY.FrameEvent();
-			this.moveY = Mathf.Abs(this.y - num);
+			this.moveY = Mathf.Abs(this.y - previousY);
 			this.MoveSnake();
 			if (this.easeY.IsDone()) {
 				this.runStatus = "out";
@@ -753,7 +753,7 @@ public class EnemyCyraSnake : Hurtable {
 			}
 			// When the player stands on or above the top lane, the left exit waits 100 px longer
 			// before the next entry.
-			if ((this.head.direction == -1 && this.body[79].x < (float)(2840 - ((this.cyra.player.locY <= (float)this.levelYarray[0]) ? 100 : 0))) || (this.head.direction == 1 && this.body[79].x > 3120f)) {
+			if ((this.head.direction == -1 && this.body[79].x < 2840 - ((this.cyra.player.locY <= this.levelYarray[0]) ? 100 : 0)) || (this.head.direction == 1 && this.body[79].x > 3120f)) {
 				if (this.x < this.cyra.middleX) {
 					this.levelNr = this.ChooseLevelIn(1);
 				}
@@ -763,7 +763,7 @@ public class EnemyCyraSnake : Hurtable {
 				this.levelInNr = this.levelNr;
 				this.runStatus = "effect";
 				this.head.time = 0;
-				this.StartInEffect((this.x < this.cyra.middleX) ? 2764f : 3200f, (float)(this.levelYarray[this.levelNr] - 24));
+				this.StartInEffect((this.x < this.cyra.middleX) ? 2764f : 3200f, this.levelYarray[this.levelNr] - 24);
 			}
 		}
 		else if (this.runStatus == "effect") {
@@ -773,10 +773,10 @@ public class EnemyCyraSnake : Hurtable {
 			if (this.head.time > 30) {
 				this.head.time = 0;
 				if (this.x < this.cyra.middleX) {
-					this.StartHead(1, 2780f, (float)(this.levelYarray[this.levelNr] - 24));
+					this.StartHead(1, 2780f, this.levelYarray[this.levelNr] - 24);
 				}
 				else {
-					this.StartHead(-1, 3192f, (float)(this.levelYarray[this.levelNr] - 24));
+					this.StartHead(-1, 3192f, this.levelYarray[this.levelNr] - 24);
 				}
 				this.runStatus = "in";
 				this.rumbleTime = 0;
@@ -819,8 +819,8 @@ public class EnemyCyraSnake : Hurtable {
 		if (this.audiosource.isPlaying) {
 			// Stereo pan follows the head relative to the player. 250 px of offset reaches the
 			// clamp of ±0.6.
-			float num = Mathf.Clamp((this.head.x - (float)this.game.GetPlayerCenterX()) / 250f, -0.6f, 0.6f);
-			this.audiosource.panStereo = num;
+			float pan = Mathf.Clamp((this.head.x - this.game.GetPlayerCenterX()) / 250f, -0.6f, 0.6f);
+			this.audiosource.panStereo = pan;
 			if (this.loopStatus == "fadein") {
 				// A step of 0.6 reaches full volume in two frames.
 				this.loopVol += 0.6f;
@@ -843,41 +843,41 @@ public class EnemyCyraSnake : Hurtable {
 
 	private void DoRumble() {
 		this.rumbleTime++;
-		float num;
+		float rumbleStrength;
 		// Rumble ramps up over 100 frames after an entry resets rumbleTime. This depends on time,
 		// which is reset only when the run starts.
 		if (this.time < 100) {
-			num = (float)this.rumbleTime / 100f;
+			rumbleStrength = this.rumbleTime / 100f;
 		}
 		else {
 			if (this.time >= 200) {
 				return;
 			}
-			num = 1f - Mathf.Max(0f, (float)(this.rumbleTime - 100) / 100f);
+			rumbleStrength = 1f - Mathf.Max(0f, (this.rumbleTime - 100) / 100f);
 		}
-		this.game.BounceCam(0f, this.camShake.FrameEvent() * num);
+		this.game.BounceCam(0f, this.camShake.FrameEvent() * rumbleStrength);
 	}
 
 	private void CheckHitPlayers() {
 		Player player = this.game.player;
 		Player playerB = this.game.playerB;
-		bool flag = this.game.playerOnA && this.game.player.InPlay(true, true);
-		bool flag2 = this.game.playerOnB && this.game.playerB.InPlay(true, true);
+		bool playerInPlay = this.game.playerOnA && this.game.player.InPlay(true, true);
+		bool playerBInPlay = this.game.playerOnB && this.game.playerB.InPlay(true, true);
 		for (int i = 0; i < 80; i++) {
 			// Contact box is ±10 px wide and extends 40 px below the segment y, so standing
 			// players are hit from above.
-			if (flag && player.locX > this.body[i].x - 10f && player.locX < this.body[i].x + 10f && player.locY > this.body[i].y - 10f && player.locY < this.body[i].y + 40f) {
-				player.SetHit((int)this.body[i].direction, 1f, -3f, 20, false, 3, false);
+			if (playerInPlay && player.locX > this.body[i].x - 10f && player.locX < this.body[i].x + 10f && player.locY > this.body[i].y - 10f && player.locY < this.body[i].y + 40f) {
+				player.SetHit(this.body[i].direction, 1f, -3f, 20, false, 3, false);
 			}
-			if (flag2 && playerB.locX > this.body[i].x - 10f && playerB.locX < this.body[i].x + 10f && playerB.locY > this.body[i].y - 10f && playerB.locY < this.body[i].y + 40f) {
-				playerB.SetHit((int)this.body[i].direction, 1f, -3f, 20, false, 3, false);
+			if (playerBInPlay && playerB.locX > this.body[i].x - 10f && playerB.locX < this.body[i].x + 10f && playerB.locY > this.body[i].y - 10f && playerB.locY < this.body[i].y + 40f) {
+				playerB.SetHit(this.body[i].direction, 1f, -3f, 20, false, 3, false);
 			}
 		}
-		if (flag && player.locX > this.head.x - 16f && player.locX < this.head.x + 16f && player.locY > this.head.y - 10f && player.locY < this.head.y + 40f) {
-			player.SetHit((int)this.head.direction, 1f, -3f, 20, false, 3, false);
+		if (playerInPlay && player.locX > this.head.x - 16f && player.locX < this.head.x + 16f && player.locY > this.head.y - 10f && player.locY < this.head.y + 40f) {
+			player.SetHit(this.head.direction, 1f, -3f, 20, false, 3, false);
 		}
-		if (flag2 && playerB.locX > this.head.x - 16f && playerB.locX < this.head.x + 16f && playerB.locY > this.head.y - 10f && playerB.locY < this.head.y + 40f) {
-			playerB.SetHit((int)this.head.direction, 1f, -3f, 20, false, 3, false);
+		if (playerBInPlay && playerB.locX > this.head.x - 16f && playerB.locX < this.head.x + 16f && playerB.locY > this.head.y - 10f && playerB.locY < this.head.y + 40f) {
+			playerB.SetHit(this.head.direction, 1f, -3f, 20, false, 3, false);
 		}
 	}
 
@@ -896,48 +896,48 @@ public class EnemyCyraSnake : Hurtable {
 	/// Quadratic ease in and out over inDuration. It returns inStart + inEnd/2 at the midpoint.
 	/// </summary>
 	private float EaseInOut(float inTime, float inStart, float inEnd, float inDuration) {
-		float num = inTime / (inDuration / 2f);
-		if (num < 1f) {
-			return inEnd / 2f * num * num + inStart;
+		float progress = inTime / (inDuration / 2f);
+		if (progress < 1f) {
+			return inEnd / 2f * progress * progress + inStart;
 		}
-		return -inEnd / 2f * ((num -= 1f) * (num - 2f) - 1f) + inStart;
+		return -inEnd / 2f * ((progress -= 1f) * (progress - 2f) - 1f) + inStart;
 	}
 
 	protected override bool CheckShot() {
 		if (!this.CheckIfShootable()) {
 			return false;
 		}
-		int num = -1;
-		int num2 = 0;
-		int num3 = 79;
+		int lastWeaponId = -1;
+		int hitCount = 0;
+		int segmentCount = 79;
 		// Index -1 is the head. Segments 0 to 78 follow.
-		for (int i = -1; i < num3; i++) {
-			int[] array;
+		for (int i = -1; i < segmentCount; i++) {
+			int[] hurtArray;
 			if (i == -1) {
-				array = this.game.CheckGotShot(1, this.x - 16f, this.x + 16f, this.head.y - 26f, this.head.y + 26f, true, 0, false);
+				hurtArray = this.game.CheckGotShot(1, this.x - 16f, this.x + 16f, this.head.y - 26f, this.head.y + 26f, true, 0, false);
 			}
 			else {
-				array = this.game.CheckGotShot(1, this.body[i].x - 16f, this.body[i].x + 16f, this.body[i].y - 26f, this.body[i].y + 26f, true, 0, false);
+				hurtArray = this.game.CheckGotShot(1, this.body[i].x - 16f, this.body[i].x + 16f, this.body[i].y - 26f, this.body[i].y + 26f, true, 0, false);
 			}
-			while (array != null) {
-				num2++;
-				// Consecutive hits with the same array[6] within one check get their damage
+			while (hurtArray != null) {
+				hitCount++;
+				// Consecutive hits with the same hurtArray[6] within one check get their damage
 				// divided by the running hit count. The second hit deals half, the third a third.
-				if (num == array[6]) {
-					array[0] /= num2;
+				if (lastWeaponId == hurtArray[6]) {
+					hurtArray[0] /= hitCount;
 				}
-				num = array[6];
-				this.killSource = array[8];
-				this.HurtSnake(i, "bullet", array);
+				lastWeaponId = hurtArray[6];
+				this.killSource = hurtArray[8];
+				this.HurtSnake(i, "bullet", hurtArray);
 				if (i == -1) {
-					array = this.game.CheckGotShot(1, this.x - 16f, this.x + 16f, this.head.y - 26f, this.head.y + 26f, true, 0, false);
+					hurtArray = this.game.CheckGotShot(1, this.x - 16f, this.x + 16f, this.head.y - 26f, this.head.y + 26f, true, 0, false);
 				}
 				else {
-					array = this.game.CheckGotShot(1, this.body[i].x - 16f, this.body[i].x + 16f, this.body[i].y - 26f, this.body[i].y + 26f, true, 0, false);
+					hurtArray = this.game.CheckGotShot(1, this.body[i].x - 16f, this.body[i].x + 16f, this.body[i].y - 26f, this.body[i].y + 26f, true, 0, false);
 				}
 			}
 		}
-		return num >= 0;
+		return lastWeaponId >= 0;
 	}
 
 	protected override int CheckHitMelee(Hurt.Melee inHurt) {
@@ -1031,42 +1031,42 @@ public class EnemyCyraSnake : Hurtable {
 
 	protected override bool CheckHurtBomb(Hurt.Bomb inHurt) {
 		for (int i = 0; i < 80; i++) {
-			float num = Mathf.Max(new float[]
+			float dx = Mathf.Max(new float[]
 			{
 				this.body[i].x - this.hitLeft - inHurt.x,
 				0f,
 				inHurt.x - (this.body[i].x + this.hitRight)
 			});
-			float num2 = Mathf.Max(new float[]
+			float dy = Mathf.Max(new float[]
 			{
 				this.body[i].y - this.hitTop - inHurt.y,
 				0f,
 				inHurt.y - (this.body[i].y + this.hitBottom)
 			});
-			float num3 = Mathf.Sqrt(num * num + num2 * num2);
-			if (num3 < inHurt.range) {
+			float distance = Mathf.Sqrt(dx * dx + dy * dy);
+			if (distance < inHurt.range) {
 				// Strength falls linearly with distance and is capped at 1. Up to a third of the
 				// range gives full strength. Two-thirds of the range gives 0.5.
-				float inStrength = this.game.LimitVal(1.5f - num3 / inHurt.range * 1.5f, 0f, 1f);
-				return this.DoHurtBomb(inHurt, inStrength, num3);
+				float strength = this.game.LimitVal(1.5f - distance / inHurt.range * 1.5f, 0f, 1f);
+				return this.DoHurtBomb(inHurt, strength, distance);
 			}
 		}
-		float num4 = Mathf.Max(new float[]
+		float headDx = Mathf.Max(new float[]
 		{
 			this.x - this.hitLeft - inHurt.x,
 			0f,
 			inHurt.x - (this.x + this.hitRight)
 		});
-		float num5 = Mathf.Max(new float[]
+		float headDy = Mathf.Max(new float[]
 		{
 			this.y - this.hitTop - inHurt.y,
 			0f,
 			inHurt.y - (this.y + this.hitBottom)
 		});
-		float num6 = Mathf.Sqrt(num4 * num4 + num5 * num5);
-		if (num6 < inHurt.range) {
-			float inStrength2 = this.game.LimitVal(1.5f - num6 / inHurt.range * 1.5f, 0f, 1f);
-            return this.DoHurtBomb(inHurt, inStrength2, num6);
+		float headDistance = Mathf.Sqrt(headDx * headDx + headDy * headDy);
+		if (headDistance < inHurt.range) {
+			float headStrength = this.game.LimitVal(1.5f - headDistance / inHurt.range * 1.5f, 0f, 1f);
+            return this.DoHurtBomb(inHurt, headStrength, headDistance);
 		}
 		return false;
 	}
@@ -1116,25 +1116,25 @@ public class EnemyCyraSnake : Hurtable {
 
 	protected override bool CheckHurtThrowableAsBullet(Hurt.Throwable inHurt)
 	{
-		int[] array;
+		int[] hurtArray;
 		for (int i = 0; i < 80; i++) {
-			array = inHurt.throwable.GetBulletHurtArray(this.isHostile ? 1 : -1, this.body[i].x - this.bulletCollider.hitLeft, this.body[i].x + this.bulletCollider.hitRight, this.body[i].y - this.bulletCollider.hitTop, this.body[i].y + this.bulletCollider.hitBottom, true, this.bulletCollider.minDistance);
-			if (array != null) {
+			hurtArray = inHurt.throwable.GetBulletHurtArray(this.isHostile ? 1 : -1, this.body[i].x - this.bulletCollider.hitLeft, this.body[i].x + this.bulletCollider.hitRight, this.body[i].y - this.bulletCollider.hitTop, this.body[i].y + this.bulletCollider.hitBottom, true, this.bulletCollider.minDistance);
+			if (hurtArray != null) {
 				if (inHurt.throwable.targetsHit != null) {
 					inHurt.throwable.targetsHit.Add(this);
 				}
-				this.killSource = array[8];
-				this.bulletCollider.reactionAction(array);
+				this.killSource = hurtArray[8];
+				this.bulletCollider.reactionAction(hurtArray);
 				return true;
 			}
 		}
-		array = inHurt.throwable.GetBulletHurtArray(this.isHostile ? 1 : -1, this.x - this.bulletCollider.hitLeft, this.x + this.bulletCollider.hitRight, this.head.y - this.bulletCollider.hitTop, this.head.y + this.bulletCollider.hitBottom, true, this.bulletCollider.minDistance);
-		if (array != null) {
+		hurtArray = inHurt.throwable.GetBulletHurtArray(this.isHostile ? 1 : -1, this.x - this.bulletCollider.hitLeft, this.x + this.bulletCollider.hitRight, this.head.y - this.bulletCollider.hitTop, this.head.y + this.bulletCollider.hitBottom, true, this.bulletCollider.minDistance);
+		if (hurtArray != null) {
 			if (inHurt.throwable.targetsHit != null) {
 				inHurt.throwable.targetsHit.Add(this);
 			}
-			this.killSource = array[8];
-			this.bulletCollider.reactionAction(array);
+			this.killSource = hurtArray[8];
+			this.bulletCollider.reactionAction(hurtArray);
 			return true;
 		}
 		return false;
