@@ -229,23 +229,23 @@ public class RingoRoadRage : Enemy2
 		this.camEaseX = new Easing(0f);
 		this.camEaseY = new Easing(0f);
 		this.snd.AddLevelClip("Effects/Effects/RingoEngines", "Audio/Effects/Effects/RingoEngines");
-		string text = "Audio/Enemies/RingoRoadRage/";
-		this.snd.AddLevelClip("BlasterRingo", text + "BlasterRingo");
-		this.snd.AddLevelClip("ChainsawAttack", text + "ChainsawAttack");
-		this.snd.AddLevelClip("ChainsawKickstart", text + "ChainsawKickstart");
-		this.snd.AddLevelClip("EnemySawIdle", text + "ChainsawIdle");
+		string audioFolder = "Audio/Enemies/RingoRoadRage/";
+		this.snd.AddLevelClip("BlasterRingo", audioFolder + "BlasterRingo");
+		this.snd.AddLevelClip("ChainsawAttack", audioFolder + "ChainsawAttack");
+		this.snd.AddLevelClip("ChainsawKickstart", audioFolder + "ChainsawKickstart");
+		this.snd.AddLevelClip("EnemySawIdle", audioFolder + "ChainsawIdle");
 		this.snd.AddLevelClip("EnemySawStart", "Audio/Enemies/Enemies/chainsaw_start");
 		this.snd.AddLevelClip("EnemySawLoop", "Audio/Enemies/Enemies/chainsaw_loop");
 		this.snd.AddLevelClip("EnemySawStop", "Audio/Enemies/Enemies/chainsaw_end");
-		this.snd.AddLevelClip("VortexAppear", text + "VortexAppear");
-		this.snd.AddLevelClip("VortexFire", text + "VortexFire");
-		this.snd.AddLevelClip("VortexReload", text + "VortexReload");
+		this.snd.AddLevelClip("VortexAppear", audioFolder + "VortexAppear");
+		this.snd.AddLevelClip("VortexFire", audioFolder + "VortexFire");
+		this.snd.AddLevelClip("VortexReload", audioFolder + "VortexReload");
 		this.snd.AddLevelClip("JeffReload1", this.voiceAddress + "JeffReload1");
 		this.snd.AddLevelClip("JeffReload2", this.voiceAddress + "JeffReload2");
-		this.snd.AddLevelClip("RingoHonk", text + "Horn");
-		this.snd.AddLevelClip("RingoCarBounce", text + "CarBounce");
-		this.snd.AddLevelClip("RingoCarSwoosh", text + "CarSwoosh");
-		this.snd.AddLevelClip("RingoCarHorns", text + "CarHorns");
+		this.snd.AddLevelClip("RingoHonk", audioFolder + "Horn");
+		this.snd.AddLevelClip("RingoCarBounce", audioFolder + "CarBounce");
+		this.snd.AddLevelClip("RingoCarSwoosh", audioFolder + "CarSwoosh");
+		this.snd.AddLevelClip("RingoCarHorns", audioFolder + "CarHorns");
 		// In a two-player game, extra weapon pickups are spawned inside the arena.
 		if (this.main.gameData.players == 2)
 		{
@@ -282,11 +282,11 @@ public class RingoRoadRage : Enemy2
 			this.snd.AddLevelClip("RoadRage" + n, this.voiceAddress + "RoadRage" + n);
 		}
 		// There is a fixed pool of 40 bullet-hole decals for the cabin, used in order by
-		// ReactToShot. The frame cycles through 378, 379 and 380 (num % 3).
+		// ReactToShot. The frame cycles through 378, 379 and 380 (holeIndex % 3).
 		this.bulletHoles = new SpriteObject[40];
-		for (int num = 0; num < this.bulletHoles.Length; num++)
+		for (int holeIndex = 0; holeIndex < this.bulletHoles.Length; holeIndex++)
 		{
-			this.bulletHoles[num] = new SpriteObject(this.main, "RingoBulletHole" + num, this.gfx.GetEffectFrame(378 + num % 3), 0, 0, null, "Enemies2", -1, 1f, 1f, false);
+			this.bulletHoles[holeIndex] = new SpriteObject(this.main, "RingoBulletHole" + holeIndex, this.gfx.GetEffectFrame(378 + holeIndex % 3), 0, 0, null, "Enemies2", -1, 1f, 1f, false);
 		}
 		// There is one looping audio source for each car slot 0..2. Wheels (slots 3..5) get none.
 		this.carSource = new AudioSource[3];
@@ -385,9 +385,9 @@ public class RingoRoadRage : Enemy2
 			new Easing(0f)
 		};
 		this.missiles = new Missile[8];
-		for (int num2 = 0; num2 < this.missiles.Length; num2++)
+		for (int missileSlot = 0; missileSlot < this.missiles.Length; missileSlot++)
 		{
-			this.missiles[num2] = new Missile(this.main);
+			this.missiles[missileSlot] = new Missile(this.main);
 		}
 		this.keepActive = true;
 		// The tick counter starts at 50 here. The "init" branch of FrameEvent does not reset it.
@@ -396,9 +396,9 @@ public class RingoRoadRage : Enemy2
 		// There are 39 beam segments placed 22 px apart, leftward from the cannon muzzle. Together
 		// they span about 858 px.
 		this.laser = new SpriteObject[39];
-		for (int num3 = 0; num3 < this.laser.Length; num3++)
+		for (int segment = 0; segment < this.laser.Length; segment++)
 		{
-			this.laser[num3] = new SpriteObject(this.main, "laserPart" + num3, null, (int)(this.container.x + this.cannon.x) - 38 - num3 * 22, 0, this.gfx.levelSprite.transform, "Enemies2", 3, 1f, 1f, false);
+			this.laser[segment] = new SpriteObject(this.main, "laserPart" + segment, null, (int)(this.container.x + this.cannon.x) - 38 - segment * 22, 0, this.gfx.levelSprite.transform, "Enemies2", 3, 1f, 1f, false);
 		}
 	}
 
@@ -480,19 +480,19 @@ public class RingoRoadRage : Enemy2
 		{
 			if (this.car[i].isActive)
 			{
-				int num;
+				int slotKind;
 				if (i < this.car.Length / 2)
 				{
-					num = 0;
+					slotKind = 0;
 				}
 				else
 				{
-					num = 1;
+					slotKind = 1;
 				}
-				bool flag = num != 0;
+				bool isWheel = slotKind != 0;
 				this.car[i].time++;
 				this.car[i].SetPos(this.car[i].x - 3f, 262f + this.carEaseY[i].FrameEvent());
-				if (!flag)
+				if (!isWheel)
 				{
 					// Car frames cycle through 13 down to 8. After the second bounce they play
 					// twice as fast: every 4 ticks instead of every 8.
@@ -536,21 +536,21 @@ public class RingoRoadRage : Enemy2
 				{
 					this.car[i].SetSprite(this.carFrames[0][19 + this.time / 8 % 3]);
 				}
-				// carJumpIndex drives the bounce sequence. An even index starts a fall from num3
+				// carJumpIndex drives the bounce sequence. An even index starts a fall from height
 				// back to 0. An odd index lands and starts the next rise, except from index 3
 				// onward, where the object breaks apart and is deactivated. Example: index 0 gives
 				// a duration of 53 ticks and a height of -110. Index 2 gives 36 ticks and -75.
 				if (this.carEaseY[i].IsDone() && this.carJumpIndex[i] < 10)
 				{
-					int num2 = (160 - this.carJumpIndex[i] * 25) / 3;
-					int num3 = -(110 - (this.carJumpIndex[i] + 1) / 2 * 35);
+					int duration = (160 - this.carJumpIndex[i] * 25) / 3;
+					int height = -(110 - (this.carJumpIndex[i] + 1) / 2 * 35);
 					if (this.carJumpIndex[i] % 2 == 0)
 					{
-						this.carEaseY[i].Start((float)num3, 0f, num2, false, true, false);
+						this.carEaseY[i].Start(height, 0f, duration, false, true, false);
 					}
 					else if (this.carJumpIndex[i] >= 2)
 					{
-						if (flag)
+						if (isWheel)
 						{
 							this.game.flyingObjects.StartLargeDebris(new Sprite[]
 							{
@@ -577,7 +577,7 @@ public class RingoRoadRage : Enemy2
 					}
 					else
 					{
-						if (flag)
+						if (isWheel)
 						{
 							this.game.effects.AddEffect("smoke1", 4, this.car[i].x, this.car[i].y, 0f, 0f, 1, null, "Effects", 0, 0, null, 0, 1f, 1f);
 						}
@@ -592,18 +592,18 @@ public class RingoRoadRage : Enemy2
 									this.carFrames[this.carSprite[i]][21]
 								}, this.car[i].x, this.car[i].y, -3f, -2f, 1, 0, 8, 0, 0f).SetAnimation(20, true, true, true).SetLayer("Walls");
 								int j = 0;
-								int num4 = UnityEngine.Random.Range(1, 4);
-								while (j < num4)
+								int pieceCount = UnityEngine.Random.Range(1, 4);
+								while (j < pieceCount)
 								{
-									int num5 = UnityEngine.Random.Range(0, 6);
+									int firstPiece = UnityEngine.Random.Range(0, 6);
 									this.game.flyingObjects.StartLargeDebris(new Sprite[]
 									{
-										this.carFrames[this.carSprite[i]][22 + num5],
-										this.carFrames[this.carSprite[i]][22 + (1 + num5) % 6],
-										this.carFrames[this.carSprite[i]][22 + (2 + num5) % 6],
-										this.carFrames[this.carSprite[i]][22 + (3 + num5) % 6],
-										this.carFrames[this.carSprite[i]][22 + (4 + num5) % 6],
-										this.carFrames[this.carSprite[i]][22 + (5 + num5) % 6]
+										this.carFrames[this.carSprite[i]][22 + firstPiece],
+										this.carFrames[this.carSprite[i]][22 + (1 + firstPiece) % 6],
+										this.carFrames[this.carSprite[i]][22 + (2 + firstPiece) % 6],
+										this.carFrames[this.carSprite[i]][22 + (3 + firstPiece) % 6],
+										this.carFrames[this.carSprite[i]][22 + (4 + firstPiece) % 6],
+										this.carFrames[this.carSprite[i]][22 + (5 + firstPiece) % 6]
 									}, this.car[i].x, this.car[i].y, UnityEngine.Random.Range(-4f, 3f), UnityEngine.Random.Range(1f, 5f), 1, UnityEngine.Random.Range(1, 3), 11, 0, 0.6f).SetAnimation(20, true, false, true).SetLayer("Walls").SetBounceEffect("smoke1");
 									j++;
 								}
@@ -623,13 +623,13 @@ public class RingoRoadRage : Enemy2
 							this.game.BounceCam(5f, 7f);
 							this.snd.PlayLevelGameSound("RingoCarBounce", this.x - this.game.GetPlayerCenterX(), 1f);
 						}
-						this.carEaseY[i].Start(0f, (float)num3, num2, false, false, true);
+						this.carEaseY[i].Start(0f, height, duration, false, false, true);
 					}
 					this.carJumpIndex[i]++;
 				}
 				// Only cars hurt players, and not during the stage 2 intro pause. Wheels do no
 				// damage.
-				if (!flag && !this.paused)
+				if (!isWheel && !this.paused)
 				{
 					this.carCollider.x = this.car[i].x - this.carCollider.width * 0.5f;
 					this.carCollider.y = this.car[i].y - this.carCollider.height;
@@ -647,7 +647,7 @@ public class RingoRoadRage : Enemy2
 		// While every player on the field is projected, 20 ticks ahead, past the x limit (3080 +
 		// 70 per stage), the cycle is held. In stages 0 and 1 it parks at 701 and waits. In stage
 		// 2 a negative timer is clamped to -5 or lower.
-		if (this.missileTime < 0 && !(this.game.playerOnA && this.game.player.locX + this.game.player.speedX * 20f <= (float)(3080 + this.stage * 70)) && !(this.game.playerOnB && this.game.playerB.locX + this.game.playerB.speedX * 20f <= (float)(3080 + this.stage * 70)))
+		if (this.missileTime < 0 && !(this.game.playerOnA && this.game.player.locX + this.game.player.speedX * 20f <= 3080 + this.stage * 70) && !(this.game.playerOnB && this.game.playerB.locX + this.game.playerB.speedX * 20f <= 3080 + this.stage * 70))
 		{
 			if (this.stage != 2)
 			{
@@ -690,10 +690,10 @@ public class RingoRoadRage : Enemy2
 		if (this.missileTime == 300 && UnityEngine.Random.value < 0.3f)
 		{
 			Player furthestPlayer = this.game.GetFurthestPlayer(this.x, this.y);
-			float num6 = Mathf.Abs(this.x - furthestPlayer.locX);
-			if (num6 > 260f)
+			float distance = Mathf.Abs(this.x - furthestPlayer.locX);
+			if (distance > 260f)
 			{
-				furthestPlayer.StartVoiceDelayed("special", "Incoming" + UnityEngine.Random.Range(1, 4), (int)Mathf.Max(1f, 500f - num6), false, 5f, 0.5f);
+				furthestPlayer.StartVoiceDelayed("special", "Incoming" + UnityEngine.Random.Range(1, 4), (int)Mathf.Max(1f, 500f - distance), false, 5f, 0.5f);
 			}
 		}
 		for (int k = 0; k < this.missiles.Length; k++)
@@ -837,7 +837,7 @@ public class RingoRoadRage : Enemy2
 			// Stage 0 ends below 60% of startHealth. The cannon parts are thrown as debris, the
 			// hitbox shrinks to the cabin, and the laser sprites are destroyed. laser is set to
 			// null, so stage 0 code that touches laser must not run again.
-			if ((float)this.health < (float)this.startHealth * 0.6f)
+			if (this.health < this.startHealth * 0.6f)
 			{
 				this.vortexDestroyedReactionTimer = 120;
 				this.game.flyingObjects.StartLargeDebris(new Sprite[]
@@ -916,17 +916,17 @@ public class RingoRoadRage : Enemy2
 			{
 				// Within each 180-tick revolver cycle: 0 charges barrel one, 10..59 sparks every 3
 				// ticks, 60 fires. 90 charges barrel two, 100..149 sparks, 150 fires.
-				int num7 = (this.time - 65) % 180;
-				if (num7 == 0)
+				int cycleTick = (this.time - 65) % 180;
+				if (cycleTick == 0)
 				{
 					this.snd.PlayLevelGameSound("BlasterRingo", this.x - this.game.GetPlayerCenterX(), 1f);
 					this.game.effects.AddEffect("blasterCharge", 2, -46f, -14f, 0f, 0f, -1, this.enemy.sprite, "Effects", 0, 0, null, 0, 1f, 1f);
 				}
-				if (num7 >= 10 && num7 < 60 && (num7 - 10) % 3 == 0)
+				if (cycleTick >= 10 && cycleTick < 60 && (cycleTick - 10) % 3 == 0)
 				{
 					this.game.effects.AddEffect("blasterCharged", 2, -46f, -14f, 0f, 0f, -1, this.enemy.sprite, "Effects", 0, 0, null, 0, 1f, 1f);
 				}
-				if (num7 == 60)
+				if (cycleTick == 60)
 				{
 					this.game.AddEnemyBullet(19, this.x - 43f, this.y - 14f, -12f, 0f, -1, 1014, 10, true, 3, true);
 				}
@@ -935,11 +935,11 @@ public class RingoRoadRage : Enemy2
 					this.snd.PlayLevelGameSound("BlasterRingo", this.x - this.game.GetPlayerCenterX(), 1f);
 					this.game.effects.AddEffect("blasterCharge", 2, -39f, -3f, 0f, 0f, -1, this.enemy.sprite, "Effects", 0, 0, null, 0, 1f, 1f);
 				}
-				if (num7 >= 100 && num7 < 150 && (num7 - 100) % 3 == 0)
+				if (cycleTick >= 100 && cycleTick < 150 && (cycleTick - 100) % 3 == 0)
 				{
 					this.game.effects.AddEffect("blasterCharged", 2, -39f, -3f, 0f, 0f, -1, this.enemy.sprite, "Effects", 0, 0, null, 0, 1f, 1f);
 				}
-				if (num7 == 150)
+				if (cycleTick == 150)
 				{
 					this.game.AddEnemyBullet(19, this.x - 37f, this.y - 4f, -12f, 0f, -1, 1014, 10, true, 3, true);
 				}
@@ -969,8 +969,8 @@ public class RingoRoadRage : Enemy2
 				else if (this.playTime == 405)
 				{
 					this.camPos = this.GetCamPos(true);
-					this.camEaseX.Start((float)((int)this.game.camX), (float)((int)this.camPos.x), 60, false, false, false);
-					this.camEaseY.Start((float)((int)this.game.camY), (float)((int)this.camPos.y), 60, false, false, false);
+					this.camEaseX.Start((int)this.game.camX, (int)this.camPos.x, 60, false, false, false);
+					this.camEaseY.Start((int)this.game.camY, (int)this.camPos.y, 60, false, false, false);
 				}
 				else if (this.playTime == 435)
 				{
@@ -1018,16 +1018,16 @@ public class RingoRoadRage : Enemy2
 						this.lastLineIndex = this.lastLineIndex % 3 + 1;
 					}
 				}
-				string text = this.playStatus;
-				if (text != null)
+				string currentPlayStatus = this.playStatus;
+				if (currentPlayStatus != null)
 				{
-					if (!(text == "run"))
+					if (!(currentPlayStatus == "run"))
 					{
-						if (!(text == "turn"))
+						if (!(currentPlayStatus == "turn"))
 						{
-							if (!(text == "idle2"))
+							if (!(currentPlayStatus == "idle2"))
 							{
-								if (text == "jump")
+								if (currentPlayStatus == "jump")
 								{
 									// The jump slows the boss and adds 300 to exhaustion. Two
 									// jumps in a row pass the 600 limit and force idle2 at the end
@@ -1037,18 +1037,18 @@ public class RingoRoadRage : Enemy2
 									{
 										this.exhaustionMeter += 300f;
 									}
-									float num8 = 0f;
+									float jumpArc = 0f;
 									if (this.playTime >= 15 && this.playTime <= 50)
 									{
 										// The jump arc is half a sine from tick 15 to 50. Example:
-										// at tick 32 or 33, num8 is about 1, so the boss is 22 px
+										// at tick 32 or 33, jumpArc is about 1, so the boss is 22 px
 										// up and the blade is 46 px up.
-										num8 = Mathf.Sin((float)(this.playTime - 15) / 35f * 3.1415927f);
+										jumpArc = Mathf.Sin((this.playTime - 15) / 35f * 3.1415927f);
 									}
-									this.yOffset = -num8 * 22f;
-									if (num8 != 0f && this.playTime % 4 == 0)
+									this.yOffset = -jumpArc * 22f;
+									if (jumpArc != 0f && this.playTime % 4 == 0)
 									{
-										this.game.effects.AddEffect("smoke2", 4, this.x + (1f - num8) * 17f * (float)this.dir - 4f, this.y + this.yOffset - 23f, 0f, 0f, 1, null, "Effects", 0, 0, null, 0, 1f, 1f);
+										this.game.effects.AddEffect("smoke2", 4, this.x + (1f - jumpArc) * 17f * this.dir - 4f, this.y + this.yOffset - 23f, 0f, 0f, 1, null, "Effects", 0, 0, null, 0, 1f, 1f);
 									}
 									if (this.playTime == 1 && !this.voice.IsPlaying())
 									{
@@ -1081,8 +1081,8 @@ public class RingoRoadRage : Enemy2
 											this.playTime = 0;
 										}
 									}
-									this.weaponCollider.x = this.x + (1f - num8) * (float)this.dir * 30f - this.weaponCollider.width / 2f;
-									this.weaponCollider.y = this.y - 15f - num8 * 46f - this.weaponCollider.height;
+									this.weaponCollider.x = this.x + (1f - jumpArc) * this.dir * 30f - this.weaponCollider.width / 2f;
+									this.weaponCollider.y = this.y - 15f - jumpArc * 46f - this.weaponCollider.height;
 								}
 							}
 							else
@@ -1107,7 +1107,7 @@ public class RingoRoadRage : Enemy2
 								}
 								if (this.playTime % 20 == 0)
 								{
-									this.game.effects.AddEffect("smoke2", 4, this.x + (float)(17 * this.dir) - 4f, this.y - 23f, (float)this.dir, 1f, 1, null, "Effects", 0, 0, null, 0, 1f, 1f);
+									this.game.effects.AddEffect("smoke2", 4, this.x + 17 * this.dir - 4f, this.y - 23f, this.dir, 1f, 1, null, "Effects", 0, 0, null, 0, 1f, 1f);
 								}
 								if (this.playTime == 104)
 								{
@@ -1146,14 +1146,14 @@ public class RingoRoadRage : Enemy2
 						// The run accelerates by 0.05 per tick, capped at ±2. Exhaustion builds by
 						// the absolute speed, so at top speed it takes 300 ticks to reach 600 and
 						// rest.
-						this.speedX = Mathf.Clamp(this.speedX + (float)this.dir * 0.05f, -2f, 2f);
+						this.speedX = Mathf.Clamp(this.speedX + this.dir * 0.05f, -2f, 2f);
 						if (this.playTime % 8 == 1)
 						{
-							this.game.effects.AddEffect("slide", 5, this.x + (float)this.dir * 5f, this.y, 0f, 0f, this.dir, null, "Effects", 0, 0, null, 0, 1f, 1f);
+							this.game.effects.AddEffect("slide", 5, this.x + this.dir * 5f, this.y, 0f, 0f, this.dir, null, "Effects", 0, 0, null, 0, 1f, 1f);
 						}
 						if (this.playTime % 4 == 1)
 						{
-							this.game.effects.AddEffect("smoke2", 4, this.x + (float)(17 * this.dir) - 4f, this.y - 23f, (float)(-(float)this.dir), 1f, 1, null, "Effects", 0, 0, null, 0, 1f, 1f);
+							this.game.effects.AddEffect("smoke2", 4, this.x + 17 * this.dir - 4f, this.y - 23f, -(float)this.dir, 1f, 1, null, "Effects", 0, 0, null, 0, 1f, 1f);
 						}
 						if (this.playTime == 1 && this.weaponSource.clip != this.snd.levelClips["EnemySawLoop"])
 						{
@@ -1192,7 +1192,7 @@ public class RingoRoadRage : Enemy2
 								this.playTime = 0;
 							}
 						}
-						this.weaponCollider.x = this.x + (float)this.dir * 30f - this.weaponCollider.width / 2f;
+						this.weaponCollider.x = this.x + this.dir * 30f - this.weaponCollider.width / 2f;
 						this.weaponCollider.y = this.y - 15f - this.weaponCollider.height;
 					}
 				}
@@ -1265,7 +1265,7 @@ public class RingoRoadRage : Enemy2
 				}
 				// The on-foot boss stays inside 2796..3566. y is the ground at 256 plus the jump
 				// offset.
-				this.SetPos(Mathf.Clamp(this.x + this.speedX, 2796f, 3566f), (float)(256 + this.yOffset));
+				this.SetPos(Mathf.Clamp(this.x + this.speedX, 2796f, 3566f), 256 + this.yOffset);
 				if (this.playStatus != "idle2")
 				{
 					this.game.CheckRectHurtPlayers(this.weaponCollider, this.dir, 2f, -2f, 20, 2, false, false, false, 3);
@@ -1341,9 +1341,9 @@ public class RingoRoadRage : Enemy2
 		{
 			// This is the distance from the screen centre to x 3600 in world units. It drives the
 			// engine volume within 500 and the pan at ±250.
-			float num = 3600f - (this.game.camX + (float)this.gfx.screenWidth / 2f) / this.myRes;
-			this.engineSource.volume = this.snd.GetDistanceVolume(num, 500f, 1f, 0f);
-			this.engineSource.panStereo = num / 250f;
+			float engineDistance = 3600f - (this.game.camX + this.gfx.screenWidth / 2f) / this.myRes;
+			this.engineSource.volume = this.snd.GetDistanceVolume(engineDistance, 500f, 1f, 0f);
+			this.engineSource.panStereo = engineDistance / 250f;
 		}
 	}
 
@@ -1726,7 +1726,7 @@ public class RingoRoadRage : Enemy2
 	{
 		// lastX follows x with a limited step. inInstant snaps all smoothing to the target so that
 		// no ease is left over after a cut.
-		this.lastX = this.game.LimitSmoothTo((float)(3 * this.myRes), this.lastX, this.x, 20f, 0.2f);
+		this.lastX = this.game.LimitSmoothTo(3 * this.myRes, this.lastX, this.x, 20f, 0.2f);
 		this.camPos = this.game.GetCamValues(0, this.lastX, 500f, false, 0.8f * this.camPart, 0f);
 		this.smoothCamX = this.game.SmoothTo(this.smoothCamX, this.camPos.x, 8f, 0.2f);
 		this.smoothCamY = this.game.SmoothTo(this.smoothCamY, this.camPos.y, 8f, 0.2f);
@@ -1749,22 +1749,22 @@ public class RingoRoadRage : Enemy2
 		{
 			return;
 		}
-		int num;
+		int jumpTime;
 		if (this.carIndex % 2 == 0)
 		{
-			num = 170;
+			jumpTime = 170;
 		}
 		else
 		{
-			num = 220;
+			jumpTime = 220;
 		}
 		// Wheels use slots 3..5. carIndex is shared with StartCar, so each wheel takes the slot
 		// after the last car. A slot still in flight is simply restarted.
-		int num2 = this.car.Length / 2 + this.carIndex % (this.car.Length / 2);
-		this.car[num2].SetActive(true);
-		this.carJumpIndex[num2] = 0;
-		this.car[num2].SetPos((float)((this.stage != 0) ? 3800 : 3672), 262f);
-		this.carEaseY[num2].Start(0f, -110f, num / 3, false, false, true);
+		int slot = this.car.Length / 2 + this.carIndex % (this.car.Length / 2);
+		this.car[slot].SetActive(true);
+		this.carJumpIndex[slot] = 0;
+		this.car[slot].SetPos((this.stage != 0) ? 3800 : 3672, 262f);
+		this.carEaseY[slot].Start(0f, -110f, jumpTime / 3, false, false, true);
 	}
 
 	private void StartCar()
@@ -1773,31 +1773,31 @@ public class RingoRoadRage : Enemy2
 		{
 			return;
 		}
-		int num;
+		int jumpTime;
 		if (this.carIndex % 2 == 0)
 		{
-			num = 170;
+			jumpTime = 170;
 		}
 		else
 		{
-			num = 220;
+			jumpTime = 220;
 		}
 		this.game.BounceCam(10f, 10f);
 		// The car slot is carIndex % 3. A slot still in flight is reused at once, and its existing
 		// audio source is played again.
-		int num2 = this.carIndex % (this.car.Length / 2);
-		this.car[num2].SetActive(true);
-		this.carSprite[num2] = UnityEngine.Random.Range(0, 3);
-		this.carJumpIndex[num2] = 0;
-		this.car[num2].time = 0;
-		this.car[num2].SetPos((float)((this.stage != 0) ? 3800 : 3672), 262f);
-		this.carEaseY[num2].Start(0f, -110f, num / 3, false, false, true);
-		if (this.carSource[num2] == null)
+		int slot = this.carIndex % (this.car.Length / 2);
+		this.car[slot].SetActive(true);
+		this.carSprite[slot] = UnityEngine.Random.Range(0, 3);
+		this.carJumpIndex[slot] = 0;
+		this.car[slot].time = 0;
+		this.car[slot].SetPos((this.stage != 0) ? 3800 : 3672, 262f);
+		this.carEaseY[slot].Start(0f, -110f, jumpTime / 3, false, false, true);
+		if (this.carSource[slot] == null)
 		{
-			this.carSource[num2] = this.snd.GetEnemyAudioSource();
-			this.carSource[num2].clip = this.snd.levelClips["RingoCarSwoosh"];
+			this.carSource[slot] = this.snd.GetEnemyAudioSource();
+			this.carSource[slot].clip = this.snd.levelClips["RingoCarSwoosh"];
 		}
-		this.carSource[num2].Play();
+		this.carSource[slot].Play();
 		this.carIndex++;
 	}
 
@@ -1828,20 +1828,20 @@ public class RingoRoadRage : Enemy2
 		// box.
 		if (this.stage == 1 && this.bulletHoleIndex < this.bulletHoles.Length)
 		{
-			int num = inHurtArray[2] + UnityEngine.Random.Range(-5, 9);
-			int num2 = inHurtArray[3] + UnityEngine.Random.Range(-2, 3);
-			bool flag = true;
+			int holeX = inHurtArray[2] + UnityEngine.Random.Range(-5, 9);
+			int holeY = inHurtArray[3] + UnityEngine.Random.Range(-2, 3);
+			bool isNewSpot = true;
 			for (int i = 0; i < this.bulletHoleIndex; i++)
 			{
-				if (Mathf.Abs((float)(num + num2) - (this.bulletHoles[i].x + this.bulletHoles[i].y)) < 1f)
+				if (Mathf.Abs(holeX + holeY - (this.bulletHoles[i].x + this.bulletHoles[i].y)) < 1f)
 				{
-					flag = false;
+					isNewSpot = false;
 					break;
 				}
 			}
-			if (flag && num2 >= 198 && num <= 3530 && (num <= 3511 || num >= 3521 || num2 <= 209 || num2 >= 219))
+			if (isNewSpot && holeY >= 198 && holeX <= 3530 && (holeX <= 3511 || holeX >= 3521 || holeY <= 209 || holeY >= 219))
 			{
-				this.bulletHoles[this.bulletHoleIndex].SetPos((float)num, (float)num2);
+				this.bulletHoles[this.bulletHoleIndex].SetPos(holeX, holeY);
 				this.bulletHoles[this.bulletHoleIndex].SetActive(true);
 				this.bulletHoleIndex++;
 			}
@@ -1861,8 +1861,8 @@ public class RingoRoadRage : Enemy2
 			this.game.SetMoveOK(false, true);
 			this.main.GetBlackbars().FadeIn(null, 30);
 			this.camPos = this.game.GetCamValues(1, 0f, 0f, false, 1f, -1f);
-			this.camEaseX.Start(this.game.camX, (int)(this.x * this.myRes - (float)(this.gfx.screenWidth / 2)), 120, false, false, false);
-			this.camEaseY.Start(this.game.camY, (int)(this.y - (float)(this.game.camHeight / 2)), 120, false, false, false);
+			this.camEaseX.Start(this.game.camX, (int)(this.x * this.myRes - this.gfx.screenWidth / 2), 120, false, false, false);
+			this.camEaseY.Start(this.game.camY, (int)(this.y - this.game.camHeight / 2), 120, false, false, false);
 			this.enemyHealthbar.SetBossBarTop(true);
 			this.bountyName.SetBossPos(true);
 			this.paused = true;
@@ -1871,7 +1871,7 @@ public class RingoRoadRage : Enemy2
 			this.SetAnim("intro", false);
 			this.SetPos(this.x - 4f, this.y + 22f);
 			base.SetHitSize(24, 24, 46, 0, true);
-			this.health = (int)((float)this.startHealth * 0.19999999f);
+			this.health = (int)(this.startHealth * 0.19999999f);
 			this.game.flyingObjects.StartLargeDebris(new Sprite[]
 			{
 				this.frames[59]
