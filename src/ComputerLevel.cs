@@ -354,9 +354,9 @@ public class ComputerLevel
 				selectedBounty = bounties[bountyNr];
 				selectedBounty.Select();
 				map.SetPos(bounties[bountyNr].camX, bounties[bountyNr].camY);
-				string text = main.gameData.GetMapStatus();
-				bool flag = bountyNr == 0;
-				if (text == "stagecomplete" || text == "areacomplete")
+				string mapStatus = main.gameData.GetMapStatus();
+				bool isFirstBounty = bountyNr == 0;
+				if (mapStatus == "stagecomplete" || mapStatus == "areacomplete")
 				{
 					// After a clear, the next stage's background is hidden first so that
 					// DoUnlockStage can reveal it with its animation.
@@ -372,7 +372,7 @@ public class ComputerLevel
 					}
 					// The last stage, or a finished area, has no next bounty, so control goes back
 					// to the area map instead.
-					if (bountyNr < bountyLength - 1 && text != "areacomplete")
+					if (bountyNr < bountyLength - 1 && mapStatus != "areacomplete")
 					{
 						// StartShow sets status to "show" first, because ClickRight only acts when
 						// status is "show". It then steps to the next bounty and runs the unlock.
@@ -385,13 +385,13 @@ public class ComputerLevel
 						ClickBack();
 					}
 				}
-				else if (text == "stagealreadycomplete")
+				else if (mapStatus == "stagealreadycomplete")
 				{
 					main.gameData.SetMapStatus("level");
 					StartShow();
 					ClickRight();
 				}
-				else if (flag && main.gameData.CheckUnlockingLevel(bountyNr))
+				else if (isFirstBounty && main.gameData.CheckUnlockingLevel(bountyNr))
 				{
 					// Any text still being printed is stopped so it does not run over the unlock
 					// sequence.
@@ -406,8 +406,8 @@ public class ComputerLevel
 			}
 			// This runs in both branches above. Every bounty starts its show animation whichever
 			// state was chosen.
-			int num = bounties.Length;
-			for (int m = 0; m < num; m++)
+			int bountyCount = bounties.Length;
+			for (int m = 0; m < bountyCount; m++)
 			{
 				bounties[m].StartShow();
 			}
@@ -558,7 +558,7 @@ public class ComputerLevel
 		if (bountieBackground != null)
 		{
 			int i = 0;
-			for (int num = bountieBackground.Length; i < num; i++)
+			for (int backgroundCount = bountieBackground.Length; i < backgroundCount; i++)
 			{
 				bountieBackground[i].Kill();
 			}
@@ -567,7 +567,7 @@ public class ComputerLevel
 		if (backgroundAnimations != null)
 		{
 			int j = 0;
-			for (int num2 = backgroundAnimations.Length; j < num2; j++)
+			for (int animationCount = backgroundAnimations.Length; j < animationCount; j++)
 			{
 				// Each animation's obj is checked for null before it is killed.
 				if (backgroundAnimations[j].obj != null)
@@ -578,7 +578,7 @@ public class ComputerLevel
 			backgroundAnimations = null;
 		}
 		int k = 0;
-		for (int num3 = bounties.Length; k < num3; k++)
+		for (int bountyCount = bounties.Length; k < bountyCount; k++)
 		{
 			bounties[k].Kill();
 		}
@@ -816,24 +816,24 @@ public class ComputerLevel
 		{
 			downloadTime++;
 			// Stage 0 draws one boot line every 6 frames. Lines 1–5 come at frames 6–35, and each
-			// is typed out over 5 frames. Row y = 100 - num*8 - 58, so line 1 is drawn at y=34.
-			int num = downloadTime / 6;
-			int num2 = downloadTime % 6;
-			if (num > 0 && num < 6)
+			// is typed out over 5 frames. Row y = 100 - line*8 - 58, so line 1 is drawn at y=34.
+			int line = downloadTime / 6;
+			int lineFrame = downloadTime % 6;
+			if (line > 0 && line < 6)
 			{
-				int num3 = downloadTex.height - num * 8 - 58;
-				string text = downloadTexts[0][num - 1];
-				// Shows a share of the line equal to num2/5 and puts a ■ cursor in place of the
+				int rowY = downloadTex.height - line * 8 - 58;
+				string text = downloadTexts[0][line - 1];
+				// Shows a share of the line equal to lineFrame/5 and puts a ■ cursor in place of the
 				// last visible character until the line is complete.
-				text = text.Substring(0, (int)((float)text.Length * Mathf.Min((float)num2 / 5f, 1f)));
-				if (num2 != 5 && text.Length > 0)
+				text = text.Substring(0, (int)(text.Length * Mathf.Min(lineFrame / 5f, 1f)));
+				if (lineFrame != 5 && text.Length > 0)
 				{
 					text = text.Remove(text.Length - 1, 1) + "■";
 				}
 				// The 6-px row is cleared first because AddSmallText draws over the pixels already
 				// there.
-				downloadTex.SetPixels(0, num3, downloadTex.width, 6, clearPixels2);
-				gfx.AddSmallText(downloadTex, text, 0, num3);
+				downloadTex.SetPixels(0, rowY, downloadTex.width, 6, clearPixels2);
+				gfx.AddSmallText(downloadTex, text, 0, rowY);
 				downloadTex.Apply();
 			}
 			if (downloadTime == 49)
@@ -853,20 +853,20 @@ public class ComputerLevel
 		{
 			downloadTime++;
 			// Stage 1 gives each of its 3 lines 15 frames. They are typed over 10 frames and drawn
-			// at y = 100-(num+1)*8-28. The screen clears at 60 and moves on at 69.
-			int num = downloadTime / 15;
-			int num2 = downloadTime % 15;
-			if (num < 3)
+			// at y = 100-(line+1)*8-28. The screen clears at 60 and moves on at 69.
+			int line = downloadTime / 15;
+			int lineFrame = downloadTime % 15;
+			if (line < 3)
 			{
-				int num3 = downloadTex.height - (num + 1) * 8 - 28;
-				string text = downloadTexts[1][num];
-				text = text.Substring(0, (int)((float)text.Length * Mathf.Min((float)num2 / 10f, 1f)));
-				if (num2 != 14 && text.Length > 0)
+				int rowY = downloadTex.height - (line + 1) * 8 - 28;
+				string text = downloadTexts[1][line];
+				text = text.Substring(0, (int)(text.Length * Mathf.Min(lineFrame / 10f, 1f)));
+				if (lineFrame != 14 && text.Length > 0)
 				{
 					text = text.Remove(text.Length - 1, 1) + "■";
 				}
-				downloadTex.SetPixels(0, num3, downloadTex.width, 6, clearPixels2);
-				gfx.AddSmallText(downloadTex, text, 0, num3);
+				downloadTex.SetPixels(0, rowY, downloadTex.width, 6, clearPixels2);
+				gfx.AddSmallText(downloadTex, text, 0, rowY);
 				downloadTex.Apply();
 			}
 			if (downloadTime == 60)
@@ -884,25 +884,25 @@ public class ComputerLevel
 		case 2:
 		{
 			downloadTime++;
-			int num = downloadTime / 11;
-			int num2 = downloadTime % 11;
-			if (num < 24)
+			int line = downloadTime / 11;
+			int lineFrame = downloadTime % 11;
+			if (line < 24)
 			{
-				int num3 = downloadTex.height - 40;
+				int rowY = downloadTex.height - 40;
 				// At the start of each 11-frame line, the text already drawn moves up 8 px so the
 				// new line can be typed on the fixed bottom row, y=60, like a scrolling console.
-				if (num2 == 0)
+				if (lineFrame == 0)
 				{
-					downloadTex.SetPixels(0, num3 + 8, downloadTex.width, downloadTex.height - (num3 + 8), downloadTex.GetPixels(0, num3, downloadTex.width, downloadTex.height - num3));
+					downloadTex.SetPixels(0, rowY + 8, downloadTex.width, downloadTex.height - (rowY + 8), downloadTex.GetPixels(0, rowY, downloadTex.width, downloadTex.height - rowY));
 				}
-				string text = downloadTexts[2][num];
-				text = text.Substring(0, (int)((float)text.Length * Mathf.Min((float)num2 / 10f, 1f)));
-				if (num2 != 10 && text.Length > 0)
+				string text = downloadTexts[2][line];
+				text = text.Substring(0, (int)(text.Length * Mathf.Min(lineFrame / 10f, 1f)));
+				if (lineFrame != 10 && text.Length > 0)
 				{
 					text = text.Remove(text.Length - 1, 1) + "■";
 				}
-				downloadTex.SetPixels(0, num3, downloadTex.width, 6, clearPixels2);
-				gfx.AddSmallText(downloadTex, text, 0, num3);
+				downloadTex.SetPixels(0, rowY, downloadTex.width, 6, clearPixels2);
+				gfx.AddSmallText(downloadTex, text, 0, rowY);
 				downloadTex.Apply();
 			}
 			// The 24 lines need 264 frames. At 280 the log is swapped for the success message.
@@ -1032,11 +1032,11 @@ public class ComputerLevel
 	private void StartMoveToNextBounty()
 	{
 		accessAttempts = 0;
-		int num = 40;
+		int panFrames = 40;
 		status = "moveToBounty";
 		time = 0;
-		easeX.Start(map.x, bounties[bountyNr].camX, num, loop: true, speed: false, reset: false);
-		easeY.Start(map.y, bounties[bountyNr].camY, num, loop: true, speed: false, reset: false);
+		easeX.Start(map.x, bounties[bountyNr].camX, panFrames, loop: true, speed: false, reset: false);
+		easeY.Start(map.y, bounties[bountyNr].camY, panFrames, loop: true, speed: false, reset: false);
 		computerMap.computerKeys.InActivateKeys();
 		// Both move helpers reset the "access denied" counter and make the target the active level
 		// if it is unlocked. The Next variant uses the bountyNr that has already been changed.
@@ -1223,11 +1223,11 @@ public class ComputerLevel
 	{
 		// Checks stages 4 down to 0 by index and picks the highest one that is not locked. It
 		// returns false only when every stage is locked.
-		for (int num = 4; num >= 0; num--)
+		for (int stage = 4; stage >= 0; stage--)
 		{
-			if (main.gameData.GetLevelState(main.gameData.GetAreaNr(), num) != "locked")
+			if (main.gameData.GetLevelState(main.gameData.GetAreaNr(), stage) != "locked")
 			{
-				bountyNr = num;
+				bountyNr = stage;
 				return true;
 			}
 		}
