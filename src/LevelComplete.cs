@@ -50,7 +50,7 @@ public class LevelComplete : MenuPage
 		this.pl2Kills = this.main.game.player2Kills;
 		// Kill target for this stage. The two players' kills are pooled against it, and the line
 		// shown caps their sum at the target, so 30 kills against a target of 25 reads "25/25".
-		int num6 = this.main.gameValues.levelKills[this.main.gameData.areaNr][this.main.gameData.levelNr];
+		int killTarget = this.main.gameValues.levelKills[this.main.gameData.areaNr][this.main.gameData.levelNr];
 		this.deaths = this.main.game.deaths;
 		// Despite the name, this counts stashes taken. Three or more earns the collector trophy.
 		this.continues = 0;
@@ -61,16 +61,16 @@ public class LevelComplete : MenuPage
 				this.continues++;
 			}
 		}
-		this.killComplete = (this.pl1Kills + this.pl2Kills >= num6);
+		this.killComplete = (this.pl1Kills + this.pl2Kills >= killTarget);
 		this.continueComplete = (this.continues >= 3);
 		this.surviveComplete = (this.deaths < 1);
 		this.timeFrameCount = this.main.game.gameTime;
 		// gameTime counts frames and is read as 60 per second, so 5400 frames gives 90 seconds.
-		this.timeAchieved = (float)this.timeFrameCount / 60f;
+		this.timeAchieved = this.timeFrameCount / 60f;
 		this.displayText = new string[]
 		{
 			this.main.gameText.GetString("killAllEnemies"),
-			Mathf.Min(this.pl1Kills + this.pl2Kills, num6) + "/" + num6 + " " + this.main.gameText.GetString("kills"),
+			Mathf.Min(this.pl1Kills + this.pl2Kills, killTarget) + "/" + killTarget + " " + this.main.gameText.GetString("kills"),
 			this.main.gameText.GetString("collectStash"),
 			this.continues + "/3 " + this.main.gameText.GetString("stashes"),
 			this.main.gameText.GetString("survivalBonus"),
@@ -85,12 +85,12 @@ public class LevelComplete : MenuPage
 		}
 		// Widest of the six lines. It sets the texture width as 117 + widest, but never less than
 		// 199.
-		int num7 = 0;
+		int maxTextWidth = 0;
 		for (int l = 0; l < this.displayTextSize.Length; l++)
 		{
-			if (this.displayTextSize[l][0] > num7)
+			if (this.displayTextSize[l][0] > maxTextWidth)
 			{
-				num7 = this.displayTextSize[l][0];
+				maxTextWidth = this.displayTextSize[l][0];
 			}
 		}
 		this.sprites = Resources.LoadAll<Sprite>("Menu/StageComplete");
@@ -222,7 +222,7 @@ public class LevelComplete : MenuPage
 		}
 		// Score panel texture, 110 rows high with the kill row or 100 without. It starts cleared
 		// to transparent and is drawn with point filtering.
-		this.tex = new Texture2D(Mathf.Max(199, 117 + num7), (!this.showKills) ? 100 : 110, TextureFormat.RGBA32, false, false);
+		this.tex = new Texture2D(Mathf.Max(199, 117 + maxTextWidth), (!this.showKills) ? 100 : 110, TextureFormat.RGBA32, false, false);
 		this.tex.filterMode = FilterMode.Point;
 		this.tex.wrapMode = TextureWrapMode.Clamp;
 		this.textSprite = new SpriteObject(this.main, "ScoreTexture", null, -99, -78 + this.topY, this.background.transform, "Menu", 2, 1f, 1f, false);
@@ -289,7 +289,7 @@ public class LevelComplete : MenuPage
 				// its left.
 				this.gfx.AddSmallText(this.tex, text2, 200 - textSize[0], this.tex.height - 6, 0, "left", null, true);
 				this.borders[5].SetPosX((float)(200 - textSize[0] - 9));
-				int num8 = textSize[0] + 13;
+				int pl2KillsWidth = textSize[0] + 13;
 				if (player2Character == Character.Mamba)
 				{
 					text = "anna conda:";
@@ -307,7 +307,7 @@ public class LevelComplete : MenuPage
 					text = "no one:";
 				}
 				smallTextSize = this.gfx.GetSmallTextSize(text, 0, true);
-				this.gfx.AddSmallText(this.tex, text, 200 - (smallTextSize[0] + num8), this.tex.height - 6, 0, "left", null, true);
+				this.gfx.AddSmallText(this.tex, text, 200 - (smallTextSize[0] + pl2KillsWidth), this.tex.height - 6, 0, "left", null, true);
 			}
 			else
 			{
@@ -334,18 +334,18 @@ public class LevelComplete : MenuPage
 		this.trophies[0].SetSprite(this.sprites[17]);
 		this.trophies[1].SetSprite(this.sprites[33]);
 		this.trophies[2].SetSprite(this.sprites[27]);
-		float num9 = 0.8f;
-		float num10 = 163f;
+		float screenFraction = 0.8f;
+		float panelOffset = 163f;
 		if (!this.areaComplete)
 		{
-			num9 = 0.7f;
-			num10 = (float)(this.showKills ? 156 : 148);
+			screenFraction = 0.7f;
+			panelOffset = (float)(this.showKills ? 156 : 148);
 		}
 		for (int m = 0; m < this.selectionObjects.Length; m++)
 		{
 			// Buttons go at the lower of two positions: a fraction of half the screen height, or a
 			// fixed offset below the panel.
-			this.selectionObjects[m].SetPosY((float)((int)Mathf.Max((float)(this.gfx.screenHeight / (this.gfx.myRes * 2)) * num9 - 10f, this.textSprite.y + num10)));
+			this.selectionObjects[m].SetPosY((float)((int)Mathf.Max((this.gfx.screenHeight / (this.gfx.myRes * 2)) * screenFraction - 10f, this.textSprite.y + panelOffset)));
 			this.selectionObjects[m].SetActive(false);
 		}
 		// With Restart and Proceed both shown, the two buttons are placed side by side.
@@ -363,7 +363,7 @@ public class LevelComplete : MenuPage
 		this.glimmer = new SpriteObject[3];
 		for (int n = 0; n < this.glimmer.Length; n++)
 		{
-			this.glimmer[n] = new SpriteObject(this.main, "TextGlimmer", this.sprites[9 + n * 2], (int)(this.headline.x + UnityEngine.Random.value * (float)this.headlineSize[0]), (int)(this.headline.y + UnityEngine.Random.value * (float)this.headlineSize[1]), this.background.transform, "Menu", 51, 1f, 1f, true);
+			this.glimmer[n] = new SpriteObject(this.main, "TextGlimmer", this.sprites[9 + n * 2], (int)(this.headline.x + UnityEngine.Random.value * this.headlineSize[0]), (int)(this.headline.y + UnityEngine.Random.value * this.headlineSize[1]), this.background.transform, "Menu", 51, 1f, 1f, true);
 		}
 		this.status = "fadein";
 		this.time = 0;
@@ -432,12 +432,12 @@ public class LevelComplete : MenuPage
 			// returns to frame 0.
 			if (this.glimmerTime % 5 == 0)
 			{
-				int num = this.glimmerTime / 5 + i * 2;
-				num %= 6;
-				this.glimmer[i].SetSprite(this.sprites[9 + num]);
-				if (num == 0)
+				int glimmerFrame = this.glimmerTime / 5 + i * 2;
+				glimmerFrame %= 6;
+				this.glimmer[i].SetSprite(this.sprites[9 + glimmerFrame]);
+				if (glimmerFrame == 0)
 				{
-					this.glimmer[i].SetPos((int)(this.headline.x + UnityEngine.Random.value * (float)this.headlineSize[0]), (int)(this.headline.y + UnityEngine.Random.value * (float)this.headlineSize[1]));
+					this.glimmer[i].SetPos((int)(this.headline.x + UnityEngine.Random.value * this.headlineSize[0]), (int)(this.headline.y + UnityEngine.Random.value * this.headlineSize[1]));
 				}
 			}
 		}
@@ -477,7 +477,7 @@ public class LevelComplete : MenuPage
 		}
 		if (this.time < 20)
 		{
-			this.snd.SetGameMusicVolume(1f - (float)this.time / 20f);
+			this.snd.SetGameMusicVolume(1f - this.time / 20f);
 		}
 		if (this.time == 1)
 		{
@@ -500,7 +500,7 @@ public class LevelComplete : MenuPage
 		// at frame 120, before the fade reaches full strength.
 		if (this.time > 90 && !this.areaComplete)
 		{
-			this.gfx.SetMenuObjectFade(this.background, (float)(this.time - 90) / 50f);
+			this.gfx.SetMenuObjectFade(this.background, (this.time - 90) / 50f);
 		}
 		if (this.time == 120)
 		{
@@ -619,7 +619,7 @@ public class LevelComplete : MenuPage
 				}
 				// Saved after the level states change so that a single save slot write captures
 				// both.
-				this.main.gameData.SetBestCurrentLevelStats((int)this.timeFrameCount, this.killComplete, this.surviveComplete, this.continueComplete);
+				this.main.gameData.SetBestCurrentLevelStats(this.timeFrameCount, this.killComplete, this.surviveComplete, this.continueComplete);
 				this.main.gameData.StartSaveSlot();
 				// State 3 and displayLine 5 end the sequence. ClickStart needs displayLine > 4
 				// before accepting a choice.
@@ -850,7 +850,7 @@ public class LevelComplete : MenuPage
 		{
 			if (this.time <= 30)
 			{
-				this.gfx.SetMenuObjectFade(this.background, 1f - (float)this.time / 30f);
+				this.gfx.SetMenuObjectFade(this.background, 1f - this.time / 30f);
 			}
 			if (this.time == 30)
 			{
