@@ -61,30 +61,30 @@ public class Hud
 
 	public void UpdateMaxHealth()
 	{
-		// An unknown difficulty leaves num at -1, which is stored as the max health.
-		int num = -1;
+		// An unknown difficulty leaves newMaxHealth at -1, which is stored as the max health.
+		int newMaxHealth = -1;
 		switch (main.gameData.Difficulty)
 		{
 		case 0:
-			num = 5;
+			newMaxHealth = 5;
 			break;
 		case 1:
-			num = 5;
+			newMaxHealth = 5;
 			break;
 		case 2:
-			num = 3;
+			newMaxHealth = 3;
 			break;
 		case 3:
-			num = 1;
+			newMaxHealth = 1;
 			break;
 		}
 		// An unchanged value returns early, so repeated calls do not rebuild the health bars or
 		// overwrite the start health.
-		if (num == maxHealth)
+		if (newMaxHealth == maxHealth)
 		{
 			return;
 		}
-		maxHealth = num;
+		maxHealth = newMaxHealth;
 		playerHud[0].UpdateMaxHealth();
 		playerHud[1].UpdateMaxHealth();
 		// The players can be null before a game is running. The HUD value is still updated for
@@ -127,13 +127,13 @@ public class Hud
 		_ = myRes;
 		// Number glyphs are 7 source pixels wide, scaled by the resolution factor.
 		numWidth = 7 * myRes;
-		int num = gfx.screenWidth / 2 - 19 * myRes;
+		int continueX = gfx.screenWidth / 2 - 19 * myRes;
 		continueObj = new GameObject[3];
-		continueIcon = MakeHud("continue", num, gfx.screenHeight - 24 * myRes, "continueIcon");
+		continueIcon = MakeHud("continue", continueX, gfx.screenHeight - 24 * myRes, "continueIcon");
 		continueR = continueIcon.GetComponent<SpriteRenderer>();
-		continueObj[0] = MakeHud("timex", num + 25 * myRes, gfx.screenHeight - 20 * myRes, "continueTime");
-		continueObj[1] = MakeHud("time", num + 33 * myRes, gfx.screenHeight - 20 * myRes, "continueTime");
-		continueObj[2] = MakeHud("time", num + 40 * myRes, gfx.screenHeight - 20 * myRes, "continueTime");
+		continueObj[0] = MakeHud("timex", continueX + 25 * myRes, gfx.screenHeight - 20 * myRes, "continueTime");
+		continueObj[1] = MakeHud("time", continueX + 33 * myRes, gfx.screenHeight - 20 * myRes, "continueTime");
+		continueObj[2] = MakeHud("time", continueX + 40 * myRes, gfx.screenHeight - 20 * myRes, "continueTime");
 		// Only the two digit slots need renderers. continueObj[0] keeps its fixed "timex" sprite.
 		continueObjR = new SpriteRenderer[2];
 		continueObjR[0] = continueObj[1].GetComponent<SpriteRenderer>();
@@ -217,15 +217,15 @@ public class Hud
 	public Sprite[] GetGfxFrames(params int[] inFrames)
 	{
 		// An entry of -1 leaves a null slot in the result instead of looking up a sprite.
-		Sprite[] array = new Sprite[inFrames.Length];
+		Sprite[] frames = new Sprite[inFrames.Length];
 		for (int i = 0; i < inFrames.Length; i++)
 		{
 			if (inFrames[i] != -1)
 			{
-				array[i] = gfxArray[inFrames[i]];
+				frames[i] = gfxArray[inFrames[i]];
 			}
 		}
-		return array;
+		return frames;
 	}
 
 	public Sprite GetGfxFrame(int inFrame)
@@ -421,13 +421,13 @@ public class Hud
 		// Prefixing "0" guarantees at least two digits, so the loop always reads the last two
 		// characters. Example: 7 becomes "07" and shows 0 then 7; 12 becomes "012" and shows 1
 		// then 2. A negative value puts '-' into int.Parse and throws.
-		string text = "0" + inContinues;
-		int num = text.Length - 1;
+		string digits = "0" + inContinues;
+		int lastIndex = digits.Length - 1;
 		for (int i = 0; i < 2; i++)
 		{
-			// With i = 0 this reads the tens digit (text[num - 1]); with i = 1 it reads the ones
-			// digit (text[num]). Slot 0 draws the tens digit and slot 1 draws the ones digit.
-			continueObjR[i].sprite = GetNumberGfx(int.Parse(text[num - (1 - i)].ToString()));
+			// With i = 0 this reads the tens digit (digits[lastIndex - 1]); with i = 1 it reads the ones
+			// digit (digits[lastIndex]). Slot 0 draws the tens digit and slot 1 draws the ones digit.
+			continueObjR[i].sprite = GetNumberGfx(int.Parse(digits[lastIndex - (1 - i)].ToString()));
 		}
 	}
 
@@ -490,7 +490,7 @@ public class Hud
 			subtitleTime++;
 			// Subtitle start times are in seconds and the counter is in frames, so this assumes 60
 			// frames per second. A startTime of 1.5 fires at frame 90.
-			if ((float)subtitleTime / 60f >= subtitles[subtitleIndex].startTime)
+			if (subtitleTime / 60f >= subtitles[subtitleIndex].startTime)
 			{
 				ShowSubtitle(subtitles[subtitleIndex]);
 			}
@@ -636,8 +636,8 @@ public class Hud
 		// The subtitle is placed left of screen centre. The portrait is then placed to its left
 		// and anchored to the bottom edge, using the bounds of the sprite just assigned. That is
 		// why this follows the sprite assignment.
-		gfx.SetPos(subtitleObj, (float)gfx.screenWidth / 2f - (float)(50 * myRes), gfx.screenHeight - 16 * myRes);
-		gfx.SetPos(portraitObj, subtitleObj.transform.position.x - (float)(8 * myRes) - portraitR.bounds.size.x, (float)gfx.screenHeight - portraitR.bounds.size.y - (float)(8 * myRes));
+		gfx.SetPos(subtitleObj, gfx.screenWidth / 2f - 50 * myRes, gfx.screenHeight - 16 * myRes);
+		gfx.SetPos(portraitObj, subtitleObj.transform.position.x - 8 * myRes - portraitR.bounds.size.x, gfx.screenHeight - portraitR.bounds.size.y - 8 * myRes);
 	}
 
 	public void ShowSubtitle(Subtitle inSubtitle)
