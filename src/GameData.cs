@@ -153,19 +153,19 @@ public class GameData
 	{
 		this.slotIndex = this.saveSlots.Count;
 		SaveSlot saveSlot = new SaveSlot();
-		int num = preferedId;
+		int newId = preferedId;
 		// Resetting i to -1 restarts the scan after each bump, so the id ends up unique among all
 		// slots. Example: ids 0 and 1 with preferedId 0 give 2.
 		for (int i = 0; i < this.saveSlots.Count; i++)
 		{
-			if (num == this.saveSlots[i].id)
+			if (newId == this.saveSlots[i].id)
 			{
 				i = -1;
-				num++;
+				newId++;
 			}
 		}
-		this.slotId = num;
-		saveSlot.id = num;
+		this.slotId = newId;
+		saveSlot.id = newId;
 		saveSlot.player1Character = Character.None;
 		saveSlot.player2Character = Character.None;
 		saveSlot.difficulty = this.Difficulty;
@@ -242,43 +242,43 @@ public class GameData
 	{
 		if (this.slotIndex != -1)
 		{
-			int num = 0;
+			int areaIndex = 0;
 			int i = 0;
-			int num2 = 0;
+			int completion = 0;
 			// Walks forward through "killed" levels area by area, stopping at the first level not
-			// killed or at an area that is not open. num and i end on the position to resume from.
+			// killed or at an area that is not open. areaIndex and i end on the position to resume from.
 			while (true)
 			{
-				while (this.GetLevelState(num, i) == "killed")
+				while (this.GetLevelState(areaIndex, i) == "killed")
 				{
-					LevelData levelData = this.areaData[num].levels[i];
+					LevelData levelData = this.areaData[areaIndex].levels[i];
 					// Each killed level is worth 2 points plus 1 for each bonus goal, so at most
 					// 5. Example: 5 areas x 5 levels x 5 gives 125, clamped to 100 for the
 					// achievement.
-					num2 += 2;
+					completion += 2;
 					if (levelData.kills)
 					{
-						num2++;
+						completion++;
 					}
 					if (levelData.survive)
 					{
-						num2++;
+						completion++;
 					}
 					if (levelData.stash)
 					{
-						num2++;
+						completion++;
 					}
 					// Keeps i on the last level rather than past it when every level in the area
 					// is killed.
-					if (i + 1 >= this.areaData[num].levels.Count)
+					if (i + 1 >= this.areaData[areaIndex].levels.Count)
 					{
 						break;
 					}
 					i++;
 				}
-				if (num + 1 < this.areaData.Count && this.GetAreaState(num + 1) == "open")
+				if (areaIndex + 1 < this.areaData.Count && this.GetAreaState(areaIndex + 1) == "open")
 				{
-					num++;
+					areaIndex++;
 					i = 0;
 				}
 				else
@@ -290,21 +290,21 @@ public class GameData
 			switch (this.difficulty)
 			{
 			case 1:
-				this.UnlockAchievement(Achievement.NormalMaxed, (uint)Mathf.Clamp(num2, 0, 100));
+				this.UnlockAchievement(Achievement.NormalMaxed, (uint)Mathf.Clamp(completion, 0, 100));
 				break;
 			case 2:
-				this.UnlockAchievement(Achievement.HardMaxed, (uint)Mathf.Clamp(num2, 0, 100));
+				this.UnlockAchievement(Achievement.HardMaxed, (uint)Mathf.Clamp(completion, 0, 100));
 				break;
 			case 3:
-				this.UnlockAchievement(Achievement.BadassMaxed, (uint)Mathf.Clamp(num2, 0, 100));
+				this.UnlockAchievement(Achievement.BadassMaxed, (uint)Mathf.Clamp(completion, 0, 100));
 				break;
 			}
-			this.saveSlots[this.slotIndex].area = num + 1;
+			this.saveSlots[this.slotIndex].area = areaIndex + 1;
 			this.saveSlots[this.slotIndex].level = i + 1;
 			this.saveSlots[this.slotIndex].player1Character = this.player1Character;
 			this.saveSlots[this.slotIndex].player2Character = this.player2Character;
 			this.saveSlots[this.slotIndex].lastPlay = DateTime.Now;
-			this.saveSlots[this.slotIndex].completion = num2;
+			this.saveSlots[this.slotIndex].completion = completion;
 			// The unlock message appears only the first time completion reaches 100; after that
 			// the flag simply follows completion.
 			if (!this.CheatAllowed)
@@ -525,7 +525,7 @@ public class GameData
 	public string GetLevelAssetBundleName()
 	{
 		// Gives "area-level" numbered from 1, e.g. areaNr 0 and levelNr 2 give "1-3".
-		string text = string.Concat(new object[]
+		string bundleName = string.Concat(new object[]
 		{
 			this.areaNr + 1,
 			"-",
@@ -533,13 +533,13 @@ public class GameData
 		});
 		if (this.main.devLevelName.Contains("a_"))
 		{
-			text += "a";
+			bundleName += "a";
 		}
 		if (this.main.devLevelName.Contains("b_"))
 		{
-			text += "b";
+			bundleName += "b";
 		}
-		return text;
+		return bundleName;
 	}
 
 	public string GetMapStatus()
@@ -592,57 +592,57 @@ public class GameData
 	{
 		// Layout: 5 header bytes, then 15 bytes per slot: id, completion, two characters, area,
 		// level, difficulty and 8 bytes of lastPlay ticks, most significant first.
-		byte[] array = new byte[5 + this.saveSlots.Count * 15];
-		array[0] = 0;
+		byte[] infoBytes = new byte[5 + this.saveSlots.Count * 15];
+		infoBytes[0] = 0;
 		// Each value is cast to one byte, so anything above 255 wraps; more than 255 slots would
 		// truncate the count.
-		array[1] = (byte)this.saveSlots.Count;
-		array[2] = (byte)this.gameCompletion;
-		array[3] = this.secretsFound;
-		array[4] = this.briefsWatched;
-		int num = 5;
-		for (int i = 0; i < (int)array[1]; i++)
+		infoBytes[1] = (byte)this.saveSlots.Count;
+		infoBytes[2] = (byte)this.gameCompletion;
+		infoBytes[3] = this.secretsFound;
+		infoBytes[4] = this.briefsWatched;
+		int offset = 5;
+		for (int i = 0; i < infoBytes[1]; i++)
 		{
-			array[num] = (byte)this.saveSlots[i].id;
-			num++;
-			array[num] = (byte)this.saveSlots[i].completion;
-			num++;
-			array[num] = (byte)this.saveSlots[i].player1Character;
-			num++;
-			array[num] = (byte)this.saveSlots[i].player2Character;
-			num++;
-			array[num] = (byte)this.saveSlots[i].area;
-			num++;
-			array[num] = (byte)this.saveSlots[i].level;
-			num++;
-			array[num] = (byte)this.saveSlots[i].difficulty;
-			num++;
+			infoBytes[offset] = (byte)this.saveSlots[i].id;
+			offset++;
+			infoBytes[offset] = (byte)this.saveSlots[i].completion;
+			offset++;
+			infoBytes[offset] = (byte)this.saveSlots[i].player1Character;
+			offset++;
+			infoBytes[offset] = (byte)this.saveSlots[i].player2Character;
+			offset++;
+			infoBytes[offset] = (byte)this.saveSlots[i].area;
+			offset++;
+			infoBytes[offset] = (byte)this.saveSlots[i].level;
+			offset++;
+			infoBytes[offset] = (byte)this.saveSlots[i].difficulty;
+			offset++;
 			long ticks = this.saveSlots[i].lastPlay.Ticks;
-			array[num] = (byte)((ticks >> 56) & 255L);
-			array[num + 1] = (byte)((ticks >> 48) & 255L);
-			array[num + 2] = (byte)((ticks >> 40) & 255L);
-			array[num + 3] = (byte)((ticks >> 32) & 255L);
-			array[num + 4] = (byte)((ticks >> 24) & 255L);
-			array[num + 5] = (byte)((ticks >> 16) & 255L);
-			array[num + 6] = (byte)((ticks >> 8) & 255L);
-			array[num + 7] = (byte)(ticks & 255L);
-			num += 8;
+			infoBytes[offset] = (byte)((ticks >> 56) & 255L);
+			infoBytes[offset + 1] = (byte)((ticks >> 48) & 255L);
+			infoBytes[offset + 2] = (byte)((ticks >> 40) & 255L);
+			infoBytes[offset + 3] = (byte)((ticks >> 32) & 255L);
+			infoBytes[offset + 4] = (byte)((ticks >> 24) & 255L);
+			infoBytes[offset + 5] = (byte)((ticks >> 16) & 255L);
+			infoBytes[offset + 6] = (byte)((ticks >> 8) & 255L);
+			infoBytes[offset + 7] = (byte)(ticks & 255L);
+			offset += 8;
 		}
-		return array;
+		return infoBytes;
 	}
 
 	public bool LoadInfo(byte[] buffer)
 	{
-		int num = 5;
+		int offset = 5;
 		if (buffer[0] != 0)
 		{
 			Debug.LogError("Error: Incompatible save version");
 			return false;
 		}
-		this.gameCompletion = (int)buffer[2];
+		this.gameCompletion = buffer[2];
 		this.secretsFound = buffer[3];
 		this.briefsWatched = buffer[4];
-		for (int i = 0; i < (int)buffer[1]; i++)
+		for (int i = 0; i < buffer[1]; i++)
 		{
 			// Each slot is checked for its full 15 bytes before reading; slots already read stay
 			// added when this fails.
@@ -652,14 +652,14 @@ public class GameData
 				return false;
 			}
 			SaveSlot saveSlot = new SaveSlot();
-			saveSlot.id = (int)buffer[num];
-			num++;
-			saveSlot.completion = (int)buffer[num];
-			num++;
-			saveSlot.player1Character = (Character)buffer[num];
-			num++;
-			saveSlot.player2Character = (Character)buffer[num];
-			num++;
+			saveSlot.id = buffer[offset];
+			offset++;
+			saveSlot.completion = buffer[offset];
+			offset++;
+			saveSlot.player1Character = (Character)buffer[offset];
+			offset++;
+			saveSlot.player2Character = (Character)buffer[offset];
+			offset++;
 			if (!Enum.IsDefined(typeof(Character), saveSlot.player1Character))
 			{
 				// An unknown first character is replaced by one that differs from the second
@@ -670,17 +670,17 @@ public class GameData
 			{
 				saveSlot.player2Character = Character.None;
 			}
-			saveSlot.area = (int)buffer[num];
-			num++;
-			saveSlot.level = (int)buffer[num];
-			num++;
-			saveSlot.difficulty = (int)buffer[num];
-			num++;
+			saveSlot.area = buffer[offset];
+			offset++;
+			saveSlot.level = buffer[offset];
+			offset++;
+			saveSlot.difficulty = buffer[offset];
+			offset++;
 			// Rebuilds the 8 big-endian tick bytes written by BufferInfo; the multipliers are 256
 			// to the powers 7 down to 0.
-			long num2 = (long)((ulong)buffer[num] * 72057594037927936UL) + (long)((ulong)buffer[num + 1] * 281474976710656UL) + (long)((ulong)buffer[num + 2] * 1099511627776UL) + (long)((ulong)buffer[num + 3] * 4294967296UL) + (long)((ulong)buffer[num + 4] * 16777216UL) + (long)((ulong)buffer[num + 5] * 65536UL) + (long)((ulong)buffer[num + 6] * 256UL) + (long)((ulong)buffer[num + 7] * 1UL);
-			saveSlot.lastPlay = new DateTime(num2);
-			num += 8;
+			long ticks = (long)((ulong)buffer[offset] * 72057594037927936UL) + (long)((ulong)buffer[offset + 1] * 281474976710656UL) + (long)((ulong)buffer[offset + 2] * 1099511627776UL) + (long)((ulong)buffer[offset + 3] * 4294967296UL) + (long)((ulong)buffer[offset + 4] * 16777216UL) + (long)((ulong)buffer[offset + 5] * 65536UL) + (long)((ulong)buffer[offset + 6] * 256UL) + (long)((ulong)buffer[offset + 7] * 1UL);
+			saveSlot.lastPlay = new DateTime(ticks);
+			offset += 8;
 			this.saveSlots.Add(saveSlot);
 		}
 		return true;
@@ -688,121 +688,121 @@ public class GameData
 
 	public byte[] BufferSlot()
 	{
-		int num = 0;
-		int num2 = 0;
+		int openAreas = 0;
+		int openLevels = 0;
 		for (int i = 0; i < this.areaData.Count; i++)
 		{
 			if (this.areaData[i].state == "open")
 			{
-				num++;
-				num2 += this.areaData[i].levels.Count;
+				openAreas++;
+				openLevels += this.areaData[i].levels.Count;
 			}
 		}
 		// 2 header bytes, 1 state byte per area, 2 more per open area and 7 per level in an open
 		// area. Example: one open area of 5 levels among 5 gives 2 + 5 + 2 + 35 = 44.
-		int num3 = 2 + this.areaData.Count + num * 2 + num2 * 7;
-		byte[] array = new byte[num3];
-		array[0] = 0;
-		array[1] = (byte)this.continues;
-		int num4 = 2;
+		int bufferLength = 2 + this.areaData.Count + openAreas * 2 + openLevels * 7;
+		byte[] slotBytes = new byte[bufferLength];
+		slotBytes[0] = 0;
+		slotBytes[1] = (byte)this.continues;
+		int offset = 2;
 		for (int j = 0; j < this.areaData.Count; j++)
 		{
 			AreaData areaData = this.areaData[j];
 			if (areaData.state == "open")
 			{
-				array[num4] = 1;
-				num4++;
-				array[num4] = ((!areaData.briefPlayed) ? ((byte)0) : ((byte)1));
-				num4++;
-				array[num4] = ((!areaData.areaShown) ? ((byte)0) : ((byte)1));
-				num4++;
+				slotBytes[offset] = 1;
+				offset++;
+				slotBytes[offset] = ((!areaData.briefPlayed) ? ((byte)0) : ((byte)1));
+				offset++;
+				slotBytes[offset] = ((!areaData.areaShown) ? ((byte)0) : ((byte)1));
+				offset++;
 				for (int k = 0; k < areaData.levels.Count; k++)
 				{
-					array[num4] = this.WriteLevelState(this.GetLevelState(j, k));
-					num4++;
-					array[num4] = ((!areaData.levels[k].kills) ? ((byte)0) : ((byte)1));
-					num4++;
-					array[num4] = ((!areaData.levels[k].stash) ? ((byte)0) : ((byte)1));
-					num4++;
-					array[num4] = ((!areaData.levels[k].survive) ? ((byte)0) : ((byte)1));
-					num4++;
+					slotBytes[offset] = this.WriteLevelState(this.GetLevelState(j, k));
+					offset++;
+					slotBytes[offset] = ((!areaData.levels[k].kills) ? ((byte)0) : ((byte)1));
+					offset++;
+					slotBytes[offset] = ((!areaData.levels[k].stash) ? ((byte)0) : ((byte)1));
+					offset++;
+					slotBytes[offset] = ((!areaData.levels[k].survive) ? ((byte)0) : ((byte)1));
+					offset++;
 					int time = areaData.levels[k].time;
 					// Only the low 24 bits of the time are kept, so times at or above 16,777,216
 					// wrap.
-					array[num4] = (byte)((time >> 16) & 255);
-					array[num4 + 1] = (byte)((time >> 8) & 255);
-					array[num4 + 2] = (byte)(time & 255);
-					num4 += 3;
+					slotBytes[offset] = (byte)((time >> 16) & 255);
+					slotBytes[offset + 1] = (byte)((time >> 8) & 255);
+					slotBytes[offset + 2] = (byte)(time & 255);
+					offset += 3;
 				}
 			}
 			else
 			{
-				array[num4] = 0;
-				num4++;
+				slotBytes[offset] = 0;
+				offset++;
 			}
 		}
-		return array;
+		return slotBytes;
 	}
 
 	public bool LoadSlot(byte[] buffer)
 	{
-		int num = 2;
-		int num2 = 0;
+		int offset = 2;
+		int areaIndex = 0;
 		if (buffer[0] != 0)
 		{
 			Debug.LogWarning("Warning: Attempting to load slot with a different save version");
 		}
-		this.continues = (int)buffer[1];
-		while (num2 < this.areaData.Count)
+		this.continues = buffer[1];
+		while (areaIndex < this.areaData.Count)
 		{
-			AreaData areaData = this.areaData[num2];
-			if (num >= buffer.Length)
+			AreaData areaData = this.areaData[areaIndex];
+			if (offset >= buffer.Length)
 			{
-				Debug.LogError("Failed to check area state " + num2 + " because of insufficient buffer length");
+				Debug.LogError("Failed to check area state " + areaIndex + " because of insufficient buffer length");
 				return false;
 			}
 			// Any byte other than 1 counts as locked; locked areas carry no further bytes.
-			areaData.state = ((buffer[num] != 1) ? "locked" : "open");
-			num++;
+			areaData.state = ((buffer[offset] != 1) ? "locked" : "open");
+			offset++;
 			if (areaData.state == "locked")
 			{
-				num2++;
+				areaIndex++;
 			}
 			else
 			{
 				// Checks the 2 flag bytes plus 7 per level before reading this area.
-				if (num + 2 + areaData.levels.Count * 7 > buffer.Length)
+				if (offset + 2 + areaData.levels.Count * 7 > buffer.Length)
 				{
-					Debug.LogError("Failed to load area " + num2 + " because of insufficient buffer length");
+					Debug.LogError("Failed to load area " + areaIndex + " because of insufficient buffer length");
 					return false;
 				}
-				areaData.briefPlayed = (buffer[num] == 1);
-				num++;
-				areaData.areaShown = (buffer[num] == 1);
-				num++;
+				areaData.briefPlayed = (buffer[offset] == 1);
+				offset++;
+				areaData.areaShown = (buffer[offset] == 1);
+				offset++;
 				for (int i = 0; i < areaData.levels.Count; i++)
 				{
-					byte inVal = buffer[num];
-					num++;
+					byte stateByte = buffer[offset];
+					offset++;
 					// Order here must match BufferSlot: state, kills, stash, survive, then 3 time
 					// bytes.
-					bool inKills = buffer[num] > 0;
-					num++;
-					bool inStash = buffer[num] > 0;
-					num++;
-					bool inSurvive = buffer[num] > 0;
-					num++;
-					int inTime = (int)buffer[num] * 256 * 256 + (int)buffer[num + 1] * 256 + (int)buffer[num + 2];
-					num += 3;
-					this.SetLevelState(num2, i, this.ReadLevelState(inVal), inTime, inKills, inSurvive, inStash);
+					bool kills = buffer[offset] > 0;
+					offset++;
+					bool stash = buffer[offset] > 0;
+					offset++;
+					bool survive = buffer[offset] > 0;
+					offset++;
+					int time = buffer[offset] * 256 * 256 + buffer[offset + 1] * 256 + buffer[offset + 2];
+					offset += 3;
+					this.SetLevelState(areaIndex, i, this.ReadLevelState(stateByte), time, kills, survive, stash);
 				}
 				// Stops once the buffer is used up, leaving remaining areas as they were before
 				// loading.
-				if (num == buffer.Length)
+				if (offset == buffer.Length)
 				{
 					break;
 				}
-				num2++;
+				areaIndex++;
 			}
 		}
 		return true;
