@@ -107,20 +107,20 @@ public class GamePad
 
 	public void SetUsesIconography(int inPlayer, bool inValue)
 	{
-		bool flag = false;
+		bool changed = false;
 		if (inPlayer == 1)
 		{
-			flag = (this.p0_gamepadIconography != inValue);
+			changed = (this.p0_gamepadIconography != inValue);
 			this.p0_gamepadIconography = inValue;
 		}
 		else
 		{
-			flag = (this.p1_gamepadIconography != inValue);
+			changed = (this.p1_gamepadIconography != inValue);
 			this.p1_gamepadIconography = inValue;
 		}
 		// The menu and signs are regenerated only when the value actually changes, which avoids
 		// rebuilding every frame during GetInput.
-		if (flag)
+		if (changed)
 		{
 			this.main.mainMenu.IconographyUpdated(inPlayer);
 			this.main.gfx.ReGenerateSigns();
@@ -154,11 +154,11 @@ public class GamePad
 	{
 		if (inPlayerNr == 1)
 		{
-			this.rumble1Strength = (float)inStrength / 100f;
+			this.rumble1Strength = inStrength / 100f;
 			this.rumble1 = (inStrength > 0);
 			return;
 		}
-		this.rumble2Strength = (float)inStrength / 100f;
+		this.rumble2Strength = inStrength / 100f;
 		this.rumble2 = (inStrength > 0);
 	}
 
@@ -169,38 +169,38 @@ public class GamePad
 	/// </summary>
 	public void ChangeRumble(int inPlayerNr, int inVal)
 	{
-		int num = (int)(((inPlayerNr == 1) ? this.rumble1Strength : this.rumble2Strength) * 100f);
-		int num2 = num;
+		int strength = (int)(((inPlayerNr == 1) ? this.rumble1Strength : this.rumble2Strength) * 100f);
+		int previousStrength = strength;
 		if (inVal > 0)
 		{
-			if (num < 200)
+			if (strength < 200)
 			{
-				num += 10;
+				strength += 10;
 			}
 			else if (inVal == 0)
 			{
-				num = 0;
+				strength = 0;
 			}
 		}
 		else if (inVal < 0)
 		{
-			num -= 10;
+			strength -= 10;
 		}
-		else if (num > 0)
+		else if (strength > 0)
 		{
-			num = 0;
+			strength = 0;
 		}
 		else
 		{
-			num = 100;
+			strength = 100;
 		}
 		// The select sound plays only for step changes that actually moved the value, not for the
 		// zero toggle.
-		if (num != num2 && inVal != 0)
+		if (strength != previousStrength && inVal != 0)
 		{
 			this.main.snd.PlayMenuSound(this.main.mainMenu.selectSound, 1f);
 		}
-		this.SetRumble(inPlayerNr, Mathf.Clamp(num, 0, 200));
+		this.SetRumble(inPlayerNr, Mathf.Clamp(strength, 0, 200));
 	}
 
 	public int GetRumble(int inPlayerNr)
@@ -705,7 +705,7 @@ public class GamePad
 	{
 		for (int i = 0; i < 2; i++)
 		{
-			bool flag = i == 0;
+			bool isPlayerOne = i == 0;
 			if (this.jump[i])
 			{
 				this.lastKeys[i][4] = true;
@@ -713,7 +713,7 @@ public class GamePad
 			else if (this.lastKeys[i][4])
 			{
 				this.lastKeys[i][4] = false;
-				if (flag)
+				if (isPlayerOne)
 				{
 					this.game.jumpKey = false;
 				}
@@ -729,7 +729,7 @@ public class GamePad
 			else if (this.lastKeys[i][5])
 			{
 				this.lastKeys[i][5] = false;
-				if (flag)
+				if (isPlayerOne)
 				{
 					this.game.shootKey = false;
 				}
@@ -745,7 +745,7 @@ public class GamePad
 			else if (this.lastKeys[i][6])
 			{
 				this.lastKeys[i][6] = false;
-				if (flag)
+				if (isPlayerOne)
 				{
 					this.game.throwKey = false;
 				}
@@ -761,7 +761,7 @@ public class GamePad
 			else if (this.lastKeys[i][7])
 			{
 				this.lastKeys[i][7] = false;
-				if (flag)
+				if (isPlayerOne)
 				{
 					this.game.actionKey = false;
 				}
@@ -777,7 +777,7 @@ public class GamePad
 			else if (this.lastKeys[i][10])
 			{
 				this.lastKeys[i][10] = false;
-				if (flag)
+				if (isPlayerOne)
 				{
 					this.game.dashKey = false;
 				}
@@ -800,12 +800,12 @@ public class GamePad
 	{
 		for (int i = 0; i < 2; i++)
 		{
-			bool flag = i == 0;
+			bool isPlayerOne = i == 0;
 			// The vertical axis uses ±0.5 thresholds. Down means duck and up means cover.
 			// Switching between them clears the opposite flag, so the two are never held at once.
 			if (this.moveVertical[i] < -0.5f)
 			{
-				if (flag)
+				if (isPlayerOne)
 				{
 					this.game.duckKey = true;
 				}
@@ -816,7 +816,7 @@ public class GamePad
 				this.lastKeys[i][1] = true;
 				if (this.lastKeys[i][0])
 				{
-					if (flag)
+					if (isPlayerOne)
 					{
 						this.game.coverKey = false;
 					}
@@ -834,7 +834,7 @@ public class GamePad
 				// cover, which keeps diagonal movement from triggering cover.
 				if (this.moveVertical[i] > 0.7 || Mathf.Abs(this.moveHorizontal[i]) < 0.5f)
 				{
-					if (flag)
+					if (isPlayerOne)
 					{
 						this.game.coverKey = true;
 					}
@@ -845,7 +845,7 @@ public class GamePad
 					this.lastKeys[i][0] = true;
 					if (this.lastKeys[i][1])
 					{
-						if (flag)
+						if (isPlayerOne)
 						{
 							this.game.duckKey = false;
 						}
@@ -863,7 +863,7 @@ public class GamePad
 			{
 				if (this.lastKeys[i][1])
 				{
-					if (flag)
+					if (isPlayerOne)
 					{
 						this.game.duckKey = false;
 					}
@@ -875,7 +875,7 @@ public class GamePad
 				}
 				if (this.lastKeys[i][0])
 				{
-					if (flag)
+					if (isPlayerOne)
 					{
 						this.game.coverKey = false;
 					}
@@ -888,9 +888,9 @@ public class GamePad
 			}
 			// Horizontal uses a smaller ±0.25 dead zone than vertical. Values of exactly ±0.25
 			// also fall in no branch and keep the previous state.
-			if ((double)this.moveHorizontal[i] > 0.25)
+			if (this.moveHorizontal[i] > 0.25)
 			{
-				if (flag)
+				if (isPlayerOne)
 				{
 					this.game.rightKey = true;
 				}
@@ -901,7 +901,7 @@ public class GamePad
 				this.lastKeys[i][3] = true;
 				if (this.lastKeys[i][2])
 				{
-					if (flag)
+					if (isPlayerOne)
 					{
 						this.game.leftKey = false;
 					}
@@ -912,9 +912,9 @@ public class GamePad
 					this.lastKeys[i][2] = false;
 				}
 			}
-			else if ((double)this.moveHorizontal[i] < -0.25)
+			else if (this.moveHorizontal[i] < -0.25)
 			{
-				if (flag)
+				if (isPlayerOne)
 				{
 					this.game.leftKey = true;
 				}
@@ -925,7 +925,7 @@ public class GamePad
 				this.lastKeys[i][2] = true;
 				if (this.lastKeys[i][3])
 				{
-					if (flag)
+					if (isPlayerOne)
 					{
 						this.game.rightKey = false;
 					}
@@ -936,11 +936,11 @@ public class GamePad
 					this.lastKeys[i][3] = false;
 				}
 			}
-			if ((double)this.moveHorizontal[i] > -0.25 && (double)this.moveHorizontal[i] < 0.25)
+			if (this.moveHorizontal[i] > -0.25 && this.moveHorizontal[i] < 0.25)
 			{
 				if (this.lastKeys[i][3])
 				{
-					if (flag)
+					if (isPlayerOne)
 					{
 						this.game.rightKey = false;
 					}
@@ -952,7 +952,7 @@ public class GamePad
 				}
 				if (this.lastKeys[i][2])
 				{
-					if (flag)
+					if (isPlayerOne)
 					{
 						this.game.leftKey = false;
 					}
@@ -968,7 +968,7 @@ public class GamePad
 				if (!this.lastKeys[i][4])
 				{
 					this.lastKeys[i][4] = true;
-					if (flag)
+					if (isPlayerOne)
 					{
 						this.game.jumpKey = true;
 					}
@@ -981,7 +981,7 @@ public class GamePad
 			else if (this.lastKeys[i][4])
 			{
 				this.lastKeys[i][4] = false;
-				if (flag)
+				if (isPlayerOne)
 				{
 					this.game.jumpKey = false;
 				}
@@ -995,7 +995,7 @@ public class GamePad
 				if (!this.lastKeys[i][5])
 				{
 					this.lastKeys[i][5] = true;
-					if (flag)
+					if (isPlayerOne)
 					{
 						this.game.shootKey = true;
 					}
@@ -1008,7 +1008,7 @@ public class GamePad
 			else if (this.lastKeys[i][5])
 			{
 				this.lastKeys[i][5] = false;
-				if (flag)
+				if (isPlayerOne)
 				{
 					this.game.shootKey = false;
 				}
@@ -1022,7 +1022,7 @@ public class GamePad
 				if (!this.lastKeys[i][6])
 				{
 					this.lastKeys[i][6] = true;
-					if (flag)
+					if (isPlayerOne)
 					{
 						this.game.throwKey = true;
 					}
@@ -1035,7 +1035,7 @@ public class GamePad
 			else if (this.lastKeys[i][6])
 			{
 				this.lastKeys[i][6] = false;
-				if (flag)
+				if (isPlayerOne)
 				{
 					this.game.throwKey = false;
 				}
@@ -1049,7 +1049,7 @@ public class GamePad
 				if (!this.lastKeys[i][7])
 				{
 					this.lastKeys[i][7] = true;
-					if (flag)
+					if (isPlayerOne)
 					{
 						this.game.actionKey = true;
 					}
@@ -1062,7 +1062,7 @@ public class GamePad
 			else if (this.lastKeys[i][7])
 			{
 				this.lastKeys[i][7] = false;
-				if (flag)
+				if (isPlayerOne)
 				{
 					this.game.actionKey = false;
 				}
@@ -1076,7 +1076,7 @@ public class GamePad
 				if (!this.lastKeys[i][10])
 				{
 					this.lastKeys[i][10] = true;
-					if (flag)
+					if (isPlayerOne)
 					{
 						this.game.dashKey = true;
 					}
@@ -1089,7 +1089,7 @@ public class GamePad
 			else if (this.lastKeys[i][10])
 			{
 				this.lastKeys[i][10] = false;
-				if (flag)
+				if (isPlayerOne)
 				{
 					this.game.dashKey = false;
 				}
@@ -1310,11 +1310,9 @@ public class GamePad
 		}
 		else
 		{
-			string text = "A controller was connected! Name = ";
 			string name = string.IsNullOrEmpty(args.name) ? "undefined" : args.name;
-			string str = " Id = ";
 			int controllerId = args.controllerId;
-			Debug.Log(text + name + str + controllerId + " Type = " + args.controllerType.ToString());
+			Debug.Log("A controller was connected! Name = " + name + " Id = " + controllerId + " Type = " + args.controllerType.ToString());
 		}
 		this.joysticks = ReInput.controllers.GetJoysticks();
 		// game may still be unset if a controller connects before SetGame.
@@ -1333,11 +1331,9 @@ public class GamePad
 		}
 		else
 		{
-			string text = "A controller was disconnected! Name = ";
 			string name = string.IsNullOrEmpty(args.name) ? "undefined" : args.name;
-			string str = " Id = ";
 			int controllerId = args.controllerId;
-			Debug.Log(text + name + str + controllerId + " Type = " + args.controllerType.ToString());
+			Debug.Log("A controller was disconnected! Name = " + name + " Id = " + controllerId + " Type = " + args.controllerType.ToString());
 			// A player left without a joystick falls back to keyboard icons and has their held
 			// inputs cleared, so no action sticks on.
 			if (!this.GetPlayerHasController(0))
@@ -1369,8 +1365,7 @@ public class GamePad
 		Joystick[] joysticks = ReInput.controllers.GetJoysticks();
 		if (joysticks != null)
 		{
-			Joystick[] array = joysticks;
-			return array.Length != 0;
+			return joysticks.Length != 0;
 		}
 		return false;
 	}
