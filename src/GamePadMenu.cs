@@ -56,9 +56,9 @@ public class GamePadMenu : MenuPage
 		// the end (Length-4 vibration, -3 default, -2 assign, -1 back).
 		menuEntries = new string[buttonCount + 4];
 		menuEntries[menuEntries.Length - 4] = inMain.gameText.GetString(rumbleTerminology) + ": " + inMain.gamepad.GetRumbleString(player);
-		for (int num = 0; num < buttonCount; num++)
+		for (int i = 0; i < buttonCount; i++)
 		{
-			menuEntries[num] = "";
+			menuEntries[i] = "";
 		}
 		menuEntries[menuEntries.Length - 3] = inMain.gameText.GetString("setToDefault");
 		menuEntries[menuEntries.Length - 2] = inMain.gameText.GetString("assignGamepad");
@@ -238,39 +238,39 @@ public class GamePadMenu : MenuPage
 		{
 			return;
 		}
-		string text = "";
-		int num = -1;
+		string oldButton = "";
+		int swappedIndex = -1;
 		GamePad gamepad = main.gamepad;
 		switch (inIndex)
 		{
 		case 0:
-			text = gamepad.GetAssignedJumpButton(player == 1, false);
+			oldButton = gamepad.GetAssignedJumpButton(player == 1, false);
 			break;
 		case 1:
-			text = gamepad.GetAssignedFireButton(player == 1, false);
+			oldButton = gamepad.GetAssignedFireButton(player == 1, false);
 			break;
 		case 2:
-			text = gamepad.GetAssignedActionButton(player == 1, false);
+			oldButton = gamepad.GetAssignedActionButton(player == 1, false);
 			break;
 		case 3:
-			text = gamepad.GetAssignedThrowButton(player == 1, false);
+			oldButton = gamepad.GetAssignedThrowButton(player == 1, false);
 			break;
 		case 4:
-			text = gamepad.GetAssignedDashButton(player == 1, false);
+			oldButton = gamepad.GetAssignedDashButton(player == 1, false);
 			break;
 		case 5:
-			text = gamepad.GetAssignedStartButton(player == 1, false);
+			oldButton = gamepad.GetAssignedStartButton(player == 1, false);
 			break;
 		case 6:
-			text = gamepad.GetAssignedBackButton(player == 1, false);
+			oldButton = gamepad.GetAssignedBackButton(player == 1, false);
 			break;
 		}
 		// If the new button is already used by another action, ReplaceButton gives that action
 		// this slot's old button and returns its index, or a negative value when nothing was
 		// swapped.
-		if (!string.IsNullOrEmpty(text) && text != inButton)
+		if (!string.IsNullOrEmpty(oldButton) && oldButton != inButton)
 		{
-			num = gamepad.ReplaceButton(player == 1, inButton, text, true);
+			swappedIndex = gamepad.ReplaceButton(player == 1, inButton, oldButton, true);
 		}
 		switch (inIndex)
 		{
@@ -298,9 +298,9 @@ public class GamePadMenu : MenuPage
 		}
 		SetButton(inIndex, inButton);
 		// The swapped slot's label is refreshed too, so both entries show the result of the swap.
-		if (num >= 0)
+		if (swappedIndex >= 0)
 		{
-			SetButton(num, text);
+			SetButton(swappedIndex, oldButton);
 		}
 		UpdateList();
 		changed = true;
