@@ -99,11 +99,11 @@ public class Flames
 	{
 		if (game.playerOnA)
 		{
-			float num = game.player.avatar.GetPlayerTopY() + 18f;
+			float playerTopY = game.player.avatar.GetPlayerTopY() + 18f;
 			playerMoveX[0] = game.player.locX - lastPlayerX[0];
-			playerMoveY[0] = num - lastPlayerY[0];
+			playerMoveY[0] = playerTopY - lastPlayerY[0];
 			lastPlayerX[0] = game.player.locX;
-			lastPlayerY[0] = num;
+			lastPlayerY[0] = playerTopY;
 			playerDir[0] = game.player.playerDir;
 		}
 		else
@@ -114,11 +114,11 @@ public class Flames
 		}
 		if (game.playerOnB)
 		{
-			float num2 = game.playerB.avatar.GetPlayerTopY() + 18f;
+			float playerBTopY = game.playerB.avatar.GetPlayerTopY() + 18f;
 			playerMoveX[1] = game.playerB.locX - lastPlayerX[1];
-			playerMoveY[1] = num2 - lastPlayerY[1];
+			playerMoveY[1] = playerBTopY - lastPlayerY[1];
 			lastPlayerX[1] = game.playerB.locX;
-			lastPlayerY[1] = num2;
+			lastPlayerY[1] = playerBTopY;
 			playerDir[1] = game.playerB.playerDir;
 		}
 		else
@@ -153,7 +153,7 @@ public class Flames
 			f.sprite.SetActive(value: true);
 		}
 		// A new frame every 6 ticks; past frame 9 (about 60 ticks) the flame ends.
-		if ((int)((float)f.time / 6f) > f.frameNr)
+		if ((int)(f.time / 6f) > f.frameNr)
 		{
 			f.frameNr++;
 			if (f.frameNr > 9)
@@ -167,25 +167,25 @@ public class Flames
 		float y = f.y;
 		if (f.playerNr > 0)
 		{
-			int num = f.playerNr - 1;
+			int playerIndex = f.playerNr - 1;
 			// A flame only follows its player while they face its direction; turning releases it.
-			if (playerDir[num] == f.dir)
+			if (playerDir[playerIndex] == f.dir)
 			{
-				f.x += playerMoveX[num];
+				f.x += playerMoveX[playerIndex];
 				if (f.time < 5)
 				{
-					f.y = lastPlayerY[num];
+					f.y = lastPlayerY[playerIndex];
 				}
 				else
 				{
 					// Vertical follow weakens after tick 5 and stops at tick 45, e.g. tick 25
 					// takes half the player's move.
-					float num2 = 1f - (float)(f.time - 5) / 40f;
-					if (num2 > 1f)
+					float followShare = 1f - (f.time - 5) / 40f;
+					if (followShare > 1f)
 					{
-						num2 = 1f;
+						followShare = 1f;
 					}
-					f.y += playerMoveY[num] * num2;
+					f.y += playerMoveY[playerIndex] * followShare;
 				}
 				if (f.playerNr == 1)
 				{
@@ -194,13 +194,13 @@ public class Flames
 						f.playerNr = 0;
 						// On release the flame keeps the player's last horizontal step as extra
 						// speed.
-						f.speedX += playerMoveX[num];
+						f.speedX += playerMoveX[playerIndex];
 					}
 				}
 				else if (f.playerNr == 2 && !game.shootKeyB && game.shootHoldB == 0)
 				{
 					f.playerNr = 0;
-					f.speedX += playerMoveX[num];
+					f.speedX += playerMoveX[playerIndex];
 				}
 			}
 			else
@@ -208,8 +208,8 @@ public class Flames
 				f.playerNr = 0;
 			}
 		}
-		f.x += f.speedX * Mathf.Cos(Mathf.Deg2Rad * (float)f.angle);
-		f.y -= f.speedX * Mathf.Sin(Mathf.Deg2Rad * (float)f.angle);
+		f.x += f.speedX * Mathf.Cos(Mathf.Deg2Rad * f.angle);
+		f.y -= f.speedX * Mathf.Sin(Mathf.Deg2Rad * f.angle);
 		if (game.IsLocHitWall(f.x, f.y))
 		{
 			game.effects.AddTileEffect((int)f.x / 16, (int)f.y / 16, 180);
@@ -255,9 +255,9 @@ public class Flames
 		}
 		// Integer division: the sideways drift is zero for the first 20 ticks, then steps up every
 		// 20.
-		float num3 = f.time / 20;
-		f.x += f.speedY * num3 * Mathf.Sin(Mathf.Deg2Rad * (float)f.angle);
-		f.y -= f.speedY * num3 * Mathf.Cos(Mathf.Deg2Rad * (float)f.angle);
+		float driftSteps = f.time / 20;
+		f.x += f.speedY * driftSteps * Mathf.Sin(Mathf.Deg2Rad * f.angle);
+		f.y -= f.speedY * driftSteps * Mathf.Cos(Mathf.Deg2Rad * f.angle);
 		if (game.IsLocHitWall(f.x, f.y))
 		{
 			game.effects.AddTileEffect((int)f.x / 16, (int)f.y / 16, 180);
