@@ -48,8 +48,8 @@ public class Crate : Hurtable
 		// +4..+7 and the destroyed frame at +8. Version 7 uses its own frames 48 and 49 instead.
 		this.startFrame = 9 * (this.version - 1);
 		this.gfxArray = this.gfx.GetLevelGfx("LevelObjects/Crates/CratesArea" + (this.main.gameData.areaNr + 1));
-		int a = this.version;
-		switch (a)
+		int crateVersion = this.version;
+		switch (crateVersion)
 		{
 		case 7:
 			this.health = 1;
@@ -73,10 +73,10 @@ public class Crate : Hurtable
 			break;
 		}
 		this.diffX = 22;
-		a = this.version;
-		// Matches versions 3 and 4 only (a-3 as unsigned is 0 or 1), plus 7. These are the
+		crateVersion = this.version;
+		// Matches versions 3 and 4 only (crateVersion-3 as unsigned is 0 or 1), plus 7. These are the
 		// explosive barrels with a narrower body.
-		if ((uint)(a - 3) <= 1u || a == 7)
+		if ((uint)(crateVersion - 3) <= 1u || crateVersion == 7)
 		{
 			this.diffX = 18;
 			this.canExplode = true;
@@ -91,11 +91,11 @@ public class Crate : Hurtable
 		this.renderer.sortingLayerName = "Enemies2";
 		this.crate.SetActive(false);
 		// Box spans the full width and extends 5 px below the base y.
-		this.hitRect = new Rect((float)this.x - (float)this.diffX, (float)this.y - (float)this.diffY, (float)this.diffX * 2f, (float)this.diffY + 5f);
+		this.hitRect = new Rect(this.x - this.diffX, this.y - this.diffY, this.diffX * 2f, this.diffY + 5f);
 		// Third element tells the hide positions apart: 1 is cover on the left side, 2 on the
 		// right.
-		this.leftHideArray = new int[] { (int)((float)this.x - (float)this.diffX), (int)this.y, 1 };
-		this.rightHideArray = new int[] { (int)((float)this.x + (float)this.diffX), (int)this.y, 2 };
+		this.leftHideArray = new int[] { (int)(this.x - this.diffX), (int)this.y, 1 };
+		this.rightHideArray = new int[] { (int)(this.x + this.diffX), (int)this.y, 2 };
 		this.boing = new Boing(0.1f, 0.7f);
 		// Pre-damaged crates start at the given stage. Hurt must be set after health, because it
 		// is a multiple of it.
@@ -108,7 +108,7 @@ public class Crate : Hurtable
 		if (this.game.useTint)
 		{
 			this.useTint = true;
-			this.game.SetTint(this.renderer, this.game.GetTint(this.x, (float)this.y - 15f));
+			this.game.SetTint(this.renderer, this.game.GetTint(this.x, this.y - 15f));
 			this.SetNormalColor();
 		}
 	}
@@ -145,7 +145,7 @@ public class Crate : Hurtable
 	{
 		if (this.bounce)
 		{
-			this.crate.transform.localPosition = new Vector3((int)((float)this.x + this.boing.FrameEvent()), -this.y);
+			this.crate.transform.localPosition = new Vector3((int)(this.x + this.boing.FrameEvent()), -this.y);
 			if (this.boing.IsDone())
 			{
 				this.bounce = false;
@@ -251,10 +251,10 @@ public class Crate : Hurtable
 		}
 		this.game.AddLandEffect((int)inX + 8 * inPlayer.playerDir, (int)this.y - 5, 1, false, true);
 		this.bounce = true;
-		this.boing.Start((float)inPlayer.playerDir * 3f);
+		this.boing.Start(inPlayer.playerDir * 3f);
 		this.game.AddLandEffect2((int)this.x, (int)this.y, 1, true, true);
-		int a = this.version;
-		if ((uint)(a - 3) <= 1u || a == 7)
+		int crateVersion = this.version;
+		if ((uint)(crateVersion - 3) <= 1u || crateVersion == 7)
 		{
 			this.snd.PlayAudioNoDuck("SlideBarrel", 1f);
 		}
@@ -274,9 +274,9 @@ public class Crate : Hurtable
 		{
 			// Landing on top: the previous position was more than 20 px above the base and within
 			// 13 px of centre. The player is snapped to the top edge.
-			if (inTempY < (float)this.y - 20f && Mathf.Abs(inX - this.x) <= 13f)
+			if (inTempY < this.y - 20f && Mathf.Abs(inX - this.x) <= 13f)
 			{
-				inY = (float)(this.y - this.diffY);
+				inY = this.y - this.diffY;
 				if (inPlayer.gameStatus == "explosion")
 				{
 					this.killSource = inPlayer.playerNr;
@@ -301,9 +301,9 @@ public class Crate : Hurtable
 				// edge if closer than 1 px.
 				if (inTempX - inX <= 0f)
 				{
-					if (inX - ((float)this.x - (float)this.diffX) < 1f)
+					if (inX - (this.x - this.diffX) < 1f)
 					{
-						inX = (float)this.x - (float)this.diffX;
+						inX = this.x - this.diffX;
 					}
 					else
 					{
@@ -324,9 +324,9 @@ public class Crate : Hurtable
 			}
 			else if (inTempX - inX >= 0f)
 			{
-				if ((float)this.x + (float)this.diffX - inX < 1f)
+				if (this.x + this.diffX - inX < 1f)
 				{
-					inX = (float)this.x + (float)this.diffX;
+					inX = this.x + this.diffX;
 				}
 				else
 				{
@@ -348,19 +348,19 @@ public class Crate : Hurtable
 
 	public override int GetAim(int inDir, float inX, float inY, bool inNotClose = false)
 	{
-		if (inDir == 1 && inX > (float)this.x)
+		if (inDir == 1 && inX > this.x)
 		{
 			return 0;
 		}
-		if (inDir == -1 && inX < (float)this.x)
+		if (inDir == -1 && inX < this.x)
 		{
 			return 0;
 		}
-		if (Mathf.Abs(inY - (float)this.y) > 32f)
+		if (Mathf.Abs(inY - this.y) > 32f)
 		{
 			return 0;
 		}
-		if (inNotClose && Mathf.Abs(inX - (float)this.x) < 60f)
+		if (inNotClose && Mathf.Abs(inX - this.x) < 60f)
 		{
 			return 0;
 		}
@@ -370,7 +370,7 @@ public class Crate : Hurtable
 		}
 		if (this.version == 4 || this.version == 3 || this.version == 7)
 		{
-			if (Mathf.Abs(inX - (float)this.x) < 180f)
+			if (Mathf.Abs(inX - this.x) < 180f)
 			{
 				// Explosive barrels rank higher as targets while within 180 px.
 				return 4;
@@ -392,24 +392,24 @@ public class Crate : Hurtable
 	{
 		// Distance is measured to a point 20 px above the base and scaled by 0.6, so crates are
 		// caught by blasts farther away than the raw distance suggests.
-		float num = Mathf.Sqrt(Mathf.Pow((float)inHurt.x - (float)this.x, 2f) + Mathf.Pow((float)inHurt.y - ((float)this.y - 20f), 2f)) * 0.6f;
-		if (num >= inHurt.range * 1.3f)
+		float distance = Mathf.Sqrt(Mathf.Pow(inHurt.x - this.x, 2f) + Mathf.Pow(inHurt.y - (this.y - 20f), 2f)) * 0.6f;
+		if (distance >= inHurt.range * 1.3f)
 		{
 			return false;
 		}
-		// Precedence gives 2 - (num/range)*2.6, clamped to 0..1. Example: range 100 and num 50
+		// Precedence gives 2 - (distance/range)*2.6, clamped to 0..1. Example: range 100 and distance 50
 		// give 0.7. Full power applies up to about 38% of the range.
-		float inPower = this.game.LimitVal(2f - num / inHurt.range * 1.3f * 2f, 0f, 1f);
-		this.DoHurtBomb(inHurt, inPower, num);
+		float inPower = this.game.LimitVal(2f - distance / inHurt.range * 1.3f * 2f, 0f, 1f);
+		this.DoHurtBomb(inHurt, inPower, distance);
 		return true;
 	}
 
 	protected override bool DoHurtBomb(Hurt.Bomb inHurt, float inPower, float inRange = 0f)
 	{
-		int num = Mathf.CeilToInt(inHurt.damage / 10f * inPower);
+		int hurtUnits = Mathf.CeilToInt(inHurt.damage / 10f * inPower);
 		// An explosive that would die is not hurt now. It explodes after a delay proportional to
 		// its distance, so nearby blasts chain outward instead of all firing in one frame.
-		if (this.canExplode && (this.hurt + this.health * num >= this.health * 5 || this.version == 7))
+		if (this.canExplode && (this.hurt + this.health * hurtUnits >= this.health * 5 || this.version == 7))
 		{
 			this.goingToExplode = true;
 			// Example: inRange 40 waits 20 frames. At range 0 it explodes on the next frame.
@@ -417,7 +417,7 @@ public class Crate : Hurtable
 			this.explodeDir = 0;
 			return true;
 		}
-		return this.DoGetHurt("bomb", this.health * num, 0);
+		return this.DoGetHurt("bomb", this.health * hurtUnits, 0);
 	}
 
 	protected override bool DoHurtLaser(Hurt.Laser inHurt)
@@ -429,10 +429,10 @@ public class Crate : Hurtable
 			// Delay derived from x, 0..11 frames, staggers the explosions of barrels hit by the
 			// same laser.
 			this.explodeTime = (int)this.x % 12;
-			this.explodeDir = ((!((float)inHurt.x < (float)this.x - this.xOffset)) ? -1 : 1);
+			this.explodeDir = ((!(inHurt.x < this.x - this.xOffset)) ? -1 : 1);
 			return true;
 		}
-		return this.DoGetHurt(inHurt.type, inHurt.damage * 5, ((float)inHurt.x < (float)this.x - this.xOffset) ? 1 : -1);
+		return this.DoGetHurt(inHurt.type, inHurt.damage * 5, (inHurt.x < this.x - this.xOffset) ? 1 : -1);
 	}
 
 	protected override bool CheckHurtStandard(Hurt.Standard inHurt)
@@ -443,7 +443,7 @@ public class Crate : Hurtable
 		}
 		if (inHurt.type == "killcrate")
 		{
-			if (Mathf.Abs((float)inHurt.x - this.x) < 32f && Mathf.Abs((float)inHurt.y - this.y) < 32f)
+			if (Mathf.Abs(inHurt.x - this.x) < 32f && Mathf.Abs(inHurt.y - this.y) < 32f)
 			{
 				this.DoGetHurt("killcrate", this.health * 5, 0);
 				return true;
@@ -481,7 +481,7 @@ public class Crate : Hurtable
 			this.ShowKill(inDir, (!(inVer == "bomb")) ? 0.8f : 1f);
 			return true;
 		}
-		int num = this.frameNr;
+		int oldFrameNr = this.frameNr;
 		// Integer division, so stage only advances once a full health unit has accumulated.
 		this.frameNr = this.hurt / this.health;
 		// Reachable only when hurt/health is 5 or more, which the check above already catches. It
@@ -492,7 +492,7 @@ public class Crate : Hurtable
 			this.ShowKill(inDir, (!(inVer == "bomb")) ? 0.8f : 1f);
 			return true;
 		}
-		if (this.frameNr != num)
+		if (this.frameNr != oldFrameNr)
 		{
 			this.updateFrame();
 		}
@@ -501,8 +501,8 @@ public class Crate : Hurtable
 			// One pair of wood debris pieces per 5 damage. Hits under 5 damage produce none.
 			for (int i = 0; i < inVal / 5; i++)
 			{
-				this.game.flyingObjects.StartDebris(7, (float)this.x + Random.Range(-12f, 12f), (float)this.y - Random.Range(2f, 22f), Random.Range(1f, 5f) * (float)inDir, 0f - Random.Range(1f, 3f), 0, 0, 480);
-				this.game.flyingObjects.StartDebris(8, (float)this.x + Random.Range(-12f, 12f), (float)this.y - Random.Range(2f, 22f), Random.Range(1f, 5f) * (float)inDir, 0f - Random.Range(1f, 3f), 0, 0, 480);
+				this.game.flyingObjects.StartDebris(7, this.x + Random.Range(-12f, 12f), this.y - Random.Range(2f, 22f), Random.Range(1f, 5f) * inDir, 0f - Random.Range(1f, 3f), 0, 0, 480);
+				this.game.flyingObjects.StartDebris(8, this.x + Random.Range(-12f, 12f), this.y - Random.Range(2f, 22f), Random.Range(1f, 5f) * inDir, 0f - Random.Range(1f, 3f), 0, 0, 480);
 			}
 		}
 		this.gfx.SetHitColor(this.renderer);
@@ -519,7 +519,7 @@ public class Crate : Hurtable
 			this.DoGetHurt(inVer, 150, 0);
 			return true;
 		}
-		if (inVer == "HideTrashBefore" && (float)this.x < inVal[0])
+		if (inVer == "HideTrashBefore" && this.x < inVal[0])
 		{
 			this.InactivateObject();
 			return true;
@@ -561,37 +561,37 @@ public class Crate : Hurtable
 		this.hitInt = 0;
 		if (this.version == 1)
 		{
-			this.game.flyingObjects.StartDebrisExplosion(2, (float)this.x - 14f, (float)this.x + 14f, (float)this.y - 20f, this.y, 4, inDir, true, 1f, 0.5f * (float)((!this.killedByLaser) ? 1 : 2));
-			this.game.effects.AddEffect("smoke1", 4, (float)this.x + 2f, (float)this.y - 16f, 1f, -0.5f, 1, null, "Effects", -1, 0, null, 0, 1f, 1f);
-			this.game.effects.AddEffect("smoke1", 4, (float)this.x + 2f, (float)this.y - 16f, -1f, -0.5f, 1, null, "Effects", -1, 0, null, 0, 1f, 1f);
+			this.game.flyingObjects.StartDebrisExplosion(2, this.x - 14f, this.x + 14f, this.y - 20f, this.y, 4, inDir, true, 1f, 0.5f * ((!this.killedByLaser) ? 1 : 2));
+			this.game.effects.AddEffect("smoke1", 4, this.x + 2f, this.y - 16f, 1f, -0.5f, 1, null, "Effects", -1, 0, null, 0, 1f, 1f);
+			this.game.effects.AddEffect("smoke1", 4, this.x + 2f, this.y - 16f, -1f, -0.5f, 1, null, "Effects", -1, 0, null, 0, 1f, 1f);
 		}
 		else if (this.version == 2)
 		{
-			this.game.flyingObjects.StartDebrisExplosion(6, (float)this.x - 14f, (float)this.x + 14f, (float)this.y - 20f, this.y, 4, inDir, true, killPower * (float)((!this.killedByLaser) ? 1 : 2), 1f);
-			this.game.effects.AddEffect("smoke1", 4, (float)this.x + 2f, (float)this.y - 16f, 1f, -0.5f, 1, null, "Effects", -1, 0, null, 0, 1f, 1f);
-			this.game.effects.AddEffect("smoke1", 4, (float)this.x + 2f, (float)this.y - 16f, -1f, -0.5f, 1, null, "Effects", -1, 0, null, 0, 1f, 1f);
+			this.game.flyingObjects.StartDebrisExplosion(6, this.x - 14f, this.x + 14f, this.y - 20f, this.y, 4, inDir, true, killPower * ((!this.killedByLaser) ? 1 : 2), 1f);
+			this.game.effects.AddEffect("smoke1", 4, this.x + 2f, this.y - 16f, 1f, -0.5f, 1, null, "Effects", -1, 0, null, 0, 1f, 1f);
+			this.game.effects.AddEffect("smoke1", 4, this.x + 2f, this.y - 16f, -1f, -0.5f, 1, null, "Effects", -1, 0, null, 0, 1f, 1f);
 		}
 		else if (this.version == 5)
 		{
-			this.game.flyingObjects.StartDebrisExplosion(7, (float)this.x - 14f, (float)this.x + 14f, (float)this.y - 20f, this.y, 4, inDir, true, killPower * (float)((!this.killedByLaser) ? 1 : 2), 1f);
-			this.game.effects.AddEffect("smoke1", 4, (float)this.x + 2f, (float)this.y - 16f, 1f, -0.5f, 1, null, "Effects", -1, 0, null, 0, 1f, 1f);
-			this.game.effects.AddEffect("smoke1", 4, (float)this.x + 2f, (float)this.y - 16f, -1f, -0.5f, 1, null, "Effects", -1, 0, null, 0, 1f, 1f);
+			this.game.flyingObjects.StartDebrisExplosion(7, this.x - 14f, this.x + 14f, this.y - 20f, this.y, 4, inDir, true, killPower * ((!this.killedByLaser) ? 1 : 2), 1f);
+			this.game.effects.AddEffect("smoke1", 4, this.x + 2f, this.y - 16f, 1f, -0.5f, 1, null, "Effects", -1, 0, null, 0, 1f, 1f);
+			this.game.effects.AddEffect("smoke1", 4, this.x + 2f, this.y - 16f, -1f, -0.5f, 1, null, "Effects", -1, 0, null, 0, 1f, 1f);
 		}
 		else if (this.version == 3)
 		{
-			this.game.StartBigExplosion(new Hurt.Bomb((float)this.x, (float)this.y - 16f, 80, this.killSource, 0, -1f, true), 2 * ((!this.killedByLaser) ? 1 : 2), 0f, 0f, "Effects", true, 0, 0, 1f, true);
-			this.game.StartMolotovFire((float)this.x, (float)this.y, this.killSource, 0, 380, true, false);
+			this.game.StartBigExplosion(new Hurt.Bomb(this.x, this.y - 16f, 80, this.killSource, 0, -1f, true), 2 * ((!this.killedByLaser) ? 1 : 2), 0f, 0f, "Effects", true, 0, 0, 1f, true);
+			this.game.StartMolotovFire(this.x, this.y, this.killSource, 0, 380, true, false);
 		}
 		else if (this.version == 4 || this.version == 7)
 		{
-			this.game.StartBigExplosion(new Hurt.Bomb((float)this.x, (float)this.y - 16f, 100, this.killSource, 0, -1f, true), 1, 0f, 0f, "Effects", true, 0, 0, 1f, true);
+			this.game.StartBigExplosion(new Hurt.Bomb(this.x, this.y - 16f, 100, this.killSource, 0, -1f, true), 1, 0f, 0f, "Effects", true, 0, 0, 1f, true);
 		}
-		this.game.effects.AddEffect("smoke1", 4, this.x, (float)this.y - 16f, 0f, -0.5f, 1, null, "Effects", -1, 0, null, 0, 1f, 1f);
+		this.game.effects.AddEffect("smoke1", 4, this.x, this.y - 16f, 0f, -0.5f, 1, null, "Effects", -1, 0, null, 0, 1f, 1f);
 		if (this.killedByLaser)
 		{
 			for (int i = 0; i < 15; i++)
 			{
-				this.game.flyingObjects.StartDebris(19, (float)this.x, (float)this.y - 18f, (float)inDir * 2f + Random.Range(-5f, 5f), Random.Range(-5f, 2f), 0, 0, 480);
+				this.game.flyingObjects.StartDebris(19, this.x, this.y - 18f, inDir * 2f + Random.Range(-5f, 5f), Random.Range(-5f, 2f), 0, 0, 480);
 			}
 		}
 	}
