@@ -175,7 +175,7 @@ public class Fire : PlayObject
 			{
 				flameTime = Random.Range(20, 50);
 				// Version 2 flames spawn 32 px further left to match its mirrored sprite.
-				game.effects.AddEffect("flame", 3, x + (float)Random.Range(0, 16) - (float)((version == 2) ? 32 : 0), y - Random.Range(-1f, 2f), 0f, Random.Range(-0.2f, 0f), (Random.Range(0, 2) != 1) ? 1 : (-1));
+				game.effects.AddEffect("flame", 3, x + Random.Range(0, 16) - ((version == 2) ? 32 : 0), y - Random.Range(-1f, 2f), 0f, Random.Range(-0.2f, 0f), (Random.Range(0, 2) != 1) ? 1 : (-1));
 			}
 		}
 		if (status == "startUp")
@@ -246,7 +246,7 @@ public class Fire : PlayObject
 		{
 			// Grows from 0.1 to full width over frames 1–10 while the position keeps the sprite
 			// centred.
-			fireScale.x = (float)time / 10f;
+			fireScale.x = time / 10f;
 			fire.transform.localScale = fireScale;
 			if (speedX != 0f)
 			{
@@ -282,9 +282,9 @@ public class Fire : PlayObject
 			status = "run";
 			// Starts the loop at a random frame 0–8 and sets time to match, so fires do not
 			// flicker in step.
-			int num = (int)(Random.value * 9f);
-			time = num * 5;
-			SetFrame(frames[framePos + 3 + num]);
+			int loopFrame = (int)(Random.value * 9f);
+			time = loopFrame * 5;
+			SetFrame(frames[framePos + 3 + loopFrame]);
 		}
 		DoCheckHurt();
 	}
@@ -301,10 +301,10 @@ public class Fire : PlayObject
 		if (hurtTime >= 10)
 		{
 			hurtTime = 0;
-			game.DoBeHurt(x - (float)((version == 2) ? 16 : 0), y, "fire", source, 2);
+			game.DoBeHurt(x - ((version == 2) ? 16 : 0), y, "fire", source, 2);
 		}
 		// Damage 1 every frame plus damage 2 once every ten frames.
-		game.DoBeHurt(x - (float)((version == 2) ? 16 : 0), y, "fire", source, 1);
+		game.DoBeHurt(x - ((version == 2) ? 16 : 0), y, "fire", source, 1);
 	}
 
 	private void ReturnFire()
@@ -322,13 +322,13 @@ public class Fire : PlayObject
 	{
 		if (time % 5 == 0)
 		{
-			int num = time / 5;
-			if (num > 8)
+			int loopFrame = time / 5;
+			if (loopFrame > 8)
 			{
-				num = 0;
+				loopFrame = 0;
 				time = 0;
 			}
-			SetFrame(frames[framePos + 3 + num]);
+			SetFrame(frames[framePos + 3 + loopFrame]);
 		}
 		DoCheckHurt();
 		fireTime++;
@@ -353,7 +353,7 @@ public class Fire : PlayObject
 	{
 		// Keeps x as the horizontal centre of the sprite; bounds are in world units, so they are
 		// divided by myRes.
-		firePos.x = x - renderer.bounds.size.x / 2f / (float)myRes;
+		firePos.x = x - renderer.bounds.size.x / 2f / myRes;
 		fire.transform.localPosition = firePos;
 	}
 }
