@@ -69,7 +69,7 @@ public class ChoosePlayerMenu : MenuPage
     /// This is only a placeholder until DoIntro sets it to 130 at time 20. The 9000 keeps the
     /// fade-in branches from firing before then.
     /// </summary>
-    int introStarTime = (int)(9 * 1000);
+    int introStarTime = 9 * 1000;
     bool saveSlotDone;
     string lastSelected;
     bool playerJustAdded;
@@ -332,8 +332,8 @@ public class ChoosePlayerMenu : MenuPage
         else
             text = main.gameText.GetString("pressToShootPC").Replace("#0#",
                 mainMenu.KeyCodeToString(main.gamepad.ShootKey_p0));
-        var ss = gfx.GetSmallTextSize(text, 4);
-        shootButton.SetSprite(gfx.GetSmallTextSprite(text, 4, ss));
+        var textSize = gfx.GetSmallTextSize(text, 4);
+        shootButton.SetSprite(gfx.GetSmallTextSprite(text, 4, textSize));
         // This is screen space divided by maxRes*2, which puts the prompt 10 units in from the
         // bottom-left corner.
         shootButton.SetPos(-gfx.screenWidth / (gfx.maxRes * 2) + 10,
@@ -373,7 +373,7 @@ public class ChoosePlayerMenu : MenuPage
         if ((time >= (introStarTime - 30)) && (time <= introStarTime))
         {
             // Over the 30 ticks before introStarTime, the volume goes from 0.7 back up to 1.0.
-            snd.SetMusicVolume(1f - ((float)(introStarTime - time) / 30f) * 0.3f);
+            snd.SetMusicVolume(1f - ((introStarTime - time) / 30f) * 0.3f);
         }
         if (time == introStarTime)
         {
@@ -491,7 +491,7 @@ public class ChoosePlayerMenu : MenuPage
 
         if (time <= 40)
         {
-            snd.SetMusicVolume(1f - ((float)time / 40f));
+            snd.SetMusicVolume(1f - (time / 40f));
         }
 
         // The scene change waits for both the 40-tick music fade and the save.
