@@ -43,17 +43,17 @@ public class LevelObjects : MonoBehaviour
             {
                 game.gameValues.SetIsBossLevel(true);
             }
-            // The value of atBounty is read once here. Every "!tStatTracker" block below leaves
+            // The value of atBounty is read once here. Every "!tAtBounty" block below leaves
             // out intros, voice triggers, props and secrets in bounty mode. Most levels still add
             // the background and the main enemy in that mode.
-            bool tStatTracker = game.atBounty;
+            bool tAtBounty = game.atBounty;
             if (main.devLevelName == "1-1_hoodlum")
             {
                 game.ActivatePlayObject(new Background1_1(main));
                 // Each "yield return null" waits one frame. This spreads the building of objects
                 // over many frames instead of doing it all in one.
                 yield return null;
-                if (!tStatTracker)
+                if (!tAtBounty)
                 {
                     // The two PlayerEnter zones sit at x 2220 and x 1680. Each one is 32 wide and
                     // 128 high, starting at y 320.
@@ -99,7 +99,7 @@ public class LevelObjects : MonoBehaviour
             {
                 game.ActivatePlayObject(new Background1_2(main));
                 yield return null;
-                if (!tStatTracker)
+                if (!tAtBounty)
                 {
                     game.AddLevelObject(new HoodlumGonnaPay(main, 900, 336));
                     yield return null;
@@ -115,7 +115,7 @@ public class LevelObjects : MonoBehaviour
                 yield return null;
                 game.AddLevelObject(new EnemyBob(main));
                 yield return null;
-                if (!tStatTracker)
+                if (!tAtBounty)
                 {
                     game.AddLevelObject(new DogIntro1_3(main));
                     yield return null;
@@ -155,7 +155,7 @@ public class LevelObjects : MonoBehaviour
             {
                 game.ActivatePlayObject(new Background1_2(main));
                 yield return null;
-                if (!tStatTracker)
+                if (!tAtBounty)
                 {
                     // An Elevator is configured through SetVars after construction. It has to be
                     // configured before AddLevelObject is called.
@@ -210,7 +210,7 @@ public class LevelObjects : MonoBehaviour
             }
             else if (main.devLevelName == "2-1_misconducts")
             {
-                if (!tStatTracker)
+                if (!tAtBounty)
                 {
                     game.ActivatePlayObject(new Background2_1(main));
                     yield return null;
@@ -258,7 +258,7 @@ public class LevelObjects : MonoBehaviour
             }
             else if (main.devLevelName == "2-2_misconducts")
             {
-                if (!tStatTracker)
+                if (!tAtBounty)
                 {
                     game.ActivatePlayObject(new Background2_1(main));
                     yield return null;
@@ -336,7 +336,7 @@ public class LevelObjects : MonoBehaviour
                 // mode.
                 game.AddLevelObject(new EnemyMurdoch(main, 5702, 304));
                 yield return null;
-                if (!tStatTracker)
+                if (!tAtBounty)
                 {
                     game.AddLevelObject(new Trigger(main, new Trigger.Element[] {
                         Trigger.PlayerEnter(29.5f * 16, 18 * 16, 3 * 16, 16 * 16),
@@ -378,7 +378,7 @@ public class LevelObjects : MonoBehaviour
             }
             else if (main.devLevelName == "2-4_misconducts")
             {
-                if (!tStatTracker)
+                if (!tAtBounty)
                 {
                     if (!game.levelPersistentFlags.Contains("HateTunnels"))
                     {
@@ -521,7 +521,7 @@ public class LevelObjects : MonoBehaviour
                 yield return null;
                 game.AddLevelObject(new EnemyDean(main));
                 yield return null;
-                if (!tStatTracker)
+                if (!tAtBounty)
                 {
                     // Here the intro is added with no yield after it, and the encounter trigger
                     // that follows is added whatever the checkpoint.
@@ -556,7 +556,7 @@ public class LevelObjects : MonoBehaviour
                 yield return null;
                 game.ActivatePlayObject(new Clouds(main, 2, 28 * 16 + 12, false, null));
                 yield return null;
-                if (!tStatTracker)
+                if (!tAtBounty)
                 {
                     Elevator tElevator = new Elevator();
                     tElevator.SetVars(main, 136 * 16, 12 * 16, 25 * 16, 2, false, 1f, false);
@@ -572,7 +572,7 @@ public class LevelObjects : MonoBehaviour
             {
                 game.ActivatePlayObject(new Background3_2(main, true));
                 yield return null;
-                if (!tStatTracker)
+                if (!tAtBounty)
                 {
                     game.AddLevelObject(new SecretFound(main, new Rect(1923f, 19 * 16, 4 * 16, 7.5f * 16)));
                     yield return null;
@@ -632,7 +632,7 @@ public class LevelObjects : MonoBehaviour
                 yield return null;
                 game.ActivatePlayObject(new Thunder(main));
                 yield return null;
-                if (!tStatTracker)
+                if (!tAtBounty)
                 {
                     game.ActivatePlayObject(new Background4_Drones(main));
                     // The same splash table is used in the "6-1_test" branch.
@@ -773,7 +773,7 @@ public class LevelObjects : MonoBehaviour
                 yield return null;
                 game.AddLevelObject(new EnemyYuudai(main));
                 yield return null;
-                if (!tStatTracker)
+                if (!tAtBounty)
                 {
                     game.AddLevelObject(new Museum(main));
                     yield return null;
@@ -783,7 +783,7 @@ public class LevelObjects : MonoBehaviour
             {
                 game.AddLevelObject(new EnemyCyra(main));
                 yield return null;
-                if (!tStatTracker)
+                if (!tAtBounty)
                 {
                     game.ActivatePlayObject(new Background4_Drones(main));
                     game.ActivatePlayObject(new CyraLimo(main));
@@ -879,7 +879,7 @@ public class LevelObjects : MonoBehaviour
                 yield return null;
                 game.ActivatePlayObject(new Thunder(main));
                 yield return null;
-                if (!tStatTracker)
+                if (!tAtBounty)
                 {
                     game.ActivatePlayObject(new Background4_Drones(main));
                     AddRainSplashes(new int[] {
