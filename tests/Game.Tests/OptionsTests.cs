@@ -14,6 +14,17 @@ public class OptionsTests
 		Assert.Equal("OptionMenu", run.Page);
 	}
 
+	// Down twice and right on the options page: player 1's keys.
+	private static void OpenPlayerOneKeys(GameRun run)
+	{
+		OpenOptions(run);
+		run.Tap(KeyCode.DownArrow);
+		run.Tap(KeyCode.DownArrow);
+		run.Tap(KeyCode.RightArrow);
+		run.Tap(KeyCode.Return);
+		Assert.Equal("HotkeysMenu", run.Page);
+	}
+
 	[Fact]
 	public void OptionsOpenFromTheStartMenuAndTheirBackRowLeadsThere()
 	{
@@ -65,12 +76,7 @@ public class OptionsTests
 		using (GameRun run = new GameRun())
 		{
 			GamePad tPad = run.main.gamepad;
-			OpenOptions(run);
-			run.Tap(KeyCode.DownArrow);
-			run.Tap(KeyCode.DownArrow);
-			run.Tap(KeyCode.RightArrow);
-			run.Tap(KeyCode.Return);
-			Assert.Equal("HotkeysMenu", run.Page);
+			OpenPlayerOneKeys(run);
 			// Row 7 is jump: right, then down three rows of two.
 			run.Tap(KeyCode.RightArrow);
 			for (int i = 0; i < 3; i++)
@@ -241,12 +247,7 @@ public class OptionsTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			OpenOptions(run);
-			run.Tap(KeyCode.DownArrow);
-			run.Tap(KeyCode.DownArrow);
-			run.Tap(KeyCode.RightArrow);
-			run.Tap(KeyCode.Return);
-			Assert.Equal("HotkeysMenu", run.Page);
+			OpenPlayerOneKeys(run);
 			run.Tap(run.main.gamepad.JumpKey_p1);
 			Assert.Equal("HotkeysMenu", run.Page);
 			run.Tap(run.main.gamepad.ActionKey_p1);
