@@ -844,13 +844,13 @@ public class EnemyCyraSnake : Hurtable {
 	private void DoRumble() {
 		this.rumbleTime++;
 		float rumbleStrength;
-		// Rumble ramps up over 100 frames after an entry resets rumbleTime. This depends on time,
-		// which is reset only when the run starts.
-		if (this.time < 100) {
+		// Rumble ramps up over 100 frames after an entry resets rumbleTime, then down over the next
+		// 100.
+		if (this.rumbleTime < 100) {
 			rumbleStrength = this.rumbleTime / 100f;
 		}
 		else {
-			if (this.time >= 200) {
+			if (this.rumbleTime >= 200) {
 				return;
 			}
 			rumbleStrength = 1f - Mathf.Max(0f, (this.rumbleTime - 100) / 100f);

@@ -181,9 +181,9 @@ public class Flames
 					// Vertical follow weakens after tick 5 and stops at tick 45, e.g. tick 25
 					// takes half the player's move.
 					float followShare = 1f - (f.time - 5) / 40f;
-					if (followShare > 1f)
+					if (followShare < 0f)
 					{
-						followShare = 1f;
+						followShare = 0f;
 					}
 					f.y += playerMoveY[playerIndex] * followShare;
 				}

@@ -192,10 +192,9 @@ public class Pickup : GeneralObject
                 	return;
                 }
                 if(inVer == "stash") {
+                	// A stash becomes a continue and keeps its own number as ammo; version is
+                	// set back to continue after the switch.
                 	inVer = "continue";
-                	// A stash becomes a continue but keeps its index as ammo 16; version is set
-                	// back to continue after the switch.
-                	ammo = 16;
                 }
                 break;
 		    default:

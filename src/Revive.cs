@@ -770,13 +770,14 @@ public class ScorePopup : PlayObject
 
     public void ShowScore(string inVal,float inX,float inY)
     {
+        // Every show stores the value it shows, but a "1000" still running keeps its own for the
+        // level-end check, even if the sprite changes.
+        if (!isOK || value != "1000")
+        {
+            value                         = inVal;
+        }
         if (!isOK)
         {
-            // The value is stored only on the first show after a clear, so a pop-up reused while
-            // still running keeps its first value for the level-end check, even if the sprite
-            // changes.
-            value                         = inVal;
-
             score.transform.parent        = gfx.levelSprite.transform;
             score.SetActive(true);
             // It is added to the game's active list only when it was not already active, so a
@@ -886,8 +887,7 @@ public class ScorePopup : PlayObject
         }
         if (time == 111)
         {
-            // Only the "1000" pop-up ends the level, and only after its full fade, on frame 111. A
-            // pop-up re-shown before then has its value kept from the first show.
+            // Only the "1000" pop-up ends the level, and only after its full fade, on frame 111.
             if (value == "1000")
             {
                 game.StartLevelDone();

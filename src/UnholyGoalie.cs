@@ -1307,6 +1307,7 @@ public class UnholyGoalie : Enemy2 {
             status = PLAY;
             shootCount = 3;
             playStatus = "waitshoot3";
+            time = 0;
             enemyMode = 2;
             dontDie = false;
             // The rage phase gets a new, smaller pool of 70% of the original start health,
@@ -1358,9 +1359,9 @@ public class UnholyGoalie : Enemy2 {
         }
         if (time == 92) {
             helper.SetActive(true);
-            // The helper's speed is set so it covers the gap to 32 units left of the goalie in 129
-            // frames. It moves only on frames 93 to 211.
-            helperSpeedX = (x - 32 - helper.x) / 129f;
+            // The helper's speed is set so it covers the gap to 32 units left of the goalie in the
+            // 119 frames that it moves, 93 to 211.
+            helperSpeedX = (x - 32 - helper.x) / 119f;
         }
         if (time > 92 & time < 212) {
             helper.SetPosX(helper.x + helperSpeedX);

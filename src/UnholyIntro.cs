@@ -130,6 +130,7 @@ public class UnholyIntro{
 			unholyGoalie.SetPos(440, 400);
 			unholyGoalie.SetAnim("idle", false);
 			unholyGoalie.enemy.SetLayer("Enemies1");
+			unholyGoalie.StopHealthBoostSound();
 			game.hud.skipButton.Disable();
 
 			status = "gameon";
@@ -279,6 +280,9 @@ public class UnholyIntro{
 		// reaching 1 at 140.
 		if(time > 60 && time < 60+81 && (time-60)%5 == 0){
 			unholyGoalie.enemyHealthbar.SetPart((time-60)/80f, 25);
+		}
+		if(time == 140){
+			unholyGoalie.StopHealthBoostSound();
 		}
 		if(time == 160){
 			// Start game

@@ -182,6 +182,7 @@ public class BossTests
 			Assert.True(game.timerActive);
 			Assert.NotNull(Sound("UnholyLoop"));
 			Assert.NotNull(Sound("UnholyCrowd"));
+			Assert.Null(Sound("HealthBoost"));
 			Assert.Equal("play", tGoalie.status);
 		}
 	}
@@ -201,8 +202,15 @@ public class BossTests
 			Assert.Equal(tGoalie.checkpointId, game.checkpointId);
 			Assert.False(game.hud.skipButton.GetEnabled());
 			scoreBefore = game.player1Score;
-			bool tRage = false;
-			Fight(() => tGoalie.x, () => (tRage |= tGoalie.status == "torage") && tGoalie.status == "dying", 30000, "the goalie down");
+			Fight(() => tGoalie.x, () => tGoalie.status == "torage", 30000, "the rage");
+			// His helper walks up to his place 32 px left of him.
+			run.RunUntil(() => tGoalie.playStatus == "turntorage" && tGoalie.time > 212, 600, "the helper's walk");
+			Assert.Equal(tGoalie.x - 32f, GameObject.Find("helper").transform.localPosition.x, 0);
+			// Control comes back with his 30-frame wait before he shoots.
+			run.RunUntil(() => tGoalie.status == "play", 900, "the fight again");
+			run.Frames(20);
+			Assert.Equal("waitshoot3", tGoalie.playStatus);
+			Fight(() => tGoalie.x, () => tGoalie.status == "dying", 30000, "the goalie down");
 			// The rage scene's skip went with it.
 			Assert.False(game.hud.skipButton.GetEnabled());
 			// The crowd stops chanting as he falls.

@@ -364,6 +364,56 @@ public class PlayTests
 		}
 	}
 
+	// 1-1's three stashes (x 1564, 3164, 4764, on the planks at y 352) each mark their own number;
+	// after a death the two taken before the checkpoint at x 4480 stay gone, the one taken after it
+	// is there again.
+	[Fact]
+	public void EachStashIsMarkedTakenAndATakenStashStaysGoneAfterACheckpoint()
+	{
+		using (StartLevel())
+		{
+			foreach (int tX in new[] { 1564, 3164, 4764 })
+			{
+				player.MoveToPoint(tX - 34f, 352f, 1);
+				WalkTo(tX);
+			}
+			Assert.Equal(new[] { true, true, true, false }, new[] { game.stashTaken[0], game.stashTaken[1], game.stashTaken[2], game.stashTaken[15] });
+			for (int i = 0; i < 10; i++)
+			{
+				player.SetHit(1, 0, 0, 1, true);
+			}
+			run.RunUntil(() => game.gameStatus == "gameover", 100, "the fade");
+			run.WaitForPlay(300);
+			Assert.True(player.locX > 4480f);
+			Assert.Equal(4764f, run.Find<Pickup>(o => o.isOK && o.version == "continue").x);
+			Assert.Null(run.Find<Pickup>(o => o.isOK && o.version == "continue" && o.x < 4480f));
+		}
+	}
+
+	// A bounty's 1000 reward ends the level once its pop-up has faded, also when it reuses a pop-up
+	// that four quick score items still run, or when four more follow it.
+	[Fact]
+	public void AThousandRewardEndsTheLevelWhateverPopUpsComeAroundIt()
+	{
+		foreach (bool tBefore in new[] { true, false })
+		{
+			using (StartLevel())
+			{
+				for (int i = 0; i < 4 && tBefore; i++)
+				{
+					game.ScoreFromPickup(1, 2, 300f + i * 20f, 300f);
+				}
+				game.ScoreFromPickup(1, 4, 400f, 300f);
+				for (int i = 0; i < 4 && !tBefore; i++)
+				{
+					run.Frames(5);
+					game.ScoreFromPickup(1, 2, 300f + i * 20f, 300f);
+				}
+				run.RunUntil(() => run.Page == "LevelComplete", 200, "the level-complete page");
+			}
+		}
+	}
+
 	[Fact]
 	public void WallsBreakAndAPassageIsKickedOpenAtItsSign()
 	{
