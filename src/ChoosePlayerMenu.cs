@@ -718,10 +718,7 @@ public class ChoosePlayerMenu : MenuPage
                     if (frame == 0)
                     {
                         gunfires[p].SetSprite(sprites[56]);
-                        // Only player 1's muzzle flash is ever switched on. Player 2's stays
-                        // hidden, though its sprite keeps updating.
-                        if (p == 0)
-                            gunfires[p].SetActive(true);
+                        gunfires[p].SetActive(true);
                     }
                     else if (frame == 2) gunfires[p].SetSprite(sprites[57]);
                     else if (frame == 4) gunfires[p].SetSprite(sprites[58]);
@@ -739,8 +736,7 @@ public class ChoosePlayerMenu : MenuPage
                     if (frame == 0)
                     {
                         gunfires[p].SetSprite(sprites[56]);
-                        if (p == 0)
-                            gunfires[p].SetActive(true);
+                        gunfires[p].SetActive(true);
                     }
                     else if (frame == 3) gunfires[p].SetSprite(sprites[57]);
                     else if (frame == 6) gunfires[p].SetSprite(sprites[59]);
@@ -755,8 +751,7 @@ public class ChoosePlayerMenu : MenuPage
                     if (frame == 0)
                     {
                         gunfires[p].SetSprite(sprites[56]);
-                        if (p == 0)
-                            gunfires[p].SetActive(true);
+                        gunfires[p].SetActive(true);
                     }
                     else if (frame == 2) gunfires[p].SetSprite(sprites[57]);
                     else if (frame == 4) gunfires[p].SetSprite(sprites[58]);

@@ -177,13 +177,14 @@ public class ComputerLevel
 				new SpriteObject(main, "UnholyBackground2", sprites[5], 781, 33, parent, "Menu", 6),
 				new SpriteObject(main, "UnholyBackground1", sprites[6], 886, 39, parent, "Menu", 5)
 			};
-			// Only the first four are tied to their own stage here. Index 4 follows stage 3, and
-			// index 5 is switched on only during the stage-4 unlock in DoUnlockStage.
+			// The first four are tied to their own stage. Index 4 follows stage 3, and index 5
+			// stage 4.
 			for (int k = 0; k < 4; k++)
 			{
 				bountieBackground[k].SetActive(main.gameData.GetLevelState(areaNr, k) != "locked");
 			}
 			bountieBackground[4].SetActive(main.gameData.GetLevelState(areaNr, 3) != "locked");
+			bountieBackground[5].SetActive(main.gameData.GetLevelState(areaNr, 4) != "locked");
 			backgroundAnimations = new ComputerMap.BcAnim[23]
 			{
 				BcAnim(bountieBackground[0].GetTransform(), 155, 104, 17, 5, 18, 5, 19, 5),
@@ -364,11 +365,11 @@ public class ComputerLevel
 					{
 						bountieBackground[bountyNr + 1].SetActive(inActive: false);
 					}
-					// In area 1, stage 3 owns a second background at index 4, which also has to be
-					// hidden again.
+					// In area 1, stage 4's unlock also reveals index 5, which has to be hidden
+					// too.
 					if (bountyNr == 3 && areaNr == 1)
 					{
-						bountieBackground[bountyNr + 1].SetActive(inActive: false);
+						bountieBackground[bountyNr + 2].SetActive(inActive: false);
 					}
 					// The last stage, or a finished area, has no next bounty, so control goes back
 					// to the area map instead.
@@ -685,7 +686,7 @@ public class ComputerLevel
 		{
 		case 1:
 			snd.PlayMenuSound("LevelUnlock");
-			// Area 1's stage 4 shows index 5 as well, the extra background that Start left off.
+			// Area 1's stage 4 shows index 5 as well, the extra background hidden for the unlock.
 			if (bountieBackground != null && bountyNr == 4 && areaNr == 1)
 			{
 				bountieBackground[bountyNr + 1].SetActive(inActive: true);

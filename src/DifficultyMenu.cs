@@ -153,9 +153,12 @@ public class DifficultyMenu : MenuPage {
         }
 
         // The sound already playing is handed to fadeSource to fade out over 30 frames. If
-        // fadeSource was still fading, it is replaced without being returned.
+        // fadeSource was still fading, it is returned first.
         if (selectedSound != null) {
             if (source != null) {
+                if (fadeSource != null) {
+                    snd.ReturnMenuLoop(fadeSource);
+                }
                 fadeSourceTime = 0;
                 fadeSource = source;
             }

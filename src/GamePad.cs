@@ -1488,7 +1488,7 @@ public class GamePad
 		// one gets no such reset.
 		if (this.game != null)
 		{
-			this.game.ResetPlayerKeys(1);
+			this.game.ResetPlayerKeys(2);
 		}
 		this.player1.controllers.ClearAllControllers();
 	}

@@ -297,8 +297,9 @@ public class GamePadMenu : MenuPage
 			break;
 		}
 		SetButton(inIndex, inButton);
-		// The swapped slot's label is refreshed too, so both entries show the result of the swap.
-		if (swappedIndex >= 0)
+		// The swapped slot's label is refreshed too when the page lists it (a known pad's page has
+		// no start or back row), so both entries show the result of the swap.
+		if (swappedIndex >= 0 && swappedIndex < buttonCount)
 		{
 			SetButton(swappedIndex, oldButton);
 		}

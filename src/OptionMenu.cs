@@ -30,8 +30,9 @@ public class OptionMenu : MenuPage
 		this.actions[6] = inMain.gameText.GetString("keyboardSettingsp2");
 		this.actions[7] = inMain.gameText.GetString("controllerSettings");
 		base.Init(inMain);
-		// The saved choice is clamped because it may come from a list of a different length.
-		this.selection = Mathf.Clamp(Stats.GetInt("OptionSelection"), 0, this.actions.Length - 1);
+		// The saved choice is clamped because it may come from a list of a different length, and
+		// the list is redrawn on it.
+		this.SetSelection(Stats.GetInt("OptionSelection"));
 		// Pushes the last-input time forward, delaying input right after the page opens.
 		inMain.lastInputTime += 0.25f;
 	}

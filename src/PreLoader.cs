@@ -25,9 +25,8 @@ public class PreLoader : MenuPage
 
         showTime = 0;
         realTime = Time.time;
-        // Starts in "wait", so the fade-in branch is skipped and the poster shows at full alpha
-        // from the first frame.
-        showStatus = "wait";
+        // Starts in "fadein", so the poster fades in over 20 frames before the wait.
+        showStatus = "fadein";
 
         main.preferences.InactivateCRTifEnabled();
     }

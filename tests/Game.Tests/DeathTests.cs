@@ -150,7 +150,10 @@ public class DeathTests
 			run.Tap(KeyCode.Escape);
 			run.Choose(2);
 			Assert.Equal("QuestionMenu", run.Page);
+			// Player one's held dash stays held: only player two's keys are reset.
+			tGame.dashKey = true;
 			run.Choose(0);
+			Assert.True(tGame.dashKey);
 			Assert.Null(run.Page);
 			Assert.Equal(1, tData.players);
 			Assert.False(tGame.playerOnB);

@@ -121,8 +121,19 @@ public class OptionsTests
 			tPad = run.main.gamepad;
 			Assert.Equal(KeyCode.Space, tPad.JumpKey_p0);
 			Assert.Equal(KeyCode.M, tPad.LeftKey_p1);
-			// The options page comes back on player 2's row; "set to default" is row 9.
+			// The options page comes back on player 2's row, the skull beside it; "set to default"
+			// is row 9.
 			OpenOptions(run);
+			Transform tSkull = run.main.mainMenu.selectorSkull.GetTransform();
+			Transform tRow = null;
+			for (int i = 0; i < tSkull.parent.childCount; i++)
+			{
+				if (tSkull.parent.GetChild(i).gameObject.name == "MenuOption6")
+				{
+					tRow = tSkull.parent.GetChild(i);
+				}
+			}
+			Assert.Equal(tRow.localPosition.y + 3f, tSkull.localPosition.y);
 			run.Tap(KeyCode.Return);
 			for (int i = 0; i < 4; i++)
 			{
@@ -255,12 +266,13 @@ public class OptionsTests
 		}
 	}
 
+	// An Xbox-named pad: its page lists five button rows, no start or back.
 	[Fact]
-	public void ThePadPressThatOpensButtonCaptureIsNotTakenAsTheButton()
+	public void ThePadPressThatOpensButtonCaptureIsNotTakenAsTheButtonAndStartTakenForJumpSwaps()
 	{
 		using (GameRun run = new GameRun())
 		{
-			Joystick tPadA = Pads.Plug();
+			Joystick tPadA = Pads.Plug("Xbox Controller");
 			OpenOptions(run);
 			run.PadTap(tPadA, "B10");
 			run.Tap(KeyCode.UpArrow);
@@ -274,6 +286,12 @@ public class OptionsTests
 			run.PadTap(tPadA, "Dash");
 			Assert.Equal("GamePadMenu", run.Page);
 			Assert.Equal("Dash", run.main.gamepad.GetAssignedJumpButton(true));
+			// The pad's Start for jump: start takes jump's old button.
+			run.Tap(KeyCode.Return);
+			run.PadTap(tPadA, "Start");
+			Assert.Equal("GamePadMenu", run.Page);
+			Assert.Equal("Start", run.main.gamepad.GetAssignedJumpButton(true));
+			Assert.Equal("Dash", run.main.gamepad.GetAssignedStartButton(true));
 		}
 	}
 }

@@ -11,6 +11,9 @@ public class StartTests
 		using (GameRun run = new GameRun())
 		{
 			Assert.Equal("PreLoader", run.Page);
+			// The splash fades in over 20 frames.
+			run.Frames(1);
+			Assert.Equal(0.05f, GameObject.Find("Poster").GetComponent<SpriteRenderer>().color.a, 3);
 			run.WaitForPage("Vignettes", 400);
 			// A key skips the first video once it has played for a moment; the second one plays on.
 			run.Frames(60);
