@@ -124,16 +124,7 @@ public class OptionsTests
 			// The options page comes back on player 2's row, the skull beside it; "set to default"
 			// is row 9.
 			OpenOptions(run);
-			Transform tSkull = run.main.mainMenu.selectorSkull.GetTransform();
-			Transform tRow = null;
-			for (int i = 0; i < tSkull.parent.childCount; i++)
-			{
-				if (tSkull.parent.GetChild(i).gameObject.name == "MenuOption6")
-				{
-					tRow = tSkull.parent.GetChild(i);
-				}
-			}
-			Assert.Equal(tRow.localPosition.y + 3f, tSkull.localPosition.y);
+			Assert.Equal(GameObject.Find("MenuOption6").transform.localPosition.y + 3f, run.main.mainMenu.selectorSkull.GetTransform().localPosition.y);
 			run.Tap(KeyCode.Return);
 			for (int i = 0; i < 4; i++)
 			{
