@@ -2593,10 +2593,12 @@ public class Game : MonoBehaviour
 									    tWasSkipped
 								    };
 							    }
-							    // When a hit does no damage, the loop steps back one place so it
-							    // continues with the bullet that moved into this index after
-							    // RemoveAt.
-							    i--;
+							    // When a removed bullet does no damage, the loop steps back one
+							    // place so it continues with the bullet that moved into this index
+							    // after RemoveAt. A version 19 bullet stays, so the loop goes on.
+							    if (tObj.bulletVer != 19) {
+								    i--;
+							    }
 						    } else {
 							    if (tHurt != 0) {
 								    // Without inKill the bullet stays in bulletArray, so index 4
@@ -2903,14 +2905,14 @@ public class Game : MonoBehaviour
                 Pos.x = x1 + k;
                 Pos.y = y1 - i;
                 if (IsGround(GetTileMaterial(Pos.x, Pos.y)) && CheckWallBetweenPoints(x1 * tileSize, y1 * tileSize, Pos.x * tileSize, Pos.y * tileSize) == false){
-                    if (roamRect.Contains(Pos) && CheckWallBetweenPoints(x2, y2, Pos.x, Pos.y) == false) {
+                    if (roamRect.Contains(Pos) && CheckWallBetweenPoints(x2 * tileSize, y2 * tileSize, Pos.x * tileSize, Pos.y * tileSize) == false) {
                         return Pos;
                     }
                 }
 
                 Pos.x = x1 - k;
                 if (IsGround(GetTileMaterial(Pos.x, Pos.y)) && CheckWallBetweenPoints(x1 * tileSize, y1 * tileSize, Pos.x * tileSize, Pos.y * tileSize) == false) {
-                    if (roamRect.Contains(Pos) && CheckWallBetweenPoints(x2, y2, Pos.x, Pos.y) == false) {
+                    if (roamRect.Contains(Pos) && CheckWallBetweenPoints(x2 * tileSize, y2 * tileSize, Pos.x * tileSize, Pos.y * tileSize) == false) {
                         return Pos;
                     }
                 }

@@ -1534,7 +1534,6 @@ public class MainMenu : MonoBehaviour {
 		if(branch.Count == 0) {
 			newBranch = new GameObject("MenuBranch");
 			newBranch.transform.SetParent(go.transform, false);
-			branch.Add(newBranch);
 		} else {
 			newBranch = branch[0];
 			branch.RemoveAt(0);

@@ -1,3 +1,4 @@
+using System.Reflection;
 using Rewired;
 using Rewired.StandIn;
 using UnityEngine;
@@ -85,6 +86,9 @@ public class OptionsTests
 			}
 			run.Tap(KeyCode.Return);
 			Assert.Equal("SelectKeyMenu", run.Page);
+			// The key page and the capture page over it each hold a branch of their own.
+			FieldInfo tContent = typeof(MenuPage).GetField("content", BindingFlags.NonPublic | BindingFlags.Instance);
+			Assert.NotSame(tContent.GetValue(run.main.mainMenu.paused[1]), tContent.GetValue(run.main.mainMenu.active));
 			run.Tap(KeyCode.Space);
 			Assert.Equal("HotkeysMenu", run.Page);
 			Assert.Equal(KeyCode.Space, tPad.JumpKey_p0);
