@@ -2569,10 +2569,13 @@ public class Game : MonoBehaviour
 						    int tWasSkipped = (tObj.overCrate == 0 || tObj.overCrate < tObj.time) ? 0 : 1;
                             if (inKill) {
 							    CheckBulletExplosion(tObj);
+                                // A removed bullet steps the loop back one place, so it goes on with
+                                // the bullet that moved into this index. A version 19 bullet stays.
                                 if (tObj.bulletVer != 19) {
 								    tObj.End ();
 								    bulletArray.RemoveAt (i);
 								    bulletLength--;
+								    i--;
 							    }
 							    if (tHurt != 0) {
 								    // Result layout: [hurt, direction, x, y, bullet index or -1,
@@ -2592,12 +2595,6 @@ public class Game : MonoBehaviour
 									    tKnockBack,
 									    tWasSkipped
 								    };
-							    }
-							    // When a removed bullet does no damage, the loop steps back one
-							    // place so it continues with the bullet that moved into this index
-							    // after RemoveAt. A version 19 bullet stays, so the loop goes on.
-							    if (tObj.bulletVer != 19) {
-								    i--;
 							    }
 						    } else {
 							    if (tHurt != 0) {
